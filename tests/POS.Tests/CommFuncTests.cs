@@ -1,0 +1,140 @@
+using System;
+using System.Data;
+using System.IO;
+using POS;
+using Xunit;
+
+namespace POS.Tests
+{
+    public class CommFuncTests
+    {
+        [Fact]
+        public void ConversionsTurnDbNullEmptyAndBadTextIntoDefaults()
+        {
+            foreach (object bad in new object[] { DBNull.Value, null, "", "  ", "abc" })
+            {
+                Assert.Equal(0, CommFunc.ConvertDBNullToInt32(bad));
+                Assert.Equal(0L, CommFunc.ConvertDBNullToInt64(bad));
+                Assert.Equal(0m, CommFunc.ConvertDBNullToDecimal(bad));
+                Assert.Equal(0.0, CommFunc.ConvertDBNullToDouble(bad));
+                Assert.False(CommFunc.ConvertDBNullToBool(bad));
+            }
+            Assert.Equal("", CommFunc.ConvertDBNullToString(DBNull.Value));
+            Assert.Equal("a b", CommFunc.ConvertDBNullToString(" a b "));
+            Assert.Equal(new DateTime(1900, 1, 1), CommFunc.ConvertDBNullToDateTime(DBNull.Value));
+            Assert.Equal(new DateTime(1900, 1, 1), CommFunc.ConvertDBNullToDateTime(" "));
+            Assert.Equal(new DateTime(2026, 3, 5), CommFunc.ConvertDBNullToDateTime("2026-03-05"));
+
+            Assert.Equal(42, CommFunc.ConvertDBNullToInt32(" 42 "));
+            Assert.Equal(0, CommFunc.ConvertDBNullToInt32("4.5"));
+            Assert.Equal(12.35m, CommFunc.ConvertDBNullToDecimal(12.35m));
+            Assert.True(CommFunc.ConvertDBNullToBool("True"));
+            Assert.True(CommFunc.ConvertDBNullToBool(1));
+        }
+
+        [Fact]
+        public void DateTimeAndNumberChecks()
+        {
+            Assert.True(CommFunc.IsDate("2024-02-29"));
+            Assert.True(CommFunc.IsDate("2024/12/31"));
+            Assert.False(CommFunc.IsDate("2023-02-29"));
+            Assert.False(CommFunc.IsDate("24-02-01"));
+            Assert.False(CommFunc.IsDate("2024-2-01"));
+            Assert.False(CommFunc.IsDate("1899-01-01"));
+            Assert.False(CommFunc.IsDate("20240101"));
+
+            Assert.True(CommFunc.IsTime("23:59"));
+            Assert.False(CommFunc.IsTime("24:00"));
+            Assert.False(CommFunc.IsTime("12:60"));
+            Assert.False(CommFunc.IsTime("12"));
+            Assert.False(CommFunc.IsTime(null));
+
+            Assert.True(CommFunc.IsNum("0123"));
+            Assert.False(CommFunc.IsNum("12a"));
+            Assert.False(CommFunc.IsNum(" "));
+
+            Assert.True(CommFunc.IsNo("A001"));
+            Assert.False(CommFunc.IsNo("A'01"));
+        }
+
+        [Fact]
+        public void BillNumbersCountUpWithCarry()
+        {
+            Assert.Equal("00002", CommFunc.IncString("00001"));
+            Assert.Equal("00100", CommFunc.IncString("00099"));
+            Assert.Equal("A10", CommFunc.IncString("A0Z"));
+            Assert.Equal("", CommFunc.IncString(""));
+            Assert.Equal("0007", CommFunc.Fill_strL("7", 4, "0"));
+        }
+
+        [Fact]
+        public void RoundingGivesUpperAndLowerAmounts()
+        {
+            decimal up, down;
+            CommFunc.Round(12.34m, 0, out up, out down);
+            Assert.Equal(13m, up);
+            Assert.Equal(12m, down);
+            CommFunc.Round(12.34m, 1, out up, out down);
+            Assert.Equal(12.4m, up);
+            Assert.Equal(12.3m, down);
+            CommFunc.Round(12.30m, 1, out up, out down);
+            Assert.Equal(12.30m, up);
+            CommFunc.Round(12.345m, 2, out up, out down);
+            Assert.Equal(12.35m, up);
+            Assert.Equal(12.34m, down);
+            CommFunc.Round(12.7m, 3, out up, out down);
+            Assert.Equal(13m, up);
+            Assert.Equal(12.5m, down);
+            CommFunc.Round(12.2m, 3, out up, out down);
+            Assert.Equal(12.5m, up);
+            Assert.Equal(12m, down);
+        }
+
+        [Fact]
+        public void CiphersGiveBackWhatTheyEncrypt()
+        {
+            string text = "'mHostname':'POS01','Times':1";
+            Assert.Equal(text, Encry.Decode(Encry.Encode(text)));
+            Assert.NotEqual(text, Encry.Encode(text));
+            Assert.Equal("*Null*", Encry.Decode(Encry.Encode("")));
+            Assert.Null(Encry.Decode("not base64!"));
+
+            Assert.Equal(KSSecurity.Security.Encrypt("123"), KSSecurity.Security.Encrypt("123"));
+            Assert.Equal("会员123", KSSecurity.Security.Decrypt(KSSecurity.Security.Encrypt("会员123")));
+            Assert.Equal("", KSSecurity.Security.Decrypt(""));
+
+            DataTable dt = new DataTable();
+            dt.Columns.Add("FAmountStr", typeof(string));
+            dt.Columns.Add("mSpareJe", typeof(decimal));
+            DataRow row = dt.Rows.Add(KSSecurity.Security.Encrypt("88.50"), 999m);
+            KSSecurity.Security.DecryptRow(row, "FAmountStr", "mSpareJe");
+            Assert.Equal(88.50m, row["mSpareJe"]);
+        }
+
+        [Fact]
+        public void SettingsFileIsReadAndWrittenBySectionAndKey()
+        {
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".ini");
+            try
+            {
+                File.WriteAllText(file, "[Local]\r\nSQLServer=127.0.0.1,1433\r\nDB=POS\r\n[Remote]\r\nTimeSeq=5\r\n");
+                Assert.Equal("POS", API.IniReadValue("local", "db", file));
+                Assert.Equal("", API.IniReadValue("Local", "TimeSeq", file));
+                Assert.Equal("", API.IniReadValue("Local", "DB", file + ".none"));
+
+                API.IniWriteValue("Local", "UserID", "001", file);
+                API.IniWriteValue("Local", "DB", "POS2", file);
+                API.IniWriteValue("Other", "Key", "v", file);
+                Assert.Equal("001", API.IniReadValue("Local", "UserID", file));
+                Assert.Equal("POS2", API.IniReadValue("Local", "DB", file));
+                Assert.Equal("5", API.IniReadValue("Remote", "TimeSeq", file));
+                Assert.Equal("v", API.IniReadValue("Other", "Key", file));
+                Assert.Equal("", API.IniReadValue("Remote", "UserID", file));
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+    }
+}
