@@ -4,7 +4,6 @@ using System.Collections;
 using System.Windows.Forms;
 using System.Net;
 using System.Diagnostics;
-using PluSoft.Utils;
 
 namespace POS
 {

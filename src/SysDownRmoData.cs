@@ -5,7 +5,6 @@ using System.Data.SqlClient;
 using System.Windows.Forms;
 using System.Collections;
 using System.IO;
-using Model;
 
 namespace POS
 {
