@@ -1,0 +1,255 @@
+// Stand-in for Microsoft SQL Server's network layer: one client connection (PRELOGIN, LOGIN7, SQL batches, RPC,
+// transaction manager requests, attention), answered from a session of the T-SQL engine.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net.Sockets;
+using System.Text.RegularExpressions;
+
+namespace SqlServerStandIn
+{
+    class TdsConnection
+    {
+        static readonly Regex ClientSet = new Regex(@"^\s*SET\s+(FMTONLY|NO_BROWSETABLE)\s+(ON|OFF)\s*;?", RegexOptions.IgnoreCase);
+        static readonly Regex ClientResets = new Regex(@"(\s*SET\s+(FMTONLY|NO_BROWSETABLE)\s+(ON|OFF)\s*;?)+\s*$", RegexOptions.IgnoreCase);
+        static long lastTransaction;
+
+        readonly Engine engine;
+        readonly string dataDir;
+        readonly TcpClient client;
+        TdsPackets io;
+        Session session;
+        string database;
+        bool fmtOnly, browse;
+        byte[] transaction = new byte[8];
+
+        public TdsConnection(Engine engine, string dataDir, TcpClient client)
+        {
+            this.engine = engine; this.dataDir = dataDir; this.client = client;
+        }
+
+        public void Serve()
+        {
+            try
+            {
+                io = new TdsPackets(client.GetStream());
+                while (true)
+                {
+                    byte type, status;
+                    byte[] body = io.Read(out type, out status);
+                    if (body == null) break;
+                    var w = new TdsWriter();
+                    if (session != null && (status & (TdsPackets.ResetConnection | TdsPackets.ResetConnectionSkipTran)) != 0)
+                    {
+                        session.Dispose();
+                        session = engine.OpenSession(database);
+                        fmtOnly = browse = false;
+                        w.EnvChange(18, new byte[0], new byte[0]);
+                    }
+                    bool close = false;
+                    switch (type)
+                    {
+                        case TdsPackets.PreLogin: PreLogin(w); break;
+                        case TdsPackets.Login7: close = !Login(body, w); break;
+                        case TdsPackets.SqlBatch: Batch(new TdsReader(body).BatchText(), w); break;
+                        case TdsPackets.Rpc: Rpc(new TdsReader(body), w); break;
+                        case TdsPackets.TransactionManager: TransactionManager(new TdsReader(body), w); break;
+                        case TdsPackets.Attention: w.Done_(TdsWriter.Done, TdsWriter.DoneAttn, 0, 0); break;
+                        default: close = true; break;
+                    }
+                    if (w.Length > 0) io.Write(TdsPackets.Reply, w.ToArray());
+                    if (close) break;
+                }
+            }
+            catch (IOException) { }
+            catch (SocketException) { }
+            catch (ObjectDisposedException) { }
+            finally
+            {
+                if (session != null) session.Dispose();
+                client.Close();
+            }
+        }
+
+        void PreLogin(TdsWriter w)
+        {
+            // options: VERSION (6 bytes), ENCRYPTION (1: not supported), INSTOPT (1), THREADID (0), MARS (1: off)
+            byte[] head = { 0, 0, 26, 0, 6, 1, 0, 32, 0, 1, 2, 0, 33, 0, 1, 3, 0, 34, 0, 0, 4, 0, 34, 0, 1, 0xFF };
+            w.Bytes(head);
+            w.Bytes(new byte[] { 15, 0, 0x07, 0xD0, 0, 0, 2, 0, 0 });
+        }
+
+        bool Login(byte[] body, TdsWriter w)
+        {
+            int packetSize;
+            database = TdsReader.Login(body, out packetSize);
+            if (database == "") database = "master";
+            if (!File.Exists(Path.Combine(dataDir, database + ".db")))
+            {
+                w.Error(4060, 11, "Cannot open database \"" + database + "\" requested by the login. The login failed.", 1);
+                w.Error(18456, 14, "Login failed for user 'sa'.", 1);
+                w.Done_(TdsWriter.Done, TdsWriter.DoneError, 0, 0);
+                return false;
+            }
+            session = engine.OpenSession(database);
+            if (packetSize >= 512 && packetSize <= 32767) io.PacketSize = packetSize;
+            w.EnvChange(1, database, "master");
+            w.EnvChange(7, TdsWriter.Collation, new byte[0]);
+            w.LoginAck();
+            w.EnvChange(4, io.PacketSize.ToString(), "4096");
+            w.Done_(TdsWriter.Done, 0, 0, 0);
+            return true;
+        }
+
+        void Batch(string sql, TdsWriter w)
+        {
+            // the client's own SET FMTONLY / NO_BROWSETABLE (schema and key information for SqlCommandBuilder),
+            // before a command and, to turn them off again, after it
+            sql = ClientSets(sql);
+            Match resets = ClientResets.Match(sql);
+            if (resets.Success) sql = sql.Substring(0, resets.Index);
+            if (sql.Trim() != "") Run(w, false, () => session.Execute(sql));
+            if (resets.Success) ClientSets(resets.Value);
+            w.Done_(TdsWriter.Done, 0, 0, 0);
+        }
+
+        string ClientSets(string sql)
+        {
+            for (Match m; (m = ClientSet.Match(sql)).Success; sql = sql.Substring(m.Length))
+            {
+                bool on = m.Groups[2].Value.ToUpperInvariant() == "ON";
+                if (m.Groups[1].Value.ToUpperInvariant() == "FMTONLY") fmtOnly = on; else browse = on;
+            }
+            return sql;
+        }
+
+        void Rpc(TdsReader r, TdsWriter w)
+        {
+            List<RpcCall> calls;
+            try { calls = r.RpcCalls(); }
+            catch (SqlErrorException e)
+            {
+                w.Error(e.Number, e.Class, e.Message, 1);
+                w.Done_(TdsWriter.Done, TdsWriter.DoneError, 0, 0);
+                return;
+            }
+            for (int c = 0; c < calls.Count; c++)
+            {
+                RpcCall call = calls[c];
+                string name = call.ProcId == 10 ? "sp_executesql" : call.Name ?? "#" + call.ProcId;
+                int returnValue = 0;
+                List<SqlParam> args = call.Params;
+                bool ok;
+                if (string.Equals(name, "sp_executesql", StringComparison.OrdinalIgnoreCase))
+                {
+                    args = call.Params.Skip(2).ToList();   // @stmt, @params (the declarations; the values come typed)
+                    string stmt = Convert.ToString(call.Params[0].Value);
+                    ok = Run(w, true, () => session.Execute(stmt, args));
+                }
+                else if (string.Equals(name, "sp_reset_connection", StringComparison.OrdinalIgnoreCase))
+                {
+                    session.Dispose();
+                    session = engine.OpenSession(database);
+                    ok = true;
+                }
+                else
+                    ok = Run(w, true, () => session.ExecuteProcedure(name, args, out returnValue));
+                if (ok)
+                {
+                    w.ReturnStatus(returnValue);
+                    for (int i = 0; i < call.Params.Count; i++)
+                    {
+                        SqlParam p = call.Params[i];
+                        if (p.IsOutput) w.ReturnValue(i, p.Name, call.Types[i], p.Value);
+                    }
+                }
+                int status = (ok ? 0 : TdsWriter.DoneError) | (c < calls.Count - 1 ? TdsWriter.DoneMore : 0);
+                w.Done_(TdsWriter.DoneProc, status, 0, 0);
+            }
+        }
+
+        // Runs statements and writes their results; an error goes out as an ERROR token. False on an error.
+        bool Run(TdsWriter w, bool inProc, Func<List<StatementResult>> run)
+        {
+            bool wasInTransaction = session.InTransaction;
+            List<StatementResult> results = null;
+            SqlErrorException error = null;
+            try { results = run(); }
+            catch (SqlErrorException e) { error = e; }
+            catch (Exception e) { error = new SqlErrorException(e.Message); }
+            if (error != null)
+                w.Error(error.Number, error.Class, error.Message, error.LineNumber);
+            else
+                foreach (StatementResult r in results)
+                {
+                    if (r.Results != null)
+                    {
+                        List<ColumnInfo> cols = r.Results.Columns;
+                        var rows = fmtOnly ? new List<object[]>() : r.Results.Rows;
+                        var wire = cols.Select((c, i) => WireType.For(c, rows.Select(row => row[i]))).ToArray();
+                        w.ColMetadata(cols, wire);
+                        if (browse) w.BrowseInfo(cols);
+                        foreach (object[] row in rows) w.Row(wire, row);
+                    }
+                    int status = TdsWriter.DoneMore | (r.RowCount >= 0 ? TdsWriter.DoneCount : 0) | (session.InTransaction ? TdsWriter.DoneInXact : 0);
+                    w.Done_(inProc ? TdsWriter.DoneInProc : TdsWriter.Done, status,
+                            r.Results != null ? TdsWriter.CmdSelect : TdsWriter.CmdUpdate, Math.Max(r.RowCount, 0));
+                }
+            TransactionChange(w, wasInTransaction, error != null);
+            return error == null;
+        }
+
+        // ENVCHANGE for a transaction that a batch began or ended.
+        void TransactionChange(TdsWriter w, bool wasInTransaction, bool failed)
+        {
+            if (!wasInTransaction && session.InTransaction)
+            {
+                transaction = BitConverter.GetBytes(System.Threading.Interlocked.Increment(ref lastTransaction));
+                w.EnvChange(8, transaction, new byte[0]);
+            }
+            else if (wasInTransaction && !session.InTransaction)
+                w.EnvChange(failed ? 10 : 9, new byte[0], transaction);
+        }
+
+        void TransactionManager(TdsReader r, TdsWriter w)
+        {
+            r.SkipAllHeaders();
+            int request = r.UShort();
+            bool wasInTransaction = session.InTransaction;
+            try
+            {
+                switch (request)
+                {
+                    case 5:   // begin
+                        session.BeginTransaction();
+                        break;
+                    case 7:   // commit (and maybe begin another)
+                        r.BVarChar();
+                        session.CommitTransaction();
+                        if (!r.AtEnd && (r.Byte() & 1) != 0)
+                        {
+                            TransactionChange(w, wasInTransaction, false);
+                            wasInTransaction = false;
+                            session.BeginTransaction();
+                        }
+                        break;
+                    case 8:   // rollback
+                        session.RollbackTransaction();
+                        TransactionChange(w, wasInTransaction, true);
+                        w.Done_(TdsWriter.Done, 0, 0, 0);
+                        return;
+                    default:
+                        throw new SqlErrorException("The transaction manager request " + request + " is not supported.");
+                }
+                TransactionChange(w, wasInTransaction, false);
+                w.Done_(TdsWriter.Done, 0, 0, 0);
+            }
+            catch (SqlErrorException e)
+            {
+                w.Error(e.Number, e.Class, e.Message, 1);
+                w.Done_(TdsWriter.Done, TdsWriter.DoneError, 0, 0);
+            }
+        }
+    }
+}
