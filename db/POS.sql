@@ -1,7 +1,7 @@
 -- POS 本地数据库（SQL Server）：表、主键、存储过程、函数和新装所需的数据。
 -- 在新建的空库 POS 上按批执行（批之间以单独一行 GO 分隔）。
--- 升级脚本（SysAutoUpdate.cs）在第一次登录时执行：凡升级脚本判断后才添加的列和表，这里不建，
--- 留给升级脚本添加（Parameter_Pos.FWebServiceUrl、B_POSInfo.FPosNumber 除外：新装就要用到其值）。
+-- 升级脚本（SysAutoUpdate.cs）在第一次登录时执行：凡升级脚本判断后才添加的列和表，大都留给升级脚本添加；
+-- 这里只建新装就要用到其值的（Parameter_Pos.FWebServiceUrl、B_POSInfo.FPosNumber）和本脚本的存储过程用到的。
 
 -- ========== 系统 ==========
 CREATE TABLE [dbo].[AutoID] (
@@ -339,6 +339,7 @@ CREATE TABLE [dbo].[Pr_LargessK] (
     [PLKspace] [varchar] (200) NULL,
     [PLstate] [bit] NULL,
     [FSProDateID] [int] NULL,
+    [FSaleType] [int] NULL,
     CONSTRAINT [PK_Pr_LargessK] PRIMARY KEY ([KInterID])
 )
 GO
@@ -385,6 +386,8 @@ CREATE TABLE [dbo].[t_FL_LargessSome] (
     [mFDataType] [int] NULL,
     [mFClassID] [int] NULL,
     [mFGroupID] [int] NULL,
+    [mFLgQty] [decimal](18, 4) NULL DEFAULT (0),
+    [mFLgPrice] [decimal](18, 4) NULL DEFAULT (0),
     CONSTRAINT [PK_t_FL_LargessSome] PRIMARY KEY ([mEntryNO])
 )
 GO
@@ -578,6 +581,9 @@ CREATE TABLE [dbo].[Pr_PosPay] (
     [FPayIndex] [int] NULL,
     [POS_PayJe] [decimal](18, 4) NULL,
     [POS_CardNo] [varchar] (50) NULL,
+    [FGiveBackAMT] [decimal](18, 4) NULL DEFAULT (0),
+    [FGiveBackFlag] [bit] NULL,
+    [FVIP_SpareJeID] [int] NULL,
     CONSTRAINT [PK_Pr_PosPay] PRIMARY KEY ([MEntryID])
 )
 GO
