@@ -1,0 +1,244 @@
+// Stand-in for Microsoft SQL Server's query engine: INSERT, UPDATE, DELETE, cursors and EXEC.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace SqlServerStandIn
+{
+    public partial class Session
+    {
+        string TargetTable(List<string> name, Frame f)
+        {
+            string n = name.Last();
+            return n.StartsWith("@") ? f.TableVar(n) : n;
+        }
+
+        int Exec(string sql, Translator tr, Frame f)
+        {
+            if (fmtOnly) return 0;
+            using (var cmd = Command(sql, tr, f)) return Run(() => cmd.ExecuteNonQuery());
+        }
+
+        int Insert(InsertStmt s, Frame f, List<StatementResult> res)
+        {
+            string t = TargetTable(s.Table, f);
+            var meta = ExistingColumns(t);
+            var id = Identity(t);
+            var cols = s.Cols ?? meta.Where(c => id == null || !c.Name.Equals(id.Column, StringComparison.OrdinalIgnoreCase)).Select(c => c.Name).ToList();
+            foreach (var c in cols)
+                if (!meta.Any(m => m.Name.Equals(c, StringComparison.OrdinalIgnoreCase))) throw new SqlErrorException("Invalid column name '" + c + "'.", 207);
+            bool explicitId = id != null && cols.Any(c => c.Equals(id.Column, StringComparison.OrdinalIgnoreCase));
+            if (explicitId && !identityInsert.Contains(t))
+                throw new SqlErrorException("Cannot insert explicit value for identity column in table '" + t + "' when IDENTITY_INSERT is set to OFF.", 544);
+            bool genId = id != null && !explicitId;
+            var tr = new Translator(this, f);
+            string head = "INSERT INTO " + Q(t) + " (" + string.Join(", ", cols.Select(Q)) + (genId ? ", " + Q(id.Column) : "") + ") ";
+            string nextId = genId ? ", tsql_nextid(" + L(t) + ")" : "";
+            string sql;
+            if (s.Values != null)
+            {
+                foreach (var row in s.Values)
+                    if (row.Count != cols.Count)
+                        throw new SqlErrorException(row.Count > cols.Count ? "There are more columns in the INSERT statement than values specified in the VALUES clause. The number of values in the VALUES clause must match the number of columns specified in the INSERT statement." :
+                            "There are fewer columns in the INSERT statement than values specified in the VALUES clause. The number of values in the VALUES clause must match the number of columns specified in the INSERT statement.", 109);
+                sql = head + "VALUES " + string.Join(", ", s.Values.Select(row => "(" + string.Join(", ", row.Select((e, i) =>
+                    "tsql_convert(" + L(meta.First(m => m.Name.Equals(cols[i], StringComparison.OrdinalIgnoreCase)).Type) + ", " + tr.Expr(e) + ")")) + nextId + ")"));
+            }
+            else if (s.DefaultValues) sql = genId ? head.Replace("(, ", "(") + "VALUES (tsql_nextid(" + L(t) + "))" : "INSERT INTO " + Q(t) + " DEFAULT VALUES";
+            else if (s.Exec != null)
+            {
+                var inner = new List<StatementResult>();
+                RunExec(s.Exec, f, inner);
+                int n = 0;
+                foreach (var rs in inner.Where(x => x.Results != null))
+                    foreach (var row in rs.Results.Rows)
+                    {
+                        var vals = new List<Expr>();
+                        for (int i = 0; i < row.Length; i++) vals.Add(new LitExpr { Value = Values.FromClient(row[i]) });
+                        n += Insert(new InsertStmt { Table = s.Table, Cols = s.Cols, Values = new List<List<Expr>> { vals } }, f, new List<StatementResult>());
+                    }
+                return n;
+            }
+            else sql = head + "SELECT __s.*" + nextId + " FROM (" + tr.Query(s.Q) + ") AS __s";
+            if (id != null) identInUse[t] = id;
+            try
+            {
+                int n = Exec(sql, tr, f);
+                if (explicitId)
+                {
+                    var max = Scalar("SELECT max(" + Q(id.Column) + ") FROM " + Q(t));
+                    if (max != null && (id.Last == null || (long)max > id.Last)) { id.Last = (long)max; }
+                    LastIdentity = id.Last;
+                }
+                return n;
+            }
+            finally { if (id != null) { identInUse.Remove(t); SaveIdentity(t, id); } }
+        }
+
+        string SetList(UpdateStmt s, List<ColMeta> meta, Translator tr)
+        {
+            return string.Join(", ", s.Sets.Select(kv =>
+            {
+                var c = kv.Key as ColExpr;
+                if (c == null) throw new SqlErrorException("Unsupported assignment in UPDATE.");
+                var m = meta.FirstOrDefault(x => x.Name.Equals(c.Name, StringComparison.OrdinalIgnoreCase));
+                if (m == null) throw new SqlErrorException("Invalid column name '" + c.Name + "'.", 207);
+                return Q(m.Name) + " = tsql_convert(" + L(m.Type) + ", " + tr.Expr(kv.Value) + ")";
+            }));
+        }
+
+        // The FROM entry that names the target of UPDATE t ... FROM / DELETE t FROM.
+        static int FindTarget(List<TableSource> from, string target)
+        {
+            int i = from.FindIndex(x => x.Alias != null && x.Alias.Equals(target, StringComparison.OrdinalIgnoreCase));
+            if (i < 0) i = from.FindIndex(x => x.Name != null && x.FuncArgs == null && x.TableName.Equals(target, StringComparison.OrdinalIgnoreCase));
+            return i;
+        }
+
+        int Update(UpdateStmt s, Frame f)
+        {
+            string target = s.Table.Last();
+            var tr = new Translator(this, f);
+            string table = TargetTable(s.Table, f);
+            string alias = null;
+            string fromSql = null;
+            var conds = new List<string>();
+            if (s.From != null)
+            {
+                int i = FindTarget(s.From, target);
+                var from = s.From.Select(x => new TableSource { Name = x.Name, FuncArgs = x.FuncArgs, Sub = x.Sub, Alias = x.Alias, JoinKind = x.JoinKind, On = x.On }).ToList();
+                if (i >= 0 && (from[i].JoinKind == null || from[i].JoinKind == "," || from[i].JoinKind == "INNER") && (i + 1 >= from.Count || from[i + 1].JoinKind != "RIGHT"))
+                {
+                    table = TargetTable(from[i].Name, f);
+                    alias = from[i].Alias;
+                    if (from[i].On != null) conds.Add(tr.Expr(from[i].On));
+                    from.RemoveAt(i);
+                    // the joins that are inner become WHERE conditions, so nothing in FROM refers to the target
+                    foreach (var x in from)
+                        if (x.JoinKind == null || x.JoinKind == "," || x.JoinKind == "INNER" || x.JoinKind == "CROSS")
+                        {
+                            if (x.On != null) conds.Add(tr.Expr(x.On));
+                            x.On = null; x.JoinKind = ",";
+                        }
+                    if (from.Count > 0) from[0].JoinKind = null;
+                }
+                if (from.Count > 0) fromSql = tr.From(from);
+            }
+            var meta = ExistingColumns(table);
+            string sql = "UPDATE " + Q(table) + (alias != null ? " AS " + Q(alias) : "") + " SET " + SetList(s, meta, tr);
+            if (fromSql != null) sql += " FROM " + fromSql;
+            if (s.Where != null) conds.Add(tr.Expr(s.Where));
+            if (conds.Count > 0) sql += " WHERE " + string.Join(" AND ", conds.Select(c => "(" + c + ")"));
+            return Exec(sql, tr, f);
+        }
+
+        int Delete(DeleteStmt s, Frame f)
+        {
+            string target = s.Table.Last();
+            var tr = new Translator(this, f);
+            string table = TargetTable(s.Table, f);
+            string sql;
+            if (s.From != null)
+            {
+                int i = FindTarget(s.From, target);
+                if (i < 0) throw new SqlErrorException("Invalid object name '" + target + "'.", 208);
+                table = TargetTable(s.From[i].Name, f);
+                string reff = Q(s.From[i].Alias ?? TargetTable(s.From[i].Name, f));
+                sql = "DELETE FROM " + Q(table) + " WHERE rowid IN (SELECT " + reff + ".rowid FROM " + tr.From(s.From) + (s.Where != null ? " WHERE " + tr.Expr(s.Where) : "") + ")";
+            }
+            else
+            {
+                ExistingColumns(table);
+                sql = "DELETE FROM " + Q(table) + (s.Where != null ? " WHERE " + tr.Expr(s.Where) : "");
+            }
+            return Exec(sql, tr, f);
+        }
+
+        void RunCursor(CursorStmt s, Frame f)
+        {
+            Cursor c;
+            if (!cursors.TryGetValue(s.Name, out c)) throw new SqlErrorException("A cursor with the name '" + s.Name + "' does not exist.", 16916);
+            switch (s.Op)
+            {
+                case "OPEN":
+                    if (c.Rows != null) throw new SqlErrorException("The cursor is already open.", 16905);
+                    c.Rows = RunQuery(c.Q, c.Frame).Raw; c.Pos = 0;
+                    break;
+                case "FETCH":
+                    if (c.Rows == null) throw new SqlErrorException("The cursor is not open.", 16917);
+                    if (c.Pos >= c.Rows.Count) { fetchStatus = -1; break; }
+                    var row = c.Rows[c.Pos++];
+                    if (s.Into.Count != row.Length)
+                        throw new SqlErrorException("The number of variables declared in the INTO list must match that of selected columns.", 16924);
+                    for (int i = 0; i < row.Length; i++)
+                    {
+                        var v = f.Find(s.Into[i]);
+                        if (v == null) throw new SqlErrorException("Must declare the scalar variable \"" + s.Into[i] + "\".", 137);
+                        v.Value = Values.Coerce(row[i], v.Type);
+                    }
+                    fetchStatus = 0;
+                    break;
+                case "CLOSE":
+                    if (c.Rows == null) throw new SqlErrorException("The cursor is not open.", 16917);
+                    c.Rows = null;
+                    break;
+                case "DEALLOCATE":
+                    cursors.Remove(s.Name);
+                    break;
+            }
+        }
+
+        void RunExec(ExecStmt s, Frame f, List<StatementResult> res)
+        {
+            if (s.Sql != null)
+            {
+                string sql = Values.ToStr(Eval(s.Sql, f)) ?? "";
+                var inner = new Frame();
+                depth++;
+                try { RunList(Parser.ParseBatch(sql), inner, res); }
+                finally { depth--; EndFrame(inner); }
+                return;
+            }
+            string name = s.Proc.Last();
+            if (name.Equals("sp_executesql", StringComparison.OrdinalIgnoreCase)) { ExecuteSql(s, f, res); return; }
+            var r = FindRoutine(name, "'P'");
+            if (r == null) throw new SqlErrorException("Could not find stored procedure '" + name + "'.", 2812);
+            if (depth >= 32) throw new SqlErrorException("Maximum stored procedure, function, trigger, or view nesting level exceeded (limit 32).", 217);
+            var pf = new Frame { IsRoutine = true };
+            BindParams(r, s.Args, f, pf);
+            bool savedNoCount = noCount;
+            depth++;
+            try { RunList(r.Body, pf, res); }
+            finally { depth--; noCount = savedNoCount; EndFrame(pf); }
+            foreach (var a in s.Args.Where(a => a.Output))
+            {
+                int i = a.Name != null ? r.Params.FindIndex(p => p.Name.Equals(a.Name, StringComparison.OrdinalIgnoreCase)) : s.Args.IndexOf(a);
+                var target = a.E as VarExpr;
+                if (i < 0 || target == null || !r.Outputs.Contains(r.Params[i].Name)) continue;
+                var v = f.Find(target.Name);
+                if (v != null) v.Value = Values.Coerce(pf.Vars[r.Params[i].Name].Value, v.Type);
+            }
+            if (s.ReturnVar != null)
+            {
+                var v = f.Find(s.ReturnVar);
+                if (v == null) throw new SqlErrorException("Must declare the scalar variable \"" + s.ReturnVar + "\".", 137);
+                v.Value = Values.Coerce(pf.ReturnValue ?? 0L, "int");
+            }
+        }
+
+        // EXEC sp_executesql @stmt, N'@a int, @b varchar(10)', @a = 1, @b = 'x'
+        void ExecuteSql(ExecStmt s, Frame f, List<StatementResult> res)
+        {
+            string sql = Values.ToStr(Eval(s.Args[0].E, f));
+            var inner = new Frame();
+            if (s.Args.Count > 1)
+            {
+                var r = Parser.ParseRoutine("PROCEDURE", "sp_executesql", Values.ToStr(Eval(s.Args[1].E, f)) + " AS RETURN");
+                BindParams(r, s.Args.Skip(2).ToList(), f, inner);
+            }
+            depth++;
+            try { RunList(Parser.ParseBatch(sql), inner, res); }
+            finally { depth--; EndFrame(inner); }
+        }
+    }
+}

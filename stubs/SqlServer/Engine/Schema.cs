@@ -1,0 +1,505 @@
+// Stand-in for Microsoft SQL Server's query engine: tables, constraints, identity columns and the catalogue
+// (__objects: what sysobjects lists; procedures and functions keep their definition there).
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+
+namespace SqlServerStandIn
+{
+    class ColMeta { public string Name; public string Type; public bool NotNull; public string Default; public int Pk; }
+    class IdentInfo { public string Column; public long Seed, Incr; public long? Last; }
+
+    public partial class Session
+    {
+        readonly Dictionary<string, List<ColMeta>> schemaCache = new Dictionary<string, List<ColMeta>>(StringComparer.OrdinalIgnoreCase);
+        readonly Dictionary<string, IdentInfo> tempIdent = new Dictionary<string, IdentInfo>(StringComparer.OrdinalIgnoreCase);
+        readonly Dictionary<string, IdentInfo> identInUse = new Dictionary<string, IdentInfo>(StringComparer.OrdinalIgnoreCase);
+
+        static string Q(string n) { return Translator.Quote(n); }
+        static string L(string s) { return Translator.Lit(s); }
+
+        internal List<ColMeta> TableColumns(string table)
+        {
+            List<ColMeta> l;
+            if (schemaCache.TryGetValue(table, out l)) return l;
+            l = new List<ColMeta>();
+            using (var cmd = Conn.CreateCommand())
+            {
+                cmd.CommandText = "SELECT name, type, \"notnull\", dflt_value, pk FROM pragma_table_info(@t)";
+                cmd.Parameters.AddWithValue("@t", table);
+                using (var rd = cmd.ExecuteReader())
+                    while (rd.Read())
+                        l.Add(new ColMeta { Name = rd.GetString(0), Type = rd.GetString(1), NotNull = rd.GetInt64(2) != 0, Default = rd.IsDBNull(3) ? null : rd.GetString(3), Pk = (int)rd.GetInt64(4) });
+            }
+            if (l.Count > 0) schemaCache[table] = l;
+            return l;
+        }
+
+        internal string ColumnTypeOf(string table, string col)
+        {
+            var c = TableColumns(table).FirstOrDefault(m => m.Name.Equals(col, StringComparison.OrdinalIgnoreCase));
+            return c == null ? null : c.Type;
+        }
+
+        List<ColMeta> ExistingColumns(string table)
+        {
+            var l = TableColumns(table);
+            if (l.Count == 0) throw new SqlErrorException("Invalid object name '" + table + "'.", 208);
+            return l;
+        }
+
+        internal object Scalar(string sql, params object[] args)
+        {
+            using (var cmd = Conn.CreateCommand())
+            {
+                cmd.CommandText = sql;
+                for (int i = 0; i < args.Length; i++) cmd.Parameters.AddWithValue("@p" + i, args[i] ?? DBNull.Value);
+                var v = Run(() => cmd.ExecuteScalar());
+                return v is DBNull ? null : v;
+            }
+        }
+
+        long? ObjectId(string name, string xtype = null)
+        {
+            var v = Scalar("SELECT id FROM __objects WHERE name = @p0" + (xtype != null ? " AND xtype IN (" + xtype + ")" : ""), name);
+            return v == null ? (long?)null : (long)v;
+        }
+
+        long AddObject(string name, string xtype, long parent = 0, string info = null, string def = null)
+        {
+            Scalar("INSERT INTO __objects (name, xtype, parent_obj, crdate, info, def) VALUES (@p0, @p1, @p2, @p3, @p4, @p5)",
+                name, xtype, parent, Values.DateText(DateTime.Now), info, def);
+            return (long)Scalar("SELECT last_insert_rowid()");
+        }
+
+        // ---- identity columns
+        internal IdentInfo Identity(string table)
+        {
+            if (table.StartsWith("#") || table.StartsWith("@"))
+            {
+                IdentInfo t; return tempIdent.TryGetValue(table, out t) ? t : null;
+            }
+            using (var cmd = Conn.CreateCommand())
+            {
+                cmd.CommandText = "SELECT info, seq FROM __objects WHERE xtype = 'U' AND name = @t";
+                cmd.Parameters.AddWithValue("@t", table);
+                using (var rd = cmd.ExecuteReader())
+                {
+                    if (!rd.Read() || rd.IsDBNull(0)) return null;
+                    var p = rd.GetString(0).Split(',');
+                    return new IdentInfo { Column = p[0], Seed = long.Parse(p[1]), Incr = long.Parse(p[2]), Last = rd.IsDBNull(1) ? (long?)null : rd.GetInt64(1) };
+                }
+            }
+        }
+
+        internal object NextIdentity(string table)
+        {
+            IdentInfo id;
+            if (!identInUse.TryGetValue(table, out id)) throw new SqlErrorException("Identity of '" + table + "' is not loaded.");
+            id.Last = id.Last == null ? id.Seed : id.Last + id.Incr;
+            LastIdentity = id.Last.Value;
+            return id.Last.Value;
+        }
+
+        internal object IdentCurrent(string table)
+        {
+            var id = Identity(table);
+            return id == null ? null : (object)(id.Last ?? id.Seed);
+        }
+
+        void SaveIdentity(string table, IdentInfo id)
+        {
+            if (table.StartsWith("#") || table.StartsWith("@")) tempIdent[table] = id;
+            else Scalar("UPDATE __objects SET seq = @p0 WHERE xtype = 'U' AND name = @p1", id.Last, table);
+        }
+
+        // ---- CREATE TABLE
+        static string ColSql(string name, string type, bool notNull, string dflt)
+        {
+            var sb = new StringBuilder(Q(name) + " " + type);
+            if (notNull) sb.Append(" NOT NULL");
+            if (dflt != null) sb.Append(" DEFAULT " + dflt);
+            if (Values.IsText(Values.TypeOf(type).Type)) sb.Append(" COLLATE TSQL");
+            return sb.ToString();
+        }
+
+        string DefaultSql(Expr e, Frame f)
+        {
+            if (e == null) return null;
+            var tr = new Translator(this, f);
+            string s = tr.Expr(e);
+            if (tr.Vars.Count > 0) throw new SqlErrorException("Variables are not allowed in the DEFAULT clause.", 128);
+            return "(" + s + ")";
+        }
+
+        internal void CreateTable(string name, List<ColumnDef> cols, List<ConstraintDef> cons, bool temp, Frame f)
+        {
+            temp = temp || name.StartsWith("#");
+            if (!temp && ObjectId(name) != null || temp && TableColumns(name).Count > 0)
+                throw new SqlErrorException("There is already an object named '" + name + "' in the database.", 2714);
+            var parts = new List<string>();
+            var pk = cons.FirstOrDefault(c => c.Kind == "PK");
+            string pkName = pk != null ? pk.Name : null;
+            List<string> pkCols = pk != null ? pk.Cols : null;
+            IdentInfo ident = null;
+            foreach (var c in cols)
+            {
+                Values.TypeOf(c.Type);
+                if (c.PrimaryKey) { pkCols = new List<string> { c.Name }; pkName = c.PkName; }
+                if (c.Identity) ident = new IdentInfo { Column = c.Name, Seed = c.Seed, Incr = c.Incr };
+                parts.Add(ColSql(c.Name, c.Type, c.NotNull || c.PrimaryKey, DefaultSql(c.Default, f)));
+            }
+            if (pkCols != null) parts.Add("PRIMARY KEY (" + string.Join(", ", pkCols.Select(Q)) + ")");
+            foreach (var u in cons.Where(c => c.Kind == "UQ")) parts.Add("UNIQUE (" + string.Join(", ", u.Cols.Select(Q)) + ")");
+            foreach (var c in cols.Where(c => c.Unique)) parts.Add("UNIQUE (" + Q(c.Name) + ")");
+            Raw("CREATE " + (temp ? "TEMP " : "") + "TABLE " + Q(name) + " (" + string.Join(", ", parts) + ")");
+            schemaCache.Remove(name);
+            if (temp)
+            {
+                if (ident != null) tempIdent[name] = ident; else tempIdent.Remove(name);
+                if (f.IsRoutine) f.DropAtEnd.Add(name);
+                return;
+            }
+            long id = AddObject(name, "U", 0, ident == null ? null : ident.Column + "," + ident.Seed + "," + ident.Incr);
+            if (pkCols != null) AddObject(pkName ?? "PK__" + name, "PK", id);
+            foreach (var c in cols.Where(c => c.Default != null)) AddObject(c.DefaultName ?? "DF__" + name + "__" + c.Name, "D", id, c.Name);
+        }
+
+        // ---- ALTER TABLE: SQLite cannot change most of a table in place, so the table is built anew
+        void Rebuild(string table, List<ColMeta> cols, Func<ColMeta, string> source)
+        {
+            bool temp = table.StartsWith("#");
+            string tmp = "__rebuild_" + table.TrimStart('#');
+            var pk = cols.Where(c => c.Pk > 0).OrderBy(c => c.Pk).ToList();
+            var parts = cols.Select(c => ColSql(c.Name, c.Type, c.NotNull, c.Default)).ToList();
+            if (pk.Count > 0) parts.Add("PRIMARY KEY (" + string.Join(", ", pk.Select(c => Q(c.Name))) + ")");
+            Raw("SAVEPOINT rebuild");
+            try
+            {
+                Raw("CREATE " + (temp ? "TEMP " : "") + "TABLE " + Q(tmp) + " (" + string.Join(", ", parts) + ")");
+                Raw("INSERT INTO " + Q(tmp) + " (" + string.Join(", ", cols.Select(c => Q(c.Name))) + ") SELECT " +
+                    string.Join(", ", cols.Select(source)) + " FROM " + Q(table));
+                Raw("DROP TABLE " + Q(table));
+                Raw("ALTER TABLE " + Q(tmp) + " RENAME TO " + Q(table));
+                Raw("RELEASE rebuild");
+            }
+            catch { Raw("ROLLBACK TO rebuild"); Raw("RELEASE rebuild"); throw; }
+            schemaCache.Remove(table);
+        }
+
+        List<ColMeta> Copy(List<ColMeta> l) { return l.Select(c => new ColMeta { Name = c.Name, Type = c.Type, NotNull = c.NotNull, Default = c.Default, Pk = c.Pk }).ToList(); }
+
+        void AlterTable(AlterTableStmt s, Frame f)
+        {
+            string t = s.Table.Last();
+            var cols = Copy(ExistingColumns(t));
+            long tid = t.StartsWith("#") ? 0 : ObjectId(t, "'U'") ?? 0;
+            switch (s.Action)
+            {
+                case "ADD":
+                    {
+                        var added = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+                        foreach (var c in s.Cols)
+                        {
+                            Values.TypeOf(c.Type);
+                            if (cols.Any(x => x.Name.Equals(c.Name, StringComparison.OrdinalIgnoreCase)))
+                                throw new SqlErrorException("Column names in each table must be unique. Column name '" + c.Name + "' in table '" + t + "' is specified more than once.", 2705);
+                            string d = DefaultSql(c.Default, f);
+                            cols.Add(new ColMeta { Name = c.Name, Type = c.Type, NotNull = c.NotNull, Default = d, Pk = c.PrimaryKey ? 1 : 0 });
+                            added[c.Name] = c.NotNull ? d ?? "NULL" : "NULL";
+                            if (c.NotNull && d == null && Convert.ToInt64(Scalar("SELECT count(*) FROM " + Q(t))) > 0)
+                                throw new SqlErrorException("ALTER TABLE only allows columns to be added that can contain nulls, or have a DEFAULT definition specified, or the column being added is an IDENTITY or timestamp column, or alternatively if none of the previous conditions are satisfied the table must be empty to allow addition of this column. Column '" + c.Name + "' cannot be added to non-empty table '" + t + "' because it does not satisfy these conditions.", 4901);
+                        }
+                        if (s.Cols.All(c => c.Default == null && !c.NotNull && !c.PrimaryKey && !c.Identity))
+                        {
+                            foreach (var c in s.Cols) Raw("ALTER TABLE " + Q(t) + " ADD COLUMN " + ColSql(c.Name, c.Type, false, null));
+                            schemaCache.Remove(t);
+                        }
+                        else Rebuild(t, cols, c => added.ContainsKey(c.Name) ? added[c.Name] : Q(c.Name));
+                        foreach (var c in s.Cols)
+                        {
+                            if (c.Default != null && tid != 0) AddObject(c.DefaultName ?? "DF__" + t + "__" + c.Name, "D", tid, c.Name);
+                            if (c.Identity)
+                            {
+                                var id = new IdentInfo { Column = c.Name, Seed = c.Seed, Incr = c.Incr };
+                                if (tid != 0) Scalar("UPDATE __objects SET info = @p0 WHERE id = @p1", c.Name + "," + c.Seed + "," + c.Incr, tid); else tempIdent[t] = id;
+                                identInUse[t] = id;
+                                Raw("UPDATE " + Q(t) + " SET " + Q(c.Name) + " = tsql_nextid(" + L(t) + ")");
+                                SaveIdentity(t, id);
+                            }
+                        }
+                        break;
+                    }
+                case "ADDCONSTRAINT":
+                    {
+                        var c = s.Constraint;
+                        if (c.Kind == "PK")
+                        {
+                            if (cols.Any(x => x.Pk > 0)) throw new SqlErrorException("Table '" + t + "' already has a primary key defined on it.", 1779);
+                            for (int i = 0; i < c.Cols.Count; i++)
+                            {
+                                var m = cols.FirstOrDefault(x => x.Name.Equals(c.Cols[i], StringComparison.OrdinalIgnoreCase));
+                                if (m == null) throw new SqlErrorException("Column name '" + c.Cols[i] + "' does not exist in the target table or view.", 1911);
+                                m.Pk = i + 1; m.NotNull = true;
+                            }
+                            try { Rebuild(t, cols, m => Q(m.Name)); }
+                            catch (SqlErrorException e) when (e.Number == 2627 || e.Number == 515)
+                            {
+                                throw new SqlErrorException("The CREATE UNIQUE INDEX statement terminated because a duplicate key was found for the object name 'dbo." + t + "'.", 1505);
+                            }
+                            if (tid != 0) AddObject(c.Name ?? "PK__" + t, "PK", tid);
+                        }
+                        else if (c.Kind == "D")
+                        {
+                            var m = cols.FirstOrDefault(x => x.Name.Equals(c.ForCol, StringComparison.OrdinalIgnoreCase));
+                            if (m == null) throw new SqlErrorException("Invalid column name '" + c.ForCol + "'.", 207);
+                            m.Default = DefaultSql(c.Default, f);
+                            Rebuild(t, cols, x => Q(x.Name));
+                            if (tid != 0) AddObject(c.Name ?? "DF__" + t + "__" + c.ForCol, "D", tid, m.Name);
+                        }
+                        else if (c.Kind == "UQ")
+                        {
+                            string n = c.Name ?? "UQ__" + t;
+                            Raw("CREATE UNIQUE INDEX " + Q(t + "." + n) + " ON " + Q(t) + " (" + string.Join(", ", c.Cols.Select(Q)) + ")");
+                            if (tid != 0) AddObject(n, "UQ", tid);
+                        }
+                        break;
+                    }
+                case "ALTERCOLUMN":
+                    {
+                        var c = s.Cols[0];
+                        Values.TypeOf(c.Type);
+                        var m = cols.FirstOrDefault(x => x.Name.Equals(c.Name, StringComparison.OrdinalIgnoreCase));
+                        if (m == null) throw new SqlErrorException("Invalid column name '" + c.Name + "'.", 207);
+                        m.Type = c.Type; m.NotNull = c.NotNull || (m.Pk > 0 && !c.Null);
+                        Rebuild(t, cols, x => x == m ? "tsql_convert(" + L(m.Type) + ", " + Q(x.Name) + ")" : Q(x.Name));
+                        break;
+                    }
+                case "DROPCOLUMN":
+                    foreach (var n in s.Names)
+                    {
+                        var m = cols.FirstOrDefault(x => x.Name.Equals(n, StringComparison.OrdinalIgnoreCase));
+                        if (m == null) throw new SqlErrorException("ALTER TABLE DROP COLUMN failed because column '" + n + "' does not exist in table '" + t + "'.", 4924);
+                        var dep = tid == 0 ? null : Scalar("SELECT name FROM __objects WHERE parent_obj = @p0 AND xtype = 'D' AND info = @p1", tid, m.Name);
+                        if (dep != null) throw new SqlErrorException("The object '" + dep + "' is dependent on column '" + n + "'.", 5074);
+                        cols.Remove(m);
+                    }
+                    Rebuild(t, cols, x => Q(x.Name));
+                    break;
+                case "DROPCONSTRAINT":
+                    foreach (var n in s.Names)
+                    {
+                        object kind = tid == 0 ? null : Scalar("SELECT xtype FROM __objects WHERE parent_obj = @p0 AND name = @p1", tid, n);
+                        if (kind == null) throw new SqlErrorException("'" + n + "' is not a constraint.", 3728);
+                        if ((string)kind == "PK") { foreach (var c in cols) c.Pk = 0; Rebuild(t, cols, x => Q(x.Name)); }
+                        else if ((string)kind == "D")
+                        {
+                            var colName = (string)Scalar("SELECT info FROM __objects WHERE parent_obj = @p0 AND name = @p1", tid, n);
+                            foreach (var c in cols.Where(c => c.Name.Equals(colName, StringComparison.OrdinalIgnoreCase))) c.Default = null;
+                            Rebuild(t, cols, x => Q(x.Name));
+                        }
+                        else if ((string)kind == "UQ") Raw("DROP INDEX IF EXISTS " + Q(t + "." + n));
+                        Scalar("DELETE FROM __objects WHERE parent_obj = @p0 AND name = @p1", tid, n);
+                    }
+                    break;
+            }
+        }
+
+        void Drop(DropStmt s)
+        {
+            foreach (var parts in s.Names)
+            {
+                string n = parts.Last();
+                switch (s.Kind)
+                {
+                    case "TABLE":
+                        if (TableColumns(n).Count == 0)
+                        {
+                            if (s.IfExists) continue;
+                            throw new SqlErrorException("Cannot drop the table '" + n + "', because it does not exist or you do not have permission.", 3701);
+                        }
+                        Raw("DROP TABLE " + Q(n));
+                        schemaCache.Remove(n);
+                        if (n.StartsWith("#")) { tempIdent.Remove(n); continue; }
+                        Scalar("DELETE FROM __objects WHERE parent_obj IN (SELECT id FROM __objects WHERE name = @p0 AND xtype = 'U')", n);
+                        Scalar("DELETE FROM __objects WHERE name = @p0 AND xtype = 'U'", n);
+                        break;
+                    case "PROCEDURE": case "FUNCTION": case "VIEW":
+                        {
+                            string kinds = s.Kind == "PROCEDURE" ? "'P'" : s.Kind == "VIEW" ? "'V'" : "'FN','TF','IF'";
+                            if (ObjectId(n, kinds) == null)
+                            {
+                                if (s.IfExists) continue;
+                                throw new SqlErrorException("Cannot drop the " + s.Kind.ToLowerInvariant() + " '" + n + "', because it does not exist or you do not have permission.", 3701);
+                            }
+                            if (s.Kind == "VIEW") Raw("DROP VIEW " + Q(n));
+                            Scalar("DELETE FROM __objects WHERE name = @p0 AND xtype IN (" + kinds + ")", n);
+                            break;
+                        }
+                    case "INDEX":
+                        Raw("DROP INDEX " + (s.IfExists ? "IF EXISTS " : "") + Q(parts.Count > 1 ? parts[parts.Count - 2] + "." + n : n));
+                        break;
+                    default: throw new SqlErrorException("Incorrect syntax near '" + s.Kind + "'.", 102);
+                }
+            }
+        }
+
+        // ---- procedures, functions, views
+        readonly Dictionary<string, Routine> routineCache = new Dictionary<string, Routine>();
+
+        Routine ParseRoutine(string kind, string name, string text)
+        {
+            Routine r;
+            string key = kind + "|" + name + "|" + text;
+            if (routineCache.TryGetValue(key, out r)) return r;
+            r = Parser.ParseRoutine(kind, name, text);
+            routineCache[key] = r;
+            return r;
+        }
+
+        void CreateRoutine(CreateRoutineStmt s)
+        {
+            string n = s.Name.Last();
+            var r = ParseRoutine(s.Kind, n, s.Text);
+            string xtype = s.Kind == "PROCEDURE" ? "P" : r.ReturnTable != null ? "TF" : r.ReturnQuery != null ? "IF" : "FN";
+            var id = ObjectId(n);
+            if (s.Alter)
+            {
+                if (id == null) throw new SqlErrorException("Invalid object name '" + n + "'.", 208);
+                Scalar("UPDATE __objects SET def = @p0, xtype = @p1 WHERE id = @p2", s.Text, xtype, id);
+            }
+            else
+            {
+                if (id != null) throw new SqlErrorException("There is already an object named '" + n + "' in the database.", 2714);
+                AddObject(n, xtype, 0, null, s.Text);
+            }
+        }
+
+        void CreateView(CreateViewStmt s, Frame f)
+        {
+            string n = s.Name.Last();
+            var tr = new Translator(this, f);
+            string sql = tr.Query(s.Q);
+            var id = ObjectId(n);
+            if (s.Alter) { if (id == null) throw new SqlErrorException("Invalid object name '" + n + "'.", 208); Raw("DROP VIEW " + Q(n)); }
+            else if (id != null) throw new SqlErrorException("There is already an object named '" + n + "' in the database.", 2714);
+            Raw("CREATE VIEW " + Q(n) + " AS " + sql);
+            if (id == null) AddObject(n, "V", 0, null, s.Text);
+        }
+
+        internal Routine FindRoutine(string name, string kinds)
+        {
+            using (var cmd = Conn.CreateCommand())
+            {
+                cmd.CommandText = "SELECT xtype, def FROM __objects WHERE name = @n AND xtype IN (" + kinds + ")";
+                cmd.Parameters.AddWithValue("@n", name);
+                using (var rd = cmd.ExecuteReader())
+                {
+                    if (!rd.Read()) return null;
+                    return ParseRoutine(rd.GetString(0) == "P" ? "PROCEDURE" : "FUNCTION", name, rd.GetString(1));
+                }
+            }
+        }
+
+        // A table-valued function in FROM: its rows are put in a temporary table, which the query reads.
+        internal string CallTableFunction(string name, List<Expr> args, Frame caller)
+        {
+            string n = Functions.ObjectName(name);
+            var r = FindRoutine(n, "'TF','IF'");
+            if (r == null) throw new SqlErrorException("Invalid object name '" + n + "'.", 208);
+            var f = new Frame { IsRoutine = true };
+            BindParams(r, args.Select(a => new ExecArg { E = a }).ToList(), caller, f);
+            string temp = "#" + n + "_" + System.Threading.Interlocked.Increment(ref tempCounter);
+            caller.DropAtEnd.Add(temp);
+            depth++;
+            try
+            {
+                if (r.ReturnQuery != null) { SelectIntoTable(temp, r.ReturnQuery, f); return temp; }
+                CreateTable(temp, r.ReturnCols, new List<ConstraintDef>(), true, new Frame());
+                f.TableVars[r.ReturnTable] = temp;
+                RunList(r.Body, f, new List<StatementResult>());
+                return temp;
+            }
+            finally { depth--; EndFrame(f); }
+        }
+
+        void BindParams(Routine r, List<ExecArg> args, Frame caller, Frame f)
+        {
+            for (int i = 0; i < r.Params.Count; i++)
+            {
+                var p = r.Params[i];
+                ExecArg a = args.FirstOrDefault(x => x.Name != null && x.Name.Equals(p.Name, StringComparison.OrdinalIgnoreCase));
+                if (a == null && i < args.Count && args[i].Name == null) a = args[i];
+                object v;
+                if (a != null && !a.Default) v = Eval(a.E, caller);
+                else if (p.Init != null) v = Eval(p.Init, f);
+                else throw new SqlErrorException((r.Kind == "PROCEDURE" ? "Procedure or function '" : "An insufficient number of arguments were supplied for the procedure or function '") + r.Name +
+                    (r.Kind == "PROCEDURE" ? "' expects parameter '" + p.Name + "', which was not supplied." : "'."), r.Kind == "PROCEDURE" ? 201 : 313);
+                f.Vars[p.Name] = new Variable { Type = p.Type, Value = Values.Coerce(v, p.Type) };
+            }
+            foreach (var a in args)
+                if (a.Name != null && !r.Params.Any(p => p.Name.Equals(a.Name, StringComparison.OrdinalIgnoreCase)) && !a.Name.StartsWith("@__"))
+                    throw new SqlErrorException("Procedure or function " + r.Name + " has too many arguments specified.", 8144);
+            if (args.Count(a => a.Name == null) > r.Params.Count)
+                throw new SqlErrorException("Procedure or function " + r.Name + " has too many arguments specified.", 8144);
+        }
+
+        internal void EndFrame(Frame f)
+        {
+            foreach (var c in f.Cursors) cursors.Remove(c);
+            foreach (var t in f.DropAtEnd)
+            {
+                try { Raw("DROP TABLE IF EXISTS " + Q(t)); } catch (SqlErrorException) { }
+                tempIdent.Remove(t); schemaCache.Remove(t);
+            }
+        }
+
+        // SELECT ... INTO: the new table takes the query's column types.
+        int SelectInto(Query q, Frame f)
+        {
+            var core = q.Cores[0];
+            string t = core.Into.Last();
+            core.Into = null;
+            try { return SelectIntoTable(t, q, f); }
+            finally { core.Into = new List<string> { t }; }
+        }
+
+        int SelectIntoTable(string t, Query q, Frame f)
+        {
+            var r = RunQuery(q, f);
+            var cols = new List<ColumnDef>();
+            var core = q.Cores[0];
+            int identCol = -1;
+            for (int i = 0; i < r.Types.Count; i++)
+            {
+                string name = r.Set.Columns[i].Name;
+                if (name == "") throw new SqlErrorException("An object or column name is missing or empty. For SELECT INTO statements, verify each column has a name.", 1038);
+                var idItem = i < core.Items.Count ? core.Items[i].E as IdentityFnExpr : null;
+                var def = new ColumnDef { Name = name, Type = r.Types[i], NotNull = !r.Set.Columns[i].Nullable };
+                if (idItem != null) { def.Identity = true; def.Seed = idItem.Seed; def.Incr = idItem.Incr; def.NotNull = true; identCol = i; def.Type = idItem.Type; }
+                cols.Add(def);
+            }
+            CreateTable(t, cols, new List<ConstraintDef>(), t.StartsWith("#"), f);
+            if (fmtOnly) return 0;
+            using (var cmd = Conn.CreateCommand())
+            {
+                cmd.CommandText = "INSERT INTO " + Q(t) + " VALUES (" + string.Join(", ", cols.Select((c, i) => "@p" + i)) + ")";
+                var ps = cols.Select((c, i) => cmd.Parameters.Add(new Microsoft.Data.Sqlite.SqliteParameter("@p" + i, null))).ToList();
+                var id = identCol >= 0 ? new IdentInfo { Column = cols[identCol].Name, Seed = cols[identCol].Seed, Incr = cols[identCol].Incr } : null;
+                foreach (var row in r.Raw)
+                {
+                    for (int i = 0; i < row.Length; i++)
+                    {
+                        object v = row[i];
+                        if (i == identCol) { id.Last = id.Last == null ? id.Seed : id.Last + id.Incr; v = id.Last.Value; }
+                        ps[i].Value = v ?? DBNull.Value;
+                    }
+                    Run(() => cmd.ExecuteNonQuery());
+                }
+                if (id != null) { SaveIdentity(t, id); if (id.Last != null) LastIdentity = id.Last.Value; }
+            }
+            return r.Raw.Count;
+        }
+    }
+}

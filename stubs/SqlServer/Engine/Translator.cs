@@ -1,0 +1,358 @@
+// Stand-in for Microsoft SQL Server's query engine: turns parsed T-SQL queries and expressions into SQLite SQL,
+// with T-SQL variables as SQLite parameters and T-SQL's functions as SQLite user functions (see Functions.cs).
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Text;
+
+namespace SqlServerStandIn
+{
+    class Translator
+    {
+        readonly Session session;
+        readonly Frame frame;
+        public readonly HashSet<string> Vars = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
+
+        public Translator(Session session, Frame frame) { this.session = session; this.frame = frame; }
+
+        public static string Quote(string name) { return "\"" + name.Replace("\"", "\"\"") + "\""; }
+        public static string Lit(string s) { return "'" + s.Replace("'", "''") + "'"; }
+
+        public static string ParamName(string var)
+        {
+            if (var.StartsWith("@@")) return "@__" + var.Substring(2).ToUpperInvariant();
+            return var;
+        }
+
+        // The SQLite table that a T-SQL table name refers to.
+        public string Table(List<string> parts)
+        {
+            string n = parts[parts.Count - 1];
+            if (n.StartsWith("@")) return Quote(frame.TableVar(n));
+            return Quote(n);
+        }
+
+        static readonly string SysObjects =
+            "(SELECT id, name, xtype, xtype AS type, parent_obj, 0 AS uid, 0 AS status, crdate FROM __objects)";
+        static readonly string SysColumns =
+            "(SELECT o.id AS id, c.name AS name, tsql_collen(c.type) AS length, tsql_typeid(c.type) AS xtype, tsql_typeid(c.type) AS type, " +
+            "c.cid + 1 AS colid, CASE WHEN c.\"notnull\" THEN 0 ELSE 1 END AS isnullable, 0 AS cdefault FROM __objects o JOIN pragma_table_info(o.name) c WHERE o.xtype = 'U')";
+
+        string Source(TableSource s)
+        {
+            if (s.Sub != null) return "(" + Query(s.Sub) + ") AS " + Quote(s.Alias ?? "__sub");
+            string n = s.TableName;
+            if (s.FuncArgs != null)
+            {
+                string temp = session.CallTableFunction(n, s.FuncArgs, frame);
+                return Quote(temp) + " AS " + Quote(s.Alias ?? n);
+            }
+            string low = n.ToLowerInvariant();
+            bool sys = s.Name.Count == 1 || s.Name[s.Name.Count - 2].Equals("dbo", StringComparison.OrdinalIgnoreCase) || s.Name[s.Name.Count - 2].Equals("sys", StringComparison.OrdinalIgnoreCase);
+            if (sys && (low == "sysobjects" || low == "objects")) return SysObjects + " AS " + Quote(s.Alias ?? n);
+            if (sys && (low == "syscolumns" || low == "columns")) return SysColumns + " AS " + Quote(s.Alias ?? n);
+            return Table(s.Name) + (s.Alias != null ? " AS " + Quote(s.Alias) : "");
+        }
+
+        public string From(List<TableSource> from)
+        {
+            var sb = new StringBuilder();
+            for (int i = 0; i < from.Count; i++)
+            {
+                var s = from[i];
+                if (i > 0)
+                {
+                    if (s.JoinKind == ",") sb.Append(", ");
+                    else sb.Append(" " + s.JoinKind + " JOIN ");
+                }
+                sb.Append(Source(s));
+                if (s.On != null) sb.Append(" ON ").Append(Expr(s.On));
+            }
+            return sb.ToString();
+        }
+
+        public string Core(SelectCore c, bool withTop)
+        {
+            var sb = new StringBuilder("SELECT ");
+            if (c.Distinct) sb.Append("DISTINCT ");
+            sb.Append(string.Join(", ", c.Items.Select(Item)));
+            if (c.From.Count > 0) sb.Append(" FROM ").Append(From(c.From));
+            if (c.Where != null) sb.Append(" WHERE ").Append(Expr(c.Where));
+            if (c.GroupBy != null) sb.Append(" GROUP BY ").Append(string.Join(", ", c.GroupBy.Select(Expr)));
+            if (c.Having != null) sb.Append(" HAVING ").Append(Expr(c.Having));
+            return sb.ToString();
+        }
+
+        string Item(SelectItem it)
+        {
+            string e = Expr(it.E);
+            if (it.Alias != null) return e + " AS " + Quote(it.Alias);
+            if (it.AssignVar != null) return e + " AS " + Quote(it.AssignVar);
+            return e;
+        }
+
+        public string Query(Query q)
+        {
+            var sb = new StringBuilder();
+            for (int i = 0; i < q.Cores.Count; i++)
+            {
+                if (i > 0) sb.Append(" " + q.UnionOps[i - 1] + " ");
+                sb.Append(Core(q.Cores[i], false));
+            }
+            if (q.OrderBy != null) sb.Append(" ORDER BY ").Append(Order(q.OrderBy));
+            var top = q.Cores[0].Top;
+            if (top != null && q.Cores.Count == 1) sb.Append(" LIMIT ").Append(Expr(top));
+            return sb.ToString();
+        }
+
+        string Order(List<OrderItem> l) { return string.Join(", ", l.Select(o => Expr(o.E) + (o.Desc ? " DESC" : ""))); }
+
+        public string Expr(Expr e)
+        {
+            if (e is LitExpr) return Literal(((LitExpr)e).Value);
+            if (e is VarExpr)
+            {
+                string n = ((VarExpr)e).Name;
+                Vars.Add(n);
+                return ParamName(n);
+            }
+            if (e is ColExpr)
+            {
+                var parts = ((ColExpr)e).Parts;
+                if (parts.Count == 1) return Quote(parts[0]);
+                string q = parts[parts.Count - 2];
+                if (q.StartsWith("@")) q = frame.TableVar(q);
+                return Quote(q) + "." + Quote(parts[parts.Count - 1]);
+            }
+            if (e is StarExpr) { var s = (StarExpr)e; return s.Qualifier == null ? "*" : Quote(s.Qualifier.StartsWith("@") ? frame.TableVar(s.Qualifier) : s.Qualifier) + ".*"; }
+            if (e is BinExpr)
+            {
+                var b = (BinExpr)e;
+                switch (b.Op)
+                {
+                    case "+": return "tsql_add(" + Expr(b.L) + ", " + Expr(b.R) + ")";
+                    case "-": return "tsql_sub(" + Expr(b.L) + ", " + Expr(b.R) + ")";
+                    case "=": case "<>": case "<": case ">": case "<=": case ">=":
+                        return "(" + Expr(b.L) + " " + b.Op + " (" + Expr(b.R) + ") COLLATE TSQL)";
+                    case "^": return "tsql_xor(" + Expr(b.L) + ", " + Expr(b.R) + ")";
+                    case "/": return "tsql_div(" + Expr(b.L) + ", " + Expr(b.R) + ")";
+                    default: return "(" + Expr(b.L) + " " + b.Op + " " + Expr(b.R) + ")";
+                }
+            }
+            if (e is UnExpr) { var u = (UnExpr)e; return "(" + u.Op + " " + Expr(u.E) + ")"; }
+            if (e is CastExpr)
+            {
+                var c = (CastExpr)e;
+                return "tsql_convert(" + Lit(c.Type) + ", " + Expr(c.E) + (c.Style != null ? ", " + Expr(c.Style) : "") + ")";
+            }
+            if (e is CaseExpr)
+            {
+                var c = (CaseExpr)e;
+                var sb = new StringBuilder("CASE");
+                if (c.Operand != null) sb.Append(" (" + Expr(c.Operand) + ") COLLATE TSQL");
+                foreach (var w in c.Whens) sb.Append(" WHEN " + Expr(w[0]) + " THEN " + Expr(w[1]));
+                if (c.Else != null) sb.Append(" ELSE " + Expr(c.Else));
+                return sb.Append(" END").ToString();
+            }
+            if (e is IsNullExpr) { var n = (IsNullExpr)e; return "(" + Expr(n.E) + (n.Not ? " IS NOT NULL)" : " IS NULL)"); }
+            if (e is InExpr)
+            {
+                var i = (InExpr)e;
+                string inner = i.Sub != null ? Query(i.Sub) : string.Join(", ", i.List.Select(Expr));
+                return "((" + Expr(i.E) + ") COLLATE TSQL" + (i.Not ? " NOT IN (" : " IN (") + inner + "))";
+            }
+            if (e is BetweenExpr) { var b = (BetweenExpr)e; return "(" + Expr(b.E) + (b.Not ? " NOT" : "") + " BETWEEN " + Expr(b.Lo) + " AND " + Expr(b.Hi) + ")"; }
+            if (e is LikeExpr) { var l = (LikeExpr)e; return "(" + Expr(l.E) + (l.Not ? " NOT" : "") + " LIKE " + Expr(l.Pattern) + ")"; }
+            if (e is ExistsExpr) return "EXISTS (" + Query(((ExistsExpr)e).Sub) + ")";
+            if (e is SubqueryExpr) return "(" + Query(((SubqueryExpr)e).Sub) + ")";
+            if (e is IdentityFnExpr) return "NULL";
+            if (e is FuncExpr) return Func((FuncExpr)e);
+            throw new SqlErrorException("Unsupported expression.");
+        }
+
+        public static string Literal(object v)
+        {
+            if (v == null) return "NULL";
+            if (v is long) return ((long)v).ToString(CultureInfo.InvariantCulture);
+            if (v is double)
+            {
+                string s = ((double)v).ToString("R", CultureInfo.InvariantCulture);
+                return s.Contains(".") || s.Contains("E") ? s : s + ".0";
+            }
+            if (v is byte[]) return "X'" + BitConverter.ToString((byte[])v).Replace("-", "") + "'";
+            return Lit(v.ToString());
+        }
+
+        string Args(FuncExpr f) { return string.Join(", ", f.Args.Select(Expr)); }
+
+        static string DatePartName(Expr e)
+        {
+            string n = e is ColExpr ? ((ColExpr)e).Name : e is LitExpr ? Values.ToStr(((LitExpr)e).Value) : null;
+            if (n == null) throw new SqlErrorException("Invalid parameter 1 specified for datepart.", 1023);
+            switch (n.ToLowerInvariant())
+            {
+                case "yy": case "yyyy": case "year": return "'year'";
+                case "qq": case "q": case "quarter": return "'quarter'";
+                case "mm": case "m": case "month": return "'month'";
+                case "dy": case "y": case "dayofyear": return "'dayofyear'";
+                case "dd": case "d": case "day": return "'day'";
+                case "wk": case "ww": case "week": return "'week'";
+                case "dw": case "weekday": return "'weekday'";
+                case "hh": case "hour": return "'hour'";
+                case "mi": case "n": case "minute": return "'minute'";
+                case "ss": case "s": case "second": return "'second'";
+                case "ms": case "millisecond": return "'millisecond'";
+            }
+            throw new SqlErrorException("'" + n + "' is not a recognized datepart option.", 155);
+        }
+
+        string Func(FuncExpr f)
+        {
+            string name = f.Name.ToUpperInvariant();
+            if (name.StartsWith("DBO.")) name = name.Substring(4);
+            string over = "";
+            if (f.HasOver)
+            {
+                var parts = new List<string>();
+                if (f.Partition != null) parts.Add("PARTITION BY " + string.Join(", ", f.Partition.Select(Expr)));
+                if (f.Over != null) parts.Add("ORDER BY " + Order(f.Over));
+                over = " OVER (" + string.Join(" ", parts) + ")";
+            }
+            switch (name)
+            {
+                case "COUNT": case "COUNT_BIG":
+                    return "count(" + (f.Star ? "*" : (f.Distinct ? "DISTINCT " : "") + Args(f)) + ")" + over;
+                case "SUM": case "MIN": case "MAX": case "AVG":
+                    return name.ToLowerInvariant() + "(" + (f.Distinct ? "DISTINCT " : "") + Args(f) + ")" + over;
+                case "ROW_NUMBER": case "RANK": case "DENSE_RANK": return name.ToLowerInvariant() + "()" + over;
+                case "ISNULL": return "coalesce(" + Args(f) + ")";
+                case "COALESCE": case "NULLIF": case "ABS": case "UPPER": case "LOWER": case "LTRIM": case "RTRIM": case "SIGN":
+                    return name.ToLowerInvariant() + "(" + Args(f) + ")";
+                case "GETDATE": case "SYSDATETIME": case "CURRENT_TIMESTAMP": return "tsql_getdate()";
+                case "SUBSTRING": return "substr(" + Args(f) + ")";
+                case "LEN": case "LEFT": case "RIGHT": case "REPLACE": case "CHARINDEX": case "ROUND": case "FLOOR": case "CEILING":
+                case "STR": case "SPACE": case "REPLICATE": case "ISNUMERIC": case "NEWID": case "PWDCOMPARE": case "PWDENCRYPT":
+                case "POWER": case "SQRT": case "REVERSE": case "STUFF": case "DATALENGTH": case "ASCII": case "CHAR": case "NCHAR":
+                case "UNICODE": case "PATINDEX":
+                    return "tsql_" + name.ToLowerInvariant() + "(" + Args(f) + ")";
+                case "DATEADD": case "DATEDIFF": case "DATEPART": case "DATENAME":
+                    return "tsql_" + name.ToLowerInvariant() + "(" + DatePartName(f.Args[0]) + ", " + string.Join(", ", f.Args.Skip(1).Select(Expr)) + ")";
+                case "YEAR": case "MONTH": case "DAY":
+                    return "tsql_datepart('" + name.ToLowerInvariant() + "', " + Args(f) + ")";
+                case "SCOPE_IDENTITY": return "tsql_identity_last()";
+                case "IDENT_CURRENT": return "tsql_ident_current(" + Args(f) + ")";
+                case "SERVERPROPERTY": case "HOST_NAME": return Lit(Environment.MachineName);
+                case "DB_NAME": return Lit(session.Database);
+                case "USER_NAME": case "SUSER_SNAME": case "SUSER_NAME": return "'dbo'";
+                case "OBJECT_ID": return "(SELECT id FROM __objects WHERE name = tsql_objname(" + Expr(f.Args[0]) + "))";
+                case "OBJECTPROPERTY":
+                    return "tsql_objectproperty((SELECT xtype FROM __objects WHERE id = " + Expr(f.Args[0]) + "), " + Expr(f.Args[1]) + ")";
+                case "COL_LENGTH":
+                    return "(SELECT tsql_collen(type) FROM pragma_table_info(tsql_objname(" + Expr(f.Args[0]) + ")) WHERE name = " + Expr(f.Args[1]) + " COLLATE NOCASE)";
+            }
+            throw new SqlErrorException("'" + f.Name + "' is not a recognized built-in function name.", 195);
+        }
+
+        // ---- static result types: the T-SQL type of an expression where it can be told without running it
+        public string TypeOf(Expr e, List<TableSource> from)
+        {
+            if (e is CastExpr) return ((CastExpr)e).Type;
+            if (e is LitExpr)
+            {
+                var l = (LitExpr)e;
+                if (l.Value is long) return "int";
+                if (l.Value is double) return l.IsDecimal ? "decimal(38,4)" : "float";
+                if (l.Value is string) return "varchar(" + Math.Max(1, ((string)l.Value).Length) + ")";
+                return null;
+            }
+            if (e is VarExpr) { var v = frame.Find(((VarExpr)e).Name); return v != null ? v.Type : null; }
+            if (e is ColExpr) return ColumnType((ColExpr)e, from);
+            if (e is IdentityFnExpr) return ((IdentityFnExpr)e).Type;
+            if (e is BinExpr)
+            {
+                var b = (BinExpr)e;
+                if (b.Op == "AND" || b.Op == "OR" || b.Op == "=" || b.Op == "<>" || b.Op == "<" || b.Op == ">" || b.Op == "<=" || b.Op == ">=") return null;
+                string l = TypeOf(b.L, from), r = TypeOf(b.R, from);
+                if (l == null || r == null) return null;
+                var lt = Values.TypeOf(l); var rt = Values.TypeOf(r);
+                if (b.Op == "+" && Values.IsText(lt.Type) && Values.IsText(rt.Type)) return "varchar(8000)";
+                if (Values.IsText(lt.Type)) return r;
+                if (Values.IsText(rt.Type)) return l;
+                if (lt.Type == SqlType.DateTime) return l;
+                if (lt.Type == SqlType.Float || rt.Type == SqlType.Float) return "float";
+                if (lt.Type == SqlType.Decimal || lt.Type == SqlType.Money) return rt.Type == SqlType.Decimal ? "decimal(38," + Math.Max(lt.Scale, rt.Scale) + ")" : l;
+                if (rt.Type == SqlType.Decimal || rt.Type == SqlType.Money) return r;
+                if (lt.Type == SqlType.BigInt || rt.Type == SqlType.BigInt) return "bigint";
+                return "int";
+            }
+            if (e is UnExpr) return ((UnExpr)e).Op == "NOT" ? null : TypeOf(((UnExpr)e).E, from);
+            if (e is CaseExpr)
+            {
+                foreach (var w in ((CaseExpr)e).Whens) { var t = TypeOf(w[1], from); if (t != null) return t; }
+                return ((CaseExpr)e).Else != null ? TypeOf(((CaseExpr)e).Else, from) : null;
+            }
+            if (e is SubqueryExpr)
+            {
+                var c = ((SubqueryExpr)e).Sub.Cores[0];
+                return c.Items.Count == 1 ? TypeOf(c.Items[0].E, c.From) : null;
+            }
+            if (e is FuncExpr)
+            {
+                var f = (FuncExpr)e;
+                switch (f.Name.ToUpperInvariant())
+                {
+                    case "COUNT": case "LEN": case "CHARINDEX": case "DATEDIFF": case "DATEPART": case "YEAR": case "MONTH": case "DAY":
+                    case "ROW_NUMBER": case "RANK": case "DENSE_RANK": case "ISNUMERIC": case "DATALENGTH": case "PWDCOMPARE": return "int";
+                    case "COUNT_BIG": return "bigint";
+                    case "GETDATE": case "DATEADD": return "datetime";
+                    case "SCOPE_IDENTITY": case "IDENT_CURRENT": return "decimal(38,0)";
+                    case "SUM": case "MIN": case "MAX": case "ISNULL": case "COALESCE": case "ROUND": case "FLOOR": case "CEILING": case "ABS": case "NULLIF":
+                        {
+                            if (f.Args.Count == 0) return null;
+                            string t = TypeOf(f.Args[0], from);
+                            if (t != null && f.Name.Equals("SUM", StringComparison.OrdinalIgnoreCase) && Values.TypeOf(t).Type == SqlType.Decimal) return "decimal(38," + Values.TypeOf(t).Scale + ")";
+                            if (t != null && (f.Name.Equals("SUM", StringComparison.OrdinalIgnoreCase)) && (Values.TypeOf(t).Type == SqlType.SmallInt || Values.TypeOf(t).Type == SqlType.TinyInt || Values.TypeOf(t).Type == SqlType.Bit)) return "int";
+                            return t;
+                        }
+                    case "AVG":
+                        {
+                            string t = f.Args.Count > 0 ? TypeOf(f.Args[0], from) : null;
+                            return t != null && Values.TypeOf(t).Type == SqlType.Decimal ? "decimal(38,6)" : t;
+                        }
+                    case "SUBSTRING": case "LEFT": case "RIGHT": case "LTRIM": case "RTRIM": case "UPPER": case "LOWER": case "REPLACE":
+                    case "STR": case "SPACE": case "REPLICATE": case "DATENAME": case "SERVERPROPERTY": case "DB_NAME": case "REVERSE": case "STUFF":
+                    case "CHAR": case "NCHAR": case "HOST_NAME":
+                        return "varchar(8000)";
+                    case "NEWID": return "uniqueidentifier";
+                }
+            }
+            return null;
+        }
+
+        string ColumnType(ColExpr c, List<TableSource> from)
+        {
+            if (from == null) return null;
+            string qual = c.Parts.Count > 1 ? c.Parts[c.Parts.Count - 2] : null;
+            foreach (var s in from)
+            {
+                if (qual != null && !qual.Equals(s.Alias ?? s.TableName ?? "", StringComparison.OrdinalIgnoreCase)
+                    && !(s.Alias != null && qual.Equals(s.TableName, StringComparison.OrdinalIgnoreCase) && false)) continue;
+                if (s.Sub != null)
+                {
+                    var core = s.Sub.Cores[0];
+                    foreach (var it in core.Items)
+                    {
+                        string n = it.Alias ?? (it.E is ColExpr ? ((ColExpr)it.E).Name : null);
+                        if (n != null && n.Equals(c.Name, StringComparison.OrdinalIgnoreCase)) return TypeOf(it.E, core.From);
+                    }
+                    continue;
+                }
+                if (s.Name == null || s.FuncArgs != null) continue;
+                string t = session.ColumnTypeOf(s.TableName.StartsWith("@") ? frame.TableVar(s.TableName) : s.TableName, c.Name);
+                if (t != null) return t;
+            }
+            return null;
+        }
+    }
+}
