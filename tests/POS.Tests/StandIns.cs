@@ -1,0 +1,75 @@
+// Test helper: starts the built SQL Server stand-in (stubs/SqlServer) on a free port with a fresh POS database made
+// from db/POS.sql, points the program's local connection (SysVar.sLocalCon) at it, and stops it at the end.
+using System;
+using System.Data.SqlClient;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using Xunit;
+
+namespace POS.Tests
+{
+    public class LocalDb : IDisposable
+    {
+        public static readonly string Root = FindRoot();
+        readonly string dataDir = Path.Combine(Path.GetTempPath(), "pos-test-" + Guid.NewGuid().ToString("N"));
+        readonly Process server;
+        public readonly string ConnectionString;
+
+        public LocalDb()
+        {
+            Directory.CreateDirectory(dataDir);
+            Process load = Start("--load \"" + dataDir + "\" POS \"" + Path.Combine(Root, "db", "POS.sql") + "\"", true);
+            string error = load.StandardError.ReadToEnd();
+            load.WaitForExit();
+            if (load.ExitCode != 0) throw new Exception("db/POS.sql: " + error);
+
+            int port = FreePort();
+            server = Start(port + " \"" + dataDir + "\"", false);
+            string line;
+            while ((line = server.StandardOutput.ReadLine()) != null && !line.StartsWith("listening on")) { }
+            if (line == null) throw new Exception("the SQL Server stand-in did not start");
+            ConnectionString = "Data Source=127.0.0.1," + port + ";Initial Catalog=POS;User ID=sa;Password=sa";
+            SysVar.sLocalCon = ConnectionString;
+        }
+
+        public static int FreePort()
+        {
+            var l = new TcpListener(IPAddress.Loopback, 0);
+            l.Start();
+            int port = ((IPEndPoint)l.LocalEndpoint).Port;
+            l.Stop();
+            return port;
+        }
+
+        static Process Start(string args, bool errors)
+        {
+            string dll = Path.Combine(Root, "stubs", "SqlServer", "bin", "Release", "net10.0", "SqlServer.dll");
+            var psi = new ProcessStartInfo("dotnet", "\"" + dll + "\" " + args)
+            {
+                UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = errors
+            };
+            return Process.Start(psi);
+        }
+
+        static string FindRoot()
+        {
+            string dir = Path.GetDirectoryName(typeof(LocalDb).Assembly.Location);
+            while (!(Directory.Exists(Path.Combine(dir, "db")) && Directory.Exists(Path.Combine(dir, "stubs"))))
+                dir = Path.GetDirectoryName(dir);
+            return dir;
+        }
+
+        public void Dispose()
+        {
+            SqlConnection.ClearAllPools();
+            if (!server.HasExited) server.Kill();
+            server.WaitForExit();
+            Directory.Delete(dataDir, true);
+        }
+    }
+
+    [CollectionDefinition("LocalDb")]
+    public class LocalDbCollection : ICollectionFixture<LocalDb> { }
+}
