@@ -100,35 +100,30 @@ namespace SqlServerStandIn
             string target = s.Table.Last();
             var tr = new Translator(this, f);
             string table = TargetTable(s.Table, f);
-            string alias = null;
-            string fromSql = null;
-            var conds = new List<string>();
-            if (s.From != null)
+            int i = s.From != null ? FindTarget(s.From, target) : -1;
+            if (i < 0)
             {
-                int i = FindTarget(s.From, target);
-                var from = s.From.Select(x => new TableSource { Name = x.Name, FuncArgs = x.FuncArgs, Sub = x.Sub, Alias = x.Alias, JoinKind = x.JoinKind, On = x.On }).ToList();
-                if (i >= 0 && (from[i].JoinKind == null || from[i].JoinKind == "," || from[i].JoinKind == "INNER") && (i + 1 >= from.Count || from[i + 1].JoinKind != "RIGHT"))
-                {
-                    table = TargetTable(from[i].Name, f);
-                    alias = from[i].Alias;
-                    if (from[i].On != null) conds.Add(tr.Expr(from[i].On));
-                    from.RemoveAt(i);
-                    // the joins that are inner become WHERE conditions, so nothing in FROM refers to the target
-                    foreach (var x in from)
-                        if (x.JoinKind == null || x.JoinKind == "," || x.JoinKind == "INNER" || x.JoinKind == "CROSS")
-                        {
-                            if (x.On != null) conds.Add(tr.Expr(x.On));
-                            x.On = null; x.JoinKind = ",";
-                        }
-                    if (from.Count > 0) from[0].JoinKind = null;
-                }
-                if (from.Count > 0) fromSql = tr.From(from);
+                var meta0 = ExistingColumns(table);
+                string sql0 = "UPDATE " + Q(table) + " SET " + SetList(s, meta0, tr);
+                if (s.From != null) sql0 += " FROM " + tr.From(s.From);
+                if (s.Where != null) sql0 += " WHERE " + tr.Expr(s.Where);
+                return Exec(sql0, tr, f);
             }
+            // UPDATE t SET ... FROM t JOIN ...: each new value is looked up through the FROM clause by rowid
+            table = TargetTable(s.From[i].Name, f);
+            string reff = Q(s.From[i].Alias ?? table);
             var meta = ExistingColumns(table);
-            string sql = "UPDATE " + Q(table) + (alias != null ? " AS " + Q(alias) : "") + " SET " + SetList(s, meta, tr);
-            if (fromSql != null) sql += " FROM " + fromSql;
-            if (s.Where != null) conds.Add(tr.Expr(s.Where));
-            if (conds.Count > 0) sql += " WHERE " + string.Join(" AND ", conds.Select(c => "(" + c + ")"));
+            string from = tr.From(s.From), where = s.Where != null ? " AND (" + tr.Expr(s.Where) + ")" : "";
+            string sets = string.Join(", ", s.Sets.Select(kv =>
+            {
+                var c = kv.Key as ColExpr;
+                if (c == null) throw new SqlErrorException("Unsupported assignment in UPDATE.");
+                var m = meta.FirstOrDefault(x => x.Name.Equals(c.Name, StringComparison.OrdinalIgnoreCase));
+                if (m == null) throw new SqlErrorException("Invalid column name '" + c.Name + "'.", 207);
+                return Q(m.Name) + " = (SELECT tsql_convert(" + L(m.Type) + ", " + tr.Expr(kv.Value) + ") FROM " + from + " WHERE " + reff + ".rowid = \"__upd\".rowid" + where + " LIMIT 1)";
+            }));
+            string sql = "UPDATE " + Q(table) + " AS \"__upd\" SET " + sets + " WHERE \"__upd\".rowid IN (SELECT " + reff + ".rowid FROM " + from +
+                (s.Where != null ? " WHERE " + tr.Expr(s.Where) : "") + ")";
             return Exec(sql, tr, f);
         }
 

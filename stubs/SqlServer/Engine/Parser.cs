@@ -63,6 +63,12 @@ namespace SqlServerStandIn
             while (IsOp(".")) { p++; if (IsOp(".")) { parts.Add("dbo"); continue; } parts.Add(Name()); }
             return parts;
         }
+        List<string> TableName()
+        {
+            if (Cur.Kind == TokKind.Var) { p++; return new List<string> { Peek(-1).Text }; }
+            return QualifiedName();
+        }
+
         List<string> NameList()
         {
             ExpectOp("(");
@@ -175,7 +181,7 @@ namespace SqlServerStandIn
         Stmt Insert()
         {
             p++; AcceptKw("INTO");
-            var s = new InsertStmt { Table = QualifiedName() };
+            var s = new InsertStmt { Table = TableName() };
             if (AcceptKw("WITH")) { ExpectOp("("); while (!AcceptOp(")")) p++; }
             if (IsOp("(") && !IsKw("SELECT", 1)) s.Cols = NameList();
             if (AcceptKw("VALUES"))
@@ -201,7 +207,7 @@ namespace SqlServerStandIn
             p++;
             var s = new UpdateStmt();
             if (AcceptKw("TOP")) { ExpectOp("("); s.Top = Expression(); ExpectOp(")"); }
-            s.Table = QualifiedName();
+            s.Table = TableName();
             TableHints();
             ExpectKw("SET");
             do
@@ -223,7 +229,7 @@ namespace SqlServerStandIn
             var s = new DeleteStmt();
             if (AcceptKw("TOP")) { ExpectOp("("); s.Top = Expression(); ExpectOp(")"); }
             AcceptKw("FROM");
-            s.Table = QualifiedName();
+            s.Table = TableName();
             TableHints();
             if (AcceptKw("FROM")) s.From = FromList();
             if (AcceptKw("WHERE")) s.Where = Expression();
@@ -473,6 +479,7 @@ namespace SqlServerStandIn
                 return s;
             }
             if (Cur.Kind == TokKind.Var && IsOp("=", 1)) { s.ReturnVar = Cur.Text; p += 2; }
+            while (AcceptOp(".")) { }
             s.Proc = QualifiedName();
             if (Cur.Line != Peek(-1).Line && !StartsArgument()) return s;
             if (!StartsArgument()) return s;

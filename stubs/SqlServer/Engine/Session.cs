@@ -53,7 +53,6 @@ namespace SqlServerStandIn
             this.engine = engine;
             Database = database;
             string file = Path.Combine(engine.DataDir, database + ".db");
-            if (!File.Exists(file)) throw new SqlErrorException("Cannot open database \"" + database + "\" requested by the login. The login failed.", 4060);
             Conn = Open(file);
             Functions.Register(Conn, this);
         }

@@ -52,8 +52,13 @@ namespace SqlServerStandIn
             bool sys = s.Name.Count == 1 || s.Name[s.Name.Count - 2].Equals("dbo", StringComparison.OrdinalIgnoreCase) || s.Name[s.Name.Count - 2].Equals("sys", StringComparison.OrdinalIgnoreCase);
             if (sys && (low == "sysobjects" || low == "objects")) return SysObjects + " AS " + Quote(s.Alias ?? n);
             if (sys && (low == "syscolumns" || low == "columns")) return SysColumns + " AS " + Quote(s.Alias ?? n);
+            if (sys && low == "systypes") return SysTypes + " AS " + Quote(s.Alias ?? n);
             return Table(s.Name) + (s.Alias != null ? " AS " + Quote(s.Alias) : "");
         }
+
+        static readonly string SysTypes = "(SELECT column1 AS name, column2 AS xtype, column2 AS xusertype, column2 AS type FROM (VALUES " +
+            string.Join(", ", new[] { "int", "bigint", "smallint", "tinyint", "bit", "decimal", "numeric", "money", "float", "real", "datetime", "smalldatetime",
+                "varchar", "nvarchar", "char", "nchar", "text", "ntext", "varbinary", "image", "uniqueidentifier" }.Select(t => "('" + t + "', " + Values.TypeId(t == "numeric" ? "decimal" : t) + ")")) + "))";
 
         public string From(List<TableSource> from)
         {
