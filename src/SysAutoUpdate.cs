@@ -2360,7 +2360,6 @@ namespace POS
             if (!checkPosDataVersion(20200903)) Exe20200903(20200903);
             if (!checkPosDataVersion(20200904)) Exe20200904(20200904);
             if (!checkPosDataVersion(20200909)) Exe20200909(20200909);
-            if (!checkPosDataVersion(20211209)) Exe20211209(20211209);
             string erroStr = "";
             string strSql = "\r\n" +
                             "if not exists(select * from syscolumns where id=object_id('Pr_PosMx') and name='FCompagesFlag')\r\n" +
@@ -2399,6 +2398,7 @@ namespace POS
             if (!checkPosDataVersion(20201121)) Exe20201121(20201121);
             if (!checkPosDataVersion(20201123)) Exe20201123(20201123);
             if (!checkPosDataVersion(20210908)) Exe20210908(20210908);
+            if (!checkPosDataVersion(20211209)) Exe20211209(20211209);
             if (!checkPosDataVersion(20220305)) Exe20220305(20220305);
             if (erroStr.Length > 1)
                 MessageBox.Show("错误：" + erroStr);
