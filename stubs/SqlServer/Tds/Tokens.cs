@@ -63,8 +63,15 @@ namespace SqlServerStandIn
                     }
                     break;
             }
+            // a NOT NULL column of a fixed-length type goes as that type (INT4, BIT, DATETIME ...), as SQL Server sends it
+            int fixedType = Array.IndexOf(NullableTypes, w.Tds * 256 + w.MaxLen);
+            if (!c.Nullable && fixedType >= 0 && values.All(v => v != null)) w.Tds = FixedTypes[fixedType];
             return w;
         }
+
+        public static readonly int[] NullableTypes = { 0x2601, 0x2602, 0x2604, 0x2608, 0x6801, 0x6D04, 0x6D08, 0x6E08, 0x6F04, 0x6F08 };
+        public static readonly byte[] FixedTypes = { 0x30, 0x34, 0x38, 0x7F, 0x32, 0x3B, 0x3E, 0x3C, 0x3A, 0x3D };
+        public bool IsFixed { get { return Array.IndexOf(FixedTypes, Tds) >= 0; } }
 
         public byte[] Bytes(object v)
         {
@@ -207,7 +214,8 @@ namespace SqlServerStandIn
         public void TypeInfo(WireType w)
         {
             Byte(w.Tds);
-            if (w.Tds == 0x6A) { Byte(17); Byte(w.Precision); Byte(w.Scale); }
+            if (w.IsFixed) { }
+            else if (w.Tds == 0x6A) { Byte(17); Byte(w.Precision); Byte(w.Scale); }
             else if (w.IsLong) Int(w.MaxLen);
             else if (w.Tds >= 0xA0) UShort(w.Plp ? 0xFFFF : w.MaxLen);
             else Byte(w.MaxLen);
@@ -224,22 +232,23 @@ namespace SqlServerStandIn
                 return;
             }
             var inv = CultureInfo.InvariantCulture;
-            switch (w.Tds)
+            int fixedType = Array.IndexOf(WireType.FixedTypes, w.Tds);
+            if (fixedType < 0 && w.Tds < 0xA0 && !w.IsLong) Byte(w.Tds == 0x6A ? 17 : w.MaxLen);   // nullable types' length
+            switch (fixedType < 0 ? w.Tds : WireType.NullableTypes[fixedType] >> 8)
             {
                 case 0x26:
                     long n = Convert.ToInt64(v is string ? decimal.Parse((string)v, inv) : v, inv);
-                    Byte(w.MaxLen);
                     for (int i = 0; i < w.MaxLen; i++) Byte((int)(n >> (8 * i)));
                     break;
-                case 0x68: Byte(1); Byte(Convert.ToBoolean(v is string ? (object)((string)v != "0" && (string)v != "False") : v, inv) ? 1 : 0); break;
+                case 0x68: Byte(Convert.ToBoolean(v is string ? (object)((string)v != "0" && (string)v != "False") : v, inv) ? 1 : 0); break;
                 case 0x6D:
                     double d = Convert.ToDouble(v, inv);
-                    if (w.MaxLen == 8) { Byte(8); Long(BitConverter.DoubleToInt64Bits(d)); }
-                    else { Byte(4); Int(BitConverter.SingleToInt32Bits((float)d)); }
+                    if (w.MaxLen == 8) Long(BitConverter.DoubleToInt64Bits(d));
+                    else Int(BitConverter.SingleToInt32Bits((float)d));
                     break;
                 case 0x6E:
                     long money = (long)Math.Round(Convert.ToDecimal(v, inv) * 10000m);
-                    Byte(8); Int((int)(money >> 32)); Int((int)money);
+                    Int((int)(money >> 32)); Int((int)money);
                     break;
                 case 0x6A:
                     decimal m = Math.Round(Convert.ToDecimal(v, inv), w.Scale, MidpointRounding.AwayFromZero);
@@ -249,7 +258,7 @@ namespace SqlServerStandIn
                     var raw = new byte[16];
                     byte[] b = mag.ToByteArray();
                     Buffer.BlockCopy(b, 0, raw, 0, Math.Min(b.Length, 16));
-                    Byte(17); Byte(m < 0 ? 0 : 1); Bytes(raw);
+                    Byte(m < 0 ? 0 : 1); Bytes(raw);
                     break;
                 case 0x6F:
                     DateTime t = v is string ? DateTime.Parse((string)v, inv) : Convert.ToDateTime(v, inv);
@@ -258,16 +267,16 @@ namespace SqlServerStandIn
                     {
                         int minutes = (int)Math.Round(t.TimeOfDay.TotalMinutes);
                         if (minutes == 1440) { days++; minutes = 0; }
-                        Byte(4); UShort(days); UShort(minutes);
+                        UShort(days); UShort(minutes);
                     }
                     else
                     {
                         int ticks = (int)Math.Round(t.TimeOfDay.Ticks * 300m / TimeSpan.TicksPerSecond);
                         if (ticks == 300 * 86400) { days++; ticks = 0; }
-                        Byte(8); Int(days); Int(ticks);
+                        Int(days); Int(ticks);
                     }
                     break;
-                case 0x24: Byte(16); Bytes((v is Guid ? (Guid)v : new Guid(v.ToString())).ToByteArray()); break;
+                case 0x24: Bytes((v is Guid ? (Guid)v : new Guid(v.ToString())).ToByteArray()); break;
                 default:
                     byte[] data = w.Bytes(v);
                     if (w.IsLong) { Byte(16); Bytes(new byte[16]); Bytes(new byte[8]); Int(data.Length); }
