@@ -42,9 +42,7 @@ namespace SqlServerStandIn
                     var w = new TdsWriter();
                     if (session != null && (status & (TdsPackets.ResetConnection | TdsPackets.ResetConnectionSkipTran)) != 0)
                     {
-                        session.Dispose();
-                        session = engine.OpenSession(database);
-                        fmtOnly = browse = false;
+                        Reset();
                         w.EnvChange(18, new byte[0], new byte[0]);
                     }
                     bool close = false;
@@ -70,6 +68,14 @@ namespace SqlServerStandIn
                 if (session != null) session.Dispose();
                 client.Close();
             }
+        }
+
+        // A pooled connection handed out again: a fresh session, as after a new login.
+        void Reset()
+        {
+            session.Dispose();
+            session = engine.OpenSession(database);
+            fmtOnly = browse = false;
         }
 
         void PreLogin(TdsWriter w)
@@ -149,8 +155,7 @@ namespace SqlServerStandIn
                 }
                 else if (string.Equals(name, "sp_reset_connection", StringComparison.OrdinalIgnoreCase))
                 {
-                    session.Dispose();
-                    session = engine.OpenSession(database);
+                    Reset();
                     ok = true;
                 }
                 else
