@@ -1091,6 +1091,10 @@ INSERT INTO ha_RestrictPos(MPos_haID, FItemID, ModuleName, mChanegelsj, mClearMo
     mPr_Largess, mChangeDjBz, mPrinDataBz, mUserKey_Bz, mPosOrderBz, mField_01, mField_02, mField_03, mField_04,
     mField_05, mField_06, mField_07, mField_08, mMaxPr_Agio, mMaxOrderJe, Update_time)
 VALUES (1, 1, '前台收银', 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 0, 0, GETDATE())
+-- 管理员在本机当班（全天班），登录时不用再开班
+INSERT INTO Pr_PosClass(KInterID, ClassBillNo, mClassName, mClassItemID, BeginTime, CLczyID, FStockID, FBoxBeginAmount,
+    FVIPSpareAmount, K_UpBz, FOffWorkFlag)
+VALUES (1, '01' + CONVERT(varchar(8), GETDATE(), 112) + '0001', '全天班', 1, GETDATE(), 1, 1, 0, 0, 0, 0)
 -- 参数：没有钱箱、客显、LED、电子秤、读卡器；打印机未设置；总部地址为本机的总部服务
 INSERT INTO Parameter_Pos(FItemID, DefaultStBm, mFPosNumber, ClassUser, PosClassInterID, FfinanceID, mFPrDecimal,
     MoneyBoxOut, PrinterSpec, PrinterMode, FPrinterPortID, Printer_COM, PrinPaperSpec, PrinMode, PrinCodeMode,
@@ -1099,7 +1103,7 @@ INSERT INTO Parameter_Pos(FItemID, DefaultStBm, mFPosNumber, ClassUser, PosClass
     mFullScreeFlag, mFMergedRowFlag, mFCstShow_Flag, mFCstShow_Left, mFCstShow_Top, mFCstShow_Height,
     mFiled_03, mFiled_04, mFiled_05, Promo_AgioBZ, PAgio_AgioBZ, mVIP_Link, mVIP_LocaType, mVIP_minJe, PosTemp_Max,
     FWebServiceUrl)
-VALUES (1, 1, '01', '', 0, 0, 2,
+VALUES (1, 1, '01', '001', 1, 0, 2,
     0, 0, 0, 0, '', 0, 0, 0,
     0, 0, 0, 0, '欢迎光临', '', '谢谢惠顾', '', 0,
     0, 3, 0, 0, 0, '', 9600, 0,
