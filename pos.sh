@@ -39,7 +39,7 @@ run_tests() {
 
 start() {
     local bin=src/bin/Release/net48
-    mkdir -p out/data out/headoffice
+    mkdir -p out/data out/headoffice "$bin/Data"
     local sqlserver=stubs/SqlServer/bin/Release/net10.0/SqlServer.dll
     [ -f out/data/POS.db ] || dotnet "$sqlserver" --load out/data POS db/POS.sql
     dotnet "$sqlserver" 14330 out/data &
