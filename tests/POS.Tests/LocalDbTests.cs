@@ -1,0 +1,132 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.SqlClient;
+using POS;
+using Xunit;
+
+namespace POS.Tests
+{
+    // DataHelperLocal against the SQL Server stand-in, with the database that db/POS.sql makes.
+    [Collection("LocalDb")]
+    public class LocalDbTests
+    {
+        readonly LocalDb db;
+
+        public LocalDbTests(LocalDb db)
+        {
+            this.db = db;
+            SysVar.sLocalCon = db.ConnectionString;
+        }
+
+        [Fact]
+        public void GetDataTableAndGetValueReadTheDatabase()
+        {
+            DataTable dt = DataHelperLocal.GetDataTable("select mpayid, mpayname from PayTypeInfo where mpayid in (1, 5) order by mpayid");
+            Assert.Equal(2, dt.Rows.Count);
+            Assert.Equal(1, dt.Rows[0]["mpayid"]);
+            Assert.Equal("微信", dt.Rows[1]["mpayname"]);
+            Assert.Equal("http://127.0.0.1:18080", DataHelperLocal.GetValue("select FWebServiceUrl from Parameter_Pos"));
+        }
+
+        [Fact]
+        public void ExecuteSqlWritesAndReturnsTheServersMessageOnAnError()
+        {
+            Assert.Equal("", DataHelperLocal.ExecuteSQL("update Storage set stmc = '总店' where stid = 1"));
+            Assert.Equal("总店", DataHelperLocal.GetValue("select stmc from Storage where stid = 1"));
+            Assert.Contains("Invalid object name 'NoSuchTable'.", DataHelperLocal.ExecuteSQL("update NoSuchTable set x = 1"));
+        }
+
+        // as SysClass.SavePOSInfo builds its commands
+        static CommandInfo PosInfo(int id, string name)
+        {
+            SqlParameterList sqlParameter = new SqlParameterList();
+            sqlParameter.Add("@FItemID", SqlDbType.Int, id);
+            sqlParameter.Add("@FPosName", SqlDbType.VarChar, name);
+            sqlParameter.Add("@FPosNumber", SqlDbType.VarChar, id.ToString("00"));
+            return new CommandInfo(@"Delete from B_POSInfo where FItemID = @FItemID
+                Insert into B_POSInfo(FItemID, FPosName, FPosNumber)
+                values(@FItemID,@FPosName,@FPosNumber)", sqlParameter.Get_List());
+        }
+
+        [Fact]
+        public void ExecuteSqlTranRunsParameterisedCommandsInOneTransaction()
+        {
+            Assert.Equal(3, DataHelperLocal.ExecuteSqlTran(new List<CommandInfo> { PosInfo(1, "一号机"), PosInfo(2, "二号机") }));
+            DataTable dt = DataHelperLocal.GetDataTable("select FItemID, FPosName, FPosNumber from B_POSInfo where FItemID <= 2 order by FItemID");
+            Assert.Equal("一号机", dt.Rows[0]["FPosName"]);
+            Assert.Equal("二号机", dt.Rows[1]["FPosName"]);
+            Assert.Equal("02", dt.Rows[1]["FPosNumber"]);
+        }
+
+        [Fact]
+        public void ExecuteSqlTranRollsBackOnAnUnmetConditionAndOnAnError()
+        {
+            SqlParameterList p = new SqlParameterList();
+            p.Add("@FItemID", SqlDbType.Int, 99);
+            CommandInfo noRow = new CommandInfo("update B_POSInfo set FPosName = 'x' where FItemID = @FItemID", p.Get_List());
+            noRow.EffentNextType = EffentNextType.WhenHaveContine;
+            Assert.Equal(0, DataHelperLocal.ExecuteSqlTran(new List<CommandInfo> { PosInfo(3, "三号机"), noRow }));
+
+            CommandInfo bad = new CommandInfo("insert into NoSuchTable values (1)", null);
+            Assert.Throws<SqlException>(() => DataHelperLocal.ExecuteSqlTran(new List<CommandInfo> { PosInfo(4, "四号机"), bad }));
+
+            Assert.Equal(0, DataHelperLocal.GetValue("select count(*) from B_POSInfo where FItemID in (3, 4)"));
+        }
+
+        // a held bill (挂单), saved as frmMainWin's A_SetDataHand saves it, then changed and deleted rows
+        [Fact]
+        public void SaveDataInsertsChangesAndDeletesRowsThroughTheCommandBuilder()
+        {
+            DataTable master = DataHelperLocal.GetDataTable("select * from Temp_Pr_PosK where 1 = 0").Copy();
+            DataTable detail = DataHelperLocal.GetDataTable("select * from Temp_Pr_PosMx where 1 = 0").Copy();
+            master.TableName = "1";
+            detail.TableName = "2";
+            DataRow m = master.NewRow();
+            m["KInterID"] = 7; m["PBillNo"] = "挂单7"; m["PAmount"] = 4.5m; m["PPOSDate"] = new DateTime(2026, 12, 11, 10, 20, 30);
+            master.Rows.Add(m);
+            for (int i = 1; i <= 2; i++)
+            {
+                DataRow d = detail.NewRow();
+                d["MInterID"] = 7; d["mEntryNO"] = i; d["mFName"] = "商品" + i; d["mFQty"] = 1.5m * i;
+                detail.Rows.Add(d);
+            }
+            DataSet ds = new DataSet();
+            ds.Tables.Add(master);
+            ds.Tables.Add(detail);
+            Hashtable htTableName = new Hashtable();
+            htTableName.Add("1", "select * from Temp_Pr_PosK");
+            htTableName.Add("2", "select * from Temp_Pr_PosMx");
+            Assert.Equal("", DataHelperLocal.SaveData(ds, htTableName));
+            Assert.Equal(new DateTime(2026, 12, 11, 10, 20, 30), DataHelperLocal.GetValue("select PPOSDate from Temp_Pr_PosK where KInterID = 7"));
+
+            DataTable rows = DataHelperLocal.GetDataTable("select * from Temp_Pr_PosMx where MInterID = 7 order by mEntryNO");
+            Assert.Equal(3.0m, rows.Rows[1]["mFQty"]);
+            rows.Rows[0]["mFName"] = "改名";
+            rows.Rows[1].Delete();
+            Assert.Equal("", DataHelperLocal.SaveData(rows, "select * from Temp_Pr_PosMx"));
+            DataTable left = DataHelperLocal.GetDataTable("select mFName from Temp_Pr_PosMx where MInterID = 7");
+            Assert.Single(left.Rows);
+            Assert.Equal("改名", left.Rows[0]["mFName"]);
+        }
+
+        [Fact]
+        public void CheckLocalConnIsFalseWithoutTheServerOrItsDatabase()
+        {
+            Assert.True(DataHelperLocal.CheckLocalConn());
+            try
+            {
+                // (no retry: the client retries a refused database after 10 s)
+                SysVar.sLocalCon = db.ConnectionString.Replace("Catalog=POS", "Catalog=NoSuchDb") + ";ConnectRetryCount=0";
+                Assert.False(DataHelperLocal.CheckLocalConn());
+                SysVar.sLocalCon = "Data Source=127.0.0.1," + LocalDb.FreePort() + ";Initial Catalog=POS;User ID=sa;Password=sa;Connect Timeout=2";
+                Assert.False(DataHelperLocal.CheckLocalConn());
+            }
+            finally
+            {
+                SysVar.sLocalCon = db.ConnectionString;
+            }
+        }
+    }
+}
