@@ -46,15 +46,25 @@ namespace SqlServerStandIn
                         w.EnvChange(18, new byte[0], new byte[0]);
                     }
                     bool close = false;
-                    switch (type)
+                    try
                     {
-                        case TdsPackets.PreLogin: PreLogin(w); break;
-                        case TdsPackets.Login7: close = !Login(body, w); break;
-                        case TdsPackets.SqlBatch: Batch(new TdsReader(body).BatchText(), w); break;
-                        case TdsPackets.Rpc: Rpc(new TdsReader(body), w); break;
-                        case TdsPackets.TransactionManager: TransactionManager(new TdsReader(body), w); break;
-                        case TdsPackets.Attention: w.Done_(TdsWriter.Done, TdsWriter.DoneAttn, 0, 0); break;
-                        default: close = true; break;
+                        switch (type)
+                        {
+                            case TdsPackets.PreLogin: PreLogin(w); break;
+                            case TdsPackets.Login7: close = !Login(body, w); break;
+                            case TdsPackets.SqlBatch: Batch(new TdsReader(body).BatchText(), w); break;
+                            case TdsPackets.Rpc: Rpc(new TdsReader(body), w); break;
+                            case TdsPackets.TransactionManager: TransactionManager(new TdsReader(body), w); break;
+                            case TdsPackets.Attention: w.Done_(TdsWriter.Done, TdsWriter.DoneAttn, 0, 0); break;
+                            default: close = true; break;
+                        }
+                    }
+                    catch (Exception e) when (!(e is IOException))
+                    {
+                        // e.g. a value that does not fit its column's type: the request fails, the server goes on
+                        w = new TdsWriter();
+                        w.Error(50000, 16, e.Message, 1);
+                        w.Done_(TdsWriter.Done, TdsWriter.DoneError, 0, 0);
                     }
                     if (w.Length > 0) io.Write(TdsPackets.Reply, w.ToArray());
                     if (close) break;
