@@ -55,7 +55,7 @@ namespace SqlServerStandIn
                             case TdsPackets.SqlBatch: Batch(new TdsReader(body).BatchText(), w); break;
                             case TdsPackets.Rpc: Rpc(new TdsReader(body), w); break;
                             case TdsPackets.TransactionManager: TransactionManager(new TdsReader(body), w); break;
-                            case TdsPackets.Attention: w.Done_(TdsWriter.Done, TdsWriter.DoneAttn, 0, 0); break;
+                            case TdsPackets.Attention: w.Done(TdsWriter.TokenDone, TdsWriter.DoneAttn, 0, 0); break;
                             default: close = true; break;
                         }
                     }
@@ -64,7 +64,7 @@ namespace SqlServerStandIn
                         // e.g. a value that does not fit its column's type: the request fails, the server goes on
                         w = new TdsWriter();
                         w.Error(50000, 16, e.Message, 1);
-                        w.Done_(TdsWriter.Done, TdsWriter.DoneError, 0, 0);
+                        w.Done(TdsWriter.TokenDone, TdsWriter.DoneError, 0, 0);
                     }
                     if (w.Length > 0) io.Write(TdsPackets.Reply, w.ToArray());
                     if (close) break;
@@ -105,7 +105,7 @@ namespace SqlServerStandIn
             {
                 w.Error(4060, 11, "Cannot open database \"" + database + "\" requested by the login. The login failed.", 1);
                 w.Error(18456, 14, "Login failed for user 'sa'.", 1);
-                w.Done_(TdsWriter.Done, TdsWriter.DoneError, 0, 0);
+                w.Done(TdsWriter.TokenDone, TdsWriter.DoneError, 0, 0);
                 return false;
             }
             session = engine.OpenSession(database);
@@ -114,7 +114,7 @@ namespace SqlServerStandIn
             w.EnvChange(7, TdsWriter.Collation, new byte[0]);
             w.LoginAck();
             w.EnvChange(4, io.PacketSize.ToString(), "4096");
-            w.Done_(TdsWriter.Done, 0, 0, 0);
+            w.Done(TdsWriter.TokenDone, 0, 0, 0);
             return true;
         }
 
@@ -127,7 +127,7 @@ namespace SqlServerStandIn
             if (resets.Success) sql = sql.Substring(0, resets.Index);
             if (sql.Trim() != "") Run(w, false, () => session.Execute(sql));
             if (resets.Success) ClientSets(resets.Value);
-            w.Done_(TdsWriter.Done, 0, 0, 0);
+            w.Done(TdsWriter.TokenDone, 0, 0, 0);
         }
 
         string ClientSets(string sql)
@@ -147,7 +147,7 @@ namespace SqlServerStandIn
             catch (SqlErrorException e)
             {
                 w.Error(e.Number, e.Class, e.Message, 1);
-                w.Done_(TdsWriter.Done, TdsWriter.DoneError, 0, 0);
+                w.Done(TdsWriter.TokenDone, TdsWriter.DoneError, 0, 0);
                 return;
             }
             for (int c = 0; c < calls.Count; c++)
@@ -180,7 +180,7 @@ namespace SqlServerStandIn
                     }
                 }
                 int status = (ok ? 0 : TdsWriter.DoneError) | (c < calls.Count - 1 ? TdsWriter.DoneMore : 0);
-                w.Done_(TdsWriter.DoneProc, status, 0, 0);
+                w.Done(TdsWriter.TokenDoneProc, status, 0, 0);
             }
         }
 
@@ -208,7 +208,7 @@ namespace SqlServerStandIn
                         foreach (object[] row in rows) w.Row(wire, row);
                     }
                     int status = TdsWriter.DoneMore | (r.RowCount >= 0 ? TdsWriter.DoneCount : 0) | (session.InTransaction ? TdsWriter.DoneInXact : 0);
-                    w.Done_(inProc ? TdsWriter.DoneInProc : TdsWriter.Done, status,
+                    w.Done(inProc ? TdsWriter.TokenDoneInProc : TdsWriter.TokenDone, status,
                             r.Results != null ? TdsWriter.CmdSelect : TdsWriter.CmdUpdate, Math.Max(r.RowCount, 0));
                 }
             TransactionChange(w, wasInTransaction, error != null);
@@ -252,18 +252,18 @@ namespace SqlServerStandIn
                     case 8:   // rollback
                         session.RollbackTransaction();
                         TransactionChange(w, wasInTransaction, true);
-                        w.Done_(TdsWriter.Done, 0, 0, 0);
+                        w.Done(TdsWriter.TokenDone, 0, 0, 0);
                         return;
                     default:
                         throw new SqlErrorException("The transaction manager request " + request + " is not supported.");
                 }
                 TransactionChange(w, wasInTransaction, false);
-                w.Done_(TdsWriter.Done, 0, 0, 0);
+                w.Done(TdsWriter.TokenDone, 0, 0, 0);
             }
             catch (SqlErrorException e)
             {
                 w.Error(e.Number, e.Class, e.Message, 1);
-                w.Done_(TdsWriter.Done, TdsWriter.DoneError, 0, 0);
+                w.Done(TdsWriter.TokenDone, TdsWriter.DoneError, 0, 0);
             }
         }
     }

@@ -152,10 +152,10 @@ namespace SqlServerStandIn
         }
 
         public const int DoneMore = 0x01, DoneError = 0x02, DoneInXact = 0x04, DoneCount = 0x10, DoneAttn = 0x20;
-        public const int Done = 0xFD, DoneProc = 0xFE, DoneInProc = 0xFF;
+        public const int TokenDone = 0xFD, TokenDoneProc = 0xFE, TokenDoneInProc = 0xFF;
         public const int CmdSelect = 0xC1, CmdUpdate = 0xC5;
 
-        public void Done_(int token, int status, int curCmd, long count)
+        public void Done(int token, int status, int curCmd, long count)
         {
             Byte(token); UShort(status); UShort(curCmd); Long(count);
         }
