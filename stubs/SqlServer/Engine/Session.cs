@@ -425,6 +425,7 @@ namespace SqlServerStandIn
                     }
                     SelectItem item;
                     if (type == null && noname.TryGetValue(name, out item)) type = SafeTypeOf(tr, item.E, core.From);
+                    else if (type == null) type = SafeTypeOf(tr, new ColExpr { Parts = new List<string> { name } }, core.From);
                     r.Types.Add(type);
                     r.Infos.Add(col);
                 }
@@ -450,6 +451,9 @@ namespace SqlServerStandIn
                     r.Types[i] = t ?? "int";
                 }
             }
+            // a NOT NULL column still gives NULL through an outer join
+            for (int i = 0; i < r.Infos.Count; i++)
+                if (!r.Infos[i].Nullable && r.Raw.Any(row => row[i] == null)) r.Infos[i].Nullable = true;
             r.Set = ToResultSet(r);
             return r;
         }
