@@ -101,6 +101,8 @@ namespace SqlServerStandIn
             var tr = new Translator(this, f);
             string table = TargetTable(s.Table, f);
             int i = s.From != null ? FindTarget(s.From, target) : -1;
+            tr.Scope.Add(new TableSource { Name = new List<string> { table } });
+            if (s.From != null) tr.Scope.InsertRange(0, s.From);
             if (i < 0)
             {
                 var meta0 = ExistingColumns(table);
@@ -132,6 +134,8 @@ namespace SqlServerStandIn
             string target = s.Table.Last();
             var tr = new Translator(this, f);
             string table = TargetTable(s.Table, f);
+            tr.Scope.Add(new TableSource { Name = new List<string> { table } });
+            if (s.From != null) tr.Scope.InsertRange(0, s.From);
             string sql;
             if (s.From != null)
             {

@@ -77,7 +77,17 @@ namespace SqlServerStandIn
             return sb.ToString();
         }
 
+        // the FROM entries in scope, innermost first (to tell the types of compared columns)
+        public readonly List<TableSource> Scope = new List<TableSource>();
+
         public string Core(SelectCore c, bool withTop)
+        {
+            Scope.InsertRange(0, c.From);
+            try { return CoreSql(c); }
+            finally { Scope.RemoveRange(0, c.From.Count); }
+        }
+
+        string CoreSql(SelectCore c)
         {
             var sb = new StringBuilder("SELECT ");
             if (c.Distinct) sb.Append("DISTINCT ");
@@ -139,7 +149,7 @@ namespace SqlServerStandIn
                     case "+": return "tsql_add(" + Expr(b.L) + ", " + Expr(b.R) + ")";
                     case "-": return "tsql_sub(" + Expr(b.L) + ", " + Expr(b.R) + ")";
                     case "=": case "<>": case "<": case ">": case "<=": case ">=":
-                        return "(" + Expr(b.L) + " " + b.Op + " (" + Expr(b.R) + ") COLLATE TSQL)";
+                        return "(" + Compared(b.L, b.R) + " " + b.Op + " (" + Compared(b.R, b.L) + ") COLLATE TSQL)";
                     case "^": return "tsql_xor(" + Expr(b.L) + ", " + Expr(b.R) + ")";
                     case "/": return "tsql_div(" + Expr(b.L) + ", " + Expr(b.R) + ")";
                     default: return "(" + Expr(b.L) + " " + b.Op + " " + Expr(b.R) + ")";
@@ -164,16 +174,34 @@ namespace SqlServerStandIn
             if (e is InExpr)
             {
                 var i = (InExpr)e;
-                string inner = i.Sub != null ? Query(i.Sub) : string.Join(", ", i.List.Select(Expr));
+                string inner = i.Sub != null ? Query(i.Sub) : string.Join(", ", i.List.Select(x => Compared(x, i.E)));
                 return "((" + Expr(i.E) + ") COLLATE TSQL" + (i.Not ? " NOT IN (" : " IN (") + inner + "))";
             }
-            if (e is BetweenExpr) { var b = (BetweenExpr)e; return "(" + Expr(b.E) + (b.Not ? " NOT" : "") + " BETWEEN " + Expr(b.Lo) + " AND " + Expr(b.Hi) + ")"; }
+            if (e is BetweenExpr) { var b = (BetweenExpr)e; return "(" + Expr(b.E) + (b.Not ? " NOT" : "") + " BETWEEN " + Compared(b.Lo, b.E) + " AND " + Compared(b.Hi, b.E) + ")"; }
             if (e is LikeExpr) { var l = (LikeExpr)e; return "(" + Expr(l.E) + (l.Not ? " NOT" : "") + " LIKE " + Expr(l.Pattern) + ")"; }
             if (e is ExistsExpr) return "EXISTS (" + Query(((ExistsExpr)e).Sub) + ")";
             if (e is SubqueryExpr) return "(" + Query(((SubqueryExpr)e).Sub) + ")";
             if (e is IdentityFnExpr) return "NULL";
             if (e is FuncExpr) return Func((FuncExpr)e);
             throw new SqlErrorException("Unsupported expression.");
+        }
+
+        // A string compared with a datetime is converted to datetime first, as SQL Server does.
+        string Compared(Expr e, Expr other)
+        {
+            string sql = Expr(e);
+            if (e is LitExpr && ((LitExpr)e).Value == null) return sql;
+            string t = SafeType(e), o = SafeType(other);
+            if (t != null && o != null && Values.IsText(Values.TypeOf(t).Type) && IsDate(o)) return "tsql_convert('datetime', " + sql + ")";
+            return sql;
+        }
+
+        static bool IsDate(string t) { var c = Values.TypeOf(t).Type; return c == SqlType.DateTime || c == SqlType.SmallDateTime; }
+
+        string SafeType(Expr e)
+        {
+            if (!(e is LitExpr || e is ColExpr || e is VarExpr || e is CastExpr || e is FuncExpr)) return null;
+            try { var t = TypeOf(e, Scope); if (t != null) Values.TypeOf(t); return t; } catch (SqlErrorException) { return null; }
         }
 
         public static string Literal(object v)
