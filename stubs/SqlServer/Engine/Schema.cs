@@ -480,6 +480,14 @@ namespace SqlServerStandIn
                 if (idItem != null) { def.Identity = true; def.Seed = idItem.Seed; def.Incr = idItem.Incr; def.NotNull = true; identCol = i; def.Type = idItem.Type; }
                 cols.Add(def);
             }
+            // an identity column read plainly from one table stays an identity column
+            var from = r.Set.Columns.Where(c => c.Identity).ToList();
+            if (identCol < 0 && from.Count == 1 && q.Cores.Count == 1 && core.From.Count == 1 && core.GroupBy == null)
+            {
+                int i = r.Set.Columns.IndexOf(from[0]);
+                var src = Identity(from[0].BaseTable);
+                if (src != null) { cols[i].Identity = true; cols[i].Seed = src.Seed; cols[i].Incr = src.Incr; }
+            }
             CreateTable(t, cols, new List<ConstraintDef>(), t.StartsWith("#"), f);
             if (fmtOnly) return 0;
             using (var cmd = Conn.CreateCommand())
@@ -498,6 +506,12 @@ namespace SqlServerStandIn
                     Run(() => cmd.ExecuteNonQuery());
                 }
                 if (id != null) { SaveIdentity(t, id); if (id.Last != null) LastIdentity = id.Last.Value; }
+                int copied = cols.FindIndex(c => c.Identity);
+                if (identCol < 0 && copied >= 0)
+                {
+                    var max = Scalar("SELECT max(" + Q(cols[copied].Name) + ") FROM " + Q(t));
+                    SaveIdentity(t, new IdentInfo { Column = cols[copied].Name, Seed = cols[copied].Seed, Incr = cols[copied].Incr, Last = max == null ? (long?)null : Convert.ToInt64(max) });
+                }
             }
             return r.Raw.Count;
         }
