@@ -334,6 +334,13 @@ namespace SqlServerStandIn
             return n;
         }
 
+        // CAST and CONVERT to a character type without a length mean a length of 30
+        string CastType()
+        {
+            string t = TypeName();
+            return !t.Contains("(") && (t.EndsWith("char") || t == "varbinary" || t == "binary") ? t + "(30)" : t;
+        }
+
         ColumnDef ColumnDefinition()
         {
             var c = new ColumnDef { Name = Name() };
@@ -794,7 +801,7 @@ namespace SqlServerStandIn
                         {
                             p += 2;
                             var e = Expression(); ExpectKw("AS");
-                            var c = new CastExpr { E = e, Type = TypeName() };
+                            var c = new CastExpr { E = e, Type = CastType() };
                             ExpectOp(")");
                             return c;
                         }
@@ -803,7 +810,7 @@ namespace SqlServerStandIn
                         if (IsOp("(", 1))
                         {
                             p += 2;
-                            var c = new CastExpr { Type = TypeName() };
+                            var c = new CastExpr { Type = CastType() };
                             ExpectOp(","); c.E = Expression();
                             if (AcceptOp(",")) c.Style = Expression();
                             ExpectOp(")");
