@@ -36,7 +36,16 @@ namespace SqlServerStandIn
             F(c, "tsql_sub", a => Sub(a[0], a[1]));
             F(c, "tsql_div", a => Div(a[0], a[1]));
             F(c, "tsql_xor", a => a[0] == null || a[1] == null ? null : (object)(Values.ToLong(a[0]) ^ Values.ToLong(a[1])));
-            F(c, "tsql_convert", a => Values.Coerce(a[1], (string)a[0], a.Length > 2 ? a[2] : null));
+            F(c, "tsql_convert", a =>
+            {
+                if (a.Length > 3 && (a[1] is double || a[1] is long))
+                {
+                    var from = Values.TypeOf((string)a[3]);
+                    int scale = from.Type == SqlType.Money ? 2 : from.Scale;
+                    return Values.Coerce(Values.ToDouble(a[1]).ToString("F" + scale, Inv), (string)a[0]);
+                }
+                return Values.Coerce(a[1], (string)a[0], a.Length > 2 ? a[2] : null);
+            });
             F(c, "tsql_getdate", a => Values.DateText(DateTime.Now));
             F(c, "tsql_len", a => a[0] == null ? null : (object)(long)Values.ToStr(a[0]).TrimEnd(' ').Length);
             F(c, "tsql_datalength", a => a[0] == null ? null : (object)(long)(a[0] is byte[] ? ((byte[])a[0]).Length : Encoding.GetEncoding(0).GetByteCount(Values.ToStr(a[0]))));

@@ -21,8 +21,8 @@ namespace SqlServerStandIn
 
         public static string ParamName(string var)
         {
-            if (var.StartsWith("@@")) return "@__" + var.Substring(2).ToUpperInvariant();
-            return var;
+            if (var.StartsWith("@@")) return "@__" + var.Substring(2).ToLowerInvariant();
+            return var.ToLowerInvariant();
         }
 
         // The SQLite table that a T-SQL table name refers to.
@@ -159,7 +159,10 @@ namespace SqlServerStandIn
             if (e is CastExpr)
             {
                 var c = (CastExpr)e;
-                return "tsql_convert(" + Lit(c.Type) + ", " + Expr(c.E) + (c.Style != null ? ", " + Expr(c.Style) : "") + ")";
+                // a decimal converted to characters keeps its scale
+                string from = Values.IsText(Values.TypeOf(c.Type).Type) ? SafeType(c.E) : null;
+                string hint = from != null && (Values.TypeOf(from).Type == SqlType.Decimal || Values.TypeOf(from).Type == SqlType.Money) ? ", " + Lit(from) : "";
+                return "tsql_convert(" + Lit(c.Type) + ", " + Expr(c.E) + (c.Style != null ? ", " + Expr(c.Style) : hint != "" ? ", NULL" : "") + hint + ")";
             }
             if (e is CaseExpr)
             {
