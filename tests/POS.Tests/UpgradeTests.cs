@@ -111,6 +111,28 @@ namespace POS.Tests
             Assert.Equal(new object[] { 2, 72, 1m, 1, 2m, 2, 701 }, Row(dt.Rows[2]));
         }
 
+        [Fact]
+        public void FixedAmountGiftCountsTheBrandsSalesPerWholeThreshold()
+        {
+            // a gift per 50 spent on brand 9 (PLKPrsl = 2), as pr_GetLargessSome2 does once the upgrade scripts have altered it
+            object stock = DataHelperLocal.GetValue("select DefaultStBm from Parameter_Pos");
+            DataHelperLocal.ExecuteSQL(string.Format(@"delete from Pr_LargessK where KInterID = 801
+                delete from Pr_LargessMx where MInterID = 801
+                delete from t_FL_LargessMade
+                insert into Pr_LargessK(KInterID, PLtype, PLKPrsl, KFitemID, BeginJe, EndJe, FSaleType, PLKprdj, PLstID, PLKshbz, PLstate, BeginDate, EndDate)
+                    values (801, 1, 2, 9, 50, 1000, 0, 1, {0}, 1, 1, getdate() - 1, getdate() + 1)
+                insert into Pr_LargessMx(MEntryID, MInterID, MFitemID, PLMxprsl, PLMxprdj) values (8011, 801, 88, 1, 0)
+                insert into t_FL_LargessMade(mFItemID, mFQty, mFPrice, mFActualPrice, mFAmount, mFActualAmount, mFDataType, mPrB_ID)
+                    values (81, 2, 60, 60, 120, 120, 0, 9)", stock));
+
+            // as SysLargessMade.SetLargessMade asks for it
+            DataHelperLocal.ExecuteSQL(string.Format("Exec pr_GetLargessSome2 0,{0}", stock));
+
+            DataTable dt = DataHelperLocal.GetDataTable("select mFItemID, mFParentID, mFQty, mFSetName from t_FL_LargessSets");
+            Assert.Equal(1, dt.Rows.Count);
+            Assert.Equal(new object[] { 88, 9, 2m, "定额赠送促销" }, dt.Rows[0].ItemArray);
+        }
+
         static object[] Row(DataRow r)
         {
             return new[] { r["mEntryNO"], r["mFItemID"], r["mFQty"], r["mFLgFlag"], r["mFLgPrice"], r["bSourceEntryID"], r["FLgBillID"] };
