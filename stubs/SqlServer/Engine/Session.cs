@@ -80,9 +80,11 @@ namespace SqlServerStandIn
                 foreach (var p in parameters)
                     frame.Vars[p.Name] = new Variable { Type = ParamType(p), Value = Values.FromClient(p.Value) };
             schemaCache.Clear();
+            pendingError = null;
             var stmts = Parser.ParseBatch(batch);
             try { RunList(stmts, frame, results); }
             finally { EndFrame(frame); }
+            ThrowPending();
             if (parameters != null)
                 foreach (var p in parameters)
                     if (p.IsOutput) p.Value = Values.ToClient(frame.Vars[p.Name].Value, Values.TypeOf(frame.Vars[p.Name].Type));
@@ -104,7 +106,9 @@ namespace SqlServerStandIn
             }
             caller.Vars["@__rv"] = new Variable { Type = "int" };
             ex.ReturnVar = "@__rv";
+            pendingError = null;
             RunExec(ex, caller, results);
+            ThrowPending();
             foreach (var p in parameters ?? new List<SqlParam>())
                 if (p.IsOutput) p.Value = Values.ToClient(caller.Vars[p.Name].Value, Values.TypeOf(caller.Vars[p.Name].Type));
             returnValue = (int)Values.ToLong(caller.Vars["@__rv"].Value ?? 0L);
@@ -218,14 +222,31 @@ namespace SqlServerStandIn
         static string StripSchema(string n) { return n.StartsWith("main.") || n.StartsWith("temp.") ? n.Substring(5) : n; }
 
         // ---- statements
+        // A duplicate key, a NULL in a NOT NULL column or RAISERROR ends the statement only: the batch goes on,
+        // and the client gets the first such error when it ends.
+        SqlErrorException pendingError;
+
         Flow RunList(List<Stmt> list, Frame f, List<StatementResult> res)
         {
             foreach (var s in list)
             {
-                var fl = RunStmt(s, f, res);
+                Flow fl;
+                try { fl = RunStmt(s, f, res); }
+                catch (SqlErrorException e) when (e.Number == 2627 || e.Number == 2601 || e.Number == 515 || e.Number == 50000)
+                {
+                    if (pendingError == null) pendingError = e;
+                    continue;
+                }
                 if (fl != Flow.Normal) return fl;
             }
             return Flow.Normal;
+        }
+
+        void ThrowPending()
+        {
+            var e = pendingError;
+            pendingError = null;
+            if (e != null) throw e;
         }
 
         Flow RunStmt(Stmt s, Frame f, List<StatementResult> res)
