@@ -59,7 +59,21 @@ namespace SqlServerStandIn
                     }
                 return n;
             }
-            else sql = head + "SELECT __s.*" + nextId + " FROM (" + tr.Query(s.Q) + ") AS __s";
+            else
+            {
+                // the selected values are converted to the columns' types, as assignment to a column does
+                string q = tr.Query(s.Q);
+                var names = new List<string>();
+                using (var cmd = Command("SELECT * FROM (" + q + ") AS __s LIMIT 0", tr, f))
+                using (var rd = Run(() => cmd.ExecuteReader()))
+                    for (int i = 0; i < rd.FieldCount; i++) names.Add(rd.GetName(i));
+                if (names.Count != cols.Count)
+                    throw new SqlErrorException("The select list for the INSERT statement contains " + (names.Count < cols.Count ? "fewer" : "more") + " items than the insert list. The number of SELECT values must match the number of INSERT columns.", 120);
+                string list = names.Distinct(StringComparer.OrdinalIgnoreCase).Count() == names.Count
+                    ? string.Join(", ", names.Select((n, i) => "tsql_convert(" + L(meta.First(m => m.Name.Equals(cols[i], StringComparison.OrdinalIgnoreCase)).Type) + ", __s." + Q(n) + ")"))
+                    : "__s.*";
+                sql = head + "SELECT " + list + nextId + " FROM (" + q + ") AS __s";
+            }
             if (id != null) identInUse[t] = id;
             try
             {

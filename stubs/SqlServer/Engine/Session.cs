@@ -133,7 +133,7 @@ namespace SqlServerStandIn
 
         void Tran(string op)
         {
-            if (op == "BEGIN") { if (TranCount == 0) Raw("BEGIN"); TranCount++; return; }
+            if (op == "BEGIN") { if (TranCount == 0) Raw("BEGIN IMMEDIATE"); TranCount++; return; }
             if (TranCount == 0)
                 throw new SqlErrorException("The " + op + " TRANSACTION request has no corresponding BEGIN TRANSACTION.", op == "COMMIT" ? 3902 : 3903);
             if (op == "COMMIT") { if (--TranCount == 0) Raw("COMMIT"); return; }
