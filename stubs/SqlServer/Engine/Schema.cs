@@ -30,7 +30,7 @@ namespace SqlServerStandIn
                 cmd.Parameters.AddWithValue("@t", table);
                 using (var rd = cmd.ExecuteReader())
                     while (rd.Read())
-                        l.Add(new ColMeta { Name = rd.GetString(0), Type = rd.GetString(1), NotNull = rd.GetInt64(2) != 0, Default = rd.IsDBNull(3) ? null : rd.GetString(3), Pk = (int)rd.GetInt64(4) });
+                        l.Add(new ColMeta { Name = rd.GetString(0), Type = Values.Logical(rd.GetString(1)), NotNull = rd.GetInt64(2) != 0, Default = rd.IsDBNull(3) ? null : rd.GetString(3), Pk = (int)rd.GetInt64(4) });
             }
             if (l.Count > 0) schemaCache[table] = l;
             return l;
@@ -117,7 +117,7 @@ namespace SqlServerStandIn
         // ---- CREATE TABLE
         static string ColSql(string name, string type, bool notNull, string dflt)
         {
-            var sb = new StringBuilder(Q(name) + " " + type);
+            var sb = new StringBuilder(Q(name) + " " + Values.Physical(type));
             if (notNull) sb.Append(" NOT NULL");
             if (dflt != null) sb.Append(" DEFAULT " + dflt);
             if (Values.IsText(Values.TypeOf(type).Type)) sb.Append(" COLLATE TSQL");

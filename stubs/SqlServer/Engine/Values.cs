@@ -18,6 +18,7 @@ namespace SqlServerStandIn
             string args = null;
             int i = t.IndexOf('(');
             if (i >= 0) { args = t.Substring(i + 1).TrimEnd(')', ' '); t = t.Substring(0, i).Trim(); }
+            if (t.EndsWith(" real")) t = t.Substring(0, t.Length - 5);
             int a0 = -2, a1 = -2;
             if (args != null)
             {
@@ -53,6 +54,22 @@ namespace SqlServerStandIn
                 default: throw new SqlErrorException("Column, parameter, or variable : Cannot find data type " + typeName + ".", 2715);
             }
             return c;
+        }
+
+        // The type as the SQLite schema declares it: decimal and money columns get REAL affinity ("decimal real(18,4)"),
+        // so that 2.0 stays 2.0 and 3.0 / 2 is 1.5 as in SQL Server; the T-SQL name stays readable in the declared type.
+        public static string Physical(string typeName)
+        {
+            var c = TypeOf(typeName);
+            if ((c.Type != SqlType.Decimal && c.Type != SqlType.Money) || typeName.ToLowerInvariant().Contains(" real")) return typeName;
+            int i = typeName.IndexOf('(');
+            return i < 0 ? typeName + " real" : typeName.Substring(0, i).TrimEnd() + " real" + typeName.Substring(i);
+        }
+
+        // The T-SQL name of a declared type.
+        public static string Logical(string typeName)
+        {
+            return typeName.Replace(" real", "");
         }
 
         public static bool IsText(SqlType t)
