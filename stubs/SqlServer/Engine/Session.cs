@@ -185,13 +185,13 @@ namespace SqlServerStandIn
             return v.Value;
         }
 
-        internal static T Run<T>(Func<T> f)
+        internal T Run<T>(Func<T> f)
         {
             try { return f(); }
             catch (SqliteException e) { throw Map(e); }
         }
 
-        static SqlErrorException Map(SqliteException e)
+        SqlErrorException Map(SqliteException e)
         {
             var inner = e.InnerException as SqlErrorException;
             if (inner != null) return inner;
@@ -206,12 +206,23 @@ namespace SqlServerStandIn
             if (m.Contains("UNIQUE constraint failed: ") || m.Contains("PRIMARY KEY constraint failed"))
             {
                 string t = after("failed: ").Split('.')[0];
-                return new SqlErrorException("Violation of PRIMARY KEY constraint 'PK_" + t + "'. Cannot insert duplicate key in object 'dbo." + t + "'.", 2627);
+                object pk = null;
+                try
+                {
+                    using (var cmd = Conn.CreateCommand())
+                    {
+                        cmd.CommandText = "SELECT name FROM __objects WHERE xtype = 'PK' AND parent_obj = (SELECT id FROM __objects WHERE xtype = 'U' AND name = @t)";
+                        cmd.Parameters.AddWithValue("@t", t);
+                        pk = cmd.ExecuteScalar();
+                    }
+                }
+                catch (SqliteException) { }
+                return new SqlErrorException("Violation of PRIMARY KEY constraint '" + (pk as string ?? "PK_" + t) + "'. Cannot insert duplicate key in object 'dbo." + t + "'.", 2627);
             }
             if (m.Contains("NOT NULL constraint failed: "))
             {
                 var parts = after("failed: ").Split('.');
-                return new SqlErrorException("Cannot insert the value NULL into column '" + parts.Last() + "', table 'dbo." + parts[0] + "'; column does not allow nulls. INSERT fails.", 515);
+                return new SqlErrorException("Cannot insert the value NULL into column '" + parts.Last() + "', table '" + Database + ".dbo." + parts[0] + "'; column does not allow nulls. INSERT fails.", 515);
             }
             if (m.Contains("syntax error")) return new SqlErrorException("Incorrect syntax: " + m, 102);
             if (m.Contains("already exists")) return new SqlErrorException("There is already an object named '" + m.Split(' ')[1].Trim('"') + "' in the database.", 2714);
