@@ -62,7 +62,7 @@ namespace SqlServerStandIn
                 }
                 else if (ch == '[' || ch == '"')
                 {
-                    char close = ch == '[' ? ']' : '"'; int start = ++i;
+                    char close = ch == '[' ? ']' : '"'; i++;
                     var sb = new StringBuilder();
                     while (i < n) { if (s[i] == close) { if (i + 1 < n && s[i + 1] == close) { sb.Append(close); i += 2; continue; } break; } sb.Append(s[i++]); }
                     i++;

@@ -488,7 +488,6 @@ namespace SqlServerStandIn
             if (Cur.Kind == TokKind.Var && IsOp("=", 1)) { s.ReturnVar = Cur.Text; p += 2; }
             while (AcceptOp(".")) { }
             s.Proc = QualifiedName();
-            if (Cur.Line != Peek(-1).Line && !StartsArgument()) return s;
             if (!StartsArgument()) return s;
             do
             {

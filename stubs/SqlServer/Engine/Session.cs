@@ -37,7 +37,6 @@ namespace SqlServerStandIn
 
     public partial class Session
     {
-        readonly Engine engine;
         int TranCount;
         internal readonly SqliteConnection Conn;
         bool noCount, fmtOnly;
@@ -50,7 +49,6 @@ namespace SqlServerStandIn
 
         internal Session(Engine engine, string database)
         {
-            this.engine = engine;
             Database = database;
             string file = Path.Combine(engine.DataDir, database + ".db");
             Conn = Open(file);
@@ -418,7 +416,7 @@ namespace SqlServerStandIn
         // ---- queries
         class QueryResult { public ResultSet Set; public List<string> Types = new List<string>(); public List<ColumnInfo> Infos = new List<ColumnInfo>(); public List<object[]> Raw = new List<object[]>(); }
 
-        QueryResult RunQuery(Query q, Frame f, bool keepRaw = false)
+        QueryResult RunQuery(Query q, Frame f)
         {
             var tr = new Translator(this, f);
             var core = q.Cores[0];
@@ -524,7 +522,7 @@ namespace SqlServerStandIn
         {
             var core = q.Cores[0];
             if (core.Into != null) { int n = SelectInto(q, f); Count(n, res); return; }
-            var r = RunQueryFull(q, f);
+            var r = RunQuery(q, f);
             if (core.Items.Any(i => i.AssignVar != null))
             {
                 if (r.Raw.Count > 0)
@@ -545,10 +543,5 @@ namespace SqlServerStandIn
             res.Add(new StatementResult { Results = r.Set, RowCount = noCount ? -1 : r.Set.Rows.Count });
         }
 
-        QueryResult RunQueryFull(Query q, Frame f)
-        {
-            var r = RunQuery(q, f);
-            return r;
-        }
     }
 }

@@ -80,7 +80,7 @@ namespace SqlServerStandIn
         // the FROM entries in scope, innermost first (to tell the types of compared columns)
         public readonly List<TableSource> Scope = new List<TableSource>();
 
-        public string Core(SelectCore c, bool withTop)
+        public string Core(SelectCore c)
         {
             Scope.InsertRange(0, c.From);
             try { return CoreSql(c); }
@@ -113,7 +113,7 @@ namespace SqlServerStandIn
             for (int i = 0; i < q.Cores.Count; i++)
             {
                 if (i > 0) sb.Append(" " + q.UnionOps[i - 1] + " ");
-                sb.Append(Core(q.Cores[i], false));
+                sb.Append(Core(q.Cores[i]));
             }
             if (q.OrderBy != null) sb.Append(" ORDER BY ").Append(Order(q.OrderBy));
             var top = q.Cores[0].Top;
@@ -372,8 +372,7 @@ namespace SqlServerStandIn
             string qual = c.Parts.Count > 1 ? c.Parts[c.Parts.Count - 2] : null;
             foreach (var s in from)
             {
-                if (qual != null && !qual.Equals(s.Alias ?? s.TableName ?? "", StringComparison.OrdinalIgnoreCase)
-                    && !(s.Alias != null && qual.Equals(s.TableName, StringComparison.OrdinalIgnoreCase) && false)) continue;
+                if (qual != null && !qual.Equals(s.Alias ?? s.TableName ?? "", StringComparison.OrdinalIgnoreCase)) continue;
                 if (s.Sub != null)
                 {
                     var core = s.Sub.Cores[0];
