@@ -117,7 +117,9 @@ namespace SqlServerStandIn
             }
             if (q.OrderBy != null) sb.Append(" ORDER BY ").Append(Order(q.OrderBy));
             var top = q.Cores[0].Top;
-            if (top != null && q.Cores.Count == 1) sb.Append(" LIMIT ").Append(Expr(top));
+            if (top != null && q.Cores.Count == 1 && !q.Cores[0].TopPercent) sb.Append(" LIMIT ").Append(Expr(top));
+            else if (top != null && q.Cores.Count == 1)
+                sb.Append(" LIMIT (SELECT CAST(tsql_ceiling(count(*) * ").Append(Expr(top)).Append(" / 100.0) AS INTEGER) FROM (").Append(Core(q.Cores[0])).Append("))");
             return sb.ToString();
         }
 
