@@ -66,9 +66,9 @@ namespace SqlServerStandIn
     class UpdateStmt : Stmt
     {
         public List<string> Table; public List<KeyValuePair<Expr, Expr>> Sets = new List<KeyValuePair<Expr, Expr>>();
-        public List<TableSource> From; public Expr Where; public Expr Top;
+        public List<TableSource> From; public Expr Where;
     }
-    class DeleteStmt : Stmt { public List<string> Table; public List<TableSource> From; public Expr Where; public Expr Top; }
+    class DeleteStmt : Stmt { public List<string> Table; public List<TableSource> From; public Expr Where; }
 
     class ColumnDef
     {

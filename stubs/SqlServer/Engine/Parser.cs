@@ -142,7 +142,7 @@ namespace SqlServerStandIn
                 case "FETCH":
                     {
                         p++;
-                        if (AcceptKw("NEXT") | AcceptKw("PRIOR") | AcceptKw("FIRST") | AcceptKw("LAST")) { }
+                        AcceptKw("NEXT");
                         AcceptKw("FROM");
                         var c = new CursorStmt { Op = "FETCH", Name = Name(), Into = new List<string>() };
                         if (AcceptKw("INTO")) { do { c.Into.Add(Cur.Text); if (Cur.Kind != TokKind.Var) throw Err(); p++; } while (AcceptOp(",")); }
@@ -206,7 +206,6 @@ namespace SqlServerStandIn
         {
             p++;
             var s = new UpdateStmt();
-            if (AcceptKw("TOP")) { ExpectOp("("); s.Top = Expression(); ExpectOp(")"); }
             s.Table = TableName();
             TableHints();
             ExpectKw("SET");
@@ -227,7 +226,6 @@ namespace SqlServerStandIn
         {
             p++;
             var s = new DeleteStmt();
-            if (AcceptKw("TOP")) { ExpectOp("("); s.Top = Expression(); ExpectOp(")"); }
             AcceptKw("FROM");
             s.Table = TableName();
             TableHints();
