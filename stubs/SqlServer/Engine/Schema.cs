@@ -415,7 +415,7 @@ namespace SqlServerStandIn
             depth++;
             try
             {
-                if (r.ReturnQuery != null) { SelectIntoTable(temp, r.ReturnQuery, f); return temp; }
+                if (r.ReturnQuery != null) { SelectIntoTable(temp, r.ReturnQuery, f); f.DropAtEnd.Remove(temp); return temp; }
                 CreateTable(temp, r.ReturnCols, new List<ConstraintDef>(), true, new Frame());
                 f.TableVars[r.ReturnTable] = temp;
                 RunList(r.Body, f, new List<StatementResult>());
