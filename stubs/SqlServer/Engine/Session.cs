@@ -509,9 +509,11 @@ namespace SqlServerStandIn
                 for (int i = 0; i < row.Length; i++)
                 {
                     try { o[i] = Values.ToClient(row[i], set.Columns[i]); }
-                    catch (SqlErrorException) { o[i] = Values.ToStr(row[i]); }
-                    catch (FormatException) { o[i] = Values.ToStr(row[i]); }
-                    catch (OverflowException) { o[i] = Values.ToStr(row[i]); }
+                    catch (Exception e) when (e is FormatException || e is OverflowException || e is InvalidCastException)
+                    {
+                        throw new SqlErrorException("Conversion failed when converting the value '" + Values.ToStr(row[i]) + "' to data type " +
+                            set.Columns[i].Type.ToString().ToLowerInvariant() + ".", 245);
+                    }
                 }
                 set.Rows.Add(o);
             }
