@@ -501,6 +501,8 @@ namespace SqlServerStandIn
                 var c = Values.TypeOf(r.Types[i]);
                 var src = r.Infos[i];
                 c.Name = src.Name; c.BaseTable = src.BaseTable; c.BaseColumn = src.BaseColumn; c.IsKey = src.IsKey; c.Identity = src.Identity; c.Nullable = src.Nullable;
+                // characters beyond what a plain (n)varchar carries go as (n)varchar(max)
+                if (Values.IsText(c.Type) && c.Length > 0 && r.Raw.Any(row => row[i] is string && ((string)row[i]).Length * 2 > 8000)) c.Length = -1;
                 set.Columns.Add(c);
             }
             foreach (var row in r.Raw)
