@@ -19,11 +19,29 @@ namespace SqlServerStandIn
             using (var cmd = Command(sql, tr, f)) return Run(() => cmd.ExecuteNonQuery());
         }
 
+        bool identityLocked;
+
+        // The next identity value is read and saved under the write lock, so that two sessions never take the same one.
         int Insert(InsertStmt s, Frame f, List<StatementResult> res)
         {
             string t = TargetTable(s.Table, f);
-            var meta = ExistingColumns(t);
             var id = Identity(t);
+            if (id == null || TranCount > 0 || identityLocked || t.StartsWith("#") || t.StartsWith("@")) return Insert(s, f, res, t, id);
+            Raw("BEGIN IMMEDIATE");
+            identityLocked = true;
+            try
+            {
+                int n = Insert(s, f, res, t, Identity(t));
+                Raw("COMMIT");
+                return n;
+            }
+            catch { Raw("ROLLBACK"); throw; }
+            finally { identityLocked = false; }
+        }
+
+        int Insert(InsertStmt s, Frame f, List<StatementResult> res, string t, IdentInfo id)
+        {
+            var meta = ExistingColumns(t);
             var cols = s.Cols ?? meta.Where(c => id == null || !c.Name.Equals(id.Column, StringComparison.OrdinalIgnoreCase)).Select(c => c.Name).ToList();
             foreach (var c in cols)
                 if (!meta.Any(m => m.Name.Equals(c, StringComparison.OrdinalIgnoreCase))) throw new SqlErrorException("Invalid column name '" + c + "'.", 207);
