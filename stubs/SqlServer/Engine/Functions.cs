@@ -15,12 +15,16 @@ namespace SqlServerStandIn
 
         static object N(object v) { return v is DBNull ? null : v; }
 
+        // SQLite passes on only the message of an error raised in a function: the error itself is kept here.
+        [ThreadStatic] public static SqlErrorException LastError;
+
         static void F(SqliteConnection c, string name, Func<object[], object> f)
         {
             c.CreateFunction<object>(name, args =>
             {
                 var a = args.Select(N).ToArray();
-                return f(a) ?? DBNull.Value;
+                try { return f(a) ?? DBNull.Value; }
+                catch (SqlErrorException e) { LastError = e; throw; }
             }, false);
         }
 

@@ -94,7 +94,6 @@ namespace SqlServerStandIn
         {
             schemaCache.Clear();
             var results = new List<StatementResult>();
-            var args = new List<KeyValuePair<string, object>>();
             var caller = new Frame();
             var ex = new ExecStmt { Proc = new List<string> { name } };
             foreach (var p in parameters ?? new List<SqlParam>())
@@ -191,10 +190,10 @@ namespace SqlServerStandIn
 
         SqlErrorException Map(SqliteException e)
         {
-            var inner = e.InnerException as SqlErrorException;
-            if (inner != null) return inner;
+            var inner = Functions.LastError;
+            Functions.LastError = null;
+            if (inner != null && e.Message.Contains(inner.Message.TrimEnd('.'))) return inner;
             string m = e.Message;
-            int i = m.IndexOf("'. ");
             if (m.StartsWith("SQLite Error ")) m = m.Substring(m.IndexOf(": '") + 3).TrimEnd('.', '\'');
             Func<string, string> after = prefix => m.Substring(m.IndexOf(prefix) + prefix.Length).Trim();
             if (m.Contains("no such table: ")) return new SqlErrorException("Invalid object name '" + StripSchema(after("no such table: ")) + "'.", 208);
