@@ -276,10 +276,9 @@ namespace POSWebServiceStandIn
                 begin
                     if not exists(select * from VIP_SpareJe where FBillNo = @FBillNo and mVIPID = @FMemberID and mDatatype = @FDataType)
                     begin
-                        insert into VIP_SpareJe(mVIPID, mHandlersID, mClassID, FStockID, mVIPSpareJe, mActualAmount, mTotalAmount,
-                            mDate, mDatatype, FBillNo, FPayTypeID, FQty, FRealQty, FGoodsID, FIntegral, FBillAmount)
-                        select VIP_InterID, @FUserID, @FPosClassID, @FStockID, 0, 0, mSpareJe,
-                            getdate(), @FDataType, @FBillNo, 0, 0, 0, 0, @FIntegral, @FBillAmount from VIP_UserInfo where VIP_InterID = @FMemberID
+                        insert into VIP_SpareJe(mVIPID, mHandlersID, mClassID, FStockID, mTotalAmount, mDate, mDatatype, FBillNo, FIntegral, FBillAmount)
+                        select VIP_InterID, @FUserID, @FPosClassID, @FStockID, mSpareJe, getdate(), @FDataType, @FBillNo, @FIntegral, @FBillAmount
+                        from VIP_UserInfo where VIP_InterID = @FMemberID
                         update VIP_UserInfo set mSpareFs = mSpareFs + @FIntegral where VIP_InterID = @FMemberID
                     end
                     select VIP_InterID as FResultID, mSpareJe, mSpareFs, FStockQty as FQty, '' as FMessage from VIP_UserInfo where VIP_InterID = @FMemberID
