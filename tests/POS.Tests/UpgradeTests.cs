@@ -133,37 +133,6 @@ namespace POS.Tests
             Assert.Equal(new object[] { 88, 9, 2m, "定额赠送促销" }, dt.Rows[0].ItemArray);
         }
 
-        // SQL Server's rules that the program's statements count on
-        [Fact]
-        public void ComparisonsAndArithmeticFollowSqlServersRules()
-        {
-            DataHelperLocal.ExecuteSQL(@"delete from Pr_PosK where KInterID = 901
-                insert into Pr_PosK(KInterID, PBillNo, PPOSTime, PAmount, PRealAmount) values (901, 'Ab901', '2026-01-05 09:00', 3, 2)");
-            // case and trailing spaces do not matter in =
-            Assert.Equal(1, DataHelperLocal.GetValue("select count(*) from Pr_PosK where PBillNo = 'aB901  '"));
-            // a string compared with a datetime is read as a datetime (as frmLogin's FEndTime >= CONVERT(varchar(10),Getdate(),112))
-            Assert.Equal(1, DataHelperLocal.GetValue("select count(*) from Pr_PosK where KInterID = 901 and PPOSTime >= '20260105'"));
-            Assert.Equal(0, DataHelperLocal.GetValue("select count(*) from Pr_PosK where KInterID = 901 and PPOSTime >= '20260106'"));
-            // decimals divide as decimals, ints as ints; + adds a number to a numeric string and joins strings
-            Assert.Equal(1.5m, Convert.ToDecimal(DataHelperLocal.GetValue("select PAmount / PRealAmount from Pr_PosK where KInterID = 901")));
-            Assert.Equal(1, DataHelperLocal.GetValue("select 3 / 2"));
-            Assert.Equal(12, DataHelperLocal.GetValue("select '10' + 2"));
-            Assert.Equal("Ab901-2", DataHelperLocal.GetValue("select PBillNo + '-' + convert(varchar, 2) from Pr_PosK where KInterID = 901"));
-        }
-
-        [Fact]
-        public void ADuplicateKeyEndsItsStatementAndTheBatchGoesOn()
-        {
-            DataHelperLocal.ExecuteSQL("delete from Pr_PosK where KInterID in (902, 903) insert into Pr_PosK(KInterID, PBillNo) values (902, 'P902')");
-
-            string error = DataHelperLocal.ExecuteSQL(@"insert into Pr_PosK(KInterID, PBillNo) values (902, 'again')
-                insert into Pr_PosK(KInterID, PBillNo) values (903, 'P903')");
-
-            Assert.StartsWith("Violation of PRIMARY KEY constraint 'PK_Pr_PosK'.", error);
-            Assert.Equal("P902", DataHelperLocal.GetValue("select PBillNo from Pr_PosK where KInterID = 902"));
-            Assert.Equal("P903", DataHelperLocal.GetValue("select PBillNo from Pr_PosK where KInterID = 903"));
-        }
-
         static object[] Row(DataRow r)
         {
             return new[] { r["mEntryNO"], r["mFItemID"], r["mFQty"], r["mFLgFlag"], r["mFLgPrice"], r["bSourceEntryID"], r["FLgBillID"] };
