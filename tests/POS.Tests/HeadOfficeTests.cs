@@ -2,8 +2,6 @@ using System;
 using System.Data;
 using System.Diagnostics;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using POS;
 using Xunit;
 
@@ -18,29 +16,9 @@ namespace POS.Tests
 
         public HeadOfficeFixture()
         {
-            string dir = AppDomain.CurrentDomain.BaseDirectory;
-            while (dir != null && !Directory.Exists(Path.Combine(dir, "stubs", "POSWebService")))
-                dir = Path.GetDirectoryName(dir);
-            string dll = Path.Combine(dir, "stubs", "POSWebService", "bin", "Release", "net10.0", "POSWebService.dll");
             dataDir = Path.Combine(Path.GetTempPath(), "headoffice-" + Guid.NewGuid().ToString("N"));
-            process = Process.Start(new ProcessStartInfo("dotnet", "\"" + dll + "\" " + FreePort() + " \"" + dataDir + "\"")
-            {
-                UseShellExecute = false,
-                RedirectStandardOutput = true
-            });
-            string line;
-            while ((line = process.StandardOutput.ReadLine()) != null && !line.StartsWith("listening on ")) { }
-            if (line == null) throw new InvalidOperationException("总部服务代替程序未能启动");
-            Url = line.Substring("listening on ".Length);
-        }
-
-        public static int FreePort()
-        {
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            return port;
+            process = LocalDb.Start("POSWebService", LocalDb.FreePort() + " \"" + dataDir + "\"", false);
+            Url = LocalDb.WaitListening(process);
         }
 
         public void Dispose()

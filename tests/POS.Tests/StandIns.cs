@@ -20,16 +20,14 @@ namespace POS.Tests
         public LocalDb()
         {
             Directory.CreateDirectory(dataDir);
-            Process load = Start("--load \"" + dataDir + "\" POS \"" + Path.Combine(Root, "db", "POS.sql") + "\"", true);
+            Process load = Start("SqlServer", "--load \"" + dataDir + "\" POS \"" + Path.Combine(Root, "db", "POS.sql") + "\"", true);
             string error = load.StandardError.ReadToEnd();
             load.WaitForExit();
             if (load.ExitCode != 0) throw new Exception("db/POS.sql: " + error);
 
             int port = FreePort();
-            server = Start(port + " \"" + dataDir + "\"", false);
-            string line;
-            while ((line = server.StandardOutput.ReadLine()) != null && !line.StartsWith("listening on")) { }
-            if (line == null) throw new Exception("the SQL Server stand-in did not start");
+            server = Start("SqlServer", port + " \"" + dataDir + "\"", false);
+            WaitListening(server);
             ConnectionString = "Data Source=127.0.0.1," + port + ";Initial Catalog=POS;User ID=sa;Password=sa";
             SysVar.sLocalCon = ConnectionString;
         }
@@ -43,14 +41,24 @@ namespace POS.Tests
             return port;
         }
 
-        static Process Start(string args, bool errors)
+        // starts the built stand-in stubs/<name> with these arguments
+        public static Process Start(string name, string args, bool errors)
         {
-            string dll = Path.Combine(Root, "stubs", "SqlServer", "bin", "Release", "net10.0", "SqlServer.dll");
+            string dll = Path.Combine(Root, "stubs", name, "bin", "Release", "net10.0", name + ".dll");
             var psi = new ProcessStartInfo("dotnet", "\"" + dll + "\" " + args)
             {
                 UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = errors
             };
             return Process.Start(psi);
+        }
+
+        // waits for the stand-in's "listening on <address>" line and gives the address
+        public static string WaitListening(Process process)
+        {
+            string line;
+            while ((line = process.StandardOutput.ReadLine()) != null && !line.StartsWith("listening on ")) { }
+            if (line == null) throw new Exception("the stand-in did not start");
+            return line.Substring("listening on ".Length);
         }
 
         static string FindRoot()
