@@ -27,7 +27,8 @@ build() {
 }
 
 run_tests() {
-    local xunit=~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe
+    local packages=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: *//')
+    local xunit="$packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
     local log=$(mktemp)
     local rc=0
     xvfb-run -a mono "$xunit" tests/POS.Tests/bin/Release/net48/POS.Tests.dll -noshadow 2>&1 | tee "$log" || rc=$?
