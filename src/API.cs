@@ -54,6 +54,8 @@ namespace POS
                 if (s.StartsWith("[") && s.EndsWith("]"))
                 {
                     sSection = s.Substring(1, s.Length - 2).Trim();
+                    if (string.Equals(sSection, section, StringComparison.OrdinalIgnoreCase))
+                        iSectionEnd = i + 1;
                     continue;
                 }
                 if (!string.Equals(sSection, section, StringComparison.OrdinalIgnoreCase))
@@ -69,12 +71,8 @@ namespace POS
             }
             if (iSectionEnd < 0)
             {
-                iSectionEnd = lines.FindIndex(l => string.Equals(l.Trim(), "[" + section + "]", StringComparison.OrdinalIgnoreCase)) + 1;
-                if (iSectionEnd == 0)
-                {
-                    lines.Add("[" + section + "]");
-                    iSectionEnd = lines.Count;
-                }
+                lines.Add("[" + section + "]");
+                iSectionEnd = lines.Count;
             }
             lines.Insert(iSectionEnd, key + "=" + value);
             File.WriteAllLines(iniFile, lines.ToArray(), Encoding.Default);
