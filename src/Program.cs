@@ -3,12 +3,6 @@ using System.Diagnostics;
 using System.Windows.Forms;
 using BaseLib;
 using POS.Properties;
-using Plusoft.Utils;
-using POS.frm;
-using HS.PC.Device.Printer;
-using POS.Cfg;
-using PluSoft.POS.Cfg;
-using PluSoft.POS;
 using POS.POSWebService;
 
 namespace POS

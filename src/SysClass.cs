@@ -9,9 +9,6 @@ using System.Data.SqlClient;
 using System.IO;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
-using Model;
-using KSEncDec;
-using DownLoadFile;
 using KSSecurity;
 using Newtonsoft.Json;
 namespace POS

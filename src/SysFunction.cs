@@ -1,16 +1,13 @@
-using Model;
 using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using System.Windows.Forms;
 using System.Threading;
-using BaseLibrary;
 using System.Web.Services;
 using System.IO;
 using Microsoft.Win32;
 using System.Drawing;
-using POS.Print;
 using LitJson;
 
 using System.Security.Cryptography;

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Data;
 using System.Data.SqlClient;
-using Model;
 using System.Windows.Forms;
 using System.Web.Services;
 using System.Threading.Tasks;

@@ -94,5 +94,10 @@ namespace POS
         public static string sVerification = "";
         public static string sVersion = "";
         public static string sWebServiceUrl = "";
+        public static TPaySDK.TPay pay;
+        public static TPaySDK.TPay2 pay2;
+        public static TPaySDK.WoSai_WebPay pay_web;
+        public static TPaySDK.XPaySDK XPay;
+        public static TPaySDK.XPaySDK2 XPay2;
     }
 }

@@ -9,7 +9,6 @@ using System.Windows.Forms;
 using BaseLib;
 using KSSecurity;
 using LitJson;
-using PluSoft;
 using System.IO;
 
 namespace POS

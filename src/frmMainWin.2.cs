@@ -1,9 +1,7 @@
 using BaseLib;
 using ControlLib;
 using Loading;
-using Model;
 using Newtonsoft.Json;
-using Plusoft;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -11,18 +9,7 @@ using System.Linq;
 using System.Runtime;
 using System.Threading;
 using System.Windows.Forms;
-using TPaySDK.model;
-using TPaySDK.service;
-using Model.request;
-using DownLoadFile;
 using TPaySDK;
-using Model.api;
-using Loading.api;
-using GrPositive;
-using AxgrproLib;
-using AxgrdesLib;
-using DataSetSurrogate;
-using POS.Model;
 
 namespace POS
 {

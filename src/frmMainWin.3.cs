@@ -6,8 +6,6 @@ using System.Media;
 using System.Windows.Forms;
 using System.ComponentModel;
 using System.Linq;
-using POS.Model;
-using POS.ModelPub;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
 using Newtonsoft.Json;

@@ -1,20 +1,8 @@
 using System;
 using System.IO.Ports;
 using System.Windows.Forms;
-using AxgrdesLib;
 using BaseLib;
-using PluSoft.Const;
-using PluSoft.DB;
-using PluSoft.Override;
-using PluSoft.POS;
-using PluSoft.Utils;
-using POS.Cfg;
-using POS.COM;
-using POS.moto;
 using POS.Properties;
-using POS.QT;
-using POS.UserControls;
-using POS.WXPay;
 
 namespace POS
 {

@@ -9,15 +9,8 @@ using BaseLib;
 using ControlLib;
 using Loading;
 using KSSecurity;
-using Model.Common;
-using Model.JDBC;
 using TPaySDK;
-using com.zhongsou.commons.utils;
-using com.zhongsou.commons.sign;
 using System.Data.SqlClient;
-using PosInterface;
-using TSPrinter;
-using ScanerToCommModule;
 using System.Net.NetworkInformation;
 using System.Management;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;
-using KSClient;
 using System.IO;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
