@@ -18,6 +18,10 @@ namespace POS
 {
     public partial class frmMainWin : BaseLib.BaseForm
     {
+        public frmMainWin()
+        {
+            InitializeComponent();
+        }
 
         #region 事务处理
 

@@ -4,6 +4,7 @@ using WinForms = System.Windows.Forms; using Collections = System.Collections; u
 
 namespace POS {
 public partial class frmMainWin {
+    private void InitializeComponent() { }
     public WinForms.BindingSource binDetail;
     public WinForms.BindingSource binGoodsList;
     public WinForms.BindingSource binMaster;
