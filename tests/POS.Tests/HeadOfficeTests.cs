@@ -7,10 +7,12 @@ using Xunit;
 
 namespace POS.Tests
 {
-    // 总部服务代替程序：在空闲端口和临时数据目录上启动一份，测试结束时结束它
+    // 总部服务代替程序：在空闲端口和临时数据目录上启动一份，测试结束时结束它。
+    // 程序的探测（GetWebServiceState）不关闭它的应答，所以只在这里探测一次，同程序登录时一样。
     public class HeadOfficeFixture : IDisposable
     {
         public readonly string Url;
+        public readonly bool Probed;
         readonly Process process;
         readonly string dataDir;
 
@@ -19,6 +21,10 @@ namespace POS.Tests
             dataDir = Path.Combine(Path.GetTempPath(), "headoffice-" + Guid.NewGuid().ToString("N"));
             process = LocalDb.Start("POSWebService", LocalDb.FreePort() + " \"" + dataDir + "\"", false);
             Url = LocalDb.WaitListening(process);
+            SysVar.bWebServiceFlag = true;
+            SysVar.sWebServiceUrl = Url;
+            SysVar.NetState = false;
+            Probed = RmoWebService.GetRmoState(true);
         }
 
         public void Dispose()
@@ -32,43 +38,52 @@ namespace POS.Tests
     [CollectionDefinition("HeadOffice")]
     public class HeadOfficeCollection : ICollectionFixture<HeadOfficeFixture> { }
 
-    // 经程序的 SOAP 代理与报文格式（RmoWebService 的做法）访问总部
+    // 经 RmoWebService（程序访问总部的唯一途径）访问总部
     [Collection("HeadOffice")]
     public class HeadOfficeTests
     {
-        readonly POSWebService.POSWebService ws = new POSWebService.POSWebService();
+        readonly HeadOfficeFixture office;
 
         public HeadOfficeTests(HeadOfficeFixture office)
         {
-            ws.Url = office.Url + "/interfaces/POSWebService.asmx";
+            this.office = office;
+            SysVar.bWebServiceFlag = true;
+            SysVar.sWebServiceUrl = office.Url;
+            SysVar.NetState = office.Probed;
         }
 
-        DataTable Query(string sql)
+        [Fact]
+        public void TheProbeAnswersWhetherTheHeadOfficeRuns()
         {
-            string json = KSSecurity.Des.Encode("[{\"FTimeStamp\":\"0\",\"FIdentify\":\"\",\"FCommand\":\"" + sql + "\"}]");
-            return UnZipClass.ConvertZipBufferToDataTable(ws.GetPosDataSet(json));
-        }
+            Assert.True(office.Probed);
 
-        string Execute(string sql)
-        {
-            string stamp = KSSecurity.Des.Encode(DateTime.Now.Ticks.ToString());
-            string result = ws.SetPosExecuteSQL("", KSSecurity.Des.Encode(KSSecurity.Des.Encode(sql) + stamp.Substring(stamp.Length - 6)));
-            return result == "" ? "" : KSSecurity.Des.Decode(result);
+            // 没有总部在听的端口：探测失败，断网
+            SysVar.sWebServiceUrl = "http://127.0.0.1:" + LocalDb.FreePort();
+            SysVar.NetState = false;
+            Assert.False(RmoWebService.GetRmoState(true));
+            Assert.False(SysVar.NetState);
+            Assert.Null(RmoWebService.GetPosDataTableBySql("select 1"));
+
+            // 关掉联网（Ctrl+F6）时不探测
+            SysVar.sWebServiceUrl = office.Url;
+            SysVar.bWebServiceFlag = false;
+            Assert.False(RmoWebService.GetRmoState(true));
+            Assert.False(SysVar.NetState);
         }
 
         [Fact]
         public void SqlSentToTheHeadOfficeComesBack()
         {
-            Assert.Equal("", Execute(
+            Assert.Equal("", RmoWebService.SetPosExecuteSQL(
                 "insert into t_RemoteDispose(FItemID, FStockID, FSqlStr1, FResultStr) values(7, 3, 'update Parameter set FFlag = ''1''', '0')"));
-            DataTable dt = Query("select FItemID, FSqlStr1 from t_RemoteDispose where FStockID = 3");
+            DataTable dt = RmoWebService.GetPosDataTableBySql("select FItemID, FSqlStr1 from t_RemoteDispose where FStockID = 3");
             Assert.Equal(1, dt.Rows.Count);
             Assert.Equal(7, dt.Rows[0]["FItemID"]);
             Assert.Equal("update Parameter set FFlag = '1'", dt.Rows[0]["FSqlStr1"]);
 
-            // 出错时 SetPosExecuteSQL 返回服务器的错误信息，查询得到 SOAP 错误
-            Assert.Contains("t_NoSuchTable", Execute("delete t_NoSuchTable"));
-            Assert.Contains("t_NoSuchTable", Assert.ThrowsAny<Exception>(() => Query("select * from t_NoSuchTable")).Message);
+            // 出错时 SetPosExecuteSQL 返回服务器的错误信息，查询得不到表
+            Assert.Contains("t_NoSuchTable", RmoWebService.SetPosExecuteSQL("delete t_NoSuchTable"));
+            Assert.Null(RmoWebService.GetPosDataTableBySql("select * from t_NoSuchTable"));
         }
 
         static DataSet Deposit(int memberId, decimal amount, string billNo)
@@ -87,15 +102,15 @@ namespace POS.Tests
             return ds;
         }
 
-        DataRow SetMemberDeposit(DataSet ds)
+        static DataRow SetMemberDeposit(DataSet ds)
         {
-            return UnZipClass.ConvertZipBufferToDataSet(ws.SetMemberDeposit(UnZipClass.ConvertDataSetToZipBuffer(ds))).Tables[0].Rows[0];
+            return RmoWebService.SetMemberDeposit(ds).Tables[0].Rows[0];
         }
 
         [Fact]
         public void MemberDepositAddsToTheBalanceOncePerBill()
         {
-            Assert.Equal("", Execute("insert into VIP_UserInfo(VIP_InterID, CardNo, UserName, mSpareJe) values(801, 'C801', '张三', 50)"));
+            Assert.Equal("", RmoWebService.SetPosExecuteSQL("insert into VIP_UserInfo(VIP_InterID, CardNo, UserName, mSpareJe) values(801, 'C801', '张三', 50)"));
 
             DataRow row = SetMemberDeposit(Deposit(801, 100m, "VIPDepositDH0001"));
             Assert.True(CommFunc.ConvertDBNullToInt32(row["KInterID"]) > 0);
@@ -115,13 +130,13 @@ namespace POS.Tests
         public void TheLeaseQueryFindsNoLease()
         {
             // 即使有未过期的终端记录，口令不是总部所发，src/frmLogin.cs 的租约查询也无行
-            Assert.Equal("", Execute(
+            Assert.Equal("", RmoWebService.SetPosExecuteSQL(
                 "insert into B_POSTerminal(FItemID, FClientID, FStockID, FEndTime, FUserPW) values(9, 9, 9, dateadd(day, 30, getdate()), 0x0200AABBCCDD)"));
             string sql = "Select FClientID,DATEDIFF(day,Getdate(),FEndTime) AS FDiffDate from B_POSTerminal " +
                         " where pwdcompare(CONVERT(varchar(10),DATEADD(DAY,FItemID,FEndTime),112), FUserPW)=1" +
                         " and (FClientID = {0} or FStockID = {1}) and FEndTime >= CONVERT(varchar(10),Getdate(),112) order by FEndTime desc";
             foreach (int id in new[] { 1, 9 })
-                Assert.Equal(0, Query(string.Format(sql, id, id)).Rows.Count);
+                Assert.Equal(0, RmoWebService.GetPosDataTableBySql(string.Format(sql, id, id)).Rows.Count);
         }
     }
 }

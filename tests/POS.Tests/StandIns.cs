@@ -8,6 +8,9 @@ using System.Net;
 using System.Net.Sockets;
 using Xunit;
 
+// The program's session state (SysVar) is global: the tests run one after another.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace POS.Tests
 {
     public class LocalDb : IDisposable
