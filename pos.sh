@@ -47,13 +47,8 @@ start() {
     dotnet stubs/POSWebService/bin/Release/net10.0/POSWebService.dll 18080 out/headoffice &
     trap 'kill $(jobs -p) 2>/dev/null' EXIT
     [ -f "$bin/Set.Ini" ] || \
-    printf '[Local]\r\nSQLServer=127.0.0.1,14330\r\nLogID=sa\r\nLogPsw=sa\r\nDB=POS\r\nUserID=001\r\nUserCorp=\r\nNetStatus=1\r\n[Remote]\r\nServer=127.0.0.1\r\nTimeSeq=5\r\n' > "$bin/Set.Ini"
+    printf '[Local]\r\nSQLServer=127.0.0.1,14330\r\nLogID=sa\r\nLogPsw=sa\r\nDB=POS\r\nUserID=001\r\nUserCorp=\r\nNetStatus=0\r\n[Remote]\r\nServer=127.0.0.1\r\nTimeSeq=5\r\n' > "$bin/Set.Ini"
     sleep 3
-    if [ ! -f "$bin/POS.exe" ]; then
-        echo "收银程序尚不能启动：src/Program.cs 还未加入编译。本机数据库在 127.0.0.1,14330，总部服务在 http://127.0.0.1:18080，按 Ctrl-C 结束。"
-        wait
-        return
-    fi
     cd "$bin"
     if [ -n "${DISPLAY:-}" ]; then mono POS.exe; else xvfb-run -a mono POS.exe; fi
 }
