@@ -36,7 +36,7 @@ namespace POS.Tests
     }
 
     [CollectionDefinition("HeadOffice")]
-    public class HeadOfficeCollection : ICollectionFixture<HeadOfficeFixture> { }
+    public class HeadOfficeCollection : ICollectionFixture<HeadOfficeFixture>, ICollectionFixture<LocalDb> { }
 
     // 经 RmoWebService（程序访问总部的唯一途径）访问总部
     [Collection("HeadOffice")]
@@ -44,9 +44,11 @@ namespace POS.Tests
     {
         readonly HeadOfficeFixture office;
 
-        public HeadOfficeTests(HeadOfficeFixture office)
+        public HeadOfficeTests(HeadOfficeFixture office, LocalDb db)
         {
             this.office = office;
+            SysVar.sLocalCon = db.ConnectionString;
+            DataHelperLocal.ExecuteSQL("update Parameter_Pos set FWebServiceUrl = '" + office.Url + "'");
             SysVar.bWebServiceFlag = true;
             SysVar.sWebServiceUrl = office.Url;
             SysVar.NetState = office.Probed;
@@ -84,6 +86,23 @@ namespace POS.Tests
             // 出错时 SetPosExecuteSQL 返回服务器的错误信息，查询得不到表
             Assert.Contains("t_NoSuchTable", RmoWebService.SetPosExecuteSQL("delete t_NoSuchTable"));
             Assert.Null(RmoWebService.GetPosDataTableBySql("select * from t_NoSuchTable"));
+        }
+
+        [Fact]
+        public void AUserOnlyTheHeadOfficeKnowsIsFetchedWithItsRights()
+        {
+            Assert.Equal("", RmoWebService.SetPosExecuteSQL(
+                "insert into handlers(haID, hazdm, hamc, password, ha_grID, sysmode, usesystem, uses_name, FModifyTime) values(12, '012', '李四', '', 12, 0, 1, '前台收银', 1) " +
+                "insert into ha_RestrictPos(MPos_haID, FItemID, ModuleName, mDeleteARow, mMaxPr_Agio, FModifyTime) values(12, 12, '前台收银', 1, 90, 1)"));
+
+            // 登录窗体先升级本机数据库（frmLogin_Load），CheckUserPassword 在本机没有该用户时向总部取
+            Assert.True(new SysAutoUpdate().DataBaseUpgrade());
+            string sql = "select * from handlers where hazdm = '012'";
+            Assert.Equal(0, DataHelperLocal.GetDataTable(sql).Rows.Count);
+            DataTable dt = new SysClass().GetRmoUserData(sql);
+            Assert.Equal("李四", dt.Rows[0]["hamc"]);
+            Assert.Equal("李四", DataHelperLocal.GetValue(sql.Replace("*", "hamc")));
+            Assert.Equal(90m, Convert.ToDecimal(DataHelperLocal.GetValue("select mMaxPr_Agio from ha_RestrictPos where MPos_haID = 12")));
         }
 
         static DataSet Deposit(int memberId, decimal amount, string billNo)
