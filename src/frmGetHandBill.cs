@@ -43,7 +43,7 @@ namespace POS
         /// </summary>
         private void binList_PositionChanged(object sender, EventArgs e)
         {
-            DataRowView drv = binList.Current as DataRowView;
+            DataRowView drv = binList.Position >= 0 && binList.Position < binList.Count ? binList[binList.Position] as DataRowView : null;
             mKinterID = drv == null ? 0 : CommFunc.ConvertDBNullToInt32(drv["KInterID"]);
             string sSql = "SELECT * FROM dbo.Temp_Pr_PosMx WHERE MInterID = " + mKinterID + " ORDER BY mEntryNO, MEntryID";
             gridPos.DataSource = DataHelperLocal.GetDataTable(sSql);

@@ -71,7 +71,7 @@ namespace POS
 
         private void binDetail_PositionChanged(object sender, EventArgs e)
         {
-            DataRowView drv = binDetail.Current as DataRowView;
+            DataRowView drv = binDetail.Position >= 0 && binDetail.Position < binDetail.Count ? binDetail[binDetail.Position] as DataRowView : null;
             txtResult.Text = drv == null ? "" : drv["FItemID"].ToString();
         }
 

@@ -29,7 +29,7 @@ namespace POS
 
         public override void DoOK()
         {
-            DataRowView drv = binList.Current as DataRowView;
+            DataRowView drv = binList.Position >= 0 && binList.Position < binList.Count ? binList[binList.Position] as DataRowView : null;
             if (drv == null)
             {
                 MessageBox.Show("没有可选择的营业员！");
