@@ -171,7 +171,7 @@ namespace POS
             this.colFCode.HeaderText = "条码";
             this.colFCode.Name = "colFCode";
             this.colFCode.ReadOnly = true;
-            this.colFCode.Width = 130;
+            this.colFCode.Width = 150;
             // 
             // colFName
             // 

@@ -55,6 +55,9 @@ namespace POS
         {
             dtGoods = DataHelperLocal.GetDataTable(GetGoodsSql());
             binDetail.DataSource = dtGoods;
+            //表格重新绑定，使新查询的列按 DataPropertyName 显示
+            gridList.DataSource = null;
+            gridList.DataSource = binDetail;
             binDetail_PositionChanged(null, null);
         }
 
