@@ -3,10 +3,6 @@ using System; using System.Data; using System.Data.SqlClient; using System.Colle
 using WinForms = System.Windows.Forms; using Collections = System.Collections; using Drawing = System.Drawing; using ComponentModel = System.ComponentModel;
 
 namespace POS {
-public partial class frmGetVipUser : System.Windows.Forms.Form {
-    public frmGetVipUser(string number) { }
-    public WinForms.TextBox txtResult;
-}
 public partial class frmSelCoupon : System.Windows.Forms.Form {
     public Collections.ArrayList rows_data;
     public decimal sBillAmount;
@@ -19,17 +15,5 @@ public partial class frmSelVIPPresent : System.Windows.Forms.Form {
     public WinForms.TextBox txtCardNo;
     public WinForms.TextBox txtSpareFs;
     public WinForms.TextBox txtVipName;
-}
-public partial class frmSelVipUserPass : System.Windows.Forms.Form {
-    public frmSelVipUserPass(int vipId) { }
-}
-public partial class frmVIPProductSelect : System.Windows.Forms.Form {
-    public int sMemberID;
-    public WinForms.TextBox txtKey;
-    public WinForms.TextBox txtResult;
-}
-public partial class frmVIPProductTotal : System.Windows.Forms.Form {
-    public int sMemberID;
-    public WinForms.TextBox txtKey;
 }
 }
