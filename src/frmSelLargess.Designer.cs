@@ -1,0 +1,211 @@
+namespace POS
+{
+    partial class frmSelLargess
+    {
+        private System.ComponentModel.IContainer components = null;
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            System.Windows.Forms.DataGridViewCellStyle gridListHeaderStyle = new System.Windows.Forms.DataGridViewCellStyle();
+            System.Windows.Forms.DataGridViewCellStyle mFQtyStyle = new System.Windows.Forms.DataGridViewCellStyle();
+            this.lblTitle = new System.Windows.Forms.Label();
+            this.gridList = new System.Windows.Forms.DataGridView();
+            this.FSelect = new System.Windows.Forms.DataGridViewCheckBoxColumn();
+            this.PLKdh = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.mFSetName = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.FNumber = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.prmc = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.ggxh = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.UnitName = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.mFQty = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.binList = new System.Windows.Forms.BindingSource(this.components);
+            this.btnOK = new System.Windows.Forms.Button();
+            this.btnCancel = new System.Windows.Forms.Button();
+            ((System.ComponentModel.ISupportInitialize)(this.gridList)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.binList)).BeginInit();
+            this.SuspendLayout();
+            // 
+            // lblTitle
+            // 
+            this.lblTitle.AutoSize = true;
+            this.lblTitle.Font = new System.Drawing.Font("宋体", 12F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.lblTitle.Location = new System.Drawing.Point(12, 16);
+            this.lblTitle.Name = "lblTitle";
+            this.lblTitle.Text = "本单可得赠品（空格键选中或取消，任选一种的促销只能选一种）：";
+            // 
+            // gridList
+            // 
+            this.gridList.AllowUserToAddRows = false;
+            this.gridList.AllowUserToDeleteRows = false;
+            this.gridList.AllowUserToResizeRows = false;
+            this.gridList.AutoGenerateColumns = false;
+            this.gridList.BackgroundColor = System.Drawing.Color.FromArgb(((int)(((byte)(243)))), ((int)(((byte)(251)))), ((int)(((byte)(227)))));
+            gridListHeaderStyle.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleCenter;
+            gridListHeaderStyle.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(201)))), ((int)(((byte)(240)))), ((int)(((byte)(175)))));
+            gridListHeaderStyle.Font = new System.Drawing.Font("宋体", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.gridList.ColumnHeadersDefaultCellStyle = gridListHeaderStyle;
+            this.gridList.ColumnHeadersHeight = 30;
+            this.gridList.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
+            this.FSelect,
+            this.PLKdh,
+            this.mFSetName,
+            this.FNumber,
+            this.prmc,
+            this.ggxh,
+            this.UnitName,
+            this.mFQty});
+            this.gridList.DataSource = this.binList;
+            this.gridList.Font = new System.Drawing.Font("宋体", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.gridList.Location = new System.Drawing.Point(12, 44);
+            this.gridList.MultiSelect = false;
+            this.gridList.Name = "gridList";
+            this.gridList.ReadOnly = true;
+            this.gridList.RowHeadersVisible = false;
+            this.gridList.RowTemplate.Height = 26;
+            this.gridList.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
+            this.gridList.Size = new System.Drawing.Size(776, 348);
+            this.gridList.TabIndex = 0;
+            this.gridList.CellContentClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.gridList_CellContentClick);
+            this.gridList.KeyDown += new System.Windows.Forms.KeyEventHandler(this.gridList_KeyDown);
+            // 
+            // FSelect
+            // 
+            this.FSelect.DataPropertyName = "FSelect";
+            this.FSelect.HeaderText = "选择";
+            this.FSelect.Name = "FSelect";
+            this.FSelect.ReadOnly = false;
+            this.FSelect.Width = 50;
+            // 
+            // PLKdh
+            // 
+            this.PLKdh.DataPropertyName = "PLKdh";
+            this.PLKdh.HeaderText = "促销单号";
+            this.PLKdh.Name = "PLKdh";
+            this.PLKdh.ReadOnly = true;
+            this.PLKdh.Width = 120;
+            // 
+            // mFSetName
+            // 
+            this.mFSetName.DataPropertyName = "mFSetName";
+            this.mFSetName.HeaderText = "促销方式";
+            this.mFSetName.Name = "mFSetName";
+            this.mFSetName.ReadOnly = true;
+            this.mFSetName.Width = 120;
+            // 
+            // FNumber
+            // 
+            this.FNumber.DataPropertyName = "FNumber";
+            this.FNumber.HeaderText = "编码";
+            this.FNumber.Name = "FNumber";
+            this.FNumber.ReadOnly = true;
+            this.FNumber.Width = 100;
+            // 
+            // prmc
+            // 
+            this.prmc.DataPropertyName = "prmc";
+            this.prmc.HeaderText = "赠品名称";
+            this.prmc.Name = "prmc";
+            this.prmc.ReadOnly = true;
+            this.prmc.Width = 170;
+            // 
+            // ggxh
+            // 
+            this.ggxh.DataPropertyName = "ggxh";
+            this.ggxh.HeaderText = "规格";
+            this.ggxh.Name = "ggxh";
+            this.ggxh.ReadOnly = true;
+            this.ggxh.Width = 70;
+            // 
+            // UnitName
+            // 
+            this.UnitName.DataPropertyName = "UnitName";
+            this.UnitName.HeaderText = "单位";
+            this.UnitName.Name = "UnitName";
+            this.UnitName.ReadOnly = true;
+            this.UnitName.Width = 50;
+            // 
+            // mFQty
+            // 
+            this.mFQty.DataPropertyName = "mFQty";
+            mFQtyStyle.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleRight;
+            mFQtyStyle.Format = "0.##";
+            this.mFQty.DefaultCellStyle = mFQtyStyle;
+            this.mFQty.HeaderText = "数量";
+            this.mFQty.Name = "mFQty";
+            this.mFQty.ReadOnly = true;
+            this.mFQty.Width = 70;
+            // 
+            // binList
+            // 
+            // 
+            // btnOK
+            // 
+            this.btnOK.Font = new System.Drawing.Font("宋体", 12F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.btnOK.Location = new System.Drawing.Point(576, 402);
+            this.btnOK.Name = "btnOK";
+            this.btnOK.Size = new System.Drawing.Size(100, 36);
+            this.btnOK.TabIndex = 1;
+            this.btnOK.Text = "确定";
+            this.btnOK.UseVisualStyleBackColor = true;
+            this.btnOK.Click += new System.EventHandler(this.btnOK_Click);
+            // 
+            // btnCancel
+            // 
+            this.btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+            this.btnCancel.Font = new System.Drawing.Font("宋体", 12F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.btnCancel.Location = new System.Drawing.Point(688, 402);
+            this.btnCancel.Name = "btnCancel";
+            this.btnCancel.Size = new System.Drawing.Size(100, 36);
+            this.btnCancel.TabIndex = 2;
+            this.btnCancel.Text = "取消(Esc)";
+            this.btnCancel.UseVisualStyleBackColor = true;
+            // 
+            // frmSelLargess
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.CancelButton = this.btnCancel;
+            this.ClientSize = new System.Drawing.Size(800, 450);
+            this.Controls.Add(this.lblTitle);
+            this.Controls.Add(this.gridList);
+            this.Controls.Add(this.btnOK);
+            this.Controls.Add(this.btnCancel);
+            this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
+            this.KeyPreview = true;
+            this.MaximizeBox = false;
+            this.MinimizeBox = false;
+            this.Name = "frmSelLargess";
+            this.ShowInTaskbar = false;
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
+            this.Text = "选择赠品";
+            ((System.ComponentModel.ISupportInitialize)(this.gridList)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.binList)).EndInit();
+            this.ResumeLayout(false);
+            this.PerformLayout();
+        }
+
+        private System.Windows.Forms.Label lblTitle;
+        private System.Windows.Forms.DataGridView gridList;
+        private System.Windows.Forms.DataGridViewCheckBoxColumn FSelect;
+        private System.Windows.Forms.DataGridViewTextBoxColumn PLKdh;
+        private System.Windows.Forms.DataGridViewTextBoxColumn mFSetName;
+        private System.Windows.Forms.DataGridViewTextBoxColumn FNumber;
+        private System.Windows.Forms.DataGridViewTextBoxColumn prmc;
+        private System.Windows.Forms.DataGridViewTextBoxColumn ggxh;
+        private System.Windows.Forms.DataGridViewTextBoxColumn UnitName;
+        private System.Windows.Forms.DataGridViewTextBoxColumn mFQty;
+        internal System.Windows.Forms.BindingSource binList;
+        private System.Windows.Forms.Button btnOK;
+        private System.Windows.Forms.Button btnCancel;
+    }
+}
