@@ -86,7 +86,7 @@ namespace POS
             DoOK();
         }
 
-        private void A_ChangeSelect()
+        internal void A_ChangeSelect()
         {
             if (binList.Current == null) return;
             DataRow dr = ((DataRowView)binList.Current).Row;

@@ -102,6 +102,18 @@ namespace POS
             return Math.Round(dAmount * dRateIntegral / dRateAmount, 2);
         }
 
+        /// <summary>
+        /// 检查会员积分够不够兑换：积分须超过起兑积分，兑换后不少于最低保留积分
+        /// </summary>
+        internal string A_CheckIntegral(decimal dNeed)
+        {
+            if (dSpareFs <= dBeIntegral)
+                return "会员积分未超过 " + dBeIntegral.ToString("0.##") + "，不能兑换!";
+            if (dSpareFs - dNeed < dLowIntegral)
+                return "会员积分不足，兑换后至少要保留 " + dLowIntegral.ToString("0.##") + " 积分!";
+            return "";
+        }
+
         private void A_SetTotal()
         {
             lblNeed.Text = "所需积分：" + CommFunc.ConvertDBNullToDecimal(dtPresent.Compute("Sum(FIntegral)", "")).ToString("#0.00");
@@ -128,9 +140,10 @@ namespace POS
             decimal dAmount = 0;
             foreach (DataRow dr in dtPresent.Rows)
                 dAmount += CommFunc.ConvertDBNullToDecimal(dr["lsj"]) * CommFunc.ConvertDBNullToDecimal(dr["FQty"]);
-            if (dSpareFs <= dBeIntegral || dSpareFs - dNeed < dLowIntegral)
+            string sErr = A_CheckIntegral(dNeed);
+            if (sErr != "")
             {
-                MessageBox.Show("会员积分不足，不能兑换!");
+                MessageBox.Show(sErr);
                 return;
             }
             int iGoodsID = dtPresent.Rows.Count == 1 ? CommFunc.ConvertDBNullToInt32(dtPresent.Rows[0]["FItemID"]) : 0;
