@@ -17,6 +17,7 @@ namespace POS
         {
             this.components = new System.ComponentModel.Container();
             System.Windows.Forms.DataGridViewCellStyle headerStyle = new System.Windows.Forms.DataGridViewCellStyle();
+            System.Windows.Forms.DataGridViewCellStyle cellStyle = new System.Windows.Forms.DataGridViewCellStyle();
             System.Windows.Forms.DataGridViewCellStyle numberStyle = new System.Windows.Forms.DataGridViewCellStyle();
             System.Windows.Forms.DataGridViewCellStyle dateStyle = new System.Windows.Forms.DataGridViewCellStyle();
             this.lblKey = new System.Windows.Forms.Label();
@@ -77,6 +78,7 @@ namespace POS
             headerStyle.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleCenter;
             headerStyle.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(201)))), ((int)(((byte)(240)))), ((int)(((byte)(175)))));
             headerStyle.Font = new System.Drawing.Font("宋体", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            headerStyle.ForeColor = System.Drawing.SystemColors.WindowText;
             this.gridList.ColumnHeadersDefaultCellStyle = headerStyle;
             this.gridList.ColumnHeadersHeight = 30;
             this.gridList.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
@@ -87,6 +89,13 @@ namespace POS
             this.mSpareFs,
             this.EndDate});
             this.gridList.DataSource = this.binList;
+            cellStyle.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleLeft;
+            cellStyle.BackColor = System.Drawing.SystemColors.Window;
+            cellStyle.ForeColor = System.Drawing.Color.Black;
+            cellStyle.SelectionBackColor = System.Drawing.SystemColors.Highlight;
+            cellStyle.SelectionForeColor = System.Drawing.SystemColors.HighlightText;
+            cellStyle.Font = new System.Drawing.Font("宋体", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.gridList.DefaultCellStyle = cellStyle;
             this.gridList.Font = new System.Drawing.Font("宋体", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.gridList.Location = new System.Drawing.Point(12, 52);
             this.gridList.MultiSelect = false;

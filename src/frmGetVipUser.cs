@@ -50,7 +50,9 @@ namespace POS
                 strSql += " AND (a.FStockID = " + SysVar.iStockID.ToString() + ")";
             else if (SysVar.mVIP_LinkType == 2)
                 strSql += " AND (a.FStockID IN (Select stid from Storage where FCompID = " + SysVar.iCompID.ToString() + "))";
+            gridList.DataSource = null;   //换了数据表，表格重新绑定
             binList.DataSource = DataHelperLocal.GetDataTable(strSql + " ORDER BY a.CardNo");
+            gridList.DataSource = binList;
             lblCount.Text = "共 " + binList.Count.ToString() + " 个会员";
         }
 

@@ -51,7 +51,9 @@ namespace POS
                     dr[de.Key.ToString()] = CommFunc.ConvertDBNullToString(de.Value);
                 dtCoupon.Rows.Add(dr);
             }
+            gridList.DataSource = null;   //换了数据表，表格重新绑定
             binList.DataSource = dtCoupon;
+            gridList.DataSource = binList;
         }
 
         private static string A_GetCaption(string sKey)

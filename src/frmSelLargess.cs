@@ -37,7 +37,9 @@ namespace POS
                 iGroupID = CommFunc.ConvertDBNullToInt32(dr["mFGroupID"]);
             }
             dtLarg.AcceptChanges();
+            gridList.DataSource = null;   //换了数据表，表格重新绑定
             binList.DataSource = dtLarg;
+            gridList.DataSource = binList;
         }
 
         /// <summary>

@@ -42,7 +42,9 @@ namespace POS
             dtPresent.Columns.Add("FItemID", typeof(int));
             foreach (string sCol in new string[] { "FNumber", "prmc", "ggxh" }) dtPresent.Columns.Add(sCol, typeof(string));
             foreach (string sCol in new string[] { "lsj", "FQty", "FIntegral" }) dtPresent.Columns.Add(sCol, typeof(decimal));
+            gridList.DataSource = null;   //换了数据表，表格重新绑定
             binList.DataSource = dtPresent;
+            gridList.DataSource = binList;
             int iID = CommFunc.ConvertDBNullToInt32(iVipID.Text);
             dSpareFs = CommFunc.ConvertDBNullToDecimal(txtSpareFs.Text);
             string sSql = @"SELECT a.mSpareFs, b.FLowIntegral, b.FBe_Integral, b.FIntegral, b.FAmount, b.FCheckFlag

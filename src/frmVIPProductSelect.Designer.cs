@@ -17,6 +17,7 @@ namespace POS
         {
             this.components = new System.ComponentModel.Container();
             System.Windows.Forms.DataGridViewCellStyle gridListHeaderStyle = new System.Windows.Forms.DataGridViewCellStyle();
+            System.Windows.Forms.DataGridViewCellStyle gridListCellStyle = new System.Windows.Forms.DataGridViewCellStyle();
             System.Windows.Forms.DataGridViewCellStyle lsjStyle = new System.Windows.Forms.DataGridViewCellStyle();
             System.Windows.Forms.DataGridViewCellStyle FBuyQtyStyle = new System.Windows.Forms.DataGridViewCellStyle();
             this.lblKey = new System.Windows.Forms.Label();
@@ -63,6 +64,7 @@ namespace POS
             gridListHeaderStyle.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleCenter;
             gridListHeaderStyle.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(201)))), ((int)(((byte)(240)))), ((int)(((byte)(175)))));
             gridListHeaderStyle.Font = new System.Drawing.Font("宋体", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            gridListHeaderStyle.ForeColor = System.Drawing.SystemColors.WindowText;
             this.gridList.ColumnHeadersDefaultCellStyle = gridListHeaderStyle;
             this.gridList.ColumnHeadersHeight = 30;
             this.gridList.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
@@ -73,6 +75,13 @@ namespace POS
             this.lsj,
             this.FBuyQty});
             this.gridList.DataSource = this.binList;
+            gridListCellStyle.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleLeft;
+            gridListCellStyle.BackColor = System.Drawing.SystemColors.Window;
+            gridListCellStyle.Font = new System.Drawing.Font("宋体", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            gridListCellStyle.ForeColor = System.Drawing.Color.Black;
+            gridListCellStyle.SelectionBackColor = System.Drawing.SystemColors.Highlight;
+            gridListCellStyle.SelectionForeColor = System.Drawing.SystemColors.HighlightText;
+            this.gridList.DefaultCellStyle = gridListCellStyle;
             this.gridList.Font = new System.Drawing.Font("宋体", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.gridList.Location = new System.Drawing.Point(12, 52);
             this.gridList.MultiSelect = false;

@@ -36,7 +36,9 @@ namespace POS
                 WHERE (a.Fcompagesflag = 3) AND (a.isuse > 0)
                 AND (a.FNumber LIKE '%{1}%' OR a.prtm LIKE '%{1}%' OR a.prmc LIKE '%{1}%' OR a.prpym LIKE '%{1}%')
                 ORDER BY ISNULL(b.FBuyQty, 0) DESC, a.FNumber";
+            gridList.DataSource = null;   //换了数据表，表格重新绑定
             binList.DataSource = DataHelperLocal.GetDataTable(string.Format(sSql, sMemberID, sKey.Replace("'", "''")));
+            gridList.DataSource = binList;
         }
 
         public override void DoOK()
