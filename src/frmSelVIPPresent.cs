@@ -148,6 +148,11 @@ namespace POS
                 MessageBox.Show(sErr);
                 return;
             }
+            if (!SysVar.NetState)
+            {
+                MessageBox.Show("没有连接总部，不能兑换积分!");
+                return;
+            }
             int iGoodsID = dtPresent.Rows.Count == 1 ? CommFunc.ConvertDBNullToInt32(dtPresent.Rows[0]["FItemID"]) : 0;
             int iID = CommFunc.ConvertDBNullToInt32(iVipID.Text);
             string strBillNo = SysFunction.GetBillNo_Rmo("VIPDepositDH", "VIP_SpareJe", "FBillNo");
