@@ -1122,3 +1122,9 @@ VALUES ('001', '1900-01-01', 0, 0, '1900-01-01', 0, 0,
     0, 0, '1900-01-01', 0, 0, '1900-01-01', 0,
     0, '1900-01-01', 0, 0, '1900-01-01', 0, 0)
 GO
+
+-- 结算窗口
+-- 退货明细记原单明细号（按单退货、整单退款时写入）
+if not exists(select * from syscolumns where id = object_id('Pr_PosMx') and name = 'mFScEntryID')
+    alter table Pr_PosMx add mFScEntryID int NULL
+GO

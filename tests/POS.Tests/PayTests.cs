@@ -1,0 +1,226 @@
+using System;
+using System.Data;
+using System.Linq;
+using System.Windows.Forms;
+using POS;
+using Xunit;
+
+namespace POS.Tests
+{
+    // 结算（frmSetBalance）与整单退款（frmMobilePay_Return），在升级过的本地库上，如收银员操作
+    [Collection("LocalDb")]
+    public class PayTests : IClassFixture<UpgradedDb>
+    {
+        public PayTests(UpgradedDb upgraded)
+        {
+            SysVar.sLocalCon = upgraded.Db.ConnectionString;
+            SysVar.iUserID = 1;
+            SysVar.iClassID = 1;
+            SysVar.iClientPosID = 1;
+            SysVar.iStockID = 1;
+            SysVar.sPosNumber = "01";
+            SysVar.iCustShowSpec = 0;
+            SysVar.sLedPortName = "";
+            SysVar.mVIP_LinkType = 0;
+            SysVar.mbPay_type = 4;
+            SysVar.POSTypeID = 0;
+            SysVar.IPComPort = 0;
+        }
+
+        // 收银界面的单头与一行明细（列同挂单表）
+        static frmSetBalance Balance(int vipId, int payType, decimal amount, decimal actualAmount)
+        {
+            DataTable dtMaster = DataHelperLocal.GetDataTable("SELECT * FROM Temp_Pr_PosK WHERE 1 = 0");
+            DataRow drm = dtMaster.NewRow();
+            drm["mywyID"] = 0;
+            drm["FSourceInterID"] = 0;
+            dtMaster.Rows.Add(drm);
+            DataTable dtSlaver = DataHelperLocal.GetDataTable("SELECT * FROM Temp_Pr_PosMx WHERE 1 = 0");
+            DataRow dr = dtSlaver.NewRow();
+            dr["mFItemID"] = 7001;
+            dr["mFNumber"] = "7001";
+            dr["mFName"] = "测试商品";
+            dr["mFQty"] = 2;
+            dr["mFPrice"] = amount / 2;
+            dr["mFActualPrice"] = actualAmount / 2;
+            dr["mFAmount"] = amount;
+            dr["mFActualAmount"] = actualAmount;
+            dr["mFPOSType"] = 1;
+            dtSlaver.Rows.Add(dr);
+            frmSetBalance frm = new frmSetBalance(vipId, payType);
+            frm.dtMaster = dtMaster;
+            frm.dtSlaver = dtSlaver;
+            frm.txtCardNo.Text = vipId == 0 ? "" : "VIP" + vipId;
+            frm.txtCardNo.Tag = vipId;
+            return frm;
+        }
+
+        static void Pay(frmSetBalance frm, int payIndex, string input)
+        {
+            DataTable dtType = (DataTable)frm.lstPayType.DataSource;
+            frm.lstPayType.SelectedIndex = dtType.Rows.IndexOf(dtType.Select("mpayindex = " + payIndex)[0]);
+            frm.txtAmount.Text = input;
+            frm.btnAdd.PerformClick();
+        }
+
+        // 关掉一直等着扫码的移动支付窗口（未支付时它留着让收银员重扫）
+        static Timer CloseWaiting<T>() where T : Form
+        {
+            Timer t = new Timer { Interval = 500 };
+            t.Tick += (s, e) => { foreach (Form f in Application.OpenForms.Cast<Form>().ToList()) if (f is T) f.Close(); };
+            t.Start();
+            return t;
+        }
+
+        static DataRow Bill(frmSetBalance frm)
+        {
+            return DataHelperLocal.GetDataTable("SELECT * FROM Pr_PosK WHERE PBillNo = '" + frm.dtMaster.Rows[0]["PBillNo"] + "'").Rows[0];
+        }
+
+        static DataTable Rows(string table, object kInterID)
+        {
+            return DataHelperLocal.GetDataTable("SELECT * FROM " + table + " WHERE MInterID = " + kInterID + " ORDER BY MEntryID");
+        }
+
+        [Fact]
+        public void CashPaymentSavesTheBillWithItsLinesPaymentAndChange()
+        {
+            frmSetBalance frm = Balance(0, 0, 20m, 18.5m);
+            frm.Show();
+            Pay(frm, 0, "50");
+
+            Assert.Equal(DialogResult.OK, frm.DialogResult);
+            Assert.True(frm.isOpenCashBox);
+            Assert.Equal(31.5m, frm.dtMaster.Rows[0]["PChangeAmount"]);
+            DataRow k = Bill(frm);
+            Assert.StartsWith("01" + DateTime.Today.ToString("yyyyMMdd"), (string)k["PBillNo"]);
+            Assert.Equal(20m, k["PAmount"]);
+            Assert.Equal(18.5m, k["PRealAmount"]);
+            Assert.Equal(1.5m, k["PDisAmount"]);
+            Assert.Equal(50m, k["PPayAmount"]);
+            Assert.Equal(31.5m, k["PChangeAmount"]);
+            Assert.Equal(1, k["mczyID"]);
+            Assert.Equal(1, k["mClassID"]);
+            DataTable mx = Rows("Pr_PosMx", k["KInterID"]);
+            Assert.Single(mx.Rows);
+            Assert.Equal(7001, mx.Rows[0]["mFItemID"]);
+            Assert.Equal(2m, mx.Rows[0]["mFQty"]);
+            Assert.Equal(1, mx.Rows[0]["mEntryNO"]);
+            DataTable pay = Rows("Pr_PosPay", k["KInterID"]);
+            Assert.Single(pay.Rows);
+            Assert.Equal(0, pay.Rows[0]["FPayIndex"]);
+            Assert.Equal(18.5m, pay.Rows[0]["POS_PayJe"]);
+            Assert.Equal(31.5m, pay.Rows[0]["FGiveBackAMT"]);
+            frm.Dispose();
+        }
+
+        [Fact]
+        public void QuickCashPaysTheWholeAmountAndSplitPaymentsWaitUntilTheBillIsCovered()
+        {
+            frmSetBalance quick = Balance(0, 8, 12m, 12m);
+            Timer t = CloseWaiting<frmSetBalance>();
+            Assert.Equal(DialogResult.OK, quick.ShowDialog());
+            t.Stop();
+            Assert.Equal(12m, Bill(quick)["PPayAmount"]);
+            quick.Dispose();
+
+            // 一部分现金后单据还没付清：不保存，也不能收超过未收金额的非现金
+            frmSetBalance frm = Balance(0, 0, 30m, 30m);
+            frm.Show();
+            Pay(frm, 0, "10");
+            Assert.NotEqual(DialogResult.OK, frm.DialogResult);
+            Assert.Equal(DBNull.Value, frm.dtMaster.Rows[0]["PBillNo"]);
+            Assert.Equal("20.00", frm.txtAmount.Text);
+            Pay(frm, 0, "25");
+            Assert.Equal(DialogResult.OK, frm.DialogResult);
+            DataTable pay = Rows("Pr_PosPay", Bill(frm)["KInterID"]);
+            Assert.Equal(new[] { 10m, 20m }, pay.Rows.Cast<DataRow>().Select(r => (decimal)r["POS_PayJe"]));
+            Assert.Equal(5m, pay.Rows[1]["FGiveBackAMT"]);
+            frm.Dispose();
+        }
+
+        [Fact]
+        public void MobilePayAnsweredUnpaidSavesNothing()
+        {
+            int before = Convert.ToInt32(DataHelperLocal.GetValue("SELECT COUNT(*) FROM Pr_PosK"));
+            frmSetBalance frm = Balance(0, 0, 9.9m, 9.9m);
+            frm.Show();
+            Timer t = CloseWaiting<MobilePay.frmMobilePay>();
+            Pay(frm, 9, "134567890123456001");
+            t.Stop();
+
+            Assert.NotEqual(DialogResult.OK, frm.DialogResult);
+            Assert.Equal(0, frm.gridPay.Rows.Count);
+            Assert.Equal(before, Convert.ToInt32(DataHelperLocal.GetValue("SELECT COUNT(*) FROM Pr_PosK")));
+            frm.Close();
+            frm.Dispose();
+        }
+
+        [Fact]
+        public void MobilePayMarkedPaidSavesTheBillAndIsRefundedOnce()
+        {
+            TPaySDK.PayCenter.SetPaid("134567890123456002");
+            frmSetBalance frm = Balance(0, 0, 9.9m, 9.9m);
+            frm.Show();
+            Timer t = CloseWaiting<MobilePay.frmMobilePay>();
+            Pay(frm, 9, "134567890123456002");
+            t.Stop();
+
+            Assert.Equal(DialogResult.OK, frm.DialogResult);
+            Assert.False(frm.isOpenCashBox);
+            DataRow k = Bill(frm);
+            DataRow pay = Rows("Pr_PosPay", k["KInterID"]).Rows[0];
+            Assert.Equal(9, pay["FPayIndex"]);
+            Assert.Equal(9.9m, pay["POS_PayJe"]);
+            Assert.StartsWith((string)k["PBillNo"], (string)pay["POS_Refno"]);
+            Assert.NotEqual("", pay["POS_Trace"]);
+            frm.Dispose();
+
+            // 整单退款：按原订单退回，生成负数的退货单
+            frmMobilePay_Return ret = new frmMobilePay_Return((int)k["KInterID"]);
+            ret.Show();
+            ret.btnOK.PerformClick();
+            Assert.Equal(DialogResult.OK, ret.DialogResult);
+            ret.Dispose();
+            DataTable back = DataHelperLocal.GetDataTable("SELECT * FROM Pr_PosK WHERE FSourceInterID = " + k["KInterID"]);
+            Assert.Single(back.Rows);
+            Assert.Equal(-9.9m, back.Rows[0]["PRealAmount"]);
+            Assert.Equal(-2m, Rows("Pr_PosMx", back.Rows[0]["KInterID"]).Rows[0]["mFQty"]);
+            Assert.Equal(-9.9m, Rows("Pr_PosPay", back.Rows[0]["KInterID"]).Rows[0]["POS_PayJe"]);
+
+            // 同一订单不能再退
+            ret = new frmMobilePay_Return((int)k["KInterID"]);
+            ret.Show();
+            ret.btnOK.PerformClick();
+            Assert.NotEqual(DialogResult.OK, ret.DialogResult);
+            ret.Dispose();
+            Assert.Single(DataHelperLocal.GetDataTable("SELECT * FROM Pr_PosK WHERE FSourceInterID = " + k["KInterID"]).Rows);
+        }
+
+        [Fact]
+        public void MemberStoredValuePayTakesTheBalanceAndTheRefundGivesItBack()
+        {
+            DataHelperLocal.ExecuteSQL(@"DELETE FROM VIP_UserInfo WHERE VIP_InterID = 9001
+                INSERT INTO VIP_UserInfo(VIP_InterID, CardNo, UserName, mSpareJe, mSpareFs, FStockQty, Password) VALUES (9001, 'VIP9001', '会员甲', 100, 0, 0, '')");
+            frmSetBalance frm = Balance(9001, 0, 30m, 30m);
+            frm.Show();
+            Pay(frm, 1, "30");
+            Assert.Equal(DialogResult.OK, frm.DialogResult);
+            DataRow k = Bill(frm);
+            Assert.Equal(9001, k["mVIP_ID"]);
+            DataRow pay = Rows("Pr_PosPay", k["KInterID"]).Rows[0];
+            Assert.Equal(1, pay["FPayIndex"]);
+            Assert.NotEqual(0, pay["FVIP_SpareJeID"]);
+            Assert.Equal(70m, DataHelperLocal.GetValue("SELECT mSpareJe FROM VIP_UserInfo WHERE VIP_InterID = 9001"));
+            frm.Dispose();
+
+            string info = "";
+            frmMobilePay_Return ret = new frmMobilePay_Return((int)k["KInterID"]);
+            Assert.True(ret.A_SetMemberRefund((int)k["KInterID"], -1, ref info));
+            Assert.True(ret.A_SetMemberRefund((int)k["KInterID"], -1, ref info));
+            ret.Dispose();
+            Assert.Equal(100m, DataHelperLocal.GetValue("SELECT mSpareJe FROM VIP_UserInfo WHERE VIP_InterID = 9001"));
+            Assert.Equal(100m, KSSecurity.Security.DecryptToDecimal((string)DataHelperLocal.GetValue("SELECT FAmountStr FROM VIP_UserInfo WHERE VIP_InterID = 9001")));
+        }
+    }
+}
