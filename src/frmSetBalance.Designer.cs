@@ -143,9 +143,9 @@ namespace POS
             // 
             // lstPayType
             // 
-            this.lstPayType.Font = new System.Drawing.Font("宋体", 15.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.lstPayType.Font = new System.Drawing.Font("宋体", 14.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.lstPayType.IntegralHeight = false;
-            this.lstPayType.ItemHeight = 21;
+            this.lstPayType.ItemHeight = 24;
             this.lstPayType.Location = new System.Drawing.Point(12, 168);
             this.lstPayType.Name = "lstPayType";
             this.lstPayType.Size = new System.Drawing.Size(180, 220);

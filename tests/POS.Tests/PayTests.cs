@@ -222,5 +222,39 @@ namespace POS.Tests
             Assert.Equal(100m, DataHelperLocal.GetValue("SELECT mSpareJe FROM VIP_UserInfo WHERE VIP_InterID = 9001"));
             Assert.Equal(100m, KSSecurity.Security.DecryptToDecimal((string)DataHelperLocal.GetValue("SELECT FAmountStr FROM VIP_UserInfo WHERE VIP_InterID = 9001")));
         }
+            [Fact]
+        public void BankCardIsTakenOnlyWhenTheTerminalApproves()
+        {
+            // 端口设置指向一个不应答的文件：请求写到终端，但没有应答，不收款
+            string dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "pos-pay-" + Guid.NewGuid().ToString("N"));
+            System.IO.Directory.CreateDirectory(dir);
+            string port = System.IO.Path.Combine(dir, "upos");
+            System.IO.File.WriteAllText(port, "");
+            System.IO.File.WriteAllText(System.IO.Path.Combine(dir, "Set.Ini"), "[Local]\r\nUPOSPort=" + port + "\r\n");
+            string iniFile = API.sIniFile;
+            API.sIniFile = System.IO.Path.Combine(dir, "Set.Ini");
+            SysVar.POSTypeID = 1;
+            SysVar.IPComPort = 1;
+            SysVar.IPComTimeOut = 1;
+            try
+            {
+                frmSetBalance frm = Balance(0, 0, 9.9m, 9.9m);
+                frm.Show();
+                Timer t = CloseWaiting<frmSetBankCard>();
+                Pay(frm, 2, "9.9");
+                t.Stop();
+                Assert.StartsWith("00|000000000990|", System.IO.File.ReadAllText(port));
+                Assert.NotEqual(DialogResult.OK, frm.DialogResult);
+                Assert.Equal(0, frm.gridPay.Rows.Count);
+                Assert.Equal(DBNull.Value, frm.dtMaster.Rows[0]["PBillNo"]);
+                frm.Close();
+                frm.Dispose();
+            }
+            finally
+            {
+                API.sIniFile = iniFile;
+                System.IO.Directory.Delete(dir, true);
+            }
+        }
     }
 }
