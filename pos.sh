@@ -19,6 +19,7 @@ install_missing() {
 }
 
 build() {
+    mkdir -p stubs/mwrf32/bin && gcc -shared -fPIC -O2 -o stubs/mwrf32/bin/libmwrf32.so stubs/mwrf32/mwrf32.c -ldl
     dotnet build src/POS.csproj -c Release -nologo -v q
     for p in stubs/*/*.csproj; do
         dotnet build "$p" -c Release -nologo -v q
