@@ -137,7 +137,7 @@ namespace POS
             List<string> lines = new List<string>();
             foreach (DataRow dr in dtList.Select("", "MEntryID"))
             {
-                lines.Add(Str(dr["mFName"]));
+                lines.Add(Convert.ToString(dr["mFName"]).TrimEnd());
             }
             PrintLines(lines, GetPrinterPort(iFPrinterPortID, sPrinterCom ?? ""));
         }
