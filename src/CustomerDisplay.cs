@@ -60,7 +60,7 @@ namespace POS
         private void Send(byte[] bytes)
         {
             string sPath = SysPrint.GetPortPath(portName);
-            if (sPath.StartsWith("/dev/tty") || sPath.StartsWith("COM", StringComparison.OrdinalIgnoreCase))
+            if (sPath.StartsWith("/dev/tty"))      // 串口设备按波特率等设置打开，其它(文件、伪终端)直接写
             {
                 using (SerialPort sp = new SerialPort(sPath, baudRate, Parity.None, dataBits, stopBits))
                 {
@@ -69,10 +69,7 @@ namespace POS
                 }
                 return;
             }
-            using (FileStream fs = new FileStream(sPath, FileMode.Append, FileAccess.Write))
-            {
-                fs.Write(bytes, 0, bytes.Length);
-            }
+            SysPrint.WritePort(portName, bytes);
         }
     }
 }

@@ -115,6 +115,36 @@ namespace POS.Tests
         }
 
         [Fact]
+        public void MallOrderFromTheHeadOfficeIsPrinted()
+        {
+            HeadOfficeFixture office = new HeadOfficeFixture();
+            string oldUrl = SysVar.sWebServiceUrl;
+            bool oldNet = SysVar.NetState;
+            try
+            {
+                SysVar.sWebServiceUrl = office.Url;
+                SysVar.NetState = true;
+                Assert.Equal("", RmoWebService.SetPosExecuteSQL(@"insert into ProductK(FItemID, FNumber, prmc, prtm, ggxh) values(9401, 'M9401', '牛奶', '6909401', '1L')
+                    insert into t_Mall_BillMaster(KInterID, FBillNo, FDate, FStockID, FConsignee, FTelephone, FAddress, FMessage, FAmount, FStateID)
+                    values(9401, 'W9401', '2026-12-11 08:30:00', 1, '李四', '13800000000', '人民路1号', '放门口', 24, 1)
+                    insert into t_Mall_BillDetail(MEntryID, MInterID, mFItemID, mFQty, mFActualPrice, mFRealAmount) values(1, 9401, 9401, 2, 12, 24)
+                    insert into t_Mall_Payment(FItemID, FName) values(1, '微信支付')
+                    insert into t_Mall_BillPayment(MInterID, FPayID, FAmount) values(9401, 1, 24)"));
+                new SysPrint().PrintMallBill(9401, false);
+                string text = File.ReadAllText(Port("lpt1"), Gbk);
+                Assert.Contains("单号:W9401\r\n时间:2026-12-11 08:30:00\r\n收货人:李四 13800000000\r\n地址:人民路1号\r\n", text);
+                Assert.Contains("牛奶 1L\r\nM9401       2    12.00     24.00\r\n", text);
+                Assert.Contains("\r\n订单金额:" + new string(' ', 18) + "24.00\r\n微信支付:" + new string(' ', 18) + "24.00\r\n留言:放门口\r\n", text);
+            }
+            finally
+            {
+                SysVar.sWebServiceUrl = oldUrl;
+                SysVar.NetState = oldNet;
+                office.Dispose();
+            }
+        }
+
+        [Fact]
         public void CustomerDisplayShowsTheTotalWithItsLamp()
         {
             SysVar.sLedPortName = "COM2";
