@@ -9,7 +9,7 @@ export MONO_IOMAP=all
 
 install_missing() {
     local missing=()
-    for p in mono-complete xvfb xauth fonts-wqy-microhei; do
+    for p in mono-complete xvfb xauth fonts-wqy-microhei gcc; do
         dpkg -s "$p" >/dev/null 2>&1 || missing+=("$p")
     done
     if [ ${#missing[@]} -gt 0 ]; then

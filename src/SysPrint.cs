@@ -93,7 +93,7 @@ namespace POS
             if (ParaInt("PrinUserInfo") == 0)
                 lines.Add("机台:" + Str(dr["FPosNo"]) + "  收银员:" + Str(dr["hazdm"]) + " " + Str(dr["hamc"]));
             lines.Add(new string('-', iWidth));
-            lines.Add(PadRight("编码/品名", iWidth - 25) + PadLeft("数量", 6) + PadLeft("单价", 9) + PadLeft("金额", 10));
+            lines.Add(PadRight("编码", iWidth - 25) + PadLeft("数量", 6) + PadLeft("单价", 9) + PadLeft("金额", 10));
             decimal dQty = 0;
             foreach (DataRow drMx in dt.Rows)
             {
