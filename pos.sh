@@ -9,7 +9,7 @@ export MONO_IOMAP=all
 
 install_missing() {
     local missing=()
-    for p in mono-complete xvfb xauth fonts-wqy-microhei; do
+    for p in mono-complete xvfb xauth fonts-wqy-microhei gcc; do
         dpkg -s "$p" >/dev/null 2>&1 || missing+=("$p")
     done
     if [ ${#missing[@]} -gt 0 ]; then
@@ -19,6 +19,7 @@ install_missing() {
 }
 
 build() {
+    mkdir -p stubs/mwrf32/bin && gcc -shared -fPIC -O2 -o stubs/mwrf32/bin/libmwrf32.so stubs/mwrf32/mwrf32.c -ldl
     dotnet build src/POS.csproj -c Release -nologo -v q
     for p in stubs/*/*.csproj; do
         dotnet build "$p" -c Release -nologo -v q
