@@ -71,38 +71,24 @@ namespace POS
     }
 
     /// <summary>
-    /// 银行卡终端：经串口发一行请求、收一行应答。端口为 Set.Ini [Local] UPOSPort，未设置时为 COM+参数中的端口号。
+    /// 银行卡终端：经串口发一行请求、收一行应答。端口为 COM+参数中的端口号，同打印机一样经 Set.Ini [Port] 指到本机的设备或文件。
     /// 请求：交易类型|金额(分,12位)|终端号|柜员|卡号|原参考号
     /// 应答：应答码|信息|卡号|参考号|流水号|终端号，应答码 00 为交易成功
     /// 交易类型：00 消费，02 充值，03 扫码支付，04 退货；浦发机具：0 消费，1 签到，3 退货
     /// </summary>
     internal static class BankPosPort
     {
-        public static string PortName()
-        {
-            string sPort = CommFunc.ConvertDBNullToString(API.IniReadValue("Local", "UPOSPort", API.sIniFile)).Trim();
-            return sPort != "" ? sPort : "COM" + SysVar.IPComPort.ToString();
-        }
-
         public static string[] Exchange(string sTransType, string sAmount, string sCardNo, string sOldRefno, ref string sErr)
         {
             long lFen = (long)Math.Round(CommFunc.ConvertDBNullToDecimal(sAmount) * 100);
             string sRequest = string.Join("|", sTransType, lFen.ToString("000000000000"), SysVar.POSID, SysVar.iUserID.ToString(), sCardNo, sOldRefno);
             int iTimeOut = (SysVar.IPComTimeOut > 0 ? SysVar.IPComTimeOut : 60) * 1000;
-            string sPort = PortName();
+            string sPort = SysPrint.GetPortPath("COM" + SysVar.IPComPort.ToString());
             string sLine = null;
-            SerialPort sp = null;
             Stream st = null;
             try
             {
-                if (sPort.StartsWith("COM", StringComparison.OrdinalIgnoreCase))
-                {
-                    sp = new SerialPort(sPort, (int)(SysVar.IPComBaudRate > 0 ? SysVar.IPComBaudRate : 9600));
-                    sp.Open();
-                    st = sp.BaseStream;
-                }
-                else
-                    st = new FileStream(sPort, FileMode.Open, FileAccess.ReadWrite);
+                st = new FileStream(sPort, FileMode.Open, FileAccess.ReadWrite);
                 byte[] bRequest = Encoding.UTF8.GetBytes(sRequest + "\r\n");
                 st.Write(bRequest, 0, bRequest.Length);
                 st.Flush();
@@ -118,7 +104,6 @@ namespace POS
             finally
             {
                 if (st != null) st.Dispose();
-                if (sp != null) sp.Dispose();
             }
             if (string.IsNullOrEmpty(sLine))
             {

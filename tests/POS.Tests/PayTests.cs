@@ -230,7 +230,7 @@ namespace POS.Tests
             System.IO.Directory.CreateDirectory(dir);
             string port = System.IO.Path.Combine(dir, "upos");
             System.IO.File.WriteAllText(port, "");
-            System.IO.File.WriteAllText(System.IO.Path.Combine(dir, "Set.Ini"), "[Local]\r\nUPOSPort=" + port + "\r\n");
+            System.IO.File.WriteAllText(System.IO.Path.Combine(dir, "Set.Ini"), "[Port]\r\nCOM1=" + port + "\r\n");
             string iniFile = API.sIniFile;
             API.sIniFile = System.IO.Path.Combine(dir, "Set.Ini");
             SysVar.POSTypeID = 1;
