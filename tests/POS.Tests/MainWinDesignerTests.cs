@@ -1,0 +1,84 @@
+using System;
+using System.Data;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using POS;
+using Xunit;
+
+namespace POS.Tests
+{
+    // 收银窗口的界面部分：小键盘、键盘样式下的热键表
+    [Collection("LocalDb")]
+    public class MainWinDesignerTests : IClassFixture<UpgradedDb>
+    {
+        public MainWinDesignerTests(UpgradedDb upgraded)
+        {
+            // 登录后的状态（CheckUserPassword / CheckClassState）
+            SysVar.sLocalCon = upgraded.Db.ConnectionString;
+            SysVar.iUserID = 1;
+            SysVar.sUCode = "001";
+            SysVar.sUName = "管理员";
+            SysVar.iStockID = 1;
+            SysVar.iClassID = 1;
+        }
+
+        // 显示收银窗口做检查; 关闭前摘掉 FormClosing（它会结束进程）
+        static void WithWindow(Action<frmMainWin> check)
+        {
+            var f = new frmMainWin();
+            try
+            {
+                f.Show();
+                Application.DoEvents();
+                check(f);
+            }
+            finally
+            {
+                f.FormClosing -= (FormClosingEventHandler)Delegate.CreateDelegate(typeof(FormClosingEventHandler), f, "frmMainWin_FormClosing");
+                f.Dispose();
+            }
+        }
+
+        static void Click(frmMainWin f, string name)
+        {
+            ((Button)f.Controls.Find(name, true).Single()).PerformClick();
+        }
+
+        [Fact]
+        public void KeypadTypesIntoTheInputBoxAndClearEmptiesIt()
+        {
+            WithWindow(f =>
+            {
+                foreach (string key in new[] { "btn_Seven", "btn_DoubleZero", "btn_Dot", "btn_Five" })
+                    Click(f, key);
+                Assert.Equal("700.5", f.txtSendKey.Text);
+                Click(f, "btnClear");
+                Assert.Equal("", f.txtSendKey.Text);
+            });
+        }
+
+        [Fact]
+        public void KeyboardStyleShowsTheHotKeyListWithTheQuickPayNames()
+        {
+            WithWindow(f =>
+            {
+                SysVar.sSysStyle = 1;
+                typeof(frmMainWin).GetMethod("A_GetSysStyle", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(f, null);
+                Application.DoEvents();
+
+                Assert.True(f.lvw_Help.Visible);
+                Assert.Same(f.pnlGoods, f.lvw_Help.Parent);
+                Assert.Equal("F9", f.lvw_Help.Items[7].Text);
+                Assert.Equal("F10", f.lvw_Help.Items[8].Text);
+                var quickCash = DataHelperLocal.GetDataTable("select mpayname from PayTypeInfo where mpayindex = 8 or mpayindex = 9")
+                    .Rows.Cast<DataRow>().Select(r => r[0].ToString()).DefaultIfEmpty("快捷现金");
+                Assert.Contains(f.lvw_Help.Items[7].SubItems[1].Text, quickCash);
+                // 命令按钮让位给输入框
+                Assert.Same(f.pnlCommand, f.txtSendKey.Parent);
+                Assert.True(f.txtSendKey.Visible);
+                Assert.DoesNotContain(f.pnlCommand.Controls.OfType<ControlLib.KsButton>(), b => b.Visible);
+            });
+        }
+    }
+}
