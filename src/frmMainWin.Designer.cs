@@ -627,8 +627,8 @@ namespace POS
             new System.Windows.Forms.ListViewItem(new string[] { "Delete", "删除" }),
             new System.Windows.Forms.ListViewItem(new string[] { "+", "打印小票" }),
             new System.Windows.Forms.ListViewItem(new string[] { "Insert", "其它功能" }),
-            new System.Windows.Forms.ListViewItem(new string[] { "PageUp", "交班" }),
-            new System.Windows.Forms.ListViewItem(new string[] { "PageDown", "营业员" }),
+            new System.Windows.Forms.ListViewItem(new string[] { "PgUp", "交班" }),
+            new System.Windows.Forms.ListViewItem(new string[] { "PgDn", "营业员" }),
             new System.Windows.Forms.ListViewItem(new string[] { "Ctrl+F5", "库存查询" }),
             new System.Windows.Forms.ListViewItem(new string[] { "Ctrl+F6", "联网/脱网" }),
             new System.Windows.Forms.ListViewItem(new string[] { "Ctrl+F7", "会员礼品" }),
@@ -1127,7 +1127,6 @@ namespace POS
             this.Controls.Add(this.pnlTop);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
             this.KeyPreview = true;
-            this.MinimumSize = new System.Drawing.Size(1024, 768);
             this.Name = "frmMainWin";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "收银";
