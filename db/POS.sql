@@ -1122,3 +1122,9 @@ VALUES ('001', '1900-01-01', 0, 0, '1900-01-01', 0, 0,
     0, 0, '1900-01-01', 0, 0, '1900-01-01', 0,
     0, '1900-01-01', 0, 0, '1900-01-01', 0, 0)
 GO
+
+-- 参数设置窗口：A_getParaMain/A_SaveParaMain 读写系统参数表的会员连锁开关
+ALTER TABLE [dbo].[Parameter] ADD [mVIP_Link] [int] NULL
+GO
+UPDATE [dbo].[Parameter] SET [mVIP_Link] = 0
+GO

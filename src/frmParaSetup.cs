@@ -11,6 +11,51 @@ namespace POS
 {
     public partial class frmParaSetup : Form
     {
+        public frmParaSetup()
+        {
+            InitializeComponent();
+            this.Load += delegate
+            {
+                getPrinter();
+                setDataGrid();
+                A_getParaPos();
+                A_getParaMain();
+                txt_CorpName.Text = API.IniReadValue("Local", "UserCorp", API.sIniFile);
+                gbx_wocai.Visible = cmomFPay_type.SelectedIndex < 3;
+                //会员价优先级：数值大者优先，相同时取低价
+                gridList.DataSource = DataHelperLocal.GetDataTable(@"select 1 as FDataType, '会员价' as FName, mFVipPrice_Base as FOrderBy from Parameter_Pos
+                    union all select 2, '促销价', mFVipPrice_Prom from Parameter_Pos
+                    union all select 3, '时段折扣价', mFVipPrice_TDis from Parameter_Pos");
+            };
+        }
+
+        /// <summary>
+        /// 保存系统参数(结算方式、电子秤重量小数、会员连锁)
+        /// </summary>
+        public void A_SaveParaMain()
+        {
+            string sSql = string.Format("Update Parameter Set BalanceMode = {0}, FScaleConvert = {1}, BalanceInfo = '{2}', mVIP_Link = {3}",
+                Math.Max(cboBalanceMode.SelectedIndex, 0), Math.Max(cboScaleConvert.SelectedIndex, 0),
+                txtBalanceInfo.Text.Replace("'", "''"), chb_mVIP_Link.Checked ? 1 : 0);
+            string sErr = DataHelperLocal.ExecuteSQL(sSql);
+            if (sErr != "") MessageBox.Show("错误1102：" + sErr);
+        }
+
+        /// <summary>
+        /// 微信支付参数：写入配置文件，并丢弃按旧参数建立的移动支付连接，下次收款时按新参数重新建立
+        /// </summary>
+        public void A_setWeiXinPara()
+        {
+            API.IniWriteValue("WxPay", "MCHID", txtMCHID.Text.Trim(), API.sIniFile);
+            API.IniWriteValue("WxPay", "APPID", txtAPPID.Text.Trim(), API.sIniFile);
+            API.IniWriteValue("WxPay", "KEY", txtKEY.Text.Trim(), API.sIniFile);
+            SysVar.pay = null;
+            SysVar.pay2 = null;
+            SysVar.pay_web = null;
+            SysVar.XPay = null;
+            SysVar.XPay2 = null;
+        }
+
         private void A_getParaPos()
         {
             try

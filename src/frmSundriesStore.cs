@@ -260,6 +260,50 @@ namespace POS
             this.DialogResult = DialogResult.Cancel;
         }
 
+        /// <summary>
+        /// 打印领取单(F3)：本次领取的寄存物品
+        /// </summary>
+        private void btnPrin_Click(object sender, EventArgs e)
+        {
+            if (this.dt_out == null || this.dt_out.Rows.Count == 0)
+            {
+                MessageBox.Show("没有领取记录，无法打印！");
+                return;
+            }
+            try
+            {
+                this.Report_Out.LoadFromFile(Application.StartupPath + "\\Report\\SundriesStore_Out.grf");
+                this.ReportFetchRecord_Out();
+                this.Report_Out.Print(false);
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show("打印失败：" + ex.Message);
+            }
+        }
+
+        /// <summary>
+        /// 打印寄存单(F6)：刚保存的寄存物品
+        /// </summary>
+        private void btn_Print_Click(object sender, EventArgs e)
+        {
+            if (this.dt_in == null || this.dt_in.Rows.Count == 0)
+            {
+                MessageBox.Show("没有寄存记录，无法打印！");
+                return;
+            }
+            try
+            {
+                this.Report_In.LoadFromFile(Application.StartupPath + "\\Report\\SundriesStore_In.grf");
+                this.ReportFetchRecord_In();
+                this.Report_In.Print(false);
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show("打印失败：" + ex.Message);
+            }
+        }
+
 
         private void txt_TimesQty_KeyPress(object sender, KeyPressEventArgs e)
         {

@@ -1,0 +1,77 @@
+using System;
+using System.Data;
+using System.Windows.Forms;
+
+namespace POS
+{
+    /// <summary>
+    /// 交班：显示当前班次的收款汇总，确认后结束班次，本机交由下一位收银员当班
+    /// </summary>
+    public partial class frmSetClass : Form
+    {
+        private string sClassID = "0";
+
+        public frmSetClass()
+        {
+            InitializeComponent();
+            gridPay.AutoGenerateColumns = false;
+        }
+
+        /// <summary>
+        /// 取班次的交班数据
+        /// </summary>
+        public void BindData(string classId)
+        {
+            sClassID = CommFunc.ConvertDBNullToInt32(classId).ToString();
+            DataTable dt = DataHelperLocal.GetDataTable("EXEC pr_GetClassData " + sClassID);
+            if (dt == null || dt.Rows.Count == 0)
+            {
+                lblInfo.Text = "当前班次不存在！";
+                btnOK.Enabled = false;
+                return;
+            }
+            DataRow dr = dt.Rows[0];
+            lblInfo.Text = "单号：" + dr["FClassBillNo"] + "    班次：" + dr["FClassName"] + "    收银员：" + dr["FHanderName"]
+                + "\r\n开始：" + dr["FDate_Begin"] + "    单数：" + dr["FBillCount"]
+                + "\r\n钱箱金额：" + CommFunc.ConvertDBNullToDecimal(dr["BeginBoxMoney"]).ToString("#0.00")
+                + "    会员充值：" + CommFunc.ConvertDBNullToDecimal(dr["FVIPSpareAmount"]).ToString("#0.00")
+                + "\r\n应收合计：" + CommFunc.ConvertDBNullToDecimal(dr["FAmountTotal"]).ToString("#0.00")
+                + "    实收合计：" + CommFunc.ConvertDBNullToDecimal(dr["FRealAmountTotal"]).ToString("#0.00");
+            gridPay.DataSource = new DataView(dt, "mpayname is not null", "", DataViewRowState.CurrentRows);
+            btnOK.Enabled = true;
+        }
+
+        /// <summary>
+        /// 交班：结束班次，清除本机的当班收银员
+        /// </summary>
+        public void A_SetClass()
+        {
+            new SysClass().setPosClassBillCount(CommFunc.ConvertDBNullToInt32(sClassID));
+            string sSql = string.Format(@"Update Pr_PosClass Set EndTime = getdate(), FOffWorkFlag = 1 Where KInterID = {0}
+                Update Parameter_Pos Set ClassUser = '', PosClassInterID = 0 Where PosClassInterID = {0}", sClassID);
+            string sErr = DataHelperLocal.ExecuteSQL(sSql);
+            if (sErr != "") throw new Exception(sErr);
+        }
+
+        private void btnOK_Click(object sender, EventArgs e)
+        {
+            if (MessageBox.Show("确定要交班吗?", "询问", MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
+                return;
+            try
+            {
+                A_SetClass();
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show("交班失败：" + ex.Message, "提示");
+                return;
+            }
+            this.DialogResult = DialogResult.OK;
+        }
+
+        private void btnCancel_Click(object sender, EventArgs e)
+        {
+            this.DialogResult = DialogResult.Cancel;
+        }
+    }
+}
