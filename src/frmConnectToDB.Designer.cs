@@ -135,13 +135,13 @@ namespace POS
         }
 
         private System.Windows.Forms.Label lblServer;
-        private System.Windows.Forms.TextBox txtServer;
+        internal System.Windows.Forms.TextBox txtServer;
         private System.Windows.Forms.Label lblDB;
-        private System.Windows.Forms.TextBox txtDB;
+        internal System.Windows.Forms.TextBox txtDB;
         private System.Windows.Forms.Label lblLogID;
-        private System.Windows.Forms.TextBox txtLogID;
+        internal System.Windows.Forms.TextBox txtLogID;
         private System.Windows.Forms.Label lblLogPsw;
-        private System.Windows.Forms.TextBox txtLogPsw;
+        internal System.Windows.Forms.TextBox txtLogPsw;
         private System.Windows.Forms.Button btnTest;
         private System.Windows.Forms.Button btnOK;
         private System.Windows.Forms.Button btnCancel;

@@ -120,11 +120,11 @@ namespace POS
         }
 
         private System.Windows.Forms.Label lblUrl;
-        private System.Windows.Forms.TextBox txtWebServiceUrl;
+        internal System.Windows.Forms.TextBox txtWebServiceUrl;
         private System.Windows.Forms.Label lblServer;
         private System.Windows.Forms.TextBox txtServer;
         private System.Windows.Forms.Label lblTimeSeq;
-        private System.Windows.Forms.NumericUpDown nudTimeSeq;
+        internal System.Windows.Forms.NumericUpDown nudTimeSeq;
         private System.Windows.Forms.Button btnTest;
         private System.Windows.Forms.Button btnOK;
         private System.Windows.Forms.Button btnCancel;

@@ -1,4 +1,5 @@
 using System;
+using System.Net;
 using System.Windows.Forms;
 
 namespace POS
@@ -30,12 +31,20 @@ namespace POS
         /// </summary>
         public bool A_TestRmo()
         {
-            string sOldUrl = SysVar.sWebServiceUrl;
-            SysVar.sWebServiceUrl = GetUrl();
-            SysVar.NetState = false;
-            bool bState = RmoWebService.GetWebServiceState();
-            SysVar.sWebServiceUrl = sOldUrl;
-            return bState;
+            try
+            {
+                HttpWebRequest WebReq = (HttpWebRequest)WebRequest.Create(GetUrl() + @"/interfaces/POSWebService.asmx?wsdl");
+                WebReq.Method = "GET";
+                WebReq.Timeout = 5000;
+                using (HttpWebResponse WebResp = (HttpWebResponse)WebReq.GetResponse())
+                {
+                    return WebResp.StatusCode == HttpStatusCode.OK && WebResp.ContentType.StartsWith("text/xml");
+                }
+            }
+            catch (Exception)
+            {
+                return false;
+            }
         }
 
         /// <summary>
