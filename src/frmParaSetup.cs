@@ -14,8 +14,18 @@ namespace POS
         public frmParaSetup()
         {
             InitializeComponent();
+            //选择默认仓库
+            cboStock.SelectionChangeCommitted += delegate
+            {
+                txtStock.Tag = cboStock.SelectedValue;
+                txtStock.Text = cboStock.Text;
+            };
             this.Load += delegate
             {
+                cboStock.DisplayMember = "stmc";
+                cboStock.ValueMember = "stid";
+                cboStock.DataSource = DataHelperLocal.GetDataTable("select stid, stmc from Storage order by stid");
+                cboStock.SelectedIndex = -1;
                 getPrinter();
                 setDataGrid();
                 A_getParaPos();
