@@ -32,7 +32,7 @@ namespace POS
             }
             DataRow dr = dt.Rows[0];
             lblInfo.Text = "单号：" + dr["FClassBillNo"] + "    班次：" + dr["FClassName"] + "    收银员：" + dr["FHanderName"]
-                + "\r\n开始：" + dr["FDate_Begin"] + "    单数：" + dr["FBillCount"]
+                + "\r\n开始：" + CommFunc.ConvertDBNullToDateTime(dr["FDate_Begin"]).ToString("yyyy-MM-dd HH:mm") + "    单数：" + dr["FBillCount"]
                 + "\r\n钱箱金额：" + CommFunc.ConvertDBNullToDecimal(dr["BeginBoxMoney"]).ToString("#0.00")
                 + "    会员充值：" + CommFunc.ConvertDBNullToDecimal(dr["FVIPSpareAmount"]).ToString("#0.00")
                 + "\r\n应收合计：" + CommFunc.ConvertDBNullToDecimal(dr["FAmountTotal"]).ToString("#0.00")
