@@ -1127,4 +1127,8 @@ GO
 -- 退货明细记原单明细号（按单退货、整单退款时写入）
 if not exists(select * from syscolumns where id = object_id('Pr_PosMx') and name = 'mFScEntryID')
     alter table Pr_PosMx add mFScEntryID int NULL
+-- 参数设置窗口：A_getParaMain/A_SaveParaMain 读写系统参数表的会员连锁开关
+ALTER TABLE [dbo].[Parameter] ADD [mVIP_Link] [int] NULL
+GO
+UPDATE [dbo].[Parameter] SET [mVIP_Link] = 0
 GO
