@@ -52,13 +52,10 @@ namespace POS
         }
 
         /// <summary>
-        /// 微信支付参数：写入配置文件，并丢弃按旧参数建立的移动支付连接，下次收款时按新参数重新建立
+        /// 微信支付参数(已随前台参数保存)：丢弃按旧参数建立的移动支付连接，下次收款时按新参数重新建立
         /// </summary>
         public void A_setWeiXinPara()
         {
-            API.IniWriteValue("WxPay", "MCHID", txtMCHID.Text.Trim(), API.sIniFile);
-            API.IniWriteValue("WxPay", "APPID", txtAPPID.Text.Trim(), API.sIniFile);
-            API.IniWriteValue("WxPay", "KEY", txtKEY.Text.Trim(), API.sIniFile);
             SysVar.pay = null;
             SysVar.pay2 = null;
             SysVar.pay_web = null;

@@ -33,8 +33,8 @@ namespace POS.Tests
             SysVar.sPosNumber = "01";
             SysVar.iClientPosID = 1;
             SysVar.bWebServiceFlag = true;
-            SysVar.NetState = false;
             SysVar.sWebServiceUrl = office.Url;
+            SysVar.NetState = office.Probed;
         }
 
         public void Dispose()
@@ -98,7 +98,7 @@ namespace POS.Tests
             Assert.Equal("请核对找零", Value("select BalanceInfo from Parameter"));
             Assert.Equal(1, Convert.ToInt32(Value("select FScaleConvert from Parameter")));
             Assert.Equal(1, Convert.ToInt32(Value("select mVIP_Link from Parameter")));
-            Assert.Equal("wx0001", API.IniReadValue("WxPay", "APPID", ini));
+            Assert.Equal("wx0001", Value("select mFPay_appid from Parameter_Pos"));
 
             // 再次打开时显示保存的值
             OnUi(() =>
