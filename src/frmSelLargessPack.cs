@@ -318,6 +318,7 @@ namespace POS
                 dr["mFDisAmount"] = 0;
                 dr["mFAmount"] = dQty * dPrice;
                 dr["mFReduceAmount"] = 0;
+                binDetail.Position = binDetail.Count - 1;   //新行为当前行（Mono 的 AddNew 不移到新行，EndEdit 就不提交它）
                 binDetail.EndEdit();
                 return true;
             }
@@ -336,7 +337,7 @@ namespace POS
                     dbo.ProductK AS g ON a.MFitemID = g.FItemID INNER JOIN
                     dbo.ProductUnit AS u ON g.UnitID = u.FUnitID
                     WHERE (b.PLtype = 93) AND (b.PLKshbz = 1) AND (b.BeginDate <= GETDATE()) AND (GETDATE() <= b.EndDate) AND 
-                    (b.PLstate = 1) AND (b.PLstID = {0}) AND (b.KInterID = {1})";
+                    (b.PLstate = 1) AND (b.PLstID = {0}) AND (b.KInterID = {1}) AND (a.mFDataType = 3)";
             strSql = string.Format(strSql, SysVar.iStockID, iKInterID);
             DataTable dt = DataHelperLocal.GetDataTable(strSql);
 
@@ -382,6 +383,7 @@ namespace POS
                 dr["mFDisAmount"] = 0;
                 dr["mFAmount"] = dQty * fPrice;
                 dr["mFReduceAmount"] = 0;
+                binDetail.Position = binDetail.Count - 1;   //新行为当前行（Mono 的 AddNew 不移到新行，EndEdit 就不提交它）
                 binDetail.EndEdit();
             }
         }
@@ -1124,7 +1126,9 @@ namespace POS
             // 
             // imageList1
             // 
-            this.imageList1.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imageList1.ImageStream")));
+            //（首次提交缺 frmSelLargessPack.resx；没有控件用到这两个图标，以空白图标代替）
+            // this.imageList1.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imageList1.ImageStream")));
+            this.imageList1.Images.AddRange(new System.Drawing.Image[] { new System.Drawing.Bitmap(16, 16), new System.Drawing.Bitmap(16, 16) });
             this.imageList1.TransparentColor = System.Drawing.Color.Transparent;
             this.imageList1.Images.SetKeyName(0, "tree01.png");
             this.imageList1.Images.SetKeyName(1, "tree02.png");

@@ -364,8 +364,12 @@ namespace POSWebServiceStandIn
                         left join t_BillSwap b on b.FClientPosID = @FClientPosID and b.FDataType = @FDataType and b.MInterID = a.MInterID
                         where b.MInterID is null or b.FDetailCount <> a.FDetailCount order by a.MInterID";
                     break;
-                case 103: sql = "select * from SalesPromotion where MInterID = @KInterID"; break;
-                case 105: sql = "select * from SalesPriceAdjust where MInterID = @KInterID"; break;
+                // 明细只发本店的（与单号列表所数的行相同），发给所有门店的行作本店的行
+                case 103:
+                    sql = @"select MEntryID, MInterID, @FStockID as mStID, mTime_Begin, mTime_End, MFitemID, mUnitID, mState, mSp_Price,
+                        mSp_Qty, mSPtype, SPshsj from SalesPromotion where MInterID = @KInterID and (mStID = 0 or mStID = @FStockID)";
+                    break;
+                case 105: sql = "select * from SalesPriceAdjust where MInterID = @KInterID and (VSP_stid = 0 or VSP_stid = @FStockID)"; break;
                 case 107: sql = "select * from Pr_LargessK where KInterID = @KInterID select * from Pr_LargessMx where MInterID = @KInterID"; break;
                 default: throw new InvalidOperationException("未知的单据类型: " + iDataType);
             }

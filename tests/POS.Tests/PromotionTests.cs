@@ -115,5 +115,263 @@ namespace POS.Tests
             Assert.Equal(2m, D(b["mFActualAmount"]));
             Assert.Equal(2m, D(b["mFActualPrice"]));
         }
+
+        [Fact]
+        public void CancelledPaymentGivesTheLinesBackThePricesTheyHadBeforeCheckout()
+        {
+            Goods(9505, 10); Goods(9506, 5);
+            Largess(9505, 91, "0, 0, 0, 0, 0, 0", "9505, 1, 8", "9506, 1, 2");
+            DataTable dt = Detail();
+            DataRow a = Line(dt, 9505, 1, 10), b = Line(dt, 9506, 1, 5);
+            SysLargessMade lrg = new SysLargessMade();
+            lrg.SetLargessSomeFor(dt);
+            lrg.SetLargessSome(dt, 0, 15);
+            Assert.Equal(8m, D(a["mFActualAmount"]));
+
+            lrg.SetLargessSomeUn(dt);      // 付款窗口取消
+
+            Assert.Equal(10m, D(a["mFActualAmount"]));
+            Assert.Equal(10m, D(a["mFActualPrice"]));
+            Assert.Equal(0m, D(a["mFDisAmount"]));
+            Assert.Equal(5m, D(b["mFActualAmount"]));
+            Assert.Equal(0, a["mFSendForFlag"]);
+        }
+
+        [Fact]
+        public void ExchangePurchaseSplitsTheExchangedQuantityOffAtTheExchangePrice()
+        {
+            Goods(9511, 10); Goods(9512, 5);
+            Largess(9512, 1, "50, 1000, 0, 0, 0, 0", "9512, 1, 1");     // 满 50 元 1 元换购 1 个
+            DataTable dt = Detail();
+            Line(dt, 9511, 6, 10);
+            DataRow b = Line(dt, 9512, 3, 5);
+
+            new SysLargessMade().SetLargessSome1(dt, 0, 75);
+
+            Assert.Equal(3, dt.Rows.Count);
+            Assert.Equal(2m, D(b["mFQty"]));
+            Assert.Equal(10m, D(b["mFActualAmount"]));
+            DataRow n = dt.Rows[2];
+            Assert.Equal(9512, n["mFItemID"]);
+            Assert.Equal(1m, D(n["mFQty"]));
+            Assert.Equal(1m, D(n["mFActualPrice"]));
+            Assert.Equal(1m, D(n["mFActualAmount"]));
+            Assert.Equal(121, n["mFPromType"]);
+        }
+
+        // 收银窗口 A_SetLargess 读给赠品窗口的可选赠品
+        static DataTable LargessSets()
+        {
+            return Rows(@"SELECT b.KInterID, b.PLKdh, a.*, c.FNumber, c.prtm, c.prmc, c.ggxh, d.UnitName
+                    FROM dbo.t_FL_LargessSets AS a INNER JOIN
+                      dbo.Pr_LargessK AS b ON a.mFGroupID = b.KInterID INNER JOIN
+                      dbo.ProductK AS c ON a.mFItemID = c.FItemID INNER JOIN
+                      dbo.ProductUnit AS d ON c.UnitID = d.FUnitID order by b.KInterID,a.mFEntryID");
+        }
+
+        static void Unit()
+        {
+            Local("if not exists(select * from ProductUnit where FUnitID = 1) insert into ProductUnit(FUnitID, UnitName) values (1, '个')");
+        }
+
+        [Fact]
+        public void BuyOneGetOneOffersTheGiftOfTheBoughtGoods()
+        {
+            Unit(); Goods(9521, 10); Goods(9522, 3);
+            Largess(9521, 0, "0, 0, 0, 9521, 1, 0", "9522, 1, 0");     // 买 9521 送 9522
+            DataTable dt = Detail();
+            Line(dt, 9521, 1, 10);
+
+            SysLargessMade lrg = new SysLargessMade();
+            lrg.SetLargessData(dt);
+            lrg.SetLargessMade();
+
+            DataTable sets = LargessSets();
+            Assert.Equal(1, sets.Rows.Count);
+            Assert.Equal(9522, sets.Rows[0]["mFItemID"]);
+            Assert.Equal(9521, sets.Rows[0]["mFParentID"]);
+            Assert.Equal(1m, D(sets.Rows[0]["mFQty"]));
+            Assert.Equal("买一送一促销", sets.Rows[0]["mFSetName"]);
+        }
+
+        [Fact]
+        public void AmountGiftOfABrandCountsOnlyThatBrandsGoodsAndDoublesPerStep()
+        {
+            Unit(); Goods(9523, 30, 0, 95); Goods(9524, 40, 0, 96); Goods(9525, 0);
+            // 按品牌(PLKPrsl = 2)：品牌 95 的商品满 50 送 9525，PLKprdj = 1 时每满 50 送一份
+            Largess(9523, 1, "50, 1000, 1, 95, 2, 0", "9525, 1, 0");
+            DataTable dt = Detail();
+            Line(dt, 9523, 4, 30);
+            Line(dt, 9524, 1, 40);
+
+            SysLargessMade lrg = new SysLargessMade();
+            lrg.SetLargessData(dt);
+            lrg.SetLargessMade();
+
+            DataTable sets = LargessSets();
+            Assert.Equal(1, sets.Rows.Count);
+            Assert.Equal(9525, sets.Rows[0]["mFItemID"]);
+            Assert.Equal(2m, D(sets.Rows[0]["mFQty"]));     // 品牌 95 的 120 元，满 50 两次
+        }
+
+        [Fact]
+        public void LinkedTicketMakesTheGivenQuantityFree()
+        {
+            Goods(9531, 10); Goods(9532, 3);
+            Largess(9531, 4, "0, 0, 0, 9531, 2, 0", "9532, 1, 0");     // 每买 2 个 9531，9532 送 1 个
+            DataTable dt = Detail();
+            Line(dt, 9531, 2, 10);
+            DataRow b = Line(dt, 9532, 2, 3);
+
+            new SysLargessMade().GetLargessSome4(dt);
+
+            Assert.Equal(3, dt.Rows.Count);
+            Assert.Equal(1m, D(b["mFQty"]));
+            Assert.Equal(3m, D(b["mFActualAmount"]));
+            Assert.Equal(124, b["mFPromType"]);
+            DataRow n = dt.Rows[2];
+            Assert.Equal(9532, n["mFItemID"]);
+            Assert.Equal(1m, D(n["mFQty"]));
+            Assert.Equal(0m, D(n["mFActualAmount"]));
+            Assert.Equal(3m, D(n["mFAmount"]));
+        }
+
+        [Fact]
+        public void PackPriceAppliesToTheGoodsOfACompletePackAtCheckout()
+        {
+            Goods(9541, 8); Goods(9542, 4);
+            Largess(9541, 93, "2, 0, 0, 0, 0, 0", "9541, 1, 6", "9542, 1, 3");    // BeginJe：打包的明细行数
+            DataTable dt = Detail();
+            DataRow a = Line(dt, 9541, 1, 8), b = Line(dt, 9542, 2, 4);
+
+            new SysLargessMade().SetLargessPack(dt, 77);
+
+            Assert.Equal(3, dt.Rows.Count);
+            Assert.Equal(6m, D(a["mFActualAmount"]));
+            Assert.Equal(9541, a["mFDis_Count"]);
+            Assert.Equal(1m, D(b["mFQty"]));
+            Assert.Equal(3m, D(b["mFActualAmount"]));
+            Assert.Equal(9541, b["mFDis_Count"]);
+            DataRow n = dt.Rows[2];                       // 多出的一个按原价
+            Assert.Equal(9542, n["mFItemID"]);
+            Assert.Equal(1m, D(n["mFQty"]));
+            Assert.Equal(4m, D(n["mFActualAmount"]));
+            Assert.Equal(0, n["mFDis_Count"]);
+        }
+
+        static void Call(object target, string method, params object[] args)
+        {
+            target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(target, args);
+        }
+
+        [Fact]
+        public void PackWindowAddsTheFixedGoodsAndTheScannedGoodsOfTheCategoryAtPackPrices()
+        {
+            Unit(); Goods(9551, 5); Goods(9552, 9); Goods(9553, 4, 9552);
+            Local(@"delete from ProductLb where LB_ID = 9552
+                insert into ProductLb(LB_ID, lb_zdm, lb_mc, lb_fl, lb_jb) values (9552, '9552', '打包分类', 0, 1)");
+            Largess(9551, 93, "2, 0, 0, 0, 0, 0", "9551, 1, 5");
+            Local(@"update Pr_LargessK set FPackCode = 'DB9551', FPackName = '早餐包' where KInterID = 9551
+                update Pr_LargessMx set PLMxPrje = 4 where MInterID = 9551
+                insert into Pr_LargessMx(MEntryID, MInterID, mEntryNO, mFDataType, mFItemType, MFitemID, PLMxprsl, PLMxprdj, PLMxPrje)
+                values (95519, 9551, 2, 0, 0, 9552, 2, 3, 2)");       // 分类 9552 任选 2 个，每个 3 元
+
+            // 收银窗口 A_SetLargessPack 这样打开
+            frmSelLargessPack frm = new frmSelLargessPack();
+            frm.sCodeBar = "DB9551";
+            frm.sMemberNum = "";
+            frm.Show();
+            DataTable dt = (DataTable)frm.binDetail.DataSource;
+            Assert.Equal(1, dt.Rows.Count);       // 只有固定商品；分类的编号不是商品
+            for (int i = 0; i < 2; i++)
+            {
+                frm.txtKey.Text = "G9553";
+                Call(frm, "txtKey_KeyDown", frm.txtKey, new KeyEventArgs(Keys.Enter));
+            }
+            frm.txtKey.Text = "";
+            Call(frm, "txtKey_KeyDown", frm.txtKey, new KeyEventArgs(Keys.Enter));
+
+            Assert.Equal(DialogResult.OK, frm.DialogResult);
+            Assert.Equal(3, dt.Rows.Count);                // 每扫一个一行
+            Assert.Equal(9551, dt.Rows[0]["mFItemID"]);
+            Assert.Equal(9553, dt.Rows[1]["mFItemID"]);
+            Assert.Equal(5m, D(dt.Rows[0]["mFPrice"]));
+            Assert.Equal(9553, dt.Rows[2]["mFItemID"]);
+            Assert.Equal(3m, D(dt.Rows[2]["mFPrice"]));
+            Assert.Equal(1m, D(dt.Rows[2]["mFQty"]));
+            Assert.Equal(9551, dt.Rows[2]["mFDis_Count"]);
+            frm.Dispose();
+        }
+
+        [Fact]
+        public void SpecialPriceTakesTheLowestOfTheGoodsPriceTheQuantityPriceAndTheShopDiscount()
+        {
+            Local(@"delete from SalesPromotion where MInterID = 9581
+                insert into SalesPromotion(MEntryID, MInterID, mStID, mTime_Begin, mTime_End, mFitemID, mState, mSp_Price, mSp_Qty, mSPtype)
+                values (95811, 9581, 1, GETDATE() - 1, GETDATE() + 1, 9581, 1, 9, 0, 0)
+                insert into SalesPromotion(MEntryID, MInterID, mStID, mTime_Begin, mTime_End, mFitemID, mState, mSp_Price, mSp_Qty, mSPtype)
+                values (95812, 9581, 1, GETDATE() - 1, GETDATE() + 1, 9581, 1, 7, 3, 2)");
+            SysFunction fun = new SysFunction();
+            int iPromType = 0;
+            Assert.Equal(9m, fun.GetSpPrice(1, 9581, 2, 10, 10, ref iPromType));
+            Assert.Equal(100, iPromType);
+            Assert.Equal(7m, fun.GetSpPrice(1, 9581, 3, 10, 10, ref iPromType));    // 买满 3 个
+            Assert.Equal(102, iPromType);
+            Local(@"insert into SalesPromotion(MEntryID, MInterID, mStID, mTime_Begin, mTime_End, mFitemID, mState, mSp_Price, mSp_Qty, mSPtype)
+                values (95813, 9581, 1, GETDATE() - 1, GETDATE() + 1, 0, 1, 0.5, 0, 10)");    // 全场 5 折
+            Assert.Equal(5m, fun.GetSpPrice(1, 9581, 3, 10, 10, ref iPromType));
+            Assert.Equal(110, iPromType);
+        }
+
+        [Fact]
+        public void MemberDiscountOnFixedDatesHoldsOnlyOnTheListedDays()
+        {
+            Local(@"delete from VIP_UserInfo where VIP_InterID = 9591
+                insert into VIP_UserInfo(VIP_InterID, VIP_VGID, CardNo, VIPagio, UserName, Birthday) values (9591, 959, 'K9591', 0.95, '周一', '1990-01-01')
+                delete from SalesProDateList where FItemID = 9591
+                insert into SalesProDateList(FItemID) values (9591)");
+            Largess(9591, 92, "0, 0, 0, 0, 0, 0", "959, 0, 0.8");
+            Local("update Pr_LargessMx set mFDataType = 2 where MInterID = 9591 update Pr_LargessK set FSProDateID = 9591 where KInterID = 9591");
+            SysFunction fun = new SysFunction();
+
+            Assert.Equal(0.95m, fun.GetSalesProDate(9591, 0, 0.95m));     // 今天不在所列日期内
+            Local("update SalesProDateList set FDay" + DateTime.Now.ToString("dd") + " = 1 where FItemID = 9591");
+            Assert.Equal(0.8m, fun.GetSalesProDate(9591, 0, 0.95m));
+        }
+
+        static void Office(string sql) { Assert.Equal("", RmoWebService.SetPosExecuteSQL(sql)); }
+
+        [Fact]
+        public void DownloadBringsTheHeadOfficePromotionsOnceAndTheyTakeEffect()
+        {
+            Office(@"delete from SalesPromotion where MInterID = 9561 delete from SalesPriceAdjust where MInterID = 9562
+                delete from Pr_LargessMx where MInterID = 9563 delete from Pr_LargessK where KInterID = 9563
+                insert into SalesPromotion(MEntryID, MInterID, mStID, mTime_Begin, mTime_End, MFitemID, mState, mSp_Price, mSp_Qty, mSPtype)
+                values (95611, 9561, 0, GETDATE() - 1, GETDATE() + 1, 9561, 1, 7, 0, 0)
+                insert into SalesPromotion(MEntryID, MInterID, mStID, mTime_Begin, mTime_End, MFitemID, mState, mSp_Price, mSp_Qty, mSPtype)
+                values (95612, 9561, 2, GETDATE() - 1, GETDATE() + 1, 9562, 1, 1, 0, 0)
+                insert into SalesPriceAdjust(MEntryID, MInterID, MFitemID, VSPMx_ndj, VSP_StarDt, VSP_EndDt, VSPstate, VSP_stid)
+                values (95621, 9562, 9561, 12, GETDATE() - 1, GETDATE() + 1, 1, 1)
+                insert into Pr_LargessK(KInterID, PLKdh, PLstID, BeginDate, EndDate, KFitemID, PLKprsl, PLKshbz, PLtype, PLstate)
+                values (9563, 'MZ9563', 0, GETDATE() - 1, GETDATE() + 1, 9561, 1, 1, 0, 1)
+                insert into Pr_LargessMx(MEntryID, MInterID, mEntryNO, MFitemID, PLMxprsl, PLMxprdj) values (95631, 9563, 1, 9562, 1, 0)");
+            Local("delete from SalesPriceAdjust where MInterID = 9562");
+
+            Assert.Equal("", SysDownRmoData.A_DownSalesPro(false));
+
+            DataTable dtSp = Rows("select * from SalesPromotion where MInterID = 9561");
+            Assert.Equal(1, dtSp.Rows.Count);                  // 另一门店的明细不下发
+            Assert.Equal(1, Rows("select * from SalesPriceAdjust where MInterID = 9562 and VSPMx_ndj = 12").Rows.Count);
+            Assert.Equal(1, Rows("select * from Pr_LargessMx where MInterID = 9563 and MFitemID = 9562").Rows.Count);
+            Assert.Equal(1, Rows("select * from Pr_LargessK where KInterID = 9563 and PLstID = 1").Rows.Count);
+            Assert.Equal(1, SysVar.aLargess_Type[0]);
+            int iPromType = 0;
+            Assert.Equal(7m, new SysFunction().GetSpPrice(1, 9561, 1, 10, 10, ref iPromType));
+
+            // 再次下载：本地的单不再被改写
+            Local("update SalesPromotion set mSp_Price = 6 where MEntryID = 95611");
+            Assert.Equal("", SysDownRmoData.A_DownSalesPro(false));
+            Assert.Equal(6m, D(Rows("select mSp_Price from SalesPromotion where MEntryID = 95611").Rows[0][0]));
+        }
     }
 }
