@@ -827,13 +827,20 @@ begin
         end
         if (@mConvert > 0)
         begin
+            --同一商品分在几行时，按行号先后分配本促销的数量：FLeft 为分到本行之前还剩的数量
+            Select a.mEntryNO, b.PLMxprsl * @mConvert - isnull(SUM(p.mFQty), 0) AS FLeft INTO #SetLeft
+            From t_FL_LargessSome AS a INNER JOIN Pr_LargessMx AS b ON a.mFItemID = b.MFitemID
+            LEFT JOIN t_FL_LargessSome AS p ON p.mFItemID = a.mFItemID and p.mFLgFlag = 0 and p.mEntryNO < a.mEntryNO
+            Where b.MInterID = @KInterID and a.mFLgFlag = 0 and b.PLMxprsl > 0
+            Group by a.mEntryNO, b.PLMxprsl
             Update t_FL_LargessSome Set mFLgFlag = 1, mFGroupID = @KInterID,
-                mFRealAmt = (case when t_FL_LargessSome.mFQty > Pr_LargessMx.PLMxprsl * @mConvert
-                    then Pr_LargessMx.PLMxprdj * Pr_LargessMx.PLMxprsl * @mConvert
-                        + (t_FL_LargessSome.mFQty - Pr_LargessMx.PLMxprsl * @mConvert) * t_FL_LargessSome.mFActualPrice
+                mFRealAmt = (case when t_FL_LargessSome.mFQty > c.FLeft
+                    then Pr_LargessMx.PLMxprdj * c.FLeft + (t_FL_LargessSome.mFQty - c.FLeft) * t_FL_LargessSome.mFActualPrice
                     else Pr_LargessMx.PLMxprdj * t_FL_LargessSome.mFQty end)
             From t_FL_LargessSome INNER JOIN Pr_LargessMx ON t_FL_LargessSome.mFItemID = Pr_LargessMx.MFitemID
-            Where Pr_LargessMx.MInterID = @KInterID and Pr_LargessMx.PLMxprsl > 0 and t_FL_LargessSome.mFLgFlag = 0
+            INNER JOIN #SetLeft AS c ON t_FL_LargessSome.mEntryNO = c.mEntryNO
+            Where Pr_LargessMx.MInterID = @KInterID and c.FLeft > 0
+            Drop Table #SetLeft
         end
         Fetch From Data_cursor Into @KInterID
     end
@@ -870,11 +877,18 @@ begin
         if (@BeginAmt > 0) and (@PosAmt >= @BeginAmt) and (@PosAmt <= @EndAmt)
         begin
             Set @mConvert = (case @PLKprdj when 0 then 1 else FLOOR(@PosAmt / @BeginAmt) end)
+            --同一商品分在几行时，按行号先后分配本促销的数量：FLeft 为分到本行之前还剩的数量
+            Select a.mEntryNO, b.PLMxprsl * @mConvert - isnull(SUM(p.mFQty), 0) AS FLeft INTO #SetLeft
+            From t_FL_LargessSome AS a INNER JOIN Pr_LargessMx AS b ON a.mFItemID = b.MFitemID
+            LEFT JOIN t_FL_LargessSome AS p ON p.mFItemID = a.mFItemID and p.mFLgFlag = 0 and p.mEntryNO < a.mEntryNO
+            Where b.MInterID = @KInterID and a.mFLgFlag = 0
+            Group by a.mEntryNO, b.PLMxprsl
             Update t_FL_LargessSome Set mFLgFlag = 1, mFGroupID = @KInterID, mFLgPrice = Pr_LargessMx.PLMxprdj,
-                mFLgQty = (case when t_FL_LargessSome.mFQty < Pr_LargessMx.PLMxprsl * @mConvert
-                    then t_FL_LargessSome.mFQty else Pr_LargessMx.PLMxprsl * @mConvert end)
+                mFLgQty = (case when t_FL_LargessSome.mFQty < c.FLeft then t_FL_LargessSome.mFQty else c.FLeft end)
             From t_FL_LargessSome INNER JOIN Pr_LargessMx ON t_FL_LargessSome.mFItemID = Pr_LargessMx.MFitemID
-            Where Pr_LargessMx.MInterID = @KInterID and t_FL_LargessSome.mFLgFlag = 0
+            INNER JOIN #SetLeft AS c ON t_FL_LargessSome.mEntryNO = c.mEntryNO
+            Where Pr_LargessMx.MInterID = @KInterID and c.FLeft > 0
+            Drop Table #SetLeft
         end
         Fetch From Data_cursor Into @KInterID, @BeginAmt, @EndAmt, @PLKprdj
     end
@@ -908,12 +922,18 @@ begin
         Set @mConvert = FLOOR(@PosQty / @PLKprsl)
         if (@mConvert > 0)
         begin
+            --同一商品分在几行时，按行号先后分配本促销的数量：FLeft 为分到本行之前还剩的数量
+            Select a.mEntryNO, b.PLMxprsl * @mConvert - isnull(SUM(p.mFQty), 0) AS FLeft INTO #SetLeft
+            From t_FL_LargessSome AS a INNER JOIN Pr_LargessMx AS b ON a.mFItemID = b.MFitemID
+            LEFT JOIN t_FL_LargessSome AS p ON p.mFItemID = a.mFItemID and p.mFLgFlag = 0 and p.mEntryNO < a.mEntryNO
+            Where b.MInterID = @KInterID and a.mFLgFlag = 0 and a.mFItemID <> @KFitemID
+            Group by a.mEntryNO, b.PLMxprsl
             Update t_FL_LargessSome Set mFLgFlag = 1, mFGroupID = @KInterID,
-                mFLgQty = (case when t_FL_LargessSome.mFQty < Pr_LargessMx.PLMxprsl * @mConvert
-                    then t_FL_LargessSome.mFQty else Pr_LargessMx.PLMxprsl * @mConvert end)
+                mFLgQty = (case when t_FL_LargessSome.mFQty < c.FLeft then t_FL_LargessSome.mFQty else c.FLeft end)
             From t_FL_LargessSome INNER JOIN Pr_LargessMx ON t_FL_LargessSome.mFItemID = Pr_LargessMx.MFitemID
-            Where Pr_LargessMx.MInterID = @KInterID and t_FL_LargessSome.mFLgFlag = 0
-            and t_FL_LargessSome.mFItemID <> @KFitemID
+            INNER JOIN #SetLeft AS c ON t_FL_LargessSome.mEntryNO = c.mEntryNO
+            Where Pr_LargessMx.MInterID = @KInterID and c.FLeft > 0
+            Drop Table #SetLeft
         end
         Fetch From Data_cursor Into @KInterID, @KFitemID, @PLKprsl
     end

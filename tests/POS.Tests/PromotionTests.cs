@@ -117,6 +117,22 @@ namespace POS.Tests
         }
 
         [Fact]
+        public void GoodsOnSeveralLinesGetTheSetPriceOnlyForTheSetsInTheBill()
+        {
+            Goods(9503, 10); Goods(9504, 5);
+            Largess(9503, 91, "0, 0, 0, 0, 0, 0", "9503, 1, 8", "9504, 1, 2");
+            DataTable dt = Detail();                      // 不合并行：同一商品扫了两次
+            DataRow a1 = Line(dt, 9503, 1, 10), a2 = Line(dt, 9503, 1, 10), b = Line(dt, 9504, 1, 5);
+
+            new SysLargessMade().SetLargessSome(dt, 0, 25);
+
+            Assert.Equal(8m, D(a1["mFActualAmount"]));
+            Assert.Equal(10m, D(a2["mFActualAmount"]));   // 只有一套
+            Assert.Equal(0, CommFunc.ConvertDBNullToInt32(a2["mFPromType"]));
+            Assert.Equal(2m, D(b["mFActualAmount"]));
+        }
+
+        [Fact]
         public void CancelledPaymentGivesTheLinesBackThePricesTheyHadBeforeCheckout()
         {
             Goods(9505, 10); Goods(9506, 5);
