@@ -340,6 +340,42 @@ namespace POS.Tests
         }
 
         [Fact]
+        public void TimedDiscountHoldsOnlyWithinItsHoursOfTheDay()
+        {
+            string sDay = DateTime.Now.ToString("yyyy-MM-dd");
+            string sOff = DateTime.Now.Hour < 12 ? "13:00:00', '" + sDay + " 14:00:00" : "01:00:00', '" + sDay + " 02:00:00";
+            Local(@"delete from SalesPromotion where MInterID = 9582
+                insert into SalesPromotion(MEntryID, MInterID, mStID, mTime_Begin, mTime_End, mFitemID, mState, mSp_Price, mSp_Qty, mSPtype)
+                values (95821, 9582, 1, '" + sDay + " " + sOff + "', 9582, 1, 0.5, 0, 11)");
+            SysFunction fun = new SysFunction();
+            int iPromType = 0;
+            Assert.Equal(10m, fun.GetSpPrice(1, 9582, 1, 10, 10, ref iPromType));    // 不在折扣时段
+            Assert.Equal(0, iPromType);
+            Local("update SalesPromotion set mTime_Begin = '" + sDay + " 00:00:00', mTime_End = '" + sDay + " 23:59:59' where MEntryID = 95821");
+            Assert.Equal(5m, fun.GetSpPrice(1, 9582, 1, 10, 10, ref iPromType));
+            Assert.Equal(111, iPromType);
+        }
+
+        [Fact]
+        public void MemberPriceTakesTheKindWithTheHigherPriorityThenTheLowerPrice()
+        {
+            Goods(9583, 10);
+            Local(@"delete from VIP_Group where VGItemID = 958
+                insert into VIP_Group(VGItemID, VG_mc, VIPCardLx) values (958, '折扣卡', 1)
+                delete from VIP_UserInfo where VIP_InterID = 9583
+                insert into VIP_UserInfo(VIP_InterID, VIP_VGID, CardNo, VIPagio, UserName) values (9583, 958, 'K9583', 0.9, '会员')
+                delete from SalesPromotion where MInterID = 9583
+                insert into SalesPromotion(MEntryID, MInterID, mStID, mTime_Begin, mTime_End, mFitemID, mState, mSp_Price, mSp_Qty, mSPtype)
+                values (95831, 9583, 1, GETDATE() - 1, GETDATE() + 1, 9583, 1, 9.5, 0, 3)");     // 会员促销价 9.5
+            SysFunction fun = new SysFunction();
+            int iPromType = 0;
+            SysVar.iVipPrice_Base = 0; SysVar.iVipPrice_Prom = 0; SysVar.iVipPrice_TDis = 0;
+            Assert.Equal(9m, fun.GetVipPrice(9583, 9583, 10, ref iPromType));         // 同级取低价：折扣卡 9 折
+            SysVar.iVipPrice_Prom = 2; SysVar.iVipPrice_Base = 1;
+            Assert.Equal(9.5m, fun.GetVipPrice(9583, 9583, 10, ref iPromType));       // 会员促销优先
+        }
+
+        [Fact]
         public void MemberDiscountOnFixedDatesHoldsOnlyOnTheListedDays()
         {
             Local(@"delete from VIP_UserInfo where VIP_InterID = 9591
