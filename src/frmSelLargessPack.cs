@@ -103,7 +103,9 @@ namespace POS
         {
             string sSql = string.Format(sqlStr, SysVar.iStockID, sCodeBar == null ? null : sCodeBar.Replace("'", "''"));
             dtPack = DataHelperLocal.GetDataTable(sSql);
+            gridPack.DataSource = null;   //换了数据表，表格重新绑定（Mono 下才显示内容）
             binPack.DataSource = dtPack;
+            gridPack.DataSource = binPack;
         }
 
         private void BindGets()
@@ -118,7 +120,9 @@ namespace POS
                            on b.UnitID = d.FUnitID
                            where a.MInterID = 0";
             DataTable dtUnit = DataHelperLocal.GetDataTable(sSql);
+            gridPos.DataSource = null;   //换了数据表，表格重新绑定（Mono 下才显示内容）
             binDetail.DataSource = dtUnit;
+            gridPos.DataSource = binDetail;
 
         }
 
