@@ -313,7 +313,7 @@ namespace POS
                             Dr_SN["mFQty"] = mQty;
                             Dr_SN["mFPromType"] = (int)(-1);
                             Dr_SN["mFActualAmount"] = (decimal)0;
-                            Dr_SN["mFDisAmount"] = (decimal)0;
+                            Dr_SN["mFDisAmount"] = (decimal)(mQty * CommFunc.ConvertDBNullToDecimal(Dr_S["mFPrice"]));
                             Dr_SN["mFAmount"] = (decimal)(mQty * CommFunc.ConvertDBNullToDecimal(Dr_S["mFPrice"]));
                             Dr_SN["mFReduceAmount"] = (int)0;
                             dtSlaver.Rows.Add(Dr_SN);
@@ -549,7 +549,7 @@ namespace POS
                             Dr_SN["mFAmount"] = mLgQty * CommFunc.ConvertDBNullToDecimal(Dr_SN["mFPrice"]);
                             Dr_SN["mFActualPrice"] = mLgPrice;
                             Dr_SN["mFActualAmount"] = mLgQty * mLgPrice;
-                            Dr_SN["mFDisAmount"] = mLgQty * mLgPrice - mLgQty * CommFunc.ConvertDBNullToDecimal(Dr_SN["mFPrice"]);
+                            Dr_SN["mFDisAmount"] = mLgQty * CommFunc.ConvertDBNullToDecimal(Dr_SN["mFPrice"]) - mLgQty * mLgPrice;
                             if (CommFunc.ConvertDBNullToDecimal(Dr_SN["mFAmount"]) != 0) Dr_SN["mFDiscount"] = CommFunc.ConvertDBNullToDecimal(Dr_SN["mFActualAmount"]) / CommFunc.ConvertDBNullToDecimal(Dr_SN["mFAmount"]);
                             Dr_SN["mFDiscount"] = Math.Round(CommFunc.ConvertDBNullToDecimal(Dr_SN["mFDiscount"]), 2);
 
@@ -560,6 +560,7 @@ namespace POS
                             mQty = CommFunc.ConvertDBNullToDecimal(Dr_S["mFQty"]);
                             Dr_S.BeginEdit();
                             Dr_S["mFActualPrice"] = mLgPrice;
+                            Dr_S["mFPromType"] = 121;
                             Dr_S["mFActualAmount"] = Sale.GetRealAmountRow(mQty * CommFunc.ConvertDBNullToDecimal(Dr_S["mFActualPrice"]));
                             Dr_S["mFDisAmount"] = CommFunc.ConvertDBNullToDecimal(Dr_S["mFAmount"]) - CommFunc.ConvertDBNullToDecimal(Dr_S["mFActualAmount"]);
                             if (CommFunc.ConvertDBNullToDecimal(Dr_S["mFAmount"]) != 0) Dr_S["mFDiscount"] = CommFunc.ConvertDBNullToDecimal(Dr_S["mFActualAmount"]) / CommFunc.ConvertDBNullToDecimal(Dr_S["mFAmount"]);

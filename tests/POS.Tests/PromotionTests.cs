@@ -172,7 +172,25 @@ namespace POS.Tests
             Assert.Equal(1m, D(n["mFQty"]));
             Assert.Equal(1m, D(n["mFActualPrice"]));
             Assert.Equal(1m, D(n["mFActualAmount"]));
+            Assert.Equal(4m, D(n["mFDisAmount"]));
             Assert.Equal(121, n["mFPromType"]);
+        }
+
+        [Fact]
+        public void ExchangeOfAWholeLineMarksTheLineAsExchanged()
+        {
+            Goods(9513, 10); Goods(9514, 5);
+            Largess(9514, 1, "50, 1000, 0, 0, 0, 0", "9514, 2, 1");     // 满 50 元 1 元换购 2 个
+            DataTable dt = Detail();
+            Line(dt, 9513, 6, 10);
+            DataRow b = Line(dt, 9514, 2, 5);
+
+            new SysLargessMade().SetLargessSome1(dt, 0, 70);
+
+            Assert.Equal(2, dt.Rows.Count);
+            Assert.Equal(2m, D(b["mFActualAmount"]));
+            Assert.Equal(8m, D(b["mFDisAmount"]));
+            Assert.Equal(121, b["mFPromType"]);
         }
 
         // 收银窗口 A_SetLargess 读给赠品窗口的可选赠品
@@ -250,6 +268,7 @@ namespace POS.Tests
             Assert.Equal(1m, D(n["mFQty"]));
             Assert.Equal(0m, D(n["mFActualAmount"]));
             Assert.Equal(3m, D(n["mFAmount"]));
+            Assert.Equal(3m, D(n["mFDisAmount"]));
         }
 
         [Fact]
