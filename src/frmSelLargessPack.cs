@@ -1130,9 +1130,7 @@ namespace POS
             // 
             // imageList1
             // 
-            //（首次提交缺 frmSelLargessPack.resx；没有控件用到这两个图标，以空白图标代替）
-            // this.imageList1.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imageList1.ImageStream")));
-            this.imageList1.Images.AddRange(new System.Drawing.Image[] { new System.Drawing.Bitmap(16, 16), new System.Drawing.Bitmap(16, 16) });
+            this.imageList1.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imageList1.ImageStream")));
             this.imageList1.TransparentColor = System.Drawing.Color.Transparent;
             this.imageList1.Images.SetKeyName(0, "tree01.png");
             this.imageList1.Images.SetKeyName(1, "tree02.png");
