@@ -1122,3 +1122,8 @@ VALUES ('001', '1900-01-01', 0, 0, '1900-01-01', 0, 0,
     0, 0, '1900-01-01', 0, 0, '1900-01-01', 0,
     0, '1900-01-01', 0, 0, '1900-01-01', 0, 0)
 GO
+
+-- 会员
+-- 默认会员级别（储值卡）：总部登记的新会员属此级别
+INSERT INTO VIP_Group(VGItemID, VG_mc, VG_salesmc, VIPCardLx, VG_salesdj, Update_time) VALUES (1, '普通会员', '零售价', 1, 'lsj', GETDATE())
+GO

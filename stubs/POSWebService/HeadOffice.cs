@@ -305,10 +305,12 @@ namespace POSWebServiceStandIn
                     else
                     begin
                         select @mID = isnull(max(VIP_InterID), 0) + 1 from VIP_UserInfo
-                        insert into VIP_UserInfo(VIP_InterID, CardNo, UserName, Telephone, Password, BeginDate, EndDate, Birthday,
-                            Email, Address, FRemark, FEmpID, FStockID, FUser, FSourceID)
-                        values(@mID, @FCardNumber, @FUserName, @FTelphone, @FPassword, @FBeginDate, @FEndDate, @FBirthday,
-                            @FEmail, @FAddress, @FRemark, @FEmpID, @FStockID, @FUserID, isnull(@mSourceID, 0))
+                        -- 新会员：默认级别的储值卡，登记即发卡
+                        insert into VIP_UserInfo(VIP_InterID, VIP_VGID, CardNo, UserName, Telephone, Password, BeginDate, EndDate, Birthday,
+                            Email, Address, FRemark, FEmpID, FStockID, FUser, FSourceID, CardType, CardMadeBz, PutOutBz, CardState)
+                        values(@mID, isnull((select min(VGItemID) from VIP_Group), 0), @FCardNumber, @FUserName, @FTelphone, @FPassword,
+                            @FBeginDate, @FEndDate, @FBirthday, @FEmail, @FAddress, @FRemark, @FEmpID, @FStockID, @FUserID, isnull(@mSourceID, 0),
+                            1, 1, 1, 0)
                     end
                     select VIP_InterID, CardNo, '' as FRemark from VIP_UserInfo where VIP_InterID = @mID
                 end", data);

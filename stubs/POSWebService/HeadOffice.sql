@@ -551,3 +551,12 @@ INSERT INTO VIP_SourceInfo(FItemID, FName) VALUES(1, '门店')
 INSERT INTO ProductUnit(FUnitID, UnitName) VALUES(1, '个')
 INSERT INTO ProductLb(lb_ID, lb_zdm, lb_mc) VALUES(1, '01', '食品')
 GO
+-- 会员级别：新登记的会员属编号最小的级别
+CREATE TABLE VIP_Group (
+    VGItemID int NOT NULL PRIMARY KEY,
+    VG_mc nvarchar(50) NULL,
+    VIPCardLx int NOT NULL DEFAULT 0
+)
+GO
+INSERT INTO VIP_Group(VGItemID, VG_mc, VIPCardLx) VALUES(1, '普通会员', 1)
+GO
