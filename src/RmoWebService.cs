@@ -610,7 +610,7 @@ namespace POS
             try
             {
                 POSWebService.POSWebService xmlDoc = new POSWebService.POSWebService();
-                xmlDoc.Url = "http://localhost:58899/interfaces/POSWebService.asmx";
+                xmlDoc.Url = SysVar.sWebServiceUrl + @"/interfaces/POSWebService.asmx";
 
                 string sResult = xmlDoc.SetMemberConsumeUn(UnZipClass.ConvertDataSetToZipBuffer(ds));
                 return sResult;

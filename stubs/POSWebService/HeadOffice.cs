@@ -176,7 +176,7 @@ namespace POSWebServiceStandIn
         // 充值（FDataType 1 金额，3 次数）与积分增减（0）；同一单号只记一次
         public byte[] SetMemberDeposit(byte[] data)
         {
-            return Reply(@"declare @mBegin decimal(18, 2)
+            return AmountStr(data, Reply(@"declare @mBegin decimal(18, 2)
                 select @mBegin = mSpareJe from VIP_UserInfo where VIP_InterID = @FMemberID
                 if @mBegin is null
                     select -1 as KInterID, 0 as FBeginBalance, 0 as mSpareJe, 0 as mSpareFs, 0 as FQty, '会员不存在' as FMessage
@@ -195,13 +195,13 @@ namespace POSWebServiceStandIn
                         where VIP_InterID = @FMemberID
                     end
                     exec pr_POS_GetMemberDepositState @FBillNo, @FMemberID, @FUserID, @FDataType
-                end", data);
+                end", data));
         }
 
         // 储值消费扣款
         public byte[] SetMemberConsume(byte[] data)
         {
-            return Reply(@"declare @mBegin decimal(18, 2), @mQty decimal(18, 2)
+            return AmountStr(data, Reply(@"declare @mBegin decimal(18, 2), @mQty decimal(18, 2)
                 select @mBegin = mSpareJe, @mQty = FStockQty from VIP_UserInfo where VIP_InterID = @FMemberID
                 if @mBegin is null
                     select -1 as KInterID, 0 as FBeginBalance, 0 as mSpareJe, 0 as mSpareFs, 0 as FQty, '会员不存在' as FMessage, '' as FPay_No
@@ -218,7 +218,17 @@ namespace POSWebServiceStandIn
                     update VIP_UserInfo set mSpareJe = mSpareJe - @FAmount, FStockQty = FStockQty - @FQty where VIP_InterID = @FMemberID
                     select a.KInterID, a.mTotalAmount as FBeginBalance, b.mSpareJe, b.mSpareFs, b.FStockQty as FQty, '' as FMessage, a.FBillNo as FPay_No
                     from VIP_SpareJe a inner join VIP_UserInfo b on a.mVIPID = b.VIP_InterID where a.KInterID = @mID
-                end", data);
+                end", data));
+        }
+
+        // 储值余额变动后写下新余额的密文 FAmountStr（门店充值前以它核对余额）
+        byte[] AmountStr(byte[] data, byte[] reply)
+        {
+            SqlParam id = Param("@FMemberID", Value(Params(UnZipClass.ConvertZipBufferToDataSet(data)), "FMemberID"));
+            foreach (DataRow dr in Query("select mSpareJe from VIP_UserInfo where VIP_InterID = @FMemberID", id).Tables[0].Rows)
+                db.Execute("update VIP_UserInfo set FAmountStr = @FAmountStr where VIP_InterID = @FMemberID",
+                    new[] { Param("@FAmountStr", KSSecurity.Security.Encrypt(Convert.ToDecimal(dr["mSpareJe"]).ToString())), id });
+            return reply;
         }
 
         // 会员列表：卡号、电话或姓名含关键字
@@ -247,7 +257,7 @@ namespace POSWebServiceStandIn
         // 消费退回：按原消费单号退回金额与次数
         public byte[] SetMemberRefund(byte[] data)
         {
-            return Reply(@"declare @mAmount decimal(18, 2), @mQty decimal(18, 2), @mBegin decimal(18, 2), @mID int
+            return AmountStr(data, Reply(@"declare @mAmount decimal(18, 2), @mQty decimal(18, 2), @mBegin decimal(18, 2), @mID int
                 select @mAmount = -sum(mVIPSpareJe), @mQty = -sum(FQty) from VIP_SpareJe
                 where FBillNo = @FBillNo and mVIPID = @FMemberID and mVIPSpareJe <= 0
                 select @mBegin = mSpareJe from VIP_UserInfo where VIP_InterID = @FMemberID
@@ -264,7 +274,7 @@ namespace POSWebServiceStandIn
                     update VIP_UserInfo set mSpareJe = mSpareJe + @mAmount, FStockQty = FStockQty + @mQty where VIP_InterID = @FMemberID
                     select a.KInterID, a.mTotalAmount as FBeginBalance, b.mSpareJe, b.mSpareFs, b.FStockQty as FQty, '' as FMessage
                     from VIP_SpareJe a inner join VIP_UserInfo b on a.mVIPID = b.VIP_InterID where a.KInterID = @mID
-                end", data);
+                end", data));
         }
 
         // 消费积分

@@ -123,5 +123,124 @@ namespace POS.Tests
             new SysMemberService().A_DownVipInfo("R7101", 0, true);
             Assert.Equal("改名", LocalValue("select UserName from VIP_UserInfo where VIP_InterID = " + iVipID));
         }
+
+        static decimal Dec(object o) { return CommFunc.ConvertDBNullToDecimal(o); }
+
+        [Fact]
+        public void TopsUpStoredValueWithTheGiftAndKeepsTheReceiptsRecord()
+        {
+            OfficeMember(7201, 20m);
+            int iVipID = CommFunc.ConvertDBNullToInt32(Find("M7201")["VIP_InterID"]);
+            decimal dClassAmount = Dec(LocalValue("select FVIPSpareAmount from Pr_PosClass where KInterID = 1"));
+
+            // 窗口先核对总部的余额与其密文
+            DataRow row = RmoWebService.GetPosDataTableBySql("select FAmountStr,mSpareJe from VIP_UserInfo where VIP_InterID=" + iVipID).Rows[0];
+            decimal serSpareJe = KSSecurity.Security.DecryptToDecimal(CommFunc.ConvertDBNullToString(row["FAmountStr"]));
+            Assert.Equal(Dec(row["mSpareJe"]), serSpareJe);
+
+            // 实收 100，赠送 10
+            int iID = new SysMemberService().SetMemberDeposit(DepositRequest(iVipID, 110m, 100m, serSpareJe + 110m, 1, 0m));
+            Assert.True(iID > 0);
+            Assert.Equal(iID, SysVar.iMemberAddAmountID);
+
+            // 充值小票（SysPrint.SetPrinMemberDeposit）所印的本机记录
+            DataRow rec = DataHelperLocal.GetDataTable("select * from VIP_SpareJe where KInterID = " + iID).Rows[0];
+            Assert.Equal(110m, Dec(rec["mVIPSpareJe"]));
+            Assert.Equal(100m, Dec(rec["mActualAmount"]));
+            Assert.Equal(20m, Dec(rec["mTotalAmount"]));
+            Assert.Equal(1, CommFunc.ConvertDBNullToInt32(rec["mDatatype"]));
+            Assert.Equal(1, CommFunc.ConvertDBNullToInt32(rec["FPayTypeID"]));
+            Assert.Equal(130m, Dec(LocalValue("select mSpareJe from VIP_UserInfo where VIP_InterID = " + iVipID)));
+            Assert.Equal(dClassAmount + 100m, Dec(LocalValue("select FVIPSpareAmount from Pr_PosClass where KInterID = 1")));
+
+            // 总部的余额与密文一致，下次充值的核对通过
+            row = RmoWebService.GetPosDataTableBySql("select FAmountStr,mSpareJe from VIP_UserInfo where VIP_InterID=" + iVipID).Rows[0];
+            Assert.Equal(130m, Dec(row["mSpareJe"]));
+            Assert.Equal(130m, KSSecurity.Security.DecryptToDecimal(CommFunc.ConvertDBNullToString(row["FAmountStr"])));
+        }
+
+        [Fact]
+        public void AddsAndClearsPoints()
+        {
+            OfficeMember(7401, 0m);
+            int iVipID = CommFunc.ConvertDBNullToInt32(Find("M7401")["VIP_InterID"]);
+
+            // 窗口 btnSpareFs_Click：增加 50 积分，再以 -50 清零
+            Assert.True(new SysMemberService().SetMemberDeposit(DepositRequest(iVipID, 50m, 50m, 0m, 0, 50m)) > 0);
+            Assert.Equal(50m, Dec(OfficeValue("select mSpareFs from VIP_UserInfo where VIP_InterID = " + iVipID)));
+            Assert.Equal(50m, Dec(LocalValue("select mSpareFs from VIP_UserInfo where VIP_InterID = " + iVipID)));
+            Assert.True(new SysMemberService().SetMemberDeposit(DepositRequest(iVipID, -50m, -50m, 0m, 0, -50m)) > 0);
+            Assert.Equal(0m, Dec(OfficeValue("select mSpareFs from VIP_UserInfo where VIP_InterID = " + iVipID)));
+            Assert.Equal(0m, Dec(LocalValue("select mSpareFs from VIP_UserInfo where VIP_InterID = " + iVipID)));
+            Assert.Equal(0m, Dec(OfficeValue("select mSpareJe from VIP_UserInfo where VIP_InterID = " + iVipID)));
+
+            // 消费积分（SysFunction.SetMemberInt_Amt）
+            Assert.Equal(1, new SysFunction().SetMemberInt_Amt(iVipID, "M7401", 15m, 150m, 500m, ""));
+            Assert.Equal(150m, Dec(LocalValue("select mSpareFs from VIP_UserInfo where VIP_InterID = " + iVipID)));
+        }
+
+        // 结算窗口会员卡付款（frmSetBalance.A_SetMemberPay）所发的扣款
+        static DataSet ConsumeRequest(int iVipID, decimal dPay, string sBillNo)
+        {
+            string strSql = @"Select {0} as FUserID,{1} as FClassID,{2} as FStockID,{3} as FMemberID,{4} as FAmount,{4} as FRealAmount,'' as FAmountStr,0 as FQty,0 as FRealQty,{5} as FBillAmount,{6} as FPaymentID,0 as FGoodsID,2 as FDataType,'{7}' as FBillNo,{8} as FLinkType,'{9}' as FIdentify,{10} as FPosClassID,0 as FIntegral";
+            strSql = string.Format(strSql, SysVar.iUserID, SysVar.iClassID, SysVar.iStockID, iVipID, dPay, dPay, 2, sBillNo,
+                SysVar.mVIP_LinkType, SysVar.sFIdentify, SysFunction.GetHeaQClassID(SysVar.iClassID));
+            return DataHelperLocal.GetDataSet(strSql);
+        }
+
+        [Fact]
+        public void ConsumesStoredValueAtCheckoutAndGivesItBackOnRefund()
+        {
+            OfficeMember(7301, 100m);
+            int iVipID = CommFunc.ConvertDBNullToInt32(Find("M7301")["VIP_InterID"]);
+            SysMemberService memSrv = new SysMemberService();
+
+            Assert.True(memSrv.SetMemberConsume(ConsumeRequest(iVipID, 30m, "POS7301")) > 0);
+            Assert.True(SysVar.mVIP_SpareJeID > 0);     // 总部的消费记录，记入付款明细 FVIP_SpareJeID
+            Assert.Equal("POS7301", SysVar.mPOS_Refno);
+            Assert.Equal(70m, Dec(LocalValue("select mSpareJe from VIP_UserInfo where VIP_InterID = " + iVipID)));
+            Assert.Equal(70m, Dec(OfficeValue("select mSpareJe from VIP_UserInfo where VIP_InterID = " + iVipID)));
+            Assert.Equal(70m, KSSecurity.Security.DecryptToDecimal((string)OfficeValue("select FAmountStr from VIP_UserInfo where VIP_InterID = " + iVipID)));
+
+            // 余额不够：总部拒绝，余额不变
+            DataRow ret = RmoWebService.SetMemberConsume(ConsumeRequest(iVipID, 80m, "POS7302")).Tables[0].Rows[0];
+            Assert.Equal(-1, CommFunc.ConvertDBNullToInt32(ret["KInterID"]));
+            Assert.Equal("会员余额不足", ret["FMessage"]);
+            Assert.Equal(70m, Dec(OfficeValue("select mSpareJe from VIP_UserInfo where VIP_InterID = " + iVipID)));
+
+            // 退货（frmMobilePay_Return.A_SetMemberRefund）按原单号退回，只退一次
+            DataSet ds = ConsumeRequest(iVipID, 30m, "POS7301");
+            ret = RmoWebService.SetMemberRefund(ds).Rows[0];
+            Assert.True(CommFunc.ConvertDBNullToInt32(ret["KInterID"]) > 0);
+            Assert.Equal(70m, Dec(ret["FBeginBalance"]));
+            Assert.Equal(100m, Dec(ret["mSpareJe"]));
+            Assert.True(memSrv.SaveVIP_SpareJe(ds.Tables[0], Dec(ret["FBeginBalance"]), Dec(ret["mSpareJe"]), Dec(ret["mSpareFs"]), Dec(ret["FQty"])) > 0);
+            Assert.Equal(100m, Dec(LocalValue("select mSpareJe from VIP_UserInfo where VIP_InterID = " + iVipID)));
+            Assert.Equal(100m, KSSecurity.Security.DecryptToDecimal((string)OfficeValue("select FAmountStr from VIP_UserInfo where VIP_InterID = " + iVipID)));
+            ret = RmoWebService.SetMemberRefund(ds).Rows[0];
+            Assert.Equal(-1, CommFunc.ConvertDBNullToInt32(ret["KInterID"]));
+            Assert.Equal("该单已退回", ret["FMessage"]);
+        }
+
+        [Fact]
+        public void ReportsWhichConsumptionsTheSalesHere()
+        {
+            OfficeMember(7501, 100m);
+            int iVipID = CommFunc.ConvertDBNullToInt32(Find("M7501")["VIP_InterID"]);
+            SysMemberService memSrv = new SysMemberService();
+            Assert.True(memSrv.SetMemberConsume(ConsumeRequest(iVipID, 10m, "POS7501")) > 0);
+            int iPaid = SysVar.mVIP_SpareJeID;
+            Assert.True(memSrv.SetMemberConsume(ConsumeRequest(iVipID, 10m, "POS7502")) > 0);
+            int iUnpaid = SysVar.mVIP_SpareJeID;
+
+            // 第一笔记入了本机的零售付款，第二笔没有（销售未完成）
+            Assert.Equal("", DataHelperLocal.ExecuteSQL("delete from Pr_PosK where KInterID = 7501 delete from Pr_PosPay where MInterID = 7501 " +
+                "insert into Pr_PosK(KInterID, PBillNo) values(7501, 'POS7501') " +
+                "insert into Pr_PosPay(MInterID, POS_PayID, FPayIndex, POS_PayJe, FVIP_SpareJeID) values(7501, 2, 1, 10, " + iPaid + ")"));
+            memSrv.A_SetMemberConsumeUn();
+
+            Assert.Equal(true, OfficeValue("select FCheckFlag from VIP_SpareJe where KInterID = " + iPaid));
+            Assert.Equal(false, OfficeValue("select FCheckFlag from VIP_SpareJe where KInterID = " + iUnpaid));
+        }
     }
 }
