@@ -139,6 +139,7 @@ namespace POS
                     {
                         return false;
                     }
+                    ds.Tables[0].Rows[0]["FPassword"] = KSSecurity.Security.Encrypt(frm.txtSendKey.Text);
 
                  DataTable dt1 = RmoWebService.CheckMemberPassword(ds);
                     if (dt1 == null)

@@ -1,5 +1,8 @@
 using System;
 using System.Data;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using POS;
 using Xunit;
 
@@ -241,6 +244,46 @@ namespace POS.Tests
 
             Assert.Equal(true, OfficeValue("select FCheckFlag from VIP_SpareJe where KInterID = " + iPaid));
             Assert.Equal(false, OfficeValue("select FCheckFlag from VIP_SpareJe where KInterID = " + iUnpaid));
+        }
+
+        // 在弹出的密码框中输入 sPassword；其它弹出的窗口（出错提示）记下并关掉
+        static bool CheckPassword(int iVipID, string sPassword, out string sOther)
+        {
+            string sShown = "";
+            Timer t = new Timer { Interval = 300 };
+            t.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    frmInputKey k = f as frmInputKey;
+                    if (k != null) { k.txtSendKey.Text = sPassword; k.DoOK(); }
+                    else { sShown += f.Text + f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(f); f.Close(); }
+                }
+            };
+            t.Start();
+            bool bOK = new SysMemberService().CheckMemberPassword(iVipID);
+            t.Dispose();
+            sOther = sShown;
+            return bOK;
+        }
+
+        [Fact]
+        public void ChecksTheMembersPasswordBeforeStoredValuePays()
+        {
+            OfficeMember(7601, 50m);
+            Office("update VIP_UserInfo set Password = '" + KSSecurity.Security.Encrypt("123") + "' where VIP_InterID = 7601");
+            Find("M7601");
+            string sShown;
+
+            // 联网会员：按总部的密码核对
+            Assert.True(CheckPassword(7601, "123", out sShown), sShown);
+            Assert.Equal("", sShown);
+
+            // 储值卡（FLinkType 5）：由总部核对所输的密码，本机存的密码不一定是最新的
+            SysVar.mVIP_LinkType = 5;
+            Assert.Equal("", DataHelperLocal.ExecuteSQL("update VIP_UserInfo set Password = '' where VIP_InterID = 7601"));
+            Assert.True(CheckPassword(7601, "123", out sShown), sShown);
+            Assert.Equal("", sShown);
         }
     }
 }
