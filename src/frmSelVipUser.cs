@@ -786,7 +786,7 @@ namespace POS
                 {
                     iState = false;
 
-                    iState = CardInteface.mwrf32.WriteMemberCard(strCardNo, ref FBalance, ref FCardBalance, ref mErrStr, 2);
+                    iState = CardInteface.mwrf32.WriteMemberCard(strCardNo, ref FBalance, ref sMoney, ref mErrStr, 2);
                     if (!iState)
                     {
                         MessageBox.Show(mErrStr);

@@ -160,6 +160,29 @@ namespace POS.Tests
             row = RmoWebService.GetPosDataTableBySql("select FAmountStr,mSpareJe from VIP_UserInfo where VIP_InterID=" + iVipID).Rows[0];
             Assert.Equal(130m, Dec(row["mSpareJe"]));
             Assert.Equal(130m, KSSecurity.Security.DecryptToDecimal(CommFunc.ConvertDBNullToString(row["FAmountStr"])));
+
+            // 次卡充值（FDataType 3）：买 10 次送 2 次，余额不变
+            DataSet ds = DataHelperLocal.GetDataSet(string.Format("Select 1 as FUserID,1 as FClassID,1 as FStockID,{0} as FMemberID,50 as FAmount,50 as FRealAmount," +
+                "'' as FAmountStr,12 as FQty,10 as FRealQty,0 as FBillAmount,1 as FPaymentID,7201 as FGoodsID,3 as FDataType,'{1}' as FBillNo,3 as FLinkType," +
+                "'' as FIdentify,{2} as FPosClassID,0 as FIntegral", iVipID, SysFunction.GetBillNo_Rmo("VIPDepositDH", "VIP_SpareJe", "FBillNo"), SysFunction.GetHeaQClassID(1)));
+            iID = new SysMemberService().SetMemberDeposit(ds);
+            Assert.Equal(12m, Dec(LocalValue("select FStockQty from VIP_SpareJe where KInterID = " + iID)));
+            Assert.Equal(12m, Dec(LocalValue("select FStockQty from VIP_UserInfo where VIP_InterID = " + iVipID)));
+            Assert.Equal(130m, Dec(LocalValue("select mSpareJe from VIP_UserInfo where VIP_InterID = " + iVipID)));
+            Assert.Equal(130m, KSSecurity.Security.DecryptToDecimal((string)OfficeValue("select FAmountStr from VIP_UserInfo where VIP_InterID = " + iVipID)));
+        }
+
+        [Fact]
+        public void ALookupTakesTheHeadOfficesBalanceWhenSetToReadItEachTime()
+        {
+            OfficeMember(7701, 40m);
+            Find("M7701");
+            Office("update VIP_UserInfo set mSpareJe = 90, FAmountStr = '" + KSSecurity.Security.Encrypt("90") + "' where VIP_InterID = 7701");
+
+            Assert.Equal(40m, Dec(Find("M7701")["mSpareJe"]));      // 按本机
+            SysVar.mVIP_LocaType = 1;                                 // 每次向总部取
+            Assert.Equal(90m, Dec(Find("M7701")["mSpareJe"]));
+            Assert.Equal(90m, Dec(LocalValue("select mSpareJe from VIP_UserInfo where VIP_InterID = 7701")));
         }
 
         [Fact]
