@@ -165,7 +165,9 @@ namespace POSWebServiceStandIn
         // 校验会员支付密码
         public byte[] CheckMemberPassword(byte[] data)
         {
-            return Reply(@"if exists(select * from VIP_UserInfo where VIP_InterID = @FMemberID and isnull(Password, '') = isnull(@FPassword, ''))
+            // 没有设密码的会员（空或空串的密文）不必核对，与门店对联网会员的做法相同
+            return Reply(@"if exists(select * from VIP_UserInfo where VIP_InterID = @FMemberID
+                    and (isnull(Password, '') = isnull(@FPassword, '') or isnull(Password, '') in ('', '33O6MxA9bgDSQR+IGEEsEb==')))
                     select VIP_InterID, '' as FRemark from VIP_UserInfo where VIP_InterID = @FMemberID
                 else if exists(select * from VIP_UserInfo where VIP_InterID = @FMemberID)
                     select 0 as VIP_InterID, '会员密码错误' as FRemark

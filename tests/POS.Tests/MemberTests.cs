@@ -249,7 +249,7 @@ namespace POS.Tests
         }
 
         [Fact]
-        public void ReportsWhichConsumptionsTheSalesHere()
+        public void ReportsToTheHeadOfficeWhichConsumptionsASalePaid()
         {
             OfficeMember(7501, 100m);
             int iVipID = CommFunc.ConvertDBNullToInt32(Find("M7501")["VIP_InterID"]);
