@@ -308,5 +308,18 @@ namespace POS.Tests
             Assert.True(CheckPassword(7601, "123", out sShown), sShown);
             Assert.Equal("", sShown);
         }
+
+        [Fact]
+        public void F6GivesBackNoMemberSoTheSaleDropsIt()
+        {
+            // 收银界面 btnVIP_Click 带着当前会员打开窗口；F6 返回并取消：DialogResult OK、iVipID 0，收银界面据此去掉会员
+            frmSelVipUser frm = new frmSelVipUser(7001);
+            frm.iVipID = 7001;
+            typeof(frmSelVipUser).GetMethod("frmSelVipUser_KeyDown", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(frm, new object[] { frm, new KeyEventArgs(Keys.F6) });
+            Assert.Equal(DialogResult.OK, frm.DialogResult);
+            Assert.Equal(0, frm.iVipID);
+            frm.Dispose();
+        }
     }
 }
