@@ -310,6 +310,23 @@ namespace POS.Tests
         }
 
         [Fact]
+        public void ATopUpWhoseAnswerIsLostIsFoundByItsBillNumber()
+        {
+            OfficeMember(7801, 10m);
+            int iVipID = CommFunc.ConvertDBNullToInt32(Find("M7801")["VIP_InterID"]);
+            DataSet ds = DepositRequest(iVipID, 40m, 40m, 50m, 1, 0m);
+            RmoWebService.SetMemberDeposit(ds);     // 总部已记下，应答没有回到门店
+
+            // SysMemberService.SetMemberDeposit 得不到应答时按单号向总部查
+            Member memberBll = new Member();
+            memberBll.CheckRechargeStatus(ds);
+            DataRow row = memberBll.ResultDs.Tables[0].Rows[0];
+            Assert.True(CommFunc.ConvertDBNullToInt32(row["KInterID"]) > 0);
+            Assert.Equal(10m, Dec(row["FBeginBalance"]));
+            Assert.Equal(50m, Dec(row["mSpareJe"]));
+        }
+
+        [Fact]
         public void F6GivesBackNoMemberSoTheSaleDropsIt()
         {
             // 收银界面 btnVIP_Click 带着当前会员打开窗口；F6 返回并取消：DialogResult OK、iVipID 0，收银界面据此去掉会员
