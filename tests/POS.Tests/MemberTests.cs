@@ -132,6 +132,7 @@ namespace POS.Tests
         [Fact]
         public void TopsUpStoredValueWithTheGiftAndKeepsTheReceiptsRecord()
         {
+            SysVar.mVIP_LinkType = 0;       // 连锁会员（3、4）窗口只许次数充值
             OfficeMember(7201, 20m);
             int iVipID = CommFunc.ConvertDBNullToInt32(Find("M7201")["VIP_InterID"]);
             decimal dClassAmount = Dec(LocalValue("select FVIPSpareAmount from Pr_PosClass where KInterID = 1"));
@@ -163,7 +164,7 @@ namespace POS.Tests
 
             // 次卡充值（FDataType 3）：买 10 次送 2 次，余额不变
             DataSet ds = DataHelperLocal.GetDataSet(string.Format("Select 1 as FUserID,1 as FClassID,1 as FStockID,{0} as FMemberID,50 as FAmount,50 as FRealAmount," +
-                "'' as FAmountStr,12 as FQty,10 as FRealQty,0 as FBillAmount,1 as FPaymentID,7201 as FGoodsID,3 as FDataType,'{1}' as FBillNo,3 as FLinkType," +
+                "'' as FAmountStr,12 as FQty,10 as FRealQty,0 as FBillAmount,1 as FPaymentID,7201 as FGoodsID,3 as FDataType,'{1}' as FBillNo,0 as FLinkType," +
                 "'' as FIdentify,{2} as FPosClassID,0 as FIntegral", iVipID, SysFunction.GetBillNo_Rmo("VIPDepositDH", "VIP_SpareJe", "FBillNo"), SysFunction.GetHeaQClassID(1)));
             iID = new SysMemberService().SetMemberDeposit(ds);
             Assert.Equal(12m, Dec(LocalValue("select FStockQty from VIP_SpareJe where KInterID = " + iID)));
@@ -188,6 +189,7 @@ namespace POS.Tests
         [Fact]
         public void AddsAndClearsPoints()
         {
+            SysVar.mVIP_LinkType = 0;       // 连锁会员（3）窗口不许改积分
             OfficeMember(7401, 0m);
             int iVipID = CommFunc.ConvertDBNullToInt32(Find("M7401")["VIP_InterID"]);
 
