@@ -1151,4 +1151,7 @@ if not exists(select * from syscolumns where id = object_id('Pr_PosMx') and name
 ALTER TABLE [dbo].[Parameter] ADD [mVIP_Link] [int] NULL
 GO
 UPDATE [dbo].[Parameter] SET [mVIP_Link] = 0
+-- 会员
+-- 默认会员级别（储值卡）：总部登记的新会员属此级别
+INSERT INTO VIP_Group(VGItemID, VG_mc, VG_salesmc, VIPCardLx, VG_salesdj, Update_time) VALUES (1, '普通会员', '零售价', 1, 'lsj', GETDATE())
 GO
