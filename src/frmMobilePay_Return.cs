@@ -173,9 +173,9 @@ namespace POS
                 int iVipID = CommFunc.ConvertDBNullToInt32(dr["mVIP_ID"]);
                 string sBillNo = CommFunc.ConvertDBNullToString(dr["PBillNo"]).Replace("'", "''");
                 decimal dAmount = CommFunc.ConvertDBNullToDecimal(dr["POS_PayJe"]);
-                //已退回的不再退
+                //本机会员已退回的不再退(本机扣款记为负数，退回记为正数)；联网会员由总部拒绝重复退款
                 strSql = string.Format("SELECT COUNT(*) FROM VIP_SpareJe WHERE FBillNo = '{0}' AND mVIPID = {1} AND mVIPSpareJe > 0", sBillNo, iVipID);
-                if (CommFunc.ConvertDBNullToInt32(DataHelperLocal.GetValue(strSql)) > 0) continue;
+                if (SysVar.mVIP_LinkType < 3 && CommFunc.ConvertDBNullToInt32(DataHelperLocal.GetValue(strSql)) > 0) continue;
 
                 strSql = string.Format(@"Select {0} as FUserID,{1} as FClassID,{2} as FStockID,{3} as FMemberID,{4} as FAmount,{4} as FRealAmount,'' as FAmountStr,0 as FQty,0 as FRealQty,{5} as FBillAmount,{6} as FPaymentID,0 as FGoodsID,2 as FDataType,'{7}' as FBillNo,{8} as FLinkType,'{9}' as FIdentify,{10} as FPosClassID,0 as FIntegral",
                     SysVar.iUserID, SysVar.iClassID, SysVar.iStockID, iVipID, dAmount, CommFunc.ConvertDBNullToDecimal(dr["PRealAmount"]), dr["POS_PayID"],
