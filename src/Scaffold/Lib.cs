@@ -47,6 +47,7 @@ public partial class KsPagePanel : System.Windows.Forms.UserControl {
     public void FirstPage() { }
     public void NextPage() { }
     public void PrePage() { }
+    public void SetItems(System.Collections.Generic.List<System.Windows.Forms.Control> items) { }
 }
 }
 namespace Loading {
