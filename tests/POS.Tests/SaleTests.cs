@@ -162,5 +162,24 @@ namespace POS.Tests
             Assert.True(f.A_GetRsPos("mOnePr_Agio", false, 0.85m, false, true));
             Assert.Equal(1, DataHelperLocal.GetValue("select count(*) from t_UserLog where FUserID = 71 and FKey = 'mOnePr_Agio'"));
         }
+
+        [Fact]
+        public void GiftLinesAreAddedFreeAndTheCustomerDisplayGetsTheMember()
+        {
+            frmMainWin f = new frmMainWin();
+            Key(f, Keys.Enter, "71001");
+            f.AddDataRow_Lg("7102", 2, 0, 0, 5, 7101, 9);       // a gift chosen in the promotion dialog
+            DataRow dr = Lines(f).Rows[1];
+            Assert.Equal(0, dr["mFDataType"]);
+            Assert.Equal(8m, dr["mFPrice"]);
+            Assert.Equal(0m, dr["mFActualAmount"]);
+            Assert.Equal(9, dr["mFGroupID"]);
+            Assert.Equal("12.50", f.lbMoney.Text);
+            typeof(frmMainWin).GetMethod("A_GetVipData", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { 7101 });
+            string shown = null;
+            f.setMemberCustDisp += (name, amount, integral, state) => shown = name + " " + amount.ToString("0.00") + " " + state;
+            f.A_SetMemberCustDisp(false, 1);
+            Assert.Equal("张三 10.00 1", shown);
+        }
     }
 }
