@@ -1391,6 +1391,7 @@ namespace POS
                 DGV_GoodsList.Columns.Add(col);
             }
             DGV_GoodsList.ReadOnly = true;
+            DGV_GoodsList.AllowUserToAddRows = false;
             DGV_GoodsList.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
             DGV_GoodsList.DataSource = binGoodsList;
         }
