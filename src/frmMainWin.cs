@@ -1376,7 +1376,7 @@ namespace POS
         }
 
         /// <summary>
-        /// 商品列表的列(iType 1：编码、条码、名称、规格、单位)
+        /// 商品列表的列(iType 1：编码、条码、名称、规格、单位；其它只有名称)
         /// </summary>
         public void A_GetGoodsListType(int iType)
         {
