@@ -924,14 +924,7 @@ namespace POS
             DataRow dr = ((DataRowView)binMaster.Current).Row;
             if (CommFunc.ConvertDBNullToString(dr["PBillNo"]) != "") txtBillNo.Text = dr["PBillNo"].ToString();
             decimal dChange = CommFunc.ConvertDBNullToDecimal(dr["PChangeAmount"]);
-            Label lbl = pnlChange.Controls.OfType<Label>().FirstOrDefault();
-            if (lbl == null)
-            {
-                lbl = new Label() { Dock = DockStyle.Fill, TextAlign = System.Drawing.ContentAlignment.MiddleCenter };
-                lbl.Font = new System.Drawing.Font(lbl.Font.FontFamily, 20);
-                pnlChange.Controls.Add(lbl);
-            }
-            lbl.Text = string.Format("应收:{0:0.00}  实收:{1:0.00}  找零:{2:0.00}", CommFunc.ConvertDBNullToDecimal(dr["PRealAmount"]),
+            lblChange.Text = string.Format("应收:{0:0.00}  实收:{1:0.00}  找零:{2:0.00}", CommFunc.ConvertDBNullToDecimal(dr["PRealAmount"]),
                 CommFunc.ConvertDBNullToDecimal(dr["PPayAmount"]), dChange);
             pnlChange.Visible = true;
             pnlChange.BringToFront();
