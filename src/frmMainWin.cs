@@ -924,8 +924,7 @@ namespace POS
             DataRow dr = ((DataRowView)binMaster.Current).Row;
             if (CommFunc.ConvertDBNullToString(dr["PBillNo"]) != "") txtBillNo.Text = dr["PBillNo"].ToString();
             decimal dChange = CommFunc.ConvertDBNullToDecimal(dr["PChangeAmount"]);
-            lblChange.Text = string.Format("应收:{0:0.00}  实收:{1:0.00}  找零:{2:0.00}", CommFunc.ConvertDBNullToDecimal(dr["PRealAmount"]),
-                CommFunc.ConvertDBNullToDecimal(dr["PPayAmount"]), dChange);
+            lblChange.Text = dChange.ToString("0.00");
             pnlChange.Visible = true;
             pnlChange.BringToFront();
             new SysClass().SetLedShow(dChange.ToString("0.00"), 4);
