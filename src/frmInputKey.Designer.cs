@@ -94,7 +94,7 @@ namespace POS
 
         public System.Windows.Forms.Label lbFlag;
         public System.Windows.Forms.TextBox txtSendKey;
-        private System.Windows.Forms.Label lbMsg;
+        protected System.Windows.Forms.Label lbMsg;
         private System.Windows.Forms.Button btnOK;
         private System.Windows.Forms.Button btnCancel;
     }

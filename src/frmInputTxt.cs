@@ -1,25 +1,12 @@
 using System;
-using System.Windows.Forms;
 
 namespace POS
 {
     /// <summary>
-    /// 数值输入框：数量、单价、金额、折扣
+    /// 数值输入框：数量、单价、金额、折扣(与 frmInputKey 同样的窗口，只收数字)
     /// </summary>
-    public partial class frmInputTxt : BaseLib.BaseForm
+    public class frmInputTxt : frmInputKey
     {
-        public frmInputTxt()
-        {
-            InitializeComponent();
-        }
-
-        protected override void FormShowed(object sender, EventArgs e)
-        {
-            base.FormShowed(sender, e);
-            txtSendKey.SelectAll();
-            txtSendKey.Focus();
-        }
-
         public override void DoOK()
         {
             decimal decKey;
@@ -30,32 +17,7 @@ namespace POS
                 txtSendKey.Focus();
                 return;
             }
-            lbMsg.Text = "";
             base.DoOK();
-        }
-
-        private void btnOK_Click(object sender, EventArgs e)
-        {
-            DoOK();
-        }
-
-        private void btnCancel_Click(object sender, EventArgs e)
-        {
-            this.DialogResult = DialogResult.Cancel;
-        }
-
-        private void txtSendKey_KeyDown(object sender, KeyEventArgs e)
-        {
-            if (e.KeyCode == Keys.Return)
-            {
-                e.SuppressKeyPress = true;
-                DoOK();
-            }
-            else if (e.KeyCode == Keys.Escape)
-            {
-                e.SuppressKeyPress = true;
-                btnCancel_Click(null, null);
-            }
         }
     }
 }
