@@ -127,6 +127,8 @@ namespace POS
             drNew["mFName"] = "合计总金额：" + (CommFunc.ConvertDBNullToDecimal(dr["BeginBoxMoney"]) + CommFunc.ConvertDBNullToDecimal(dr["FRealAmountTotal"]) + CommFunc.ConvertDBNullToDecimal(dr["FVIPSpareAmount"])).ToString("#0.00");
             binList.EndEdit();
 
+            binList.AddNew();       //Mono 下 EndEdit 不提交 AddNew 的行：再加一行使末行提交，再撤销这一行
+            binList.CancelEdit();
             int i = 1;
             DataTable dt_x = binList.DataSource as DataTable;
             foreach (DataRow dr_x in dt_x.Rows)

@@ -99,6 +99,8 @@ namespace POS
                 {
                     dtGoods = _dataSet.Tables[0];
                     binDetail.DataSource = dtGoods;
+                    gridList.DataSource = null;         //表格重新绑定，新查询的列才按 DataPropertyName 显示
+                    gridList.DataSource = binDetail;
                 }
                 gridList.Focus();
 
@@ -136,6 +138,8 @@ namespace POS
                     ksDataPage1.isEnable();
                 }
                 binDetail.DataSource = dtGoods;
+                gridList.DataSource = null;             //表格重新绑定，新查询的列才按 DataPropertyName 显示
+                gridList.DataSource = binDetail;
                 gridList.Focus();
 
             }

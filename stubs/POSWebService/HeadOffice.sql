@@ -189,7 +189,8 @@ CREATE TABLE t_Stock (
     FQty decimal(18, 4) NOT NULL DEFAULT 0,
     FAmount decimal(18, 2) NOT NULL DEFAULT 0,
     FUserID int NULL,
-    FModifyDate datetime NULL
+    FModifyDate datetime NULL,
+    FBillNo varchar(50) NULL
 )
 GO
 CREATE TABLE t_Mall_BillMaster (
@@ -457,20 +458,21 @@ BEGIN
     END
 END
 GO
--- 会员寄存的商品
+-- 会员寄存的商品：每次寄存一行（寄存流水号 FBillNo），按卡号、电话、姓名或流水号查
 CREATE PROCEDURE pr_Pos_GetSundriesStore
     @FStockID int,
     @FKey nvarchar(50)
 AS
 BEGIN
-    SELECT s.FItemID, s.FGoodsID, p.FNumber, p.prmc AS FName, s.FOwnerID, v.CardNo, v.UserName AS FOwner,
-        s.FQty, s.FAmount, s.FModifyDate
-    FROM t_Stock s INNER JOIN ProductK p ON s.FGoodsID = p.FItemID INNER JOIN VIP_UserInfo v ON s.FOwnerID = v.VIP_InterID
+    SELECT s.FItemID, s.FBillNo, s.FGoodsID, p.FNumber, p.prmc AS FName, u.UnitName AS FUnitName, s.FOwnerID, v.CardNo,
+        v.UserName AS FOwner, v.Telephone AS FTelephone, s.FQty, s.FAmount, s.FModifyDate AS FDate
+    FROM t_Stock s INNER JOIN ProductK p ON s.FGoodsID = p.FItemID LEFT JOIN ProductUnit u ON p.UnitID = u.FUnitID
+        INNER JOIN VIP_UserInfo v ON s.FOwnerID = v.VIP_InterID
     WHERE s.FStockID = @FStockID AND s.FOwnerID > 0 AND s.FQty > 0
-        AND (@FKey = '' OR v.CardNo = @FKey OR v.Telephone = @FKey OR v.UserName LIKE '%' + @FKey + '%')
+        AND (@FKey = '' OR v.CardNo = @FKey OR v.Telephone = @FKey OR v.UserName LIKE '%' + @FKey + '%' OR s.FBillNo = @FKey)
 END
 GO
--- 取出寄存的商品
+-- 取出寄存的商品：返回该寄存行与本次领取数量 FSendQty；数量不足时无行
 CREATE PROCEDURE pr_Pos_SendSundriesStore
     @FStockID int,
     @FItemID int,
@@ -478,16 +480,18 @@ CREATE PROCEDURE pr_Pos_SendSundriesStore
     @FUserID int
 AS
 BEGIN
-    IF NOT EXISTS(SELECT * FROM t_Stock WHERE FItemID = @FItemID AND FStockID = @FStockID AND FQty >= @FQty)
-        SELECT 0 AS FResultID, '寄存数量不足' AS FMessage
-    ELSE
-    BEGIN
+    IF @FQty > 0 AND EXISTS(SELECT * FROM t_Stock WHERE FItemID = @FItemID AND FStockID = @FStockID AND FOwnerID > 0 AND FQty >= @FQty)
         UPDATE t_Stock SET FQty = FQty - @FQty, FUserID = @FUserID, FModifyDate = GETDATE() WHERE FItemID = @FItemID
-        SELECT FItemID AS FResultID, '取出成功' AS FMessage, FQty FROM t_Stock WHERE FItemID = @FItemID
-    END
+    ELSE
+        SET @FQty = NULL
+    SELECT s.FItemID, s.FBillNo, s.FGoodsID, p.FNumber, p.prmc AS FName, u.UnitName AS FUnitName, s.FOwnerID, v.CardNo,
+        v.UserName AS FOwner, v.Telephone AS FTelephone, s.FQty, s.FAmount, s.FModifyDate AS FDate, @FQty AS FSendQty
+    FROM t_Stock s INNER JOIN ProductK p ON s.FGoodsID = p.FItemID LEFT JOIN ProductUnit u ON p.UnitID = u.FUnitID
+        INNER JOIN VIP_UserInfo v ON s.FOwnerID = v.VIP_InterID
+    WHERE s.FItemID = @FItemID AND @FQty IS NOT NULL
 END
 GO
--- 寄存商品
+-- 寄存商品：新记一行寄存并编流水号，返回该行；商品或会员不存在时无行
 CREATE PROCEDURE pr_Pos_SetSundriesStore
     @FGoodsID int,
     @FStockID int,
@@ -497,21 +501,20 @@ CREATE PROCEDURE pr_Pos_SetSundriesStore
     @FAmount decimal(18, 2)
 AS
 BEGIN
-    IF NOT EXISTS(SELECT * FROM ProductK WHERE FItemID = @FGoodsID)
-        SELECT 0 AS FResultID, '商品不存在' AS FMessage
-    ELSE IF NOT EXISTS(SELECT * FROM VIP_UserInfo WHERE VIP_InterID = @FOwnerID)
-        SELECT 0 AS FResultID, '会员不存在' AS FMessage
-    ELSE
+    DECLARE @mBillNo varchar(30), @mID int
+    SET @mID = 0
+    IF @FQty > 0 AND EXISTS(SELECT * FROM ProductK WHERE FItemID = @FGoodsID) AND EXISTS(SELECT * FROM VIP_UserInfo WHERE VIP_InterID = @FOwnerID)
     BEGIN
-        IF EXISTS(SELECT * FROM t_Stock WHERE FStockID = @FStockID AND FGoodsID = @FGoodsID AND FOwnerID = @FOwnerID)
-            UPDATE t_Stock SET FQty = FQty + @FQty, FAmount = FAmount + @FAmount, FUserID = @FUserID, FModifyDate = GETDATE()
-            WHERE FStockID = @FStockID AND FGoodsID = @FGoodsID AND FOwnerID = @FOwnerID
-        ELSE
-            INSERT INTO t_Stock(FStockID, FGoodsID, FOwnerID, FQty, FAmount, FUserID, FModifyDate)
-            VALUES(@FStockID, @FGoodsID, @FOwnerID, @FQty, @FAmount, @FUserID, GETDATE())
-        SELECT FItemID AS FResultID, '寄存成功' AS FMessage, FQty FROM t_Stock
-        WHERE FStockID = @FStockID AND FGoodsID = @FGoodsID AND FOwnerID = @FOwnerID
+        EXEC pr_GetBillNumber 'JC', 't_Stock', 'FBillNo', @mBillNo OUTPUT
+        INSERT INTO t_Stock(FStockID, FGoodsID, FOwnerID, FQty, FAmount, FUserID, FModifyDate, FBillNo)
+        VALUES(@FStockID, @FGoodsID, @FOwnerID, @FQty, @FAmount, @FUserID, GETDATE(), @mBillNo)
+        SET @mID = SCOPE_IDENTITY()
     END
+    SELECT s.FItemID, s.FBillNo, s.FGoodsID, p.FNumber, p.prmc AS FName, u.UnitName AS FUnitName, s.FOwnerID, v.CardNo,
+        v.UserName AS FOwner, v.Telephone AS FTelephone, s.FQty, s.FAmount, s.FModifyDate AS FDate
+    FROM t_Stock s INNER JOIN ProductK p ON s.FGoodsID = p.FItemID LEFT JOIN ProductUnit u ON p.UnitID = u.FUnitID
+        INNER JOIN VIP_UserInfo v ON s.FOwnerID = v.VIP_InterID
+    WHERE s.FItemID = @mID
 END
 GO
 -- 班次结算提交到财务接口：核对班次单数

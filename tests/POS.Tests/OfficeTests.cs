@@ -1,0 +1,187 @@
+using System;
+using System.Data;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using POS;
+using Xunit;
+
+namespace POS.Tests
+{
+    // 与总部往来的窗口：商城订单、总部库存、寄存、班次报表、重打小票、财务接口
+    [Collection("HeadOffice")]
+    public class OfficeTests
+    {
+        static bool upgraded;
+
+        public OfficeTests(HeadOfficeFixture office, LocalDb db)
+        {
+            SysVar.sLocalCon = db.ConnectionString;
+            DataHelperLocal.ExecuteSQL("update Parameter_Pos set FWebServiceUrl = '" + office.Url + "'");
+            if (!upgraded) upgraded = new SysAutoUpdate().DataBaseUpgrade();
+            SysVar.bWebServiceFlag = true;
+            SysVar.sWebServiceUrl = office.Url;
+            SysVar.NetState = office.Probed;
+            SysVar.iUserID = 1;
+            SysVar.iStockID = 1;
+            SysVar.sFIdentify = "";
+            SysVar.mVIP_LinkType = 0;
+        }
+
+        static void Local(string sql) { Assert.Equal("", DataHelperLocal.ExecuteSQL(sql)); }
+        static void Office(string sql) { Assert.Equal("", RmoWebService.SetPosExecuteSQL(sql)); }
+        static object OfficeValue(string sql) { return RmoWebService.GetPosDataTableBySql(sql).Rows[0][0]; }
+
+        static T Get<T>(object o, string name)
+        {
+            return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
+        }
+
+        static object Call(object o, string name, params object[] args)
+        {
+            return o.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(o, args);
+        }
+
+        [Fact]
+        public void MallBillViewListsTheShopsOrdersAndShowsAnOrdersLines()
+        {
+            Office(@"insert into ProductK(FItemID, FNumber, prtm, prmc, UnitID, lb_ID) values (7001, 'P7001', '697001', '面包', 1, 1)
+                insert into t_Mall_BillMaster(KInterID, FBillNo, FDate, FStockID, FConsignee, FTelephone, FAddress, FMessage, FAmount, FStateID)
+                values (7001, 'MB7001', getdate(), 1, '张三', '13900007001', '一路1号', '放门口', 30, 1)
+                insert into t_Mall_BillMaster(KInterID, FBillNo, FDate, FStockID, FConsignee, FAmount, FStateID) values (7002, 'MB7002', getdate(), 2, '李四', 10, 1)
+                insert into t_Mall_BillDetail(MEntryID, MInterID, mFItemID, mFQty, mFActualPrice, mFRealAmount) values (1, 7001, 7001, 3, 10, 30)
+                insert into t_Mall_BillMailing(MInterID, FReason) values (7001, '顺丰')");
+
+            // 销售窗口的“线上订单”按钮这样打开；窗口打开即列出本店今天待处理的订单
+            frmMallBillView frm = new frmMallBillView();
+            DataTable dt = (DataTable)frm.binDetail.DataSource;
+            Assert.Equal(new[] { "MB7001" }, dt.Rows.Cast<DataRow>().Select(r => (string)r["FBillNo"]).ToArray());
+            Assert.Equal("审核发货", dt.Rows[0]["FApplyName"]);
+
+            // 双击订单：订单详情页列出商品
+            frm.Show();
+            Call(frm, "gridList_CellDoubleClick", null, new DataGridViewCellEventArgs(6, 0));
+            DataTable dtPos = (DataTable)Get<DataGridView>(frm, "gridPos").DataSource;
+            Assert.Equal("面包", dtPos.Rows[0]["prmc"]);
+            Assert.Equal(30m, Convert.ToDecimal(dtPos.Rows[0]["mFRealAmount"]));
+            Assert.Equal("顺丰", Get<RichTextBox>(frm, "rtb_FReason").Text);
+            frm.Close();
+        }
+
+        [Fact]
+        public void MallBillStatusShipsAnOrderAndGivesItsNewListRow()
+        {
+            Office(@"insert into t_Mall_BillMaster(KInterID, FBillNo, FDate, FStockID, FConsignee, FAmount, FStateID) values (7011, 'MB7011', getdate(), 1, '王五', 20, 1)
+                insert into t_Mall_BillMaster(KInterID, FBillNo, FDate, FStockID, FConsignee, FAmount, FStateID) values (7012, 'MB7012', getdate(), 1, '赵六', 20, -4)");
+
+            // 订单列表“操作”列确认后所调，窗口把第二张表的行抄回列表
+            DataSet ds = RmoWebService.SetMallBillStatus(7011, 33, "approve");
+            Assert.Equal(7011, Convert.ToInt32(ds.Tables[0].Rows[0]["KInterID"]));
+            Assert.Equal("配送中", ds.Tables[1].Rows[0]["FState"]);
+            Assert.Equal("finish", ds.Tables[1].Rows[0]["FApplyCode"]);
+
+            // 同意取消：订单作废，不再在列表中
+            ds = RmoWebService.SetMallBillStatus(7012, 33, "cancel");
+            Assert.True(Convert.ToInt32(ds.Tables[0].Rows[0]["KInterID"]) > 0);
+            Assert.Equal(0, ds.Tables[1].Rows.Count);
+            // 已发货的单不能再发货
+            ds = RmoWebService.SetMallBillStatus(7011, 33, "approve");
+            Assert.Equal(0, Convert.ToInt32(ds.Tables[0].Rows[0]["KInterID"]));
+        }
+
+        [Fact]
+        public void StockTotalTimeFindsTheShopsStockAtTheHeadOfficeAndGivesTheChosenItem()
+        {
+            Office(@"insert into ProductK(FItemID, FNumber, prtm, prmc, UnitID, lb_ID) values (7201, 'P7201', '697201', '库存饼干', 1, 1)
+                insert into t_Stock(FStockID, FGoodsID, FOwnerID, FQty) values (1, 7201, 0, 12)
+                insert into t_Stock(FStockID, FGoodsID, FOwnerID, FQty) values (2, 7201, 0, 5)");
+
+            // 销售窗口 A_GetStockTotal 这样打开，确定后读 txtResult
+            frmStockTotalTime frm = new frmStockTotalTime();
+            frm.txtKey.Text = "库存饼干";
+            frm.Show();
+            Call(frm, "btnFiler_Click", null, EventArgs.Empty);
+            DataTable dt = (DataTable)Get<BindingSource>(frm, "binDetail").DataSource;
+            Assert.Equal(1, dt.Rows.Count);
+            Assert.Equal(12m, Convert.ToDecimal(dt.Rows[0]["FQty"]));
+            Assert.Equal("7201", frm.txtResult.Text);
+            Call(frm, "btnOK_Click", null, EventArgs.Empty);
+            Assert.Equal(DialogResult.OK, frm.DialogResult);
+        }
+
+        [Fact]
+        public void SundriesStoreKeepsAMembersGoodsAtTheHeadOfficeAndListsThem()
+        {
+            Local(@"insert into ProductUnit(FUnitID, UnitName) values (7301, '瓶')
+                insert into ProductK(FItemID, FNumber, prtm, prmc, UnitID, isuse) values (7301, 'P7301', '697301', '寄存红酒', 7301, 1)");
+            Office(@"insert into ProductK(FItemID, FNumber, prtm, prmc, UnitID, lb_ID) values (7301, 'P7301', '697301', '寄存红酒', 1, 1)
+                insert into VIP_UserInfo(VIP_InterID, CardNo, UserName, Telephone) values (7301, 'K7301', '钱七', '13900007301')");
+
+            frmSundriesStore frm = new frmSundriesStore();
+            frm.Show();
+            // 存入：输入商品编码与会员卡号（离开输入框时取资料），数量 2，保管费 5，保存
+            Get<TextBox>(frm, "txtFNumber").Text = "P7301";
+            Call(frm, "GetGoodsInfo", "P7301", 0);
+            // 会员由会员查询（GetVipInfo）填入：姓名，Tag 为会员内码
+            Get<TextBox>(frm, "txtFMember").Text = "K7301";
+            Get<TextBox>(frm, "txtFOwner").Text = "钱七";
+            Get<TextBox>(frm, "txtFOwner").Tag = "7301";
+            Get<NumericUpDown>(frm, "nudFQty").Value = 2;
+            Get<NumericUpDown>(frm, "nudFAmount").Value = 5;
+            Call(frm, "btn_Save_Click", null, EventArgs.Empty);
+
+            string sBillNo = Get<TextBox>(frm, "txtCardNo").Text;
+            Assert.NotEqual("", sBillNo);
+            Assert.Equal(2m, Convert.ToDecimal(OfficeValue("select FQty from t_Stock where FBillNo = '" + sBillNo + "' and FOwnerID = 7301 and FGoodsID = 7301")));
+
+            // 领取页按会员卡号列出寄存的物品
+            Get<TextBox>(frm, "txtSendKey").Text = "K7301";
+            Call(frm, "GetSundriesStore");
+            DataTable dt = (DataTable)frm.binDetail.DataSource;
+            Assert.Equal(1, dt.Rows.Count);
+            Assert.Equal(sBillNo, dt.Rows[0]["FBillNo"]);
+            Assert.Equal("个", dt.Rows[0]["FUnitName"]);
+            Assert.Equal("13900007301", dt.Rows[0]["FTelephone"]);
+            frm.Close();
+        }
+
+        [Fact]
+        public void PrintClassBillListsTheShiftsSalesByPayType()
+        {
+            Local(@"insert into B_ClassInfo(FItemID, FClassName) values (7401, '早班')
+                insert into Pr_PosClass(KInterID, ClassBillNo, mClassName, mClassItemID, BeginTime, CLczyID, FStockID, FBoxBeginAmount, FVIPSpareAmount)
+                values (7401, 'BC7401', '早班', 7401, getdate(), 1, 1, 100, 0)
+                insert into Pr_PosK(KInterID, PBillNo, PPOSTime, PAmount, PRealAmount, PDisAmount, PReduceAmount, mClassID) values (7401, 'PB7401', getdate(), 50, 45, 5, 0, 7401)
+                insert into Pr_PosK(KInterID, PBillNo, PPOSTime, PAmount, PRealAmount, PDisAmount, PReduceAmount, mClassID) values (7402, 'PB7402', getdate(), 30, 30, 0, 0, 7401)
+                insert into Pr_PosPay(MInterID, POS_PayID, POS_PayJe) values (7401, 1, 45)
+                insert into Pr_PosPay(MInterID, POS_PayID, POS_PayJe) values (7402, 1, 20)
+                insert into Pr_PosPay(MInterID, POS_PayID, POS_PayJe) values (7402, 2, 10)");
+            string sCash = (string)DataHelperLocal.GetValue("select mpayname from PayTypeInfo where mpayid = 1");
+
+            frmPrintClassBill frm = new frmPrintClassBill();
+            frm.Show();
+            frm.BindData("7401");
+            string[] lines = Get<DataTable>(frm, "dtList").Rows.Cast<DataRow>().Select(r => (string)r["mFName"]).ToArray();
+            Assert.Contains("单    号:BC7401", lines);
+            Assert.Contains("总 单 数:2", lines);
+            Assert.Contains("实收金额合计:75.00", lines);
+            Assert.Contains(sCash + "    65.00", lines);
+            Assert.Contains("合计总金额：175.00", lines);
+        }
+
+        [Fact]
+        public void PosBillReturnListsTodaysBillsAndReprintsTheChosenOne()
+        {
+            Local("insert into Pr_PosK(KInterID, PBillNo, PPOSTime, PAmount, PRealAmount, mClassID, DayReckon_bz) values (7501, 'PB7501', getdate(), 8, 8, 1, 0)");
+
+            frmPosBillReturn frm = new frmPosBillReturn();
+            frm.Show();
+            DataTable dt = Get<DataTable>(frm, "dtList");
+            Assert.Contains("PB7501", dt.Rows.Cast<DataRow>().Select(r => (string)r["PBillNo"]));
+            frm.txtSendKey.Text = "PB7501";
+            frm.DoOK();
+            Assert.False(frm.Visible);
+        }
+    }
+}
