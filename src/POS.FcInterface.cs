@@ -135,7 +135,7 @@ namespace POS
                         strMsg = RmoWebService.SetPosExecuteSQL(sqlDeleteHead);
                         if (strMsg == "")
                         {
-                            sqlDeleteHead = string.Format("select isnull(KInterID,0) from t_PosDeposit where FInterID={0} and FStockID={1}"
+                            sqlDeleteHead = string.Format("select isnull(KInterID,0) AS KInterID from t_PosDeposit where FInterID={0} and FStockID={1}"
                             , SysFunction.ConvertToInt(dr["KInterID"])
                             , SysFunction.ConvertToInt(dr["FStockID"])
                             );
@@ -311,7 +311,7 @@ namespace POS
                         strMsg = RmoWebService.SetPosExecuteSQL(sqlDeleteHead);
                         if (strMsg == "")
                         {
-                            sqlDeleteHead = string.Format("select isnull(KInterID,0) from t_PosDeposit where FInterID={0} and FStockID={1}"
+                            sqlDeleteHead = string.Format("select isnull(KInterID,0) AS KInterID from t_PosDeposit where FInterID={0} and FStockID={1}"
                             , SysFunction.ConvertToInt(dr["KInterID"])
                             , SysFunction.ConvertToInt(dr["FStockID"])
                             );

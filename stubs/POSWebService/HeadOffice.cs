@@ -478,13 +478,17 @@ namespace POSWebServiceStandIn
                     select 0 as FBillID, '门店没有上传的交款单' as FMassge", data);
         }
 
-        // 班次销售订单提交
+        // 班次销售订单提交：给班次编财务订单号 FBillcode（已编过的沿用）
         public byte[] SetPOSClassDataToAPI(byte[] data)
         {
             return Reply(@"if exists(select * from Pr_PosClass where KInterID = @FClassID and FStockID = @FStockID)
-                    select @FClassID as FBillID, 1 as FResulID, '' as FMassge
+                begin
+                    update Pr_PosClass set FBillcode = 'NCC' + right('00000000' + convert(varchar(10), @FClassID), 8)
+                    where KInterID = @FClassID and isnull(FBillcode, '') = ''
+                    select @FClassID as FBillID, 1 as FResulID, '' as FMassge, FBillcode from Pr_PosClass where KInterID = @FClassID
+                end
                 else
-                    select 0 as FBillID, 0 as FResulID, '班次单据未上传' as FMassge", data);
+                    select 0 as FBillID, 0 as FResulID, '班次单据未上传' as FMassge, '' as FBillcode", data);
         }
 
         #endregion

@@ -183,5 +183,48 @@ namespace POS.Tests
             frm.DoOK();
             Assert.False(frm.Visible);
         }
+
+        [Fact]
+        public void FinanceUploadSendsTheAccountsAndDepositsAndTheDepositIsSubmitted()
+        {
+            Local(@"insert into t_Fc_Interface(FItemID, FPayID, FDataType, FCode, FName, FVales, FExplanation) values (7601, 1, 2, 'XJ', '现金', '6222007601', '现金收入')
+                insert into t_PosClassAccount(KInterID, FPayID, FAmount, FCheckAmount) values (7601, 1, 100, 40)
+                insert into t_PosDeposit(KInterID, FBillNo, FStockID, FUserID, FDate, FAmount, K_UpBz) values (7601, 'JK7601', 1, 1, getdate(), 60, 0)
+                insert into t_PosDepositMaster(MEntryID, MInterID, FEntryNo, FPayID, FAmount, FRemark) values (7601, 7601, 1, 1, 60, '交现金')");
+
+            // 登录后在后台线程上每十分钟上传一次
+            Thread t = new Thread(FcInterfaces.upClassAndMoneyData) { IsBackground = true };
+            t.Start();
+            for (int i = 0; i < 300 && CommFunc.ConvertDBNullToInt32(DataHelperLocal.GetValue("select K_UpBz from t_PosDeposit where KInterID = 7601")) == 0 && t.IsAlive; i++)
+                Thread.Sleep(100);
+            t.Abort();
+
+            Assert.Equal(1, CommFunc.ConvertDBNullToInt32(DataHelperLocal.GetValue("select K_UpBz from t_PosDeposit where KInterID = 7601")));
+            Assert.Equal(60m, Convert.ToDecimal(OfficeValue("select FAmount from t_PosAccount where FStockID = 1 and FPayID = 1")));
+            Assert.Equal("6222007601", OfficeValue("select Fbfyhzh from t_PosAccount where FStockID = 1 and FPayID = 1"));
+            Assert.Equal("现金收入", OfficeValue(@"select b.FExplanation from t_PosDeposit a inner join t_PosDepositMaster b on b.FInterID = a.KInterID
+                where a.FInterID = 7601 and a.FStockID = 1 and a.FBillNo = 'JK7601'"));
+
+            // 财务接口为 NC 时交款单提交到财务
+            SysVar.financeID = 1;
+            string msg = "";
+            Assert.True(NccController.SetReceiveData(1, ref msg));
+            Assert.Equal("交款单提交成功。", msg);
+        }
+
+        [Fact]
+        public void NccShiftSubmissionChecksTheShiftAtTheHeadOffice()
+        {
+            Office("insert into Pr_PosClass(KInterID, FStockID, FUserID, FBillCount) values (7701, 1, 1, 0)");
+            Local("insert into Pr_PosClass(KInterID, ClassBillNo, FStockID, FHeaQ_InterID, FOffWorkFlag) values (7701, 'BC7701', 1, 7701, 0)");
+            SysVar.financeID = 1;
+
+            // 没有零售单的班次：只提交会员充值
+            Assert.True(NccController.SetClassOrderToAPI(7701));
+            // 有零售单时按班次编财务订单号
+            DataRow dr = RmoWebService.SetPOSClassDataToAPI(DataHelperLocal.GetDataSet("Select 1 as FUserID, 1 as FStockID, 7701 as FClassID, '' as FIdentify")).Tables[0].Rows[0];
+            Assert.Equal(1, Convert.ToInt32(dr["FResulID"]));
+            Assert.Equal("NCC00007701", dr["FBillcode"]);
+        }
     }
 }
