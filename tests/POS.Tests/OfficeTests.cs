@@ -226,5 +226,49 @@ namespace POS.Tests
             Assert.Equal(1, Convert.ToInt32(dr["FResulID"]));
             Assert.Equal("NCC00007701", dr["FBillcode"]);
         }
+
+        [Fact]
+        public void NccInterfaceSettingsAreSavedAtTheHeadOffice()
+        {
+            Local("insert into t_Fc_Interface(FItemID, FPayID, FDataType, FCode, FName, FVales, FExplanation, FChecked) values (7801, 78, 2, 'YK', '银行卡', '6222007801', '刷卡收入', 1)");
+
+            Assert.True(NccController.SaveInterfaceToSvr());
+            Assert.Equal("6222007801", OfficeValue("select FVales from t_NC_Interface where FStockID = 1 and FPayID = 78"));
+            Assert.Equal("刷卡收入", OfficeValue("select FExplanation from t_NC_Interface where FStockID = 1 and FPayID = 78"));
+
+            // 再存一次：已有的行按主键更新
+            Local("update t_Fc_Interface set FVales = '6222007802' where FItemID = 7801");
+            Assert.True(NccController.SaveInterfaceToSvr());
+            Assert.Equal(1, Convert.ToInt32(OfficeValue("select count(*) from t_NC_Interface where FStockID = 1 and FPayID = 78")));
+            Assert.Equal("6222007802", OfficeValue("select FVales from t_NC_Interface where FStockID = 1 and FPayID = 78"));
+        }
+
+        [Fact]
+        public void CustomerDisplayShowsTheSaleWindowsLinesAndTotal()
+        {
+            DataTable dt = new DataTable();
+            dt.Columns.Add("mFItemID", typeof(int));
+            dt.Columns.Add("mFName", typeof(string));
+            dt.Columns.Add("mFQty", typeof(decimal));
+            dt.Columns.Add("mFActualAmount", typeof(decimal));
+            dt.Rows.Add(1, "面包", 2m, 12.5m);
+            dt.Rows.Add(2, "牛奶", 1m, 8m);
+            // 参数设置里定下客显的位置与大小
+            Local("update Parameter_Pos set mFCstShow_Left = 0, mFCstShow_Top = 0, mFCstShow_Height = 600, mFCstShow_Width = 800, mFCstShow_Show = ''");
+            frmMainWin main = new frmMainWin();
+            main.binDetail = main.binDetail ?? new BindingSource();
+            main.binDetail.DataSource = dt;
+
+            // 参数 mFCstShow_Flag 打开时销售窗口这样打开客显
+            frmCustomerDisplay fCD = new frmCustomerDisplay();
+            fCD.Owner = main;
+            fCD.Show();
+            Application.DoEvents();
+            DataGridView grid = Get<DataGridView>(fCD, "gridPos");
+            Assert.Equal(2, grid.Rows.Count);
+            Assert.Equal("牛奶", grid.Rows[1].Cells["mFName"].Value);
+            Assert.Equal("20.50", Get<Label>(fCD, "lblDataSum").Text);
+            fCD.Close();
+        }
     }
 }
