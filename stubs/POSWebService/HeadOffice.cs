@@ -416,13 +416,16 @@ namespace POSWebServiceStandIn
         #region 商城订单
 
         // 订单状态：1 待发货，2 配送中，3 已完成，-1 退货申请，-4 取消申请，9 已作废
+        // 窗口按两个标志选操作：未审核（FCheckFlag）时审核发货，已审核未审批（FApproveFlag）时确认收货
         const string MallBillList = @"select m.KInterID, m.FBillNo, m.FDate, m.FConsignee, m.FTelephone, m.FAddress, m.FMessage,
-                m.FAmount as FRealAmount, '' as FShipping, 0 as FShippingAmt, m.FStateID, m.FApproveFlag,
-                m.FApproveFlag as FCheckFlag, @FDataType as FDataType,
+                m.FAmount as FRealAmount, '' as FShipping, 0 as FShippingAmt, m.FStateID,
+                m.FApproveFlag as FCheckFlag, cast(case when m.FStateID = 3 then 1 else 0 end as bit) as FApproveFlag, @FDataType as FDataType,
                 case m.FStateID when 1 then '待发货' when 2 then '配送中' when 3 then '已完成' when -1 then '退货申请'
                     when -4 then '取消申请' else '已作废' end as FState,
-                case when m.FStateID = 1 then '审核发货' when m.FStateID = 2 then '确认收货' when m.FStateID = -4 then '同意取消' else '' end as FApplyName,
-                case when m.FStateID = 1 then 'approve' when m.FStateID = 2 then 'finish' when m.FStateID = -4 then 'cancel' else '' end as FApplyCode,
+                case when m.FStateID = 1 then '审核发货' when m.FStateID = 2 then '确认收货' when m.FStateID = -4 then '同意取消'
+                    when m.FStateID = -1 then '同意退货' else '' end as FApplyName,
+                case when m.FStateID = 1 then 'approve' when m.FStateID = 2 then 'finish' when m.FStateID = -4 then 'cancel'
+                    when m.FStateID = -1 then 'return' else '' end as FApplyCode,
                 case when m.FStateID = -4 then '驳回取消' when m.FStateID = -1 then '驳回退货' else '' end as FRejectName,
                 case when m.FStateID = -4 or m.FStateID = -1 then 'reject' else '' end as FRejectCode,
                 case when m.FStateID = 1 then '审核发货' else '' end as FOpName
@@ -448,7 +451,7 @@ namespace POSWebServiceStandIn
                 select @mState = FStateID from t_Mall_BillMaster where KInterID = @KInterID and FStockID = @FStockID
                 set @mNew = case when @FStatus = 'approve' and @mState = 1 then 2 when @FStatus = 'finish' and @mState = 2 then 3
                     when @FStatus = 'cancel' and @mState = -4 then 9 when @FStatus = 'reject' and @mState = -4 then 1
-                    when @FStatus = 'reject' and @mState = -1 then 3 end
+                    when @FStatus = 'reject' and @mState = -1 then 3 when @FStatus = 'return' and @mState = -1 then 9 end
                 if @mNew is null
                 begin
                     select 0 as KInterID, '订单状态不允许此操作' as FMessage

@@ -322,8 +322,8 @@ CREATE TABLE t_NC_Interface (
     FExplanation nvarchar(200) NULL,
     FAmount decimal(18, 2) NOT NULL DEFAULT 0,
     FRemark nvarchar(200) NULL,
-    FChecked bit NOT NULL DEFAULT 0,
-    FIsDetail bit NOT NULL DEFAULT 0,
+    FChecked bit NULL DEFAULT 0,
+    FIsDetail bit NULL DEFAULT 0,
     PRIMARY KEY (FStockID, FPayID)
 )
 GO

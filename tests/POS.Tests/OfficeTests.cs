@@ -75,11 +75,15 @@ namespace POS.Tests
             Office(@"insert into t_Mall_BillMaster(KInterID, FBillNo, FDate, FStockID, FConsignee, FAmount, FStateID) values (7011, 'MB7011', getdate(), 1, '王五', 20, 1)
                 insert into t_Mall_BillMaster(KInterID, FBillNo, FDate, FStockID, FConsignee, FAmount, FStateID) values (7012, 'MB7012', getdate(), 1, '赵六', 20, -4)");
 
-            // 订单列表“操作”列确认后所调，窗口把第二张表的行抄回列表
+            // 订单列表“操作”列确认后所调（未审核：审核发货；已审核未审批：确认收货），窗口把第二张表的行抄回列表
             DataSet ds = RmoWebService.SetMallBillStatus(7011, 33, "approve");
             Assert.Equal(7011, Convert.ToInt32(ds.Tables[0].Rows[0]["KInterID"]));
-            Assert.Equal("配送中", ds.Tables[1].Rows[0]["FState"]);
-            Assert.Equal("finish", ds.Tables[1].Rows[0]["FApplyCode"]);
+            DataRow dr = ds.Tables[1].Rows[0];
+            Assert.Equal("配送中", dr["FState"]);
+            Assert.True(CommFunc.ConvertDBNullToBool(dr["FCheckFlag"]) && !CommFunc.ConvertDBNullToBool(dr["FApproveFlag"]));
+            dr = RmoWebService.SetMallBillStatus(7011, 33, (string)dr["FApplyCode"]).Tables[1].Rows[0];
+            Assert.Equal("已完成", dr["FState"]);
+            Assert.True(CommFunc.ConvertDBNullToBool(dr["FApproveFlag"]));
 
             // 同意取消：订单作废，不再在列表中
             ds = RmoWebService.SetMallBillStatus(7012, 33, "cancel");
