@@ -1284,7 +1284,7 @@ namespace POS
         public string GetNewBillCount()
         {
             string hNewBillTxt = "";
-            string strSql = @"SELECT Count(KInterID) as FNewBill FROM t_Mall_BillMaster where FStateID = -1 Or FStateID = 1 and isnull(FApproveFlag,0) = 0 and FStockID = {0}";
+            string strSql = @"SELECT Count(KInterID) as FNewBill FROM t_Mall_BillMaster where (FStateID = -1 Or FStateID = 1 and isnull(FApproveFlag,0) = 0) and FStockID = {0}";
             strSql = string.Format(strSql, SysVar.iStockID);
 
             DataTable dts_newBill = RmoWebService.GetPosDataTableBySql(strSql);

@@ -274,5 +274,22 @@ namespace POS.Tests
             Assert.Equal("20.50", Get<Label>(fCD, "lblDataSum").Text);
             fCD.Close();
         }
+
+        [Fact]
+        public void AfterTheMallWindowTheSaleWindowCountsTheShopsNewOrders()
+        {
+            SysVar.iStockID = 7;
+            SysVar.iFMallPrinFlag = false;
+            Office(@"insert into t_Mall_Payment(FItemID, FName) values (79, '微信')
+                insert into t_Mall_BillMaster(KInterID, FBillNo, FDate, FStockID, FAmount, FStateID) values (7901, 'MB7901', getdate(), 7, 10, 1)
+                insert into t_Mall_BillPayment(MInterID, FPayID, FAmount) values (7901, 79, 10)
+                insert into t_Mall_BillMaster(KInterID, FBillNo, FDate, FStockID, FAmount, FStateID) values (7902, 'MB7902', getdate(), 7, 10, -1)
+                insert into t_Mall_BillMaster(KInterID, FBillNo, FDate, FStockID, FAmount, FStateID) values (7903, 'MB7903', getdate(), 8, 10, -1)");
+            Local("update Parameter set mFMallBillID = 0");
+
+            // 商城订单窗口关闭后销售窗口这样取新订单数，并记下已提示的已付款新订单
+            Assert.Equal("最新订单(2)", new SysFunction().GetNewBillCount());
+            Assert.Equal(7901, CommFunc.ConvertDBNullToInt32(DataHelperLocal.GetValue("select mFMallBillID from Parameter")));
+        }
     }
 }
