@@ -372,14 +372,14 @@ namespace POSWebServiceStandIn
             return UnZipClass.ConvertDataSetToZipBuffer(Query(sql, ps));
         }
 
-        // 门店库存查询，按分类与关键字，分页，首行带总行数 FRowCount
+        // 门店库存查询，按分类（含下级分类）与关键字，分页，首行带总行数 FRowCount
         public byte[] GetStockTotalTime(byte[] data)
         {
             SqlParam[] ps = Params(UnZipClass.ConvertZipBufferToDataSet(data));
             DataSet ds = Query(@"select p.FItemID, p.FNumber, p.prmc, p.prtm, p.ggxh, u.UnitName, l.lb_zdm, l.lb_mc,
                     isnull((select sum(FQty) from t_Stock s where s.FGoodsID = p.FItemID and s.FStockID = @FStockID and s.FOwnerID = 0), 0) as FQty
                 from ProductK p left join ProductUnit u on p.UnitID = u.FUnitID left join ProductLb l on p.lb_ID = l.lb_ID
-                where (@FClassID = 0 or p.lb_ID = @FClassID)
+                where (@FClassID = 0 or p.lb_ID in (select FItemID from f_GetGoodsClass(@FClassID)))
                 and (@FName = '' or p.FNumber like '%' + @FName + '%' or p.prmc like '%' + @FName + '%' or p.prtm like '%' + @FName + '%')
                 order by p.FNumber", ps);
             Page(ds.Tables[0], Convert.ToInt32(Value(ps, "FPageSize")), Convert.ToInt32(Value(ps, "FPageIndex")));

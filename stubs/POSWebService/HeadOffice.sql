@@ -166,7 +166,8 @@ GO
 CREATE TABLE ProductLb (
     lb_ID int NOT NULL PRIMARY KEY,
     lb_zdm varchar(50) NULL,
-    lb_mc nvarchar(50) NULL
+    lb_mc nvarchar(50) NULL,
+    lb_fl int NOT NULL DEFAULT 0
 )
 GO
 CREATE TABLE ProductK (
@@ -456,6 +457,24 @@ BEGIN
         UPDATE t_Mall_BillMaster SET FCancelFlag = 1, FStateID = 9 WHERE KInterID = @KInterID
         SELECT KInterID, FBillNo, '' AS FMessage FROM t_Mall_BillMaster WHERE KInterID = @mNewID
     END
+END
+GO
+-- 商品分类及其全部下级分类（门店库存查询按所选分类查）
+CREATE FUNCTION f_GetGoodsClass (@FItemID int)
+RETURNS @tClass TABLE (FItemID int, FLevel int)
+AS
+BEGIN
+    DECLARE @mLevel int
+    SET @mLevel = 0
+    INSERT INTO @tClass(FItemID, FLevel) VALUES(@FItemID, 0)
+    WHILE EXISTS(SELECT * FROM @tClass WHERE FLevel = @mLevel)
+    BEGIN
+        INSERT INTO @tClass(FItemID, FLevel)
+        SELECT a.lb_ID, @mLevel + 1 FROM ProductLb AS a INNER JOIN @tClass AS b ON a.lb_fl = b.FItemID
+        WHERE b.FLevel = @mLevel AND a.lb_ID NOT IN (SELECT FItemID FROM @tClass)
+        SET @mLevel = @mLevel + 1
+    END
+    RETURN
 END
 GO
 -- 会员寄存的商品：每次寄存一行（寄存流水号 FBillNo），按卡号、电话、姓名或流水号查

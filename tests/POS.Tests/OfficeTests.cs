@@ -99,7 +99,12 @@ namespace POS.Tests
         {
             Office(@"insert into ProductK(FItemID, FNumber, prtm, prmc, UnitID, lb_ID) values (7201, 'P7201', '697201', '库存饼干', 1, 1)
                 insert into t_Stock(FStockID, FGoodsID, FOwnerID, FQty) values (1, 7201, 0, 12)
-                insert into t_Stock(FStockID, FGoodsID, FOwnerID, FQty) values (2, 7201, 0, 5)");
+                insert into t_Stock(FStockID, FGoodsID, FOwnerID, FQty) values (2, 7201, 0, 5)
+                insert into ProductLb(lb_ID, lb_zdm, lb_mc, lb_fl) values (7200, '72', '零食', 0)
+                insert into ProductLb(lb_ID, lb_zdm, lb_mc, lb_fl) values (7202, '7202', '饼干', 7200)
+                update ProductK set lb_ID = 7202 where FItemID = 7201");
+            Local(@"insert into ProductLb(LB_ID, lb_zdm, lb_mc, lb_fl) values (7200, '72', '零食', 0)
+                insert into ProductLb(LB_ID, lb_zdm, lb_mc, lb_fl) values (7202, '7202', '饼干', 7200)");
 
             // 销售窗口 A_GetStockTotal 这样打开，确定后读 txtResult
             frmStockTotalTime frm = new frmStockTotalTime();
@@ -112,6 +117,16 @@ namespace POS.Tests
             Assert.Equal("7201", frm.txtResult.Text);
             Call(frm, "btnOK_Click", null, EventArgs.Empty);
             Assert.Equal(DialogResult.OK, frm.DialogResult);
+
+            // 在分类树上选上级分类：查得其下级分类的商品
+            frm.txtKey.Text = "";
+            TreeView tree = Get<TreeView>(frm, "treeView1");
+            TreeNode node = tree.Nodes.Cast<TreeNode>().First(n => (string)n.Tag == "7200");
+            tree.SelectedNode = node;
+            Call(frm, "treeView1_AfterSelect", tree, new TreeViewEventArgs(node));
+            Call(frm, "btnFiler_Click", null, EventArgs.Empty);
+            dt = (DataTable)Get<BindingSource>(frm, "binDetail").DataSource;
+            Assert.Equal(new[] { 7201 }, dt.Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["FItemID"])).ToArray());
         }
 
         [Fact]
