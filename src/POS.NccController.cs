@@ -290,7 +290,7 @@ namespace POS
                     continue;
                 //找到商品
                 sNumber = CommFunc.ConvertDBNullToString (ht["FGoodsNumber"]);
-                rDr = dtSlaver.Select ("mFUnitXS = 1 and mFNumber = " +  sNumber);
+                rDr = dtSlaver.Select ("mFUnitXS = 1 and mFNumber = '" +  sNumber.Replace("'", "''") + "'");
                 if (rDr.Length > 0)
                 {
                     bSel = true;

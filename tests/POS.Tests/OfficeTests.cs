@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Data;
 using System.Linq;
 using System.Reflection;
@@ -305,6 +306,36 @@ namespace POS.Tests
             // 商城订单窗口关闭后销售窗口这样取新订单数，并记下已提示的已付款新订单
             Assert.Equal("最新订单(2)", new SysFunction().GetNewBillCount());
             Assert.Equal(7901, CommFunc.ConvertDBNullToInt32(DataHelperLocal.GetValue("select mFMallBillID from Parameter")));
+        }
+
+        [Fact]
+        public void NccGoodsCouponMakesOneUnitOfTheItemFree()
+        {
+            DataTable dt = new DataTable();
+            dt.Columns.Add("mFNumber", typeof(string));
+            foreach (string c in new[] { "mEntryNO", "mFPOSType", "mFDataType", "mFPromType", "mFDis_Count" })
+                dt.Columns.Add(c, typeof(int));
+            foreach (string c in new[] { "mFUnitXS", "mFQty", "mFPrice", "mFActualPrice", "mFActualAmount", "mFAmount", "mFDiscount", "mFDiscount2",
+                "mFDisAmount", "mFReduceAmount", "mFPriceFor", "mFAmountFor", "mFDiscountFor" })
+                dt.Columns.Add(c, typeof(decimal));
+            dt.Rows.Add("10001", 1, 0, 0, 0, 0, 1m, 1m, 5m, 5m, 5m, 5m, 100m, 100m, 0m, 0m, 0m, 0m, 0m);
+            dt.Rows.Add("P002", 2, 0, 0, 0, 0, 1m, 3m, 4m, 4m, 12m, 12m, 100m, 100m, 0m, 0m, 0m, 0m, 0m);
+            ArrayList coupons = new ArrayList {
+                new Hashtable { { "FType", 6 }, { "FGoodsNumber", "10001" } },
+                new Hashtable { { "FType", 6 }, { "FGoodsNumber", "P002" } },
+                new Hashtable { { "FType", 1 }, { "FGoodsNumber", "P002" } } };
+
+            Assert.True(NccController.SetCouponToPOS_Ncc(coupons, dt));
+            // 一件的商品整行免单
+            Assert.Equal(0m, dt.Rows[0]["mFActualAmount"]);
+            Assert.Equal(5m, dt.Rows[0]["mFDisAmount"]);
+            // 多件的商品拆出一件免单
+            Assert.Equal(3, dt.Rows.Count);
+            Assert.Equal(2m, dt.Rows[1]["mFQty"]);
+            Assert.Equal("P002", dt.Rows[2]["mFNumber"]);
+            Assert.Equal(1m, dt.Rows[2]["mFQty"]);
+            Assert.Equal(0m, dt.Rows[2]["mFActualAmount"]);
+            Assert.Equal(4m, dt.Rows[2]["mFAmount"]);
         }
     }
 }
