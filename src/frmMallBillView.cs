@@ -84,6 +84,8 @@ namespace POS
 
             System.Data.DataTable dt = RmoWebService.GetMallBillList(ds);
             binDetail.DataSource = dt;
+            gridList.DataSource = null;             //表格重新绑定，新查询的列才按 DataPropertyName 显示
+            gridList.DataSource = binDetail;
 
         }
 

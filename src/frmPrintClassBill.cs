@@ -32,6 +32,8 @@ namespace POS
             ORDER BY KInterID DESC";
             dtClass = DataHelperLocal.GetDataTable(strSql);
             binClass.DataSource = dtClass;
+            gridList.DataSource = null;             //表格重新绑定，新查询的列才按 DataPropertyName 显示
+            gridList.DataSource = binClass;
         }
 
         public void BindData(string sClassID)

@@ -126,6 +126,8 @@ namespace POS
             string strSql = string.Format("Exec pr_Pos_GetSundriesStore {0},'{1}'", SysVar.iStockID, this.txtSendKey.Text.Replace("'", "''"));
             DataTable dt = RmoWebService.GetPosDataTableBySql(strSql);
             this.binDetail.DataSource = dt;
+            this.gridPos.DataSource = null;         //表格重新绑定，新查询的列才按 DataPropertyName 显示
+            this.gridPos.DataSource = this.binDetail;
         }
 
         public override void DoOK()

@@ -188,6 +188,7 @@ namespace POS.Tests
             Assert.Contains("实收金额合计:75.00", lines);
             Assert.Contains(sCash + "    65.00", lines);
             Assert.Contains("合计总金额：175.00", lines);
+            frm.Close();
         }
 
         [Fact]
@@ -199,8 +200,12 @@ namespace POS.Tests
             frm.Show();
             DataTable dt = Get<DataTable>(frm, "dtList");
             Assert.Contains("PB7501", dt.Rows.Cast<DataRow>().Select(r => (string)r["PBillNo"]));
-            frm.txtSendKey.Text = "PB7501";
-            frm.DoOK();
+            // 在列表上选中该单，按 Enter 重打
+            DataGridView grid = Get<DataGridView>(frm, "gridList");
+            int i = dt.Rows.IndexOf(dt.Select("PBillNo = 'PB7501'")[0]);
+            grid.CurrentCell = grid.Rows[i].Cells[0];
+            Assert.Equal("PB7501", frm.txtSendKey.Text);
+            Call(frm, "frmPrintBill_KeyDown", frm, new KeyEventArgs(Keys.Enter));
             Assert.False(frm.Visible);
         }
 
