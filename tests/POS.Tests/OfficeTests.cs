@@ -12,7 +12,7 @@ namespace POS.Tests
 {
     // 与总部往来的窗口：商城订单、总部库存、寄存、班次报表、重打小票、财务接口
     [Collection("HeadOffice")]
-    public class OfficeTests
+    public class OfficeTests : IDisposable
     {
         static bool upgraded;
 
@@ -28,6 +28,14 @@ namespace POS.Tests
             SysVar.iStockID = 1;
             SysVar.sFIdentify = "";
             SysVar.mVIP_LinkType = 0;
+            SysVar.financeID = 0;
+        }
+
+        // 财务接口与门店是全局的会话状态：测试后还原，别的测试不走财务接口
+        public void Dispose()
+        {
+            SysVar.financeID = 0;
+            SysVar.iStockID = 1;
         }
 
         static void Local(string sql) { Assert.Equal("", DataHelperLocal.ExecuteSQL(sql)); }
