@@ -223,7 +223,9 @@ namespace POS.Tests
             Local(@"insert into t_Fc_Interface(FItemID, FPayID, FDataType, FCode, FName, FVales, FExplanation) values (7601, 1, 2, 'XJ', '现金', '6222007601', '现金收入')
                 insert into t_PosClassAccount(KInterID, FPayID, FAmount, FCheckAmount) values (7601, 1, 100, 40)
                 insert into t_PosDeposit(KInterID, FBillNo, FStockID, FUserID, FDate, FAmount, K_UpBz) values (7601, 'JK7601', 1, 1, getdate(), 60, 0)
-                insert into t_PosDepositMaster(MEntryID, MInterID, FEntryNo, FPayID, FAmount, FRemark) values (7601, 7601, 1, 1, 60, '交现金')");
+                insert into t_PosDepositMaster(MEntryID, MInterID, FEntryNo, FPayID, FAmount, FRemark) values (7601, 7601, 1, 1, 60, '交现金')
+                insert into Pr_PosClass(KInterID, ClassBillNo, FStockID, FHeaQ_InterID, FBillcode, FCheckAmount, FCheckNumber) values (7602, 'BC7602', 1, 7602, 'NCC00007602', 60, 'CK7602')");
+            Office("insert into Pr_PosClass(KInterID, FStockID) values (7602, 1)");
 
             // 登录后在后台线程上每十分钟上传一次
             Thread t = new Thread(FcInterfaces.upClassAndMoneyData) { IsBackground = true };
@@ -233,6 +235,9 @@ namespace POS.Tests
             t.Abort();
 
             Assert.Equal(1, CommFunc.ConvertDBNullToInt32(DataHelperLocal.GetValue("select K_UpBz from t_PosDeposit where KInterID = 7601")));
+            // 已对账的班次：对账结果送到总部，本机记下已送
+            Assert.Equal("CK7602", OfficeValue("select FCheckNumber from Pr_PosClass where KInterID = 7602"));
+            Assert.Equal(1, CommFunc.ConvertDBNullToInt32(DataHelperLocal.GetValue("select FStepsFlag08 from Pr_PosClass where KInterID = 7602")));
             Assert.Equal(60m, Convert.ToDecimal(OfficeValue("select FAmount from t_PosAccount where FStockID = 1 and FPayID = 1")));
             Assert.Equal("6222007601", OfficeValue("select Fbfyhzh from t_PosAccount where FStockID = 1 and FPayID = 1"));
             Assert.Equal("现金收入", OfficeValue(@"select b.FExplanation from t_PosDeposit a inner join t_PosDepositMaster b on b.FInterID = a.KInterID
