@@ -218,6 +218,7 @@ namespace POS
         {
             cboState.SelectedIndex = 0;
             dt1.Value = DateTime.Now.AddDays(-6);
+            BindDataList(0);                        //按设好的时间段与状态重新列出
 
             if (SysVar.mVIP_LinkType == 4)
             {

@@ -431,14 +431,14 @@ namespace POSWebServiceStandIn
                 case when m.FStateID = 1 then '审核发货' else '' end as FOpName
             from t_Mall_BillMaster m ";
 
-        // 状态类型 FStateType 同窗口的状态框；窗口刚建时状态框尚未选定（-1），同“全部待处理”
+        // 状态类型 FStateType 同窗口的状态框
         public byte[] GetMallBillList(byte[] data)
         {
             return Reply(MallBillList + @"where m.FStockID = @FStockID
                 and m.FDate >= @FDate1 and m.FDate < dateadd(day, 1, convert(datetime, @FDate2))
                 and (@FConsignee = '' or m.FConsignee like '%' + @FConsignee + '%' or m.FTelephone = @FConsignee)
                 and (@FBillNo = '' or m.FBillNo = @FBillNo)
-                and (@FStateType = 6 or (@FStateType <= 0 and m.FStateID in (1, -1, -4)) or (@FStateType = 1 and m.FStateID = 1)
+                and (@FStateType = 6 or (@FStateType = 0 and m.FStateID in (1, -1, -4)) or (@FStateType = 1 and m.FStateID = 1)
                     or (@FStateType = 2 and m.FStateID = 2) or (@FStateType = 3 and m.FStateID = 3)
                     or (@FStateType = 4 and m.FStateID = -1) or (@FStateType = 5 and m.FStateID = -4))
                 order by m.KInterID desc", data);

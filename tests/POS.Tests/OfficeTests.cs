@@ -57,19 +57,19 @@ namespace POS.Tests
         {
             Office(@"insert into ProductK(FItemID, FNumber, prtm, prmc, UnitID, lb_ID) values (7001, 'P7001', '697001', '面包', 1, 1)
                 insert into t_Mall_BillMaster(KInterID, FBillNo, FDate, FStockID, FConsignee, FTelephone, FAddress, FMessage, FAmount, FStateID)
-                values (7001, 'MB7001', getdate(), 1, '张三', '13900007001', '一路1号', '放门口', 30, 1)
+                values (7001, 'MB7001', dateadd(day, -3, getdate()), 1, '张三', '13900007001', '一路1号', '放门口', 30, 1)
                 insert into t_Mall_BillMaster(KInterID, FBillNo, FDate, FStockID, FConsignee, FAmount, FStateID) values (7002, 'MB7002', getdate(), 2, '李四', 10, 1)
                 insert into t_Mall_BillDetail(MEntryID, MInterID, mFItemID, mFQty, mFActualPrice, mFRealAmount) values (1, 7001, 7001, 3, 10, 30)
                 insert into t_Mall_BillMailing(MInterID, FReason) values (7001, '顺丰')");
 
-            // 销售窗口的“线上订单”按钮这样打开；窗口打开即列出本店今天待处理的订单
+            // 销售窗口的“线上订单”按钮这样打开；窗口打开即列出本店近 7 天待处理的订单
             frmMallBillView frm = new frmMallBillView();
+            frm.Show();
             DataTable dt = (DataTable)frm.binDetail.DataSource;
             Assert.Equal(new[] { "MB7001" }, dt.Rows.Cast<DataRow>().Select(r => (string)r["FBillNo"]).ToArray());
             Assert.Equal("审核发货", dt.Rows[0]["FApplyName"]);
 
             // 双击订单：订单详情页列出商品
-            frm.Show();
             Call(frm, "gridList_CellDoubleClick", null, new DataGridViewCellEventArgs(6, 0));
             DataTable dtPos = (DataTable)Get<DataGridView>(frm, "gridPos").DataSource;
             Assert.Equal("面包", dtPos.Rows[0]["prmc"]);
