@@ -181,7 +181,7 @@ CREATE TABLE ProductK (
     FSalePrice decimal(18, 4) NOT NULL DEFAULT 0
 )
 GO
--- 门店库存（商品寄存也记在此：FOwnerID 会员）
+-- 门店库存（商品寄存也记在此：FOwnerID 会员，每次寄存一行，FBillNo 寄存流水号，FDate 存入日期）
 CREATE TABLE t_Stock (
     FItemID int IDENTITY(1, 1) NOT NULL PRIMARY KEY,
     FStockID int NOT NULL,
@@ -191,7 +191,8 @@ CREATE TABLE t_Stock (
     FAmount decimal(18, 2) NOT NULL DEFAULT 0,
     FUserID int NULL,
     FModifyDate datetime NULL,
-    FBillNo varchar(50) NULL
+    FBillNo varchar(50) NULL,
+    FDate datetime NULL
 )
 GO
 CREATE TABLE t_Mall_BillMaster (
@@ -484,7 +485,7 @@ CREATE PROCEDURE pr_Pos_GetSundriesStore
 AS
 BEGIN
     SELECT s.FItemID, s.FBillNo, s.FGoodsID, p.FNumber, p.prmc AS FName, u.UnitName AS FUnitName, s.FOwnerID, v.CardNo,
-        v.UserName AS FOwner, v.Telephone AS FTelephone, s.FQty, s.FAmount, s.FModifyDate AS FDate
+        v.UserName AS FOwner, v.Telephone AS FTelephone, s.FQty, s.FAmount, s.FDate
     FROM t_Stock s INNER JOIN ProductK p ON s.FGoodsID = p.FItemID LEFT JOIN ProductUnit u ON p.UnitID = u.FUnitID
         INNER JOIN VIP_UserInfo v ON s.FOwnerID = v.VIP_InterID
     WHERE s.FStockID = @FStockID AND s.FOwnerID > 0 AND s.FQty > 0
@@ -504,7 +505,7 @@ BEGIN
     ELSE
         SET @FQty = NULL
     SELECT s.FItemID, s.FBillNo, s.FGoodsID, p.FNumber, p.prmc AS FName, u.UnitName AS FUnitName, s.FOwnerID, v.CardNo,
-        v.UserName AS FOwner, v.Telephone AS FTelephone, s.FQty, s.FAmount, s.FModifyDate AS FDate, @FQty AS FSendQty
+        v.UserName AS FOwner, v.Telephone AS FTelephone, s.FQty, s.FAmount, s.FDate, @FQty AS FSendQty
     FROM t_Stock s INNER JOIN ProductK p ON s.FGoodsID = p.FItemID LEFT JOIN ProductUnit u ON p.UnitID = u.FUnitID
         INNER JOIN VIP_UserInfo v ON s.FOwnerID = v.VIP_InterID
     WHERE s.FItemID = @FItemID AND @FQty IS NOT NULL
@@ -525,12 +526,12 @@ BEGIN
     IF @FQty > 0 AND EXISTS(SELECT * FROM ProductK WHERE FItemID = @FGoodsID) AND EXISTS(SELECT * FROM VIP_UserInfo WHERE VIP_InterID = @FOwnerID)
     BEGIN
         EXEC pr_GetBillNumber 'JC', 't_Stock', 'FBillNo', @mBillNo OUTPUT
-        INSERT INTO t_Stock(FStockID, FGoodsID, FOwnerID, FQty, FAmount, FUserID, FModifyDate, FBillNo)
-        VALUES(@FStockID, @FGoodsID, @FOwnerID, @FQty, @FAmount, @FUserID, GETDATE(), @mBillNo)
+        INSERT INTO t_Stock(FStockID, FGoodsID, FOwnerID, FQty, FAmount, FUserID, FModifyDate, FBillNo, FDate)
+        VALUES(@FStockID, @FGoodsID, @FOwnerID, @FQty, @FAmount, @FUserID, GETDATE(), @mBillNo, GETDATE())
         SET @mID = SCOPE_IDENTITY()
     END
     SELECT s.FItemID, s.FBillNo, s.FGoodsID, p.FNumber, p.prmc AS FName, u.UnitName AS FUnitName, s.FOwnerID, v.CardNo,
-        v.UserName AS FOwner, v.Telephone AS FTelephone, s.FQty, s.FAmount, s.FModifyDate AS FDate
+        v.UserName AS FOwner, v.Telephone AS FTelephone, s.FQty, s.FAmount, s.FDate
     FROM t_Stock s INNER JOIN ProductK p ON s.FGoodsID = p.FItemID LEFT JOIN ProductUnit u ON p.UnitID = u.FUnitID
         INNER JOIN VIP_UserInfo v ON s.FOwnerID = v.VIP_InterID
     WHERE s.FItemID = @mID

@@ -171,6 +171,7 @@ namespace POS.Tests
             Assert.Equal(sBillNo, dt.Rows[0]["FBillNo"]);
             Assert.Equal("个", dt.Rows[0]["FUnitName"]);
             Assert.Equal("13900007301", dt.Rows[0]["FTelephone"]);
+            Assert.Equal(DateTime.Today, Convert.ToDateTime(dt.Rows[0]["FDate"]).Date);
             frm.Close();
         }
 
