@@ -173,6 +173,14 @@ namespace POS.Tests
             Assert.Equal("13900007301", dt.Rows[0]["FTelephone"]);
             Assert.Equal(DateTime.Today, Convert.ToDateTime(dt.Rows[0]["FDate"]).Date);
             frm.Close();
+
+            // 领取（确认框之后 btnSpareJe_Click 所发）：减去结余，返回领取单所印的行；超过结余不领
+            string sSend = "exec pr_Pos_SendSundriesStore {0},{1},{2},{3}";
+            DataTable dtOut = RmoWebService.GetPosDataTableBySql(string.Format(sSend, 1, dt.Rows[0]["FItemID"], 1.5m, 1));
+            Assert.Equal(1.5m, Convert.ToDecimal(dtOut.Rows[0]["FSendQty"]));
+            Assert.Equal(0.5m, Convert.ToDecimal(dtOut.Rows[0]["FQty"]));
+            Assert.Equal(sBillNo, dtOut.Rows[0]["FBillNo"]);
+            Assert.Equal(0, RmoWebService.GetPosDataTableBySql(string.Format(sSend, 1, dt.Rows[0]["FItemID"], 1m, 1)).Rows.Count);
         }
 
         [Fact]
