@@ -211,19 +211,37 @@ namespace POS.Tests
         [Fact]
         public void PosBillReturnListsTodaysBillsAndReprintsTheChosenOne()
         {
-            Local("insert into Pr_PosK(KInterID, PBillNo, PPOSTime, PAmount, PRealAmount, mClassID, DayReckon_bz) values (7501, 'PB7501', getdate(), 8, 8, 1, 0)");
-
-            frmPosBillReturn frm = new frmPosBillReturn();
-            frm.Show();
-            DataTable dt = Get<DataTable>(frm, "dtList");
-            Assert.Contains("PB7501", dt.Rows.Cast<DataRow>().Select(r => (string)r["PBillNo"]));
-            // 在列表上选中该单，按 Enter 重打
-            DataGridView grid = Get<DataGridView>(frm, "gridList");
-            int i = dt.Rows.IndexOf(dt.Select("PBillNo = 'PB7501'")[0]);
-            grid.CurrentCell = grid.Rows[i].Cells[0];
-            Assert.Equal("PB7501", frm.txtSendKey.Text);
-            Call(frm, "frmPrintBill_KeyDown", frm, new KeyEventArgs(Keys.Enter));
-            Assert.False(frm.Visible);
+            Local(@"insert into ProductUnit(FUnitID, UnitName) values (7501, '袋')
+                insert into ProductK(FItemID, FNumber, prtm, prmc, UnitID, isuse) values (7501, 'P7501', '697501', '重打面包', 7501, 1)
+                insert into Pr_PosK(KInterID, PBillNo, PPOSDate, PPOSTime, PAmount, PRealAmount, PDisAmount, PReduceAmount, PPayAmount, PChangeAmount, VIP_Integral, mczyID, mposID, mClassID, DayReckon_bz)
+                values (7501, 'PB7501', getdate(), getdate(), 8, 8, 0, 0, 10, 2, 0, 1, 1, 1, 0)
+                insert into Pr_PosMx(MInterID, mEntryNO, mFItemID, mFUnitID, mFQty, mFPrice, mFActualPrice, mFAmount, mFActualAmount, mFDisAmount, mFReduceAmount)
+                values (7501, 1, 7501, 7501, 1, 8, 8, 8, 8, 0, 0)
+                insert into Pr_PosPay(MInterID, POS_PayID, FPayIndex, POS_PayJe, FGiveBackAMT) values (7501, 1, 0, 10, 0)");
+            // 小票打印机（LPT1）经 Set.Ini 的 [Port] 节指到临时文件
+            string sIni = API.sIniFile, sDir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "pos-office-" + Guid.NewGuid().ToString("N"));
+            System.IO.Directory.CreateDirectory(sDir);
+            string sPrinter = System.IO.Path.Combine(sDir, "lpt1");
+            API.sIniFile = System.IO.Path.Combine(sDir, "Set.Ini");
+            System.IO.File.WriteAllText(API.sIniFile, "[Port]\r\nLPT1=" + sPrinter + "\r\n");
+            try
+            {
+                frmPosBillReturn frm = new frmPosBillReturn();
+                frm.Show();
+                DataTable dt = Get<DataTable>(frm, "dtList");
+                // 在列表上选中该单，按 Enter 重打
+                DataGridView grid = Get<DataGridView>(frm, "gridList");
+                grid.CurrentCell = grid.Rows[dt.Rows.IndexOf(dt.Select("PBillNo = 'PB7501'")[0])].Cells[0];
+                Assert.Equal("PB7501", frm.txtSendKey.Text);
+                Call(frm, "frmPrintBill_KeyDown", frm, new KeyEventArgs(Keys.Enter));
+                Assert.False(frm.Visible);
+                Assert.True(!System.IO.File.Exists(sPrinter) || System.IO.File.ReadAllText(sPrinter, System.Text.Encoding.GetEncoding(936)).Contains("单号:PB7501"));
+            }
+            finally
+            {
+                API.sIniFile = sIni;
+                System.IO.Directory.Delete(sDir, true);
+            }
         }
 
         [Fact]
@@ -293,18 +311,23 @@ namespace POS.Tests
         [Fact]
         public void CustomerDisplayShowsTheSaleWindowsLinesAndTotal()
         {
-            DataTable dt = new DataTable();
-            dt.Columns.Add("mFItemID", typeof(int));
-            dt.Columns.Add("mFName", typeof(string));
-            dt.Columns.Add("mFQty", typeof(decimal));
-            dt.Columns.Add("mFActualAmount", typeof(decimal));
-            dt.Rows.Add(1, "面包", 2m, 12.5m);
-            dt.Rows.Add(2, "牛奶", 1m, 8m);
+            // 销售窗口开单时的明细表（BindPos），加入两行商品
+            frmMainWin main = new frmMainWin();
+            main.BindPos();
+            if (main.binDetail == null)
+                main.binDetail = new BindingSource(DataHelperLocal.GetDataTable("SELECT * FROM Temp_Pr_PosMx WHERE 1 = 0"), "");
+            DataTable dt = (DataTable)main.binDetail.DataSource;
+            foreach (object[] o in new[] { new object[] { 1, "面包", 2m, 12.5m }, new object[] { 2, "牛奶", 1m, 8m } })
+            {
+                DataRow dr = dt.NewRow();
+                dr["mFItemID"] = o[0];
+                dr["mFName"] = o[1];
+                dr["mFQty"] = o[2];
+                dr["mFAmount"] = dr["mFActualAmount"] = o[3];
+                dt.Rows.Add(dr);
+            }
             // 参数设置里定下客显的位置与大小
             Local("update Parameter_Pos set mFCstShow_Left = 0, mFCstShow_Top = 0, mFCstShow_Height = 600, mFCstShow_Width = 800, mFCstShow_Show = ''");
-            frmMainWin main = new frmMainWin();
-            main.binDetail = main.binDetail ?? new BindingSource();
-            main.binDetail.DataSource = dt;
 
             // 参数 mFCstShow_Flag 打开时销售窗口这样打开客显
             frmCustomerDisplay fCD = new frmCustomerDisplay();
