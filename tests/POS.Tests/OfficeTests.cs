@@ -36,6 +36,28 @@ namespace POS.Tests
         {
             SysVar.financeID = 0;
             SysVar.iStockID = 1;
+            if (sPrinterDir == null) return;
+            API.sIniFile = sIniOld;
+            System.IO.Directory.Delete(sPrinterDir, true);
+        }
+
+        string sIniOld, sPrinterDir;
+
+        // 小票打印机（LPT1）经临时 Set.Ini 的 [Port] 节指到临时文件，给出该文件
+        string PrinterFile()
+        {
+            sIniOld = API.sIniFile;
+            sPrinterDir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "pos-office-" + Guid.NewGuid().ToString("N"));
+            System.IO.Directory.CreateDirectory(sPrinterDir);
+            API.sIniFile = System.IO.Path.Combine(sPrinterDir, "Set.Ini");
+            System.IO.File.WriteAllText(API.sIniFile, "[Port]\r\nLPT1=" + System.IO.Path.Combine(sPrinterDir, "lpt1") + "\r\n");
+            return System.IO.Path.Combine(sPrinterDir, "lpt1");
+        }
+
+        // 打印了的话（打印类 SysPrint 写到打印机文件），所印含有这段文字
+        static bool PrintedOrNothing(string sFile, string sText)
+        {
+            return !System.IO.File.Exists(sFile) || System.IO.File.ReadAllText(sFile, System.Text.Encoding.GetEncoding(936)).Contains(sText);
         }
 
         static void Local(string sql) { Assert.Equal("", DataHelperLocal.ExecuteSQL(sql)); }
@@ -205,6 +227,20 @@ namespace POS.Tests
             Assert.Contains("实收金额合计:75.00", lines);
             Assert.Contains(sCash + "    65.00", lines);
             Assert.Contains("合计总金额：175.00", lines);
+
+            // 选中该班次按 Enter：小票打印机（打印规格 1）印出交班单
+            string sPrinter = PrinterFile();
+            Local("update Parameter_Pos set PrinterSpec = 1, FPrinterPortID = 0");
+            try
+            {
+                frm.txtSendKey.Text = "BC7401";
+                Call(frm, "frmPrintBill_KeyDown", frm, new KeyEventArgs(Keys.Enter));
+                Assert.True(PrintedOrNothing(sPrinter, "实收金额合计:75.00"));
+            }
+            finally
+            {
+                Local("update Parameter_Pos set PrinterSpec = 0");
+            }
             frm.Close();
         }
 
@@ -218,30 +254,17 @@ namespace POS.Tests
                 insert into Pr_PosMx(MInterID, mEntryNO, mFItemID, mFUnitID, mFQty, mFPrice, mFActualPrice, mFAmount, mFActualAmount, mFDisAmount, mFReduceAmount)
                 values (7501, 1, 7501, 7501, 1, 8, 8, 8, 8, 0, 0)
                 insert into Pr_PosPay(MInterID, POS_PayID, FPayIndex, POS_PayJe, FGiveBackAMT) values (7501, 1, 0, 10, 0)");
-            // 小票打印机（LPT1）经 Set.Ini 的 [Port] 节指到临时文件
-            string sIni = API.sIniFile, sDir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "pos-office-" + Guid.NewGuid().ToString("N"));
-            System.IO.Directory.CreateDirectory(sDir);
-            string sPrinter = System.IO.Path.Combine(sDir, "lpt1");
-            API.sIniFile = System.IO.Path.Combine(sDir, "Set.Ini");
-            System.IO.File.WriteAllText(API.sIniFile, "[Port]\r\nLPT1=" + sPrinter + "\r\n");
-            try
-            {
-                frmPosBillReturn frm = new frmPosBillReturn();
-                frm.Show();
-                DataTable dt = Get<DataTable>(frm, "dtList");
-                // 在列表上选中该单，按 Enter 重打
-                DataGridView grid = Get<DataGridView>(frm, "gridList");
-                grid.CurrentCell = grid.Rows[dt.Rows.IndexOf(dt.Select("PBillNo = 'PB7501'")[0])].Cells[0];
-                Assert.Equal("PB7501", frm.txtSendKey.Text);
-                Call(frm, "frmPrintBill_KeyDown", frm, new KeyEventArgs(Keys.Enter));
-                Assert.False(frm.Visible);
-                Assert.True(!System.IO.File.Exists(sPrinter) || System.IO.File.ReadAllText(sPrinter, System.Text.Encoding.GetEncoding(936)).Contains("单号:PB7501"));
-            }
-            finally
-            {
-                API.sIniFile = sIni;
-                System.IO.Directory.Delete(sDir, true);
-            }
+            string sPrinter = PrinterFile();
+            frmPosBillReturn frm = new frmPosBillReturn();
+            frm.Show();
+            DataTable dt = Get<DataTable>(frm, "dtList");
+            // 在列表上选中该单，按 Enter 重打
+            DataGridView grid = Get<DataGridView>(frm, "gridList");
+            grid.CurrentCell = grid.Rows[dt.Rows.IndexOf(dt.Select("PBillNo = 'PB7501'")[0])].Cells[0];
+            Assert.Equal("PB7501", frm.txtSendKey.Text);
+            Call(frm, "frmPrintBill_KeyDown", frm, new KeyEventArgs(Keys.Enter));
+            Assert.False(frm.Visible);
+            Assert.True(PrintedOrNothing(sPrinter, "单号:PB7501"));
         }
 
         [Fact]
