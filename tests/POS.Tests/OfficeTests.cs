@@ -97,6 +97,11 @@ namespace POS.Tests
             Assert.Equal("面包", dtPos.Rows[0]["prmc"]);
             Assert.Equal(30m, Convert.ToDecimal(dtPos.Rows[0]["mFRealAmount"]));
             Assert.Equal("顺丰", Get<RichTextBox>(frm, "rtb_FReason").Text);
+
+            // 打印所选订单
+            string sPrinter = PrinterFile();
+            Call(frm, "btn_Print_Click", null, EventArgs.Empty);
+            Assert.True(PrintedOrNothing(sPrinter, "单号:MB7001"));
             frm.Close();
         }
 
