@@ -459,36 +459,6 @@ namespace POS
             }
         }
 
-        /// <summary>
-        /// 打印领取单（F3）：最近一次领取的记录
-        /// </summary>
-        private void btnPrin_Click(object sender, EventArgs e)
-        {
-            if (this.dt_out == null || this.dt_out.Rows.Count == 0)
-            {
-                MessageBox.Show("没有可打印的领取记录！");
-                return;
-            }
-            this.Report_Out.LoadFromFile(Application.StartupPath + "\\Report\\SundriesOut.grf");
-            this.ReportFetchRecord_Out();
-            this.Report_Out.Print(false);
-        }
-
-        /// <summary>
-        /// 打印寄存单（F6）：刚保存的寄存记录
-        /// </summary>
-        private void btn_Print_Click(object sender, EventArgs e)
-        {
-            if (this.dt_in == null || this.dt_in.Rows.Count == 0)
-            {
-                MessageBox.Show("没有可打印的寄存记录！");
-                return;
-            }
-            this.Report_In.LoadFromFile(Application.StartupPath + "\\Report\\SundriesIn.grf");
-            this.ReportFetchRecord_In();
-            this.Report_In.Print(false);
-        }
-
         private void frmSundriesStore_KeyPress(object sender, KeyPressEventArgs e)
         {
             if (e.KeyChar == '\r')

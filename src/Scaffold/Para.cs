@@ -130,4 +130,8 @@ public partial class frmParaSetup {
     public void A_SaveParaMain() { }
     public void A_setWeiXinPara() { }
 }
+public partial class frmSundriesStore {
+    private void btn_Print_Click(object sender, EventArgs e) { }
+    private void btnPrin_Click(object sender, EventArgs e) { }
+}
 }
