@@ -77,12 +77,12 @@ namespace POS.Tests
         [Fact]
         public void MallBillViewListsTheShopsOrdersAndShowsAnOrdersLines()
         {
-            Office(@"insert into ProductK(FItemID, FNumber, prtm, prmc, UnitID, lb_ID) values (7001, 'P7001', '697001', '面包', 1, 1)
+            Office(@"insert into ProductK(FItemID, FNumber, prtm, prmc, UnitID, lb_ID) values (46001, 'P7001', '697001', '面包', 1, 1)
                 insert into t_Mall_BillMaster(KInterID, FBillNo, FDate, FStockID, FConsignee, FTelephone, FAddress, FMessage, FAmount, FStateID)
-                values (7001, 'MB7001', dateadd(day, -3, getdate()), 1, '张三', '13900007001', '一路1号', '放门口', 30, 1)
-                insert into t_Mall_BillMaster(KInterID, FBillNo, FDate, FStockID, FConsignee, FAmount, FStateID) values (7002, 'MB7002', getdate(), 2, '李四', 10, 1)
-                insert into t_Mall_BillDetail(MEntryID, MInterID, mFItemID, mFQty, mFActualPrice, mFRealAmount) values (1, 7001, 7001, 3, 10, 30)
-                insert into t_Mall_BillMailing(MInterID, FReason) values (7001, '顺丰')");
+                values (46001, 'MB7001', dateadd(day, -3, getdate()), 1, '张三', '13900007001', '一路1号', '放门口', 30, 1)
+                insert into t_Mall_BillMaster(KInterID, FBillNo, FDate, FStockID, FConsignee, FAmount, FStateID) values (46002, 'MB7002', getdate(), 2, '李四', 10, 1)
+                insert into t_Mall_BillDetail(MEntryID, MInterID, mFItemID, mFQty, mFActualPrice, mFRealAmount) values (1, 46001, 46001, 3, 10, 30)
+                insert into t_Mall_BillMailing(MInterID, FReason) values (46001, '顺丰')");
 
             // 销售窗口的“线上订单”按钮这样打开；窗口打开即列出本店近 7 天待处理的订单
             frmMallBillView frm = new frmMallBillView();
@@ -108,39 +108,39 @@ namespace POS.Tests
         [Fact]
         public void MallBillStatusShipsAnOrderAndGivesItsNewListRow()
         {
-            Office(@"insert into t_Mall_BillMaster(KInterID, FBillNo, FDate, FStockID, FConsignee, FAmount, FStateID) values (7011, 'MB7011', getdate(), 1, '王五', 20, 1)
-                insert into t_Mall_BillMaster(KInterID, FBillNo, FDate, FStockID, FConsignee, FAmount, FStateID) values (7012, 'MB7012', getdate(), 1, '赵六', 20, -4)");
+            Office(@"insert into t_Mall_BillMaster(KInterID, FBillNo, FDate, FStockID, FConsignee, FAmount, FStateID) values (46011, 'MB7011', getdate(), 1, '王五', 20, 1)
+                insert into t_Mall_BillMaster(KInterID, FBillNo, FDate, FStockID, FConsignee, FAmount, FStateID) values (46012, 'MB7012', getdate(), 1, '赵六', 20, -4)");
 
             // 订单列表“操作”列确认后所调（未审核：审核发货；已审核未审批：确认收货），窗口把第二张表的行抄回列表
-            DataSet ds = RmoWebService.SetMallBillStatus(7011, 33, "approve");
-            Assert.Equal(7011, Convert.ToInt32(ds.Tables[0].Rows[0]["KInterID"]));
+            DataSet ds = RmoWebService.SetMallBillStatus(46011, 33, "approve");
+            Assert.Equal(46011, Convert.ToInt32(ds.Tables[0].Rows[0]["KInterID"]));
             DataRow dr = ds.Tables[1].Rows[0];
             Assert.Equal("配送中", dr["FState"]);
             Assert.True(CommFunc.ConvertDBNullToBool(dr["FCheckFlag"]) && !CommFunc.ConvertDBNullToBool(dr["FApproveFlag"]));
-            dr = RmoWebService.SetMallBillStatus(7011, 33, (string)dr["FApplyCode"]).Tables[1].Rows[0];
+            dr = RmoWebService.SetMallBillStatus(46011, 33, (string)dr["FApplyCode"]).Tables[1].Rows[0];
             Assert.Equal("已完成", dr["FState"]);
             Assert.True(CommFunc.ConvertDBNullToBool(dr["FApproveFlag"]));
 
             // 同意取消：订单作废，不再在列表中
-            ds = RmoWebService.SetMallBillStatus(7012, 33, "cancel");
+            ds = RmoWebService.SetMallBillStatus(46012, 33, "cancel");
             Assert.True(Convert.ToInt32(ds.Tables[0].Rows[0]["KInterID"]) > 0);
             Assert.Equal(0, ds.Tables[1].Rows.Count);
             // 已发货的单不能再发货
-            ds = RmoWebService.SetMallBillStatus(7011, 33, "approve");
+            ds = RmoWebService.SetMallBillStatus(46011, 33, "approve");
             Assert.Equal(0, Convert.ToInt32(ds.Tables[0].Rows[0]["KInterID"]));
         }
 
         [Fact]
         public void StockTotalTimeFindsTheShopsStockAtTheHeadOfficeAndGivesTheChosenItem()
         {
-            Office(@"insert into ProductK(FItemID, FNumber, prtm, prmc, UnitID, lb_ID) values (7201, 'P7201', '697201', '库存饼干', 1, 1)
-                insert into t_Stock(FStockID, FGoodsID, FOwnerID, FQty) values (1, 7201, 0, 12)
-                insert into t_Stock(FStockID, FGoodsID, FOwnerID, FQty) values (2, 7201, 0, 5)
-                insert into ProductLb(lb_ID, lb_zdm, lb_mc, lb_fl) values (7200, '72', '零食', 0)
-                insert into ProductLb(lb_ID, lb_zdm, lb_mc, lb_fl) values (7202, '7202', '饼干', 7200)
-                update ProductK set lb_ID = 7202 where FItemID = 7201");
-            Local(@"insert into ProductLb(LB_ID, lb_zdm, lb_mc, lb_fl) values (7200, '72', '零食', 0)
-                insert into ProductLb(LB_ID, lb_zdm, lb_mc, lb_fl) values (7202, '7202', '饼干', 7200)");
+            Office(@"insert into ProductK(FItemID, FNumber, prtm, prmc, UnitID, lb_ID) values (46201, 'P7201', '697201', '库存饼干', 1, 1)
+                insert into t_Stock(FStockID, FGoodsID, FOwnerID, FQty) values (1, 46201, 0, 12)
+                insert into t_Stock(FStockID, FGoodsID, FOwnerID, FQty) values (2, 46201, 0, 5)
+                insert into ProductLb(lb_ID, lb_zdm, lb_mc, lb_fl) values (46200, '72', '零食', 0)
+                insert into ProductLb(lb_ID, lb_zdm, lb_mc, lb_fl) values (46202, '46202', '饼干', 46200)
+                update ProductK set lb_ID = 46202 where FItemID = 46201");
+            Local(@"insert into ProductLb(LB_ID, lb_zdm, lb_mc, lb_fl) values (46200, '72', '零食', 0)
+                insert into ProductLb(LB_ID, lb_zdm, lb_mc, lb_fl) values (46202, '46202', '饼干', 46200)");
 
             // 销售窗口 A_GetStockTotal 这样打开，确定后读 txtResult
             frmStockTotalTime frm = new frmStockTotalTime();
@@ -150,28 +150,28 @@ namespace POS.Tests
             DataTable dt = (DataTable)Get<BindingSource>(frm, "binDetail").DataSource;
             Assert.Equal(1, dt.Rows.Count);
             Assert.Equal(12m, Convert.ToDecimal(dt.Rows[0]["FQty"]));
-            Assert.Equal("7201", frm.txtResult.Text);
+            Assert.Equal("46201", frm.txtResult.Text);
             Call(frm, "btnOK_Click", null, EventArgs.Empty);
             Assert.Equal(DialogResult.OK, frm.DialogResult);
 
             // 在分类树上选上级分类：查得其下级分类的商品
             frm.txtKey.Text = "";
             TreeView tree = Get<TreeView>(frm, "treeView1");
-            TreeNode node = tree.Nodes.Cast<TreeNode>().First(n => (string)n.Tag == "7200");
+            TreeNode node = tree.Nodes.Cast<TreeNode>().First(n => (string)n.Tag == "46200");
             tree.SelectedNode = node;
             Call(frm, "treeView1_AfterSelect", tree, new TreeViewEventArgs(node));
             Call(frm, "btnFiler_Click", null, EventArgs.Empty);
             dt = (DataTable)Get<BindingSource>(frm, "binDetail").DataSource;
-            Assert.Equal(new[] { 7201 }, dt.Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["FItemID"])).ToArray());
+            Assert.Equal(new[] { 46201 }, dt.Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["FItemID"])).ToArray());
         }
 
         [Fact]
         public void SundriesStoreKeepsAMembersGoodsAtTheHeadOfficeAndListsThem()
         {
-            Local(@"insert into ProductUnit(FUnitID, UnitName) values (7301, '瓶')
-                insert into ProductK(FItemID, FNumber, prtm, prmc, UnitID, isuse) values (7301, 'P7301', '697301', '寄存红酒', 7301, 1)");
-            Office(@"insert into ProductK(FItemID, FNumber, prtm, prmc, UnitID, lb_ID) values (7301, 'P7301', '697301', '寄存红酒', 1, 1)
-                insert into VIP_UserInfo(VIP_InterID, CardNo, UserName, Telephone) values (7301, 'K7301', '钱七', '13900007301')");
+            Local(@"insert into ProductUnit(FUnitID, UnitName) values (46301, '瓶')
+                insert into ProductK(FItemID, FNumber, prtm, prmc, UnitID, isuse) values (46301, 'P7301', '697301', '寄存红酒', 46301, 1)");
+            Office(@"insert into ProductK(FItemID, FNumber, prtm, prmc, UnitID, lb_ID) values (46301, 'P7301', '697301', '寄存红酒', 1, 1)
+                insert into VIP_UserInfo(VIP_InterID, CardNo, UserName, Telephone) values (46301, 'K7301', '钱七', '13900007301')");
 
             frmSundriesStore frm = new frmSundriesStore();
             frm.Show();
@@ -181,14 +181,14 @@ namespace POS.Tests
             // 会员由会员查询（GetVipInfo）填入：姓名，Tag 为会员内码
             Get<TextBox>(frm, "txtFMember").Text = "K7301";
             Get<TextBox>(frm, "txtFOwner").Text = "钱七";
-            Get<TextBox>(frm, "txtFOwner").Tag = "7301";
+            Get<TextBox>(frm, "txtFOwner").Tag = "46301";
             Get<NumericUpDown>(frm, "nudFQty").Value = 2;
             Get<NumericUpDown>(frm, "nudFAmount").Value = 5;
             Call(frm, "btn_Save_Click", null, EventArgs.Empty);
 
             string sBillNo = Get<TextBox>(frm, "txtCardNo").Text;
             Assert.NotEqual("", sBillNo);
-            Assert.Equal(2m, Convert.ToDecimal(OfficeValue("select FQty from t_Stock where FBillNo = '" + sBillNo + "' and FOwnerID = 7301 and FGoodsID = 7301")));
+            Assert.Equal(2m, Convert.ToDecimal(OfficeValue("select FQty from t_Stock where FBillNo = '" + sBillNo + "' and FOwnerID = 46301 and FGoodsID = 46301")));
 
             // 领取页按会员卡号列出寄存的物品
             Get<TextBox>(frm, "txtSendKey").Text = "K7301";
@@ -213,19 +213,19 @@ namespace POS.Tests
         [Fact]
         public void PrintClassBillListsTheShiftsSalesByPayType()
         {
-            Local(@"insert into B_ClassInfo(FItemID, FClassName) values (7401, '早班')
+            Local(@"insert into B_ClassInfo(FItemID, FClassName) values (46401, '早班')
                 insert into Pr_PosClass(KInterID, ClassBillNo, mClassName, mClassItemID, BeginTime, CLczyID, FStockID, FBoxBeginAmount, FVIPSpareAmount)
-                values (7401, 'BC7401', '早班', 7401, getdate(), 1, 1, 100, 0)
-                insert into Pr_PosK(KInterID, PBillNo, PPOSTime, PAmount, PRealAmount, PDisAmount, PReduceAmount, mClassID) values (7401, 'PB7401', getdate(), 50, 45, 5, 0, 7401)
-                insert into Pr_PosK(KInterID, PBillNo, PPOSTime, PAmount, PRealAmount, PDisAmount, PReduceAmount, mClassID) values (7402, 'PB7402', getdate(), 30, 30, 0, 0, 7401)
-                insert into Pr_PosPay(MInterID, POS_PayID, POS_PayJe) values (7401, 1, 45)
-                insert into Pr_PosPay(MInterID, POS_PayID, POS_PayJe) values (7402, 1, 20)
-                insert into Pr_PosPay(MInterID, POS_PayID, POS_PayJe) values (7402, 2, 10)");
+                values (46401, 'BC7401', '早班', 46401, getdate(), 1, 1, 100, 0)
+                insert into Pr_PosK(KInterID, PBillNo, PPOSTime, PAmount, PRealAmount, PDisAmount, PReduceAmount, mClassID) values (46401, 'PB7401', getdate(), 50, 45, 5, 0, 46401)
+                insert into Pr_PosK(KInterID, PBillNo, PPOSTime, PAmount, PRealAmount, PDisAmount, PReduceAmount, mClassID) values (46402, 'PB7402', getdate(), 30, 30, 0, 0, 46401)
+                insert into Pr_PosPay(MInterID, POS_PayID, POS_PayJe) values (46401, 1, 45)
+                insert into Pr_PosPay(MInterID, POS_PayID, POS_PayJe) values (46402, 1, 20)
+                insert into Pr_PosPay(MInterID, POS_PayID, POS_PayJe) values (46402, 2, 10)");
             string sCash = (string)DataHelperLocal.GetValue("select mpayname from PayTypeInfo where mpayid = 1");
 
             frmPrintClassBill frm = new frmPrintClassBill();
             frm.Show();
-            frm.BindData("7401");
+            frm.BindData("46401");
             string[] lines = Get<DataTable>(frm, "dtList").Rows.Cast<DataRow>().Select(r => (string)r["mFName"]).ToArray();
             Assert.Contains("单    号:BC7401", lines);
             Assert.Contains("总 单 数:2", lines);
@@ -252,13 +252,13 @@ namespace POS.Tests
         [Fact]
         public void PosBillReturnListsTodaysBillsAndReprintsTheChosenOne()
         {
-            Local(@"insert into ProductUnit(FUnitID, UnitName) values (7501, '袋')
-                insert into ProductK(FItemID, FNumber, prtm, prmc, UnitID, isuse) values (7501, 'P7501', '697501', '重打面包', 7501, 1)
+            Local(@"insert into ProductUnit(FUnitID, UnitName) values (46501, '袋')
+                insert into ProductK(FItemID, FNumber, prtm, prmc, UnitID, isuse) values (46501, 'P7501', '697501', '重打面包', 46501, 1)
                 insert into Pr_PosK(KInterID, PBillNo, PPOSDate, PPOSTime, PAmount, PRealAmount, PDisAmount, PReduceAmount, PPayAmount, PChangeAmount, VIP_Integral, mczyID, mposID, mClassID, DayReckon_bz)
-                values (7501, 'PB7501', getdate(), getdate(), 8, 8, 0, 0, 10, 2, 0, 1, 1, 1, 0)
+                values (46501, 'PB7501', getdate(), getdate(), 8, 8, 0, 0, 10, 2, 0, 1, 1, 1, 0)
                 insert into Pr_PosMx(MInterID, mEntryNO, mFItemID, mFUnitID, mFQty, mFPrice, mFActualPrice, mFAmount, mFActualAmount, mFDisAmount, mFReduceAmount)
-                values (7501, 1, 7501, 7501, 1, 8, 8, 8, 8, 0, 0)
-                insert into Pr_PosPay(MInterID, POS_PayID, FPayIndex, POS_PayJe, FGiveBackAMT) values (7501, 1, 0, 10, 0)");
+                values (46501, 1, 46501, 46501, 1, 8, 8, 8, 8, 0, 0)
+                insert into Pr_PosPay(MInterID, POS_PayID, FPayIndex, POS_PayJe, FGiveBackAMT) values (46501, 1, 0, 10, 0)");
             string sPrinter = PrinterFile();
             frmPosBillReturn frm = new frmPosBillReturn();
             frm.Show();
@@ -275,28 +275,28 @@ namespace POS.Tests
         [Fact]
         public void FinanceUploadSendsTheAccountsAndDepositsAndTheDepositIsSubmitted()
         {
-            Local(@"insert into t_Fc_Interface(FItemID, FPayID, FDataType, FCode, FName, FVales, FExplanation) values (7601, 1, 2, 'XJ', '现金', '6222007601', '现金收入')
-                insert into t_PosClassAccount(KInterID, FPayID, FAmount, FCheckAmount) values (7601, 1, 100, 40)
-                insert into t_PosDeposit(KInterID, FBillNo, FStockID, FUserID, FDate, FAmount, K_UpBz) values (7601, 'JK7601', 1, 1, getdate(), 60, 0)
-                insert into t_PosDepositMaster(MEntryID, MInterID, FEntryNo, FPayID, FAmount, FRemark) values (7601, 7601, 1, 1, 60, '交现金')
-                insert into Pr_PosClass(KInterID, ClassBillNo, FStockID, FHeaQ_InterID, FBillcode, FCheckAmount, FCheckNumber) values (7602, 'BC7602', 1, 7602, 'NCC00007602', 60, 'CK7602')");
-            Office("insert into Pr_PosClass(KInterID, FStockID) values (7602, 1)");
+            Local(@"insert into t_Fc_Interface(FItemID, FPayID, FDataType, FCode, FName, FVales, FExplanation) values (46601, 1, 2, 'XJ', '现金', '6222007601', '现金收入')
+                insert into t_PosClassAccount(KInterID, FPayID, FAmount, FCheckAmount) values (46601, 1, 100, 40)
+                insert into t_PosDeposit(KInterID, FBillNo, FStockID, FUserID, FDate, FAmount, K_UpBz) values (46601, 'JK7601', 1, 1, getdate(), 60, 0)
+                insert into t_PosDepositMaster(MEntryID, MInterID, FEntryNo, FPayID, FAmount, FRemark) values (46601, 46601, 1, 1, 60, '交现金')
+                insert into Pr_PosClass(KInterID, ClassBillNo, FStockID, FHeaQ_InterID, FBillcode, FCheckAmount, FCheckNumber) values (46602, 'BC7602', 1, 46602, 'NCC00007602', 60, 'CK7602')");
+            Office("insert into Pr_PosClass(KInterID, FStockID) values (46602, 1)");
 
             // 登录后在后台线程上每十分钟上传一次
             Thread t = new Thread(FcInterfaces.upClassAndMoneyData) { IsBackground = true };
             t.Start();
-            for (int i = 0; i < 300 && CommFunc.ConvertDBNullToInt32(DataHelperLocal.GetValue("select K_UpBz from t_PosDeposit where KInterID = 7601")) == 0 && t.IsAlive; i++)
+            for (int i = 0; i < 300 && CommFunc.ConvertDBNullToInt32(DataHelperLocal.GetValue("select K_UpBz from t_PosDeposit where KInterID = 46601")) == 0 && t.IsAlive; i++)
                 Thread.Sleep(100);
             t.Abort();
 
-            Assert.Equal(1, CommFunc.ConvertDBNullToInt32(DataHelperLocal.GetValue("select K_UpBz from t_PosDeposit where KInterID = 7601")));
+            Assert.Equal(1, CommFunc.ConvertDBNullToInt32(DataHelperLocal.GetValue("select K_UpBz from t_PosDeposit where KInterID = 46601")));
             // 已对账的班次：对账结果送到总部，本机记下已送
-            Assert.Equal("CK7602", OfficeValue("select FCheckNumber from Pr_PosClass where KInterID = 7602"));
-            Assert.Equal(1, CommFunc.ConvertDBNullToInt32(DataHelperLocal.GetValue("select FStepsFlag08 from Pr_PosClass where KInterID = 7602")));
+            Assert.Equal("CK7602", OfficeValue("select FCheckNumber from Pr_PosClass where KInterID = 46602"));
+            Assert.Equal(1, CommFunc.ConvertDBNullToInt32(DataHelperLocal.GetValue("select FStepsFlag08 from Pr_PosClass where KInterID = 46602")));
             Assert.Equal(60m, Convert.ToDecimal(OfficeValue("select FAmount from t_PosAccount where FStockID = 1 and FPayID = 1")));
             Assert.Equal("6222007601", OfficeValue("select Fbfyhzh from t_PosAccount where FStockID = 1 and FPayID = 1"));
             Assert.Equal("现金收入", OfficeValue(@"select b.FExplanation from t_PosDeposit a inner join t_PosDepositMaster b on b.FInterID = a.KInterID
-                where a.FInterID = 7601 and a.FStockID = 1 and a.FBillNo = 'JK7601'"));
+                where a.FInterID = 46601 and a.FStockID = 1 and a.FBillNo = 'JK7601'"));
 
             // 财务接口为 NC 时交款单提交到财务
             SysVar.financeID = 1;
@@ -308,29 +308,29 @@ namespace POS.Tests
         [Fact]
         public void NccShiftSubmissionChecksTheShiftAtTheHeadOffice()
         {
-            Office("insert into Pr_PosClass(KInterID, FStockID, FUserID, FBillCount) values (7701, 1, 1, 0)");
-            Local("insert into Pr_PosClass(KInterID, ClassBillNo, FStockID, FHeaQ_InterID, FOffWorkFlag) values (7701, 'BC7701', 1, 7701, 0)");
+            Office("insert into Pr_PosClass(KInterID, FStockID, FUserID, FBillCount) values (46701, 1, 1, 0)");
+            Local("insert into Pr_PosClass(KInterID, ClassBillNo, FStockID, FHeaQ_InterID, FOffWorkFlag) values (46701, 'BC7701', 1, 46701, 0)");
             SysVar.financeID = 1;
 
             // 没有零售单的班次：只提交会员充值
-            Assert.True(NccController.SetClassOrderToAPI(7701));
+            Assert.True(NccController.SetClassOrderToAPI(46701));
             // 有零售单时按班次编财务订单号
-            DataRow dr = RmoWebService.SetPOSClassDataToAPI(DataHelperLocal.GetDataSet("Select 1 as FUserID, 1 as FStockID, 7701 as FClassID, '' as FIdentify")).Tables[0].Rows[0];
+            DataRow dr = RmoWebService.SetPOSClassDataToAPI(DataHelperLocal.GetDataSet("Select 1 as FUserID, 1 as FStockID, 46701 as FClassID, '' as FIdentify")).Tables[0].Rows[0];
             Assert.Equal(1, Convert.ToInt32(dr["FResulID"]));
-            Assert.Equal("NCC00007701", dr["FBillcode"]);
+            Assert.Equal("NCC00046701", dr["FBillcode"]);
         }
 
         [Fact]
         public void NccInterfaceSettingsAreSavedAtTheHeadOffice()
         {
-            Local("insert into t_Fc_Interface(FItemID, FPayID, FDataType, FCode, FName, FVales, FExplanation, FChecked) values (7801, 78, 2, 'YK', '银行卡', '6222007801', '刷卡收入', 1)");
+            Local("insert into t_Fc_Interface(FItemID, FPayID, FDataType, FCode, FName, FVales, FExplanation, FChecked) values (46801, 78, 2, 'YK', '银行卡', '6222007801', '刷卡收入', 1)");
 
             Assert.True(NccController.SaveInterfaceToSvr());
             Assert.Equal("6222007801", OfficeValue("select FVales from t_NC_Interface where FStockID = 1 and FPayID = 78"));
             Assert.Equal("刷卡收入", OfficeValue("select FExplanation from t_NC_Interface where FStockID = 1 and FPayID = 78"));
 
             // 再存一次：已有的行按主键更新
-            Local("update t_Fc_Interface set FVales = '6222007802' where FItemID = 7801");
+            Local("update t_Fc_Interface set FVales = '6222007802' where FItemID = 46801");
             Assert.True(NccController.SaveInterfaceToSvr());
             Assert.Equal(1, Convert.ToInt32(OfficeValue("select count(*) from t_NC_Interface where FStockID = 1 and FPayID = 78")));
             Assert.Equal("6222007802", OfficeValue("select FVales from t_NC_Interface where FStockID = 1 and FPayID = 78"));
@@ -375,15 +375,15 @@ namespace POS.Tests
             SysVar.iStockID = 7;
             SysVar.iFMallPrinFlag = false;
             Office(@"insert into t_Mall_Payment(FItemID, FName) values (79, '微信')
-                insert into t_Mall_BillMaster(KInterID, FBillNo, FDate, FStockID, FAmount, FStateID) values (7901, 'MB7901', getdate(), 7, 10, 1)
-                insert into t_Mall_BillPayment(MInterID, FPayID, FAmount) values (7901, 79, 10)
-                insert into t_Mall_BillMaster(KInterID, FBillNo, FDate, FStockID, FAmount, FStateID) values (7902, 'MB7902', getdate(), 7, 10, -1)
-                insert into t_Mall_BillMaster(KInterID, FBillNo, FDate, FStockID, FAmount, FStateID) values (7903, 'MB7903', getdate(), 8, 10, -1)");
+                insert into t_Mall_BillMaster(KInterID, FBillNo, FDate, FStockID, FAmount, FStateID) values (46901, 'MB7901', getdate(), 7, 10, 1)
+                insert into t_Mall_BillPayment(MInterID, FPayID, FAmount) values (46901, 79, 10)
+                insert into t_Mall_BillMaster(KInterID, FBillNo, FDate, FStockID, FAmount, FStateID) values (46902, 'MB7902', getdate(), 7, 10, -1)
+                insert into t_Mall_BillMaster(KInterID, FBillNo, FDate, FStockID, FAmount, FStateID) values (46903, 'MB7903', getdate(), 8, 10, -1)");
             Local("update Parameter set mFMallBillID = 0");
 
             // 商城订单窗口关闭后销售窗口这样取新订单数，并记下已提示的已付款新订单
             Assert.Equal("最新订单(2)", new SysFunction().GetNewBillCount());
-            Assert.Equal(7901, CommFunc.ConvertDBNullToInt32(DataHelperLocal.GetValue("select mFMallBillID from Parameter")));
+            Assert.Equal(46901, CommFunc.ConvertDBNullToInt32(DataHelperLocal.GetValue("select mFMallBillID from Parameter")));
         }
 
         [Fact]
