@@ -109,7 +109,8 @@ namespace POS.Tests
         public void MallBillStatusShipsAnOrderAndGivesItsNewListRow()
         {
             Office(@"insert into t_Mall_BillMaster(KInterID, FBillNo, FDate, FStockID, FConsignee, FAmount, FStateID) values (46011, 'MB7011', getdate(), 1, '王五', 20, 1)
-                insert into t_Mall_BillMaster(KInterID, FBillNo, FDate, FStockID, FConsignee, FAmount, FStateID) values (46012, 'MB7012', getdate(), 1, '赵六', 20, -4)");
+                insert into t_Mall_BillMaster(KInterID, FBillNo, FDate, FStockID, FConsignee, FAmount, FStateID) values (46012, 'MB7012', getdate(), 1, '赵六', 20, -4)
+                insert into t_Mall_BillMaster(KInterID, FBillNo, FDate, FStockID, FConsignee, FAmount, FStateID) values (46013, 'MB7013', getdate(), 1, '孙八', 20, -1)");
 
             // 订单列表“操作”列确认后所调（未审核：审核发货；已审核未审批：确认收货），窗口把第二张表的行抄回列表
             DataSet ds = RmoWebService.SetMallBillStatus(46011, 33, "approve");
@@ -121,10 +122,13 @@ namespace POS.Tests
             Assert.Equal("已完成", dr["FState"]);
             Assert.True(CommFunc.ConvertDBNullToBool(dr["FApproveFlag"]));
 
-            // 同意取消：订单作废，不再在列表中
-            ds = RmoWebService.SetMallBillStatus(46012, 33, "cancel");
-            Assert.True(Convert.ToInt32(ds.Tables[0].Rows[0]["KInterID"]) > 0);
-            Assert.Equal(0, ds.Tables[1].Rows.Count);
+            // 同意取消、同意退货：订单作废，不再在列表中
+            foreach (string[] a in new[] { new[] { "46012", "cancel" }, new[] { "46013", "return" } })
+            {
+                ds = RmoWebService.SetMallBillStatus(int.Parse(a[0]), 33, a[1]);
+                Assert.True(Convert.ToInt32(ds.Tables[0].Rows[0]["KInterID"]) > 0);
+                Assert.Equal(0, ds.Tables[1].Rows.Count);
+            }
             // 已发货的单不能再发货
             ds = RmoWebService.SetMallBillStatus(46011, 33, "approve");
             Assert.Equal(0, Convert.ToInt32(ds.Tables[0].Rows[0]["KInterID"]));
