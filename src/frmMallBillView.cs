@@ -84,6 +84,8 @@ namespace POS
 
             System.Data.DataTable dt = RmoWebService.GetMallBillList(ds);
             binDetail.DataSource = dt;
+            gridList.DataSource = null;             //表格重新绑定，新查询的列才按 DataPropertyName 显示
+            gridList.DataSource = binDetail;
 
         }
 
@@ -216,6 +218,7 @@ namespace POS
         {
             cboState.SelectedIndex = 0;
             dt1.Value = DateTime.Now.AddDays(-6);
+            BindDataList(0);                        //按设好的时间段与状态重新列出
 
             if (SysVar.mVIP_LinkType == 4)
             {

@@ -32,6 +32,8 @@ namespace POS
             ORDER BY KInterID DESC";
             dtClass = DataHelperLocal.GetDataTable(strSql);
             binClass.DataSource = dtClass;
+            gridList.DataSource = null;             //表格重新绑定，新查询的列才按 DataPropertyName 显示
+            gridList.DataSource = binClass;
         }
 
         public void BindData(string sClassID)
@@ -127,6 +129,8 @@ namespace POS
             drNew["mFName"] = "合计总金额：" + (CommFunc.ConvertDBNullToDecimal(dr["BeginBoxMoney"]) + CommFunc.ConvertDBNullToDecimal(dr["FRealAmountTotal"]) + CommFunc.ConvertDBNullToDecimal(dr["FVIPSpareAmount"])).ToString("#0.00");
             binList.EndEdit();
 
+            binList.AddNew();       //Mono 下 EndEdit 不提交 AddNew 的行：再加一行使末行提交，再撤销这一行
+            binList.CancelEdit();
             int i = 1;
             DataTable dt_x = binList.DataSource as DataTable;
             foreach (DataRow dr_x in dt_x.Rows)

@@ -390,14 +390,14 @@ namespace POSWebServiceStandIn
             return UnZipClass.ConvertDataSetToZipBuffer(Query(sql, ps));
         }
 
-        // 门店库存查询，按分类与关键字，分页，首行带总行数 FRowCount
+        // 门店库存查询，按分类（含下级分类）与关键字，分页，首行带总行数 FRowCount
         public byte[] GetStockTotalTime(byte[] data)
         {
             SqlParam[] ps = Params(UnZipClass.ConvertZipBufferToDataSet(data));
             DataSet ds = Query(@"select p.FItemID, p.FNumber, p.prmc, p.prtm, p.ggxh, u.UnitName, l.lb_zdm, l.lb_mc,
                     isnull((select sum(FQty) from t_Stock s where s.FGoodsID = p.FItemID and s.FStockID = @FStockID and s.FOwnerID = 0), 0) as FQty
                 from ProductK p left join ProductUnit u on p.UnitID = u.FUnitID left join ProductLb l on p.lb_ID = l.lb_ID
-                where (@FClassID = 0 or p.lb_ID = @FClassID)
+                where (@FClassID = 0 or p.lb_ID in (select FItemID from f_GetGoodsClass(@FClassID)))
                 and (@FName = '' or p.FNumber like '%' + @FName + '%' or p.prmc like '%' + @FName + '%' or p.prtm like '%' + @FName + '%')
                 order by p.FNumber", ps);
             Page(ds.Tables[0], Convert.ToInt32(Value(ps, "FPageSize")), Convert.ToInt32(Value(ps, "FPageIndex")));
@@ -434,18 +434,22 @@ namespace POSWebServiceStandIn
         #region 商城订单
 
         // 订单状态：1 待发货，2 配送中，3 已完成，-1 退货申请，-4 取消申请，9 已作废
+        // 窗口按两个标志选操作：未审核（FCheckFlag）时审核发货，已审核未审批（FApproveFlag）时确认收货
         const string MallBillList = @"select m.KInterID, m.FBillNo, m.FDate, m.FConsignee, m.FTelephone, m.FAddress, m.FMessage,
-                m.FAmount as FRealAmount, '' as FShipping, 0 as FShippingAmt, m.FStateID, m.FApproveFlag,
-                m.FApproveFlag as FCheckFlag, @FDataType as FDataType,
+                m.FAmount as FRealAmount, '' as FShipping, 0 as FShippingAmt, m.FStateID,
+                m.FApproveFlag as FCheckFlag, cast(case when m.FStateID = 3 then 1 else 0 end as bit) as FApproveFlag, @FDataType as FDataType,
                 case m.FStateID when 1 then '待发货' when 2 then '配送中' when 3 then '已完成' when -1 then '退货申请'
                     when -4 then '取消申请' else '已作废' end as FState,
-                case when m.FStateID = 1 then '审核发货' when m.FStateID = 2 then '确认收货' when m.FStateID = -4 then '同意取消' else '' end as FApplyName,
-                case when m.FStateID = 1 then 'approve' when m.FStateID = 2 then 'finish' when m.FStateID = -4 then 'cancel' else '' end as FApplyCode,
+                case when m.FStateID = 1 then '审核发货' when m.FStateID = 2 then '确认收货' when m.FStateID = -4 then '同意取消'
+                    when m.FStateID = -1 then '同意退货' else '' end as FApplyName,
+                case when m.FStateID = 1 then 'approve' when m.FStateID = 2 then 'finish' when m.FStateID = -4 then 'cancel'
+                    when m.FStateID = -1 then 'return' else '' end as FApplyCode,
                 case when m.FStateID = -4 then '驳回取消' when m.FStateID = -1 then '驳回退货' else '' end as FRejectName,
                 case when m.FStateID = -4 or m.FStateID = -1 then 'reject' else '' end as FRejectCode,
                 case when m.FStateID = 1 then '审核发货' else '' end as FOpName
             from t_Mall_BillMaster m ";
 
+        // 状态类型 FStateType 同窗口的状态框
         public byte[] GetMallBillList(byte[] data)
         {
             return Reply(MallBillList + @"where m.FStockID = @FStockID
@@ -465,7 +469,7 @@ namespace POSWebServiceStandIn
                 select @mState = FStateID from t_Mall_BillMaster where KInterID = @KInterID and FStockID = @FStockID
                 set @mNew = case when @FStatus = 'approve' and @mState = 1 then 2 when @FStatus = 'finish' and @mState = 2 then 3
                     when @FStatus = 'cancel' and @mState = -4 then 9 when @FStatus = 'reject' and @mState = -4 then 1
-                    when @FStatus = 'reject' and @mState = -1 then 3 end
+                    when @FStatus = 'reject' and @mState = -1 then 3 when @FStatus = 'return' and @mState = -1 then 9 end
                 if @mNew is null
                 begin
                     select 0 as KInterID, '订单状态不允许此操作' as FMessage
@@ -495,13 +499,17 @@ namespace POSWebServiceStandIn
                     select 0 as FBillID, '门店没有上传的交款单' as FMassge", data);
         }
 
-        // 班次销售订单提交
+        // 班次销售订单提交：给班次编财务订单号 FBillcode（已编过的沿用）
         public byte[] SetPOSClassDataToAPI(byte[] data)
         {
             return Reply(@"if exists(select * from Pr_PosClass where KInterID = @FClassID and FStockID = @FStockID)
-                    select @FClassID as FBillID, 1 as FResulID, '' as FMassge
+                begin
+                    update Pr_PosClass set FBillcode = 'NCC' + right('00000000' + convert(varchar(10), @FClassID), 8)
+                    where KInterID = @FClassID and isnull(FBillcode, '') = ''
+                    select @FClassID as FBillID, 1 as FResulID, '' as FMassge, FBillcode from Pr_PosClass where KInterID = @FClassID
+                end
                 else
-                    select 0 as FBillID, 0 as FResulID, '班次单据未上传' as FMassge", data);
+                    select 0 as FBillID, 0 as FResulID, '班次单据未上传' as FMassge, '' as FBillcode", data);
         }
 
         #endregion

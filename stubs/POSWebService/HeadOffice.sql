@@ -166,7 +166,8 @@ GO
 CREATE TABLE ProductLb (
     lb_ID int NOT NULL PRIMARY KEY,
     lb_zdm varchar(50) NULL,
-    lb_mc nvarchar(50) NULL
+    lb_mc nvarchar(50) NULL,
+    lb_fl int NOT NULL DEFAULT 0
 )
 GO
 CREATE TABLE ProductK (
@@ -180,7 +181,7 @@ CREATE TABLE ProductK (
     FSalePrice decimal(18, 4) NOT NULL DEFAULT 0
 )
 GO
--- 门店库存（商品寄存也记在此：FOwnerID 会员）
+-- 门店库存（商品寄存也记在此：FOwnerID 会员，每次寄存一行，FBillNo 寄存流水号，FDate 存入日期）
 CREATE TABLE t_Stock (
     FItemID int IDENTITY(1, 1) NOT NULL PRIMARY KEY,
     FStockID int NOT NULL,
@@ -189,7 +190,9 @@ CREATE TABLE t_Stock (
     FQty decimal(18, 4) NOT NULL DEFAULT 0,
     FAmount decimal(18, 2) NOT NULL DEFAULT 0,
     FUserID int NULL,
-    FModifyDate datetime NULL
+    FModifyDate datetime NULL,
+    FBillNo varchar(50) NULL,
+    FDate datetime NULL
 )
 GO
 CREATE TABLE t_Mall_BillMaster (
@@ -321,8 +324,8 @@ CREATE TABLE t_NC_Interface (
     FExplanation nvarchar(200) NULL,
     FAmount decimal(18, 2) NOT NULL DEFAULT 0,
     FRemark nvarchar(200) NULL,
-    FChecked bit NOT NULL DEFAULT 0,
-    FIsDetail bit NOT NULL DEFAULT 0,
+    FChecked bit NULL DEFAULT 0,
+    FIsDetail bit NULL DEFAULT 0,
     PRIMARY KEY (FStockID, FPayID)
 )
 GO
@@ -457,20 +460,39 @@ BEGIN
     END
 END
 GO
--- 会员寄存的商品
+-- 商品分类及其全部下级分类（门店库存查询按所选分类查）
+CREATE FUNCTION f_GetGoodsClass (@FItemID int)
+RETURNS @tClass TABLE (FItemID int, FLevel int)
+AS
+BEGIN
+    DECLARE @mLevel int
+    SET @mLevel = 0
+    INSERT INTO @tClass(FItemID, FLevel) VALUES(@FItemID, 0)
+    WHILE EXISTS(SELECT * FROM @tClass WHERE FLevel = @mLevel)
+    BEGIN
+        INSERT INTO @tClass(FItemID, FLevel)
+        SELECT a.lb_ID, @mLevel + 1 FROM ProductLb AS a INNER JOIN @tClass AS b ON a.lb_fl = b.FItemID
+        WHERE b.FLevel = @mLevel AND a.lb_ID NOT IN (SELECT FItemID FROM @tClass)
+        SET @mLevel = @mLevel + 1
+    END
+    RETURN
+END
+GO
+-- 会员寄存的商品：每次寄存一行（寄存流水号 FBillNo），按卡号、电话、姓名或流水号查
 CREATE PROCEDURE pr_Pos_GetSundriesStore
     @FStockID int,
     @FKey nvarchar(50)
 AS
 BEGIN
-    SELECT s.FItemID, s.FGoodsID, p.FNumber, p.prmc AS FName, s.FOwnerID, v.CardNo, v.UserName AS FOwner,
-        s.FQty, s.FAmount, s.FModifyDate
-    FROM t_Stock s INNER JOIN ProductK p ON s.FGoodsID = p.FItemID INNER JOIN VIP_UserInfo v ON s.FOwnerID = v.VIP_InterID
+    SELECT s.FItemID, s.FBillNo, s.FGoodsID, p.FNumber, p.prmc AS FName, u.UnitName AS FUnitName, s.FOwnerID, v.CardNo,
+        v.UserName AS FOwner, v.Telephone AS FTelephone, s.FQty, s.FAmount, s.FDate
+    FROM t_Stock s INNER JOIN ProductK p ON s.FGoodsID = p.FItemID LEFT JOIN ProductUnit u ON p.UnitID = u.FUnitID
+        INNER JOIN VIP_UserInfo v ON s.FOwnerID = v.VIP_InterID
     WHERE s.FStockID = @FStockID AND s.FOwnerID > 0 AND s.FQty > 0
-        AND (@FKey = '' OR v.CardNo = @FKey OR v.Telephone = @FKey OR v.UserName LIKE '%' + @FKey + '%')
+        AND (@FKey = '' OR v.CardNo = @FKey OR v.Telephone = @FKey OR v.UserName LIKE '%' + @FKey + '%' OR s.FBillNo = @FKey)
 END
 GO
--- 取出寄存的商品
+-- 取出寄存的商品：返回该寄存行与本次领取数量 FSendQty；数量不足时无行
 CREATE PROCEDURE pr_Pos_SendSundriesStore
     @FStockID int,
     @FItemID int,
@@ -478,16 +500,18 @@ CREATE PROCEDURE pr_Pos_SendSundriesStore
     @FUserID int
 AS
 BEGIN
-    IF NOT EXISTS(SELECT * FROM t_Stock WHERE FItemID = @FItemID AND FStockID = @FStockID AND FQty >= @FQty)
-        SELECT 0 AS FResultID, '寄存数量不足' AS FMessage
-    ELSE
-    BEGIN
+    IF @FQty > 0 AND EXISTS(SELECT * FROM t_Stock WHERE FItemID = @FItemID AND FStockID = @FStockID AND FOwnerID > 0 AND FQty >= @FQty)
         UPDATE t_Stock SET FQty = FQty - @FQty, FUserID = @FUserID, FModifyDate = GETDATE() WHERE FItemID = @FItemID
-        SELECT FItemID AS FResultID, '取出成功' AS FMessage, FQty FROM t_Stock WHERE FItemID = @FItemID
-    END
+    ELSE
+        SET @FQty = NULL
+    SELECT s.FItemID, s.FBillNo, s.FGoodsID, p.FNumber, p.prmc AS FName, u.UnitName AS FUnitName, s.FOwnerID, v.CardNo,
+        v.UserName AS FOwner, v.Telephone AS FTelephone, s.FQty, s.FAmount, s.FDate, @FQty AS FSendQty
+    FROM t_Stock s INNER JOIN ProductK p ON s.FGoodsID = p.FItemID LEFT JOIN ProductUnit u ON p.UnitID = u.FUnitID
+        INNER JOIN VIP_UserInfo v ON s.FOwnerID = v.VIP_InterID
+    WHERE s.FItemID = @FItemID AND @FQty IS NOT NULL
 END
 GO
--- 寄存商品
+-- 寄存商品：新记一行寄存并编流水号，返回该行；商品或会员不存在时无行
 CREATE PROCEDURE pr_Pos_SetSundriesStore
     @FGoodsID int,
     @FStockID int,
@@ -497,21 +521,20 @@ CREATE PROCEDURE pr_Pos_SetSundriesStore
     @FAmount decimal(18, 2)
 AS
 BEGIN
-    IF NOT EXISTS(SELECT * FROM ProductK WHERE FItemID = @FGoodsID)
-        SELECT 0 AS FResultID, '商品不存在' AS FMessage
-    ELSE IF NOT EXISTS(SELECT * FROM VIP_UserInfo WHERE VIP_InterID = @FOwnerID)
-        SELECT 0 AS FResultID, '会员不存在' AS FMessage
-    ELSE
+    DECLARE @mBillNo varchar(30), @mID int
+    SET @mID = 0
+    IF @FQty > 0 AND EXISTS(SELECT * FROM ProductK WHERE FItemID = @FGoodsID) AND EXISTS(SELECT * FROM VIP_UserInfo WHERE VIP_InterID = @FOwnerID)
     BEGIN
-        IF EXISTS(SELECT * FROM t_Stock WHERE FStockID = @FStockID AND FGoodsID = @FGoodsID AND FOwnerID = @FOwnerID)
-            UPDATE t_Stock SET FQty = FQty + @FQty, FAmount = FAmount + @FAmount, FUserID = @FUserID, FModifyDate = GETDATE()
-            WHERE FStockID = @FStockID AND FGoodsID = @FGoodsID AND FOwnerID = @FOwnerID
-        ELSE
-            INSERT INTO t_Stock(FStockID, FGoodsID, FOwnerID, FQty, FAmount, FUserID, FModifyDate)
-            VALUES(@FStockID, @FGoodsID, @FOwnerID, @FQty, @FAmount, @FUserID, GETDATE())
-        SELECT FItemID AS FResultID, '寄存成功' AS FMessage, FQty FROM t_Stock
-        WHERE FStockID = @FStockID AND FGoodsID = @FGoodsID AND FOwnerID = @FOwnerID
+        EXEC pr_GetBillNumber 'JC', 't_Stock', 'FBillNo', @mBillNo OUTPUT
+        INSERT INTO t_Stock(FStockID, FGoodsID, FOwnerID, FQty, FAmount, FUserID, FModifyDate, FBillNo, FDate)
+        VALUES(@FStockID, @FGoodsID, @FOwnerID, @FQty, @FAmount, @FUserID, GETDATE(), @mBillNo, GETDATE())
+        SET @mID = SCOPE_IDENTITY()
     END
+    SELECT s.FItemID, s.FBillNo, s.FGoodsID, p.FNumber, p.prmc AS FName, u.UnitName AS FUnitName, s.FOwnerID, v.CardNo,
+        v.UserName AS FOwner, v.Telephone AS FTelephone, s.FQty, s.FAmount, s.FDate
+    FROM t_Stock s INNER JOIN ProductK p ON s.FGoodsID = p.FItemID LEFT JOIN ProductUnit u ON p.UnitID = u.FUnitID
+        INNER JOIN VIP_UserInfo v ON s.FOwnerID = v.VIP_InterID
+    WHERE s.FItemID = @mID
 END
 GO
 -- 班次结算提交到财务接口：核对班次单数
