@@ -739,7 +739,7 @@ namespace POS
                     DataTable dt = (DataTable)frm.gridPos.DataSource;
                     foreach (DataRow dr in dt.Rows)
                     {
-                        DataRow drRow = ((DataRowView)binDetail.AddNew()).Row;
+                        DataRow drRow = ((DataTable)binDetail.DataSource).NewRow();  //Mono 下 AddNew 的行 binDetail.EndEdit 不提交
                         foreach (DataColumn col in dt.Columns)
                         {
                             if (drRow.Table.Columns.Contains(col.ColumnName))
@@ -747,7 +747,7 @@ namespace POS
                                 drRow[col.ColumnName] = dr[col.ColumnName];
                             }
                         }
-                        binDetail.EndEdit();
+                        drRow.Table.Rows.Add(drRow);
                     }
                     string sSql = "DELETE FROM Temp_Pr_PosK WHERE KInterID =" + drCurrent1["KInterID"];
                     DataHelperLocal.ExecuteSQL(sSql);

@@ -94,7 +94,7 @@ namespace POS
                     drm["FSourceInterID"] = drr["KInterID"];
                     foreach (DataRow drd in dtDetail.Rows)
                     {
-                        DataRow drNew = ((DataRowView)binDetail.AddNew()).Row;
+                        DataRow drNew = ((DataTable)binDetail.DataSource).NewRow();  //Mono 下 AddNew 的行 binDetail.EndEdit 不提交
                         foreach (DataColumn dc in dtDetail.Columns)
                         {
                             if (drNew.Table.Columns.Contains(dc.ColumnName))
@@ -102,7 +102,7 @@ namespace POS
                                 drNew[dc.ColumnName] = drd[dc.ColumnName];
                             }
                         }
-                        binDetail.EndEdit();
+                        drNew.Table.Rows.Add(drNew);
                     }
                 }
                 frm.Dispose();

@@ -968,7 +968,6 @@ namespace POS
             this.DGV_GoodsList.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
             this.DGV_GoodsList.Size = new System.Drawing.Size(340, 240);
             this.DGV_GoodsList.TabStop = false;
-            this.DGV_GoodsList.Visible = false;
             this.DGV_GoodsList.DoubleClick += new System.EventHandler(this.DGV_GoodsList_DoubleClick);
             // 
             // FItemID

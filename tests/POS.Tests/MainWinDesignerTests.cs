@@ -58,6 +58,58 @@ namespace POS.Tests
             });
         }
 
+        const string Goods = @"
+            if not exists(select * from ProductUnit where FUnitID = 81) insert into ProductUnit(FUnitID, UnitName) values (81, '个')
+            if not exists(select * from ProductK where FItemID = 8101) insert into ProductK(FItemID, FNumber, prtm, prmc, UnitID, lsj, isuse) values (8101, '81001', '6900000081019', '果汁', 81, 5, 1)
+            if not exists(select * from ProductK where FItemID = 8102) insert into ProductK(FItemID, FNumber, prtm, prmc, UnitID, lsj, isuse) values (8102, '81002', '', '饼干', 81, 3, 1)";
+
+        [Fact]
+        public void TheGoodsListShowsWhenTheParameterAsksAndTypingFiltersIt()
+        {
+            DataHelperLocal.ExecuteSQL(@"update Parameter_Pos set mFShowGoodsList = 1" + Goods);
+            SysVar.sSysStyle = 0;
+            try
+            {
+                WithWindow(f =>
+                {
+                    Assert.True(f.DGV_GoodsList.Visible);
+                    f.txtSendKey.Text = "81001";
+                    Assert.Equal(new object[] { 8101 }, ((DataTable)f.binGoodsList.DataSource).Rows.Cast<DataRow>().Select(r => r["FItemID"]));
+                });
+            }
+            finally { DataHelperLocal.ExecuteSQL("update Parameter_Pos set mFShowGoodsList = 0"); }
+        }
+
+        [Fact]
+        public void SingleLineReturnLoadsEveryLineOfTheOriginalBill()
+        {
+            DataHelperLocal.ExecuteSQL(Goods + @"
+                insert into Pr_PosK(KInterID, PBillNo, PRealAmount, mVIP_ID) values (8101, 'WALK8101', 11, 0)
+                insert into Pr_PosMx(MInterID, mEntryNO, mFItemID, mFQty, mFPrice, mFActualPrice) values (8101, 1, 8101, 1, 5, 5)
+                insert into Pr_PosMx(MInterID, mEntryNO, mFItemID, mFQty, mFPrice, mFActualPrice) values (8101, 2, 8102, 2, 3, 3)");
+            SysVar.mFRefundPosFlag = true;
+            Timer t = new Timer { Interval = 300 };
+            t.Tick += (s, e) =>
+            {
+                foreach (Form w in Application.OpenForms.Cast<Form>().ToList())
+                    if (w is frmInputKey k) { k.txtSendKey.Text = "WALK8101"; k.DoOK(); }
+            };
+            try
+            {
+                WithWindow(f =>
+                {
+                    t.Start();
+                    typeof(frmMainWin).GetMethod("A_SetBackOne", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(f, null);
+                    t.Stop();
+                    DataTable dt = (DataTable)f.binDetail.DataSource;
+                    Assert.Equal(2, dt.Rows.Count);
+                    Assert.All(dt.Rows.Cast<DataRow>(), dr => Assert.Equal(DataRowState.Added, dr.RowState));
+                    Assert.Equal("-11.00", f.lbMoney.Text);
+                });
+            }
+            finally { t.Dispose(); SysVar.mFRefundPosFlag = false; }
+        }
+
         [Fact]
         public void KeyboardStyleShowsTheHotKeyListWithTheQuickPayNames()
         {

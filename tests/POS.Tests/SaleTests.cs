@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using POS;
@@ -149,6 +150,26 @@ namespace POS.Tests
             Assert.Equal(1, dt.Rows[0]["mczyID"]);
             Assert.Equal(25m, dt.Rows[0]["PRealAmount"]);
             Assert.Equal(2m, dt.Rows[0]["mFQty"]);
+        }
+
+        [Fact]
+        public void RecallBringsBackEveryHeldLineAndTheTotal()
+        {
+            SysVar.iUserID = 71;        // a cashier with no other held bills
+            frmMainWin f = new frmMainWin();
+            f.gridPos.BindingContext = f.BindingContext;    // as the shown window gives it
+            Key(f, Keys.Enter, "71001");
+            Key(f, Keys.Enter, "71002");
+            Key(f, Keys.Enter, "71001");
+            Key(f, Keys.F11);
+            Timer t = new Timer { Interval = 300 };
+            t.Tick += (s, e) => { foreach (Form w in Application.OpenForms.Cast<Form>().ToList()) (w as frmGetHandBill)?.DoOK(); };
+            t.Start();
+            Key(f, Keys.F12);
+            t.Dispose();
+            Assert.Equal(3, Lines(f).Rows.Count);
+            Assert.All(Lines(f).Rows.Cast<DataRow>(), dr => Assert.Equal(DataRowState.Added, dr.RowState));
+            Assert.Equal("31.50", f.lbMoney.Text);
         }
 
         [Fact]
