@@ -739,7 +739,7 @@ namespace POS
                     DataTable dt = (DataTable)frm.gridPos.DataSource;
                     foreach (DataRow dr in dt.Rows)
                     {
-                        DataRow drRow = ((DataTable)binDetail.DataSource).NewRow();  //Mono 下 AddNew 的行 binDetail.EndEdit 不提交
+                        DataRow drRow = ((DataRowView)binDetail.AddNew()).Row;
                         foreach (DataColumn col in dt.Columns)
                         {
                             if (drRow.Table.Columns.Contains(col.ColumnName))
@@ -747,7 +747,8 @@ namespace POS
                                 drRow[col.ColumnName] = dr[col.ColumnName];
                             }
                         }
-                        drRow.Table.Rows.Add(drRow);
+                        binDetail.Position = binDetail.Count - 1;   //新行为当前行（Mono 的 AddNew 不移到新行，EndEdit 就不提交它）
+                        binDetail.EndEdit();
                     }
                     string sSql = "DELETE FROM Temp_Pr_PosK WHERE KInterID =" + drCurrent1["KInterID"];
                     DataHelperLocal.ExecuteSQL(sSql);

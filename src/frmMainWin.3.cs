@@ -94,7 +94,7 @@ namespace POS
                     drm["FSourceInterID"] = drr["KInterID"];
                     foreach (DataRow drd in dtDetail.Rows)
                     {
-                        DataRow drNew = ((DataTable)binDetail.DataSource).NewRow();  //Mono 下 AddNew 的行 binDetail.EndEdit 不提交
+                        DataRow drNew = ((DataRowView)binDetail.AddNew()).Row;
                         foreach (DataColumn dc in dtDetail.Columns)
                         {
                             if (drNew.Table.Columns.Contains(dc.ColumnName))
@@ -102,7 +102,8 @@ namespace POS
                                 drNew[dc.ColumnName] = drd[dc.ColumnName];
                             }
                         }
-                        drNew.Table.Rows.Add(drNew);
+                        binDetail.Position = binDetail.Count - 1;   //新行为当前行（Mono 的 AddNew 不移到新行，EndEdit 就不提交它）
+                        binDetail.EndEdit();
                     }
                 }
                 frm.Dispose();
