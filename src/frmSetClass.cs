@@ -10,6 +10,7 @@ namespace POS
     public partial class frmSetClass : Form
     {
         private string sClassID = "0";
+        private string sClassBillNo = "";
 
         public frmSetClass()
         {
@@ -31,6 +32,7 @@ namespace POS
                 return;
             }
             DataRow dr = dt.Rows[0];
+            sClassBillNo = dr["FClassBillNo"].ToString();
             lblInfo.Text = "单号：" + dr["FClassBillNo"] + "    班次：" + dr["FClassName"] + "    收银员：" + dr["FHanderName"]
                 + "\r\n开始：" + CommFunc.ConvertDBNullToDateTime(dr["FDate_Begin"]).ToString("yyyy-MM-dd HH:mm") + "    单数：" + dr["FBillCount"]
                 + "\r\n钱箱金额：" + CommFunc.ConvertDBNullToDecimal(dr["BeginBoxMoney"]).ToString("#0.00")
@@ -42,7 +44,7 @@ namespace POS
         }
 
         /// <summary>
-        /// 交班：结束班次，清除本机的当班收银员
+        /// 交班：结束班次，清除本机的当班收银员，打印交班单
         /// </summary>
         public void A_SetClass()
         {
@@ -51,6 +53,10 @@ namespace POS
                 Update Parameter_Pos Set ClassUser = '', PosClassInterID = 0 Where PosClassInterID = {0}", sClassID);
             string sErr = DataHelperLocal.ExecuteSQL(sSql);
             if (sErr != "") throw new Exception(sErr);
+            frmPrintClassBill frmPrint = new frmPrintClassBill();
+            frmPrint.txtSendKey.Text = sClassBillNo;
+            frmPrint.DoOK();
+            frmPrint.Dispose();
         }
 
         private void btnOK_Click(object sender, EventArgs e)

@@ -137,14 +137,25 @@ namespace POS.Tests
             DataHelperLocal.ExecuteSQL(@"delete from Pr_PosClass where KInterID = 9101
                 insert into Pr_PosClass(KInterID, ClassBillNo, mClassName, mClassItemID, BeginTime, CLczyID, FStockID, FBoxBeginAmount, FVIPSpareAmount, K_UpBz, FOffWorkFlag)
                     values (9101, 'BC9101', '全天班', 1, getdate(), 1, 1, 50, 0, 0, 0)
-                update Parameter_Pos set ClassUser = '001', PosClassInterID = 9101");
-            OnUi(() =>
+                update Parameter_Pos set ClassUser = '001', PosClassInterID = 9101, PrinterSpec = 1, FPrinterPortID = 0");
+            string sPrinter = ini + ".lpt1";        // 交班单印到小票打印机
+            File.AppendAllText(ini, "[Port]\r\nLPT1=" + sPrinter + "\r\n");
+            try
             {
-                frmSetClass f = new frmSetClass();
-                f.BindData("9101");
-                Assert.Contains("BC9101", ((Label)f.Controls["lblInfo"]).Text);
-                f.A_SetClass();
-            });
+                OnUi(() =>
+                {
+                    frmSetClass f = new frmSetClass();
+                    f.BindData("9101");
+                    Assert.Contains("BC9101", ((Label)f.Controls["lblInfo"]).Text);
+                    f.A_SetClass();
+                });
+                Assert.Contains("单    号:BC9101", File.ReadAllText(sPrinter, System.Text.Encoding.GetEncoding(936)));
+            }
+            finally
+            {
+                DataHelperLocal.ExecuteSQL("update Parameter_Pos set PrinterSpec = 0");
+                File.Delete(sPrinter);
+            }
 
             Assert.Equal(1, Value("select FOffWorkFlag from Pr_PosClass where KInterID = 9101"));
             Assert.NotEqual(DBNull.Value, Value("select EndTime from Pr_PosClass where KInterID = 9101"));
