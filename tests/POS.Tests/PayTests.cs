@@ -140,6 +140,18 @@ namespace POS.Tests
         }
 
         [Fact]
+        public void MobilePayWindowTakesThePayIndexOfThePayType()
+        {
+            // 会员充值（frmSelVipUser.SetMobilePay）以付款方式的 mpayindex 打开收款窗口：8 支付宝，9 微信
+            foreach (Tuple<int, string> c in new[] { Tuple.Create(8, "支付宝"), Tuple.Create(9, "微信支付") })
+            {
+                MobilePay.frmMobilePay frm = new MobilePay.frmMobilePay("购物券", "20", "T8001", c.Item1, "", null);
+                Assert.Equal(c.Item2, frm.Controls.Find("lbType", true)[0].Text);
+                frm.Dispose();
+            }
+        }
+
+        [Fact]
         public void MobilePayAnsweredUnpaidSavesNothing()
         {
             int before = Convert.ToInt32(DataHelperLocal.GetValue("SELECT COUNT(*) FROM Pr_PosK"));
