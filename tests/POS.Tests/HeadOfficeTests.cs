@@ -36,7 +36,20 @@ namespace POS.Tests
     }
 
     [CollectionDefinition("HeadOffice")]
-    public class HeadOfficeCollection : ICollectionFixture<HeadOfficeFixture>, ICollectionFixture<LocalDb> { }
+    public class HeadOfficeCollection : ICollectionFixture<HeadOfficeFixture>, ICollectionFixture<UpgradedDb> { }
+
+    // 一个测试类自己的一份：登录时已升级的本机库与总部
+    public class UpgradedDbAndHeadOffice : IDisposable
+    {
+        public readonly UpgradedDb Upgraded = new UpgradedDb();
+        public readonly HeadOfficeFixture Office = new HeadOfficeFixture();
+
+        public void Dispose()
+        {
+            Office.Dispose();
+            Upgraded.Dispose();
+        }
+    }
 
     // 经 RmoWebService（程序访问总部的唯一途径）访问总部
     [Collection("HeadOffice")]
@@ -44,10 +57,10 @@ namespace POS.Tests
     {
         readonly HeadOfficeFixture office;
 
-        public HeadOfficeTests(HeadOfficeFixture office, LocalDb db)
+        public HeadOfficeTests(HeadOfficeFixture office, UpgradedDb upgraded)
         {
             this.office = office;
-            SysVar.sLocalCon = db.ConnectionString;
+            SysVar.sLocalCon = upgraded.Db.ConnectionString;
             DataHelperLocal.ExecuteSQL("update Parameter_Pos set FWebServiceUrl = '" + office.Url + "'");
             SysVar.bWebServiceFlag = true;
             SysVar.sWebServiceUrl = office.Url;

@@ -7,24 +7,11 @@ using Xunit;
 
 namespace POS.Tests
 {
-    // 会员窗口用到的本地库（登录时已升级）与总部
-    public class MemberDialogFixture : IDisposable
-    {
-        public readonly UpgradedDb Upgraded = new UpgradedDb();
-        public readonly HeadOfficeFixture Office = new HeadOfficeFixture();
-
-        public void Dispose()
-        {
-            Office.Dispose();
-            Upgraded.Dispose();
-        }
-    }
-
     // 会员、赠品、优惠券的对话框：按调用方的做法设好窗口，经窗口自己的处理走一遍，查调用方读回的结果
     [Collection("LocalDb")]
-    public class MemberDialogTests : IClassFixture<MemberDialogFixture>
+    public class MemberDialogTests : IClassFixture<UpgradedDbAndHeadOffice>
     {
-        public MemberDialogTests(MemberDialogFixture fixture)
+        public MemberDialogTests(UpgradedDbAndHeadOffice fixture)
         {
             SysVar.sLocalCon = fixture.Upgraded.Db.ConnectionString;
             SysVar.bWebServiceFlag = true;

@@ -14,13 +14,10 @@ namespace POS.Tests
     [Collection("HeadOffice")]
     public class OfficeTests : IDisposable
     {
-        static bool upgraded;
-
-        public OfficeTests(HeadOfficeFixture office, LocalDb db)
+        public OfficeTests(HeadOfficeFixture office, UpgradedDb upgraded)
         {
-            SysVar.sLocalCon = db.ConnectionString;
+            SysVar.sLocalCon = upgraded.Db.ConnectionString;
             DataHelperLocal.ExecuteSQL("update Parameter_Pos set FWebServiceUrl = '" + office.Url + "'");
-            if (!upgraded) upgraded = new SysAutoUpdate().DataBaseUpgrade();
             SysVar.bWebServiceFlag = true;
             SysVar.sWebServiceUrl = office.Url;
             SysVar.NetState = office.Probed;

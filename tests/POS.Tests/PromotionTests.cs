@@ -7,24 +7,11 @@ using Xunit;
 
 namespace POS.Tests
 {
-    // 促销用到的本地库（登录时已升级）与总部
-    public class PromotionFixture : IDisposable
-    {
-        public readonly UpgradedDb Upgraded = new UpgradedDb();
-        public readonly HeadOfficeFixture Office = new HeadOfficeFixture();
-
-        public void Dispose()
-        {
-            Office.Dispose();
-            Upgraded.Dispose();
-        }
-    }
-
     // 结帐时收银窗口对单据明细所做的促销计算（SysLargessMade），分类打包窗口，促销单的下载
     [Collection("LocalDb")]
-    public class PromotionTests : IClassFixture<PromotionFixture>
+    public class PromotionTests : IClassFixture<UpgradedDbAndHeadOffice>
     {
-        public PromotionTests(PromotionFixture fixture)
+        public PromotionTests(UpgradedDbAndHeadOffice fixture)
         {
             SysVar.sLocalCon = fixture.Upgraded.Db.ConnectionString;
             SysVar.bWebServiceFlag = true;
