@@ -151,7 +151,7 @@ namespace POS
             // tmrStatus
             // 
             this.tmrStatus.Enabled = true;
-            this.tmrStatus.Interval = 1000;
+            this.tmrStatus.Interval = 60000;
             this.tmrStatus.Tick += new System.EventHandler(this.tmrStatus_Tick);
             // 
             // pnlTop
