@@ -56,8 +56,6 @@ namespace POS
                 MessageBox.Show("没有挂单！");
                 return;
             }
-            //明细已取到 gridPos，取出后从挂单中删除（单头由收银界面删除）
-            DataHelperLocal.ExecuteSQL("DELETE FROM dbo.Temp_Pr_PosMx WHERE MInterID = " + mKinterID);
             base.DoOK();
         }
 

@@ -750,7 +750,7 @@ namespace POS
                         binDetail.Position = binDetail.Count - 1;   //新行为当前行（Mono 的 AddNew 不移到新行，EndEdit 就不提交它）
                         binDetail.EndEdit();
                     }
-                    string sSql = "DELETE FROM Temp_Pr_PosK WHERE KInterID =" + drCurrent1["KInterID"];
+                    string sSql = "DELETE FROM Temp_Pr_PosK WHERE KInterID =" + drCurrent1["KInterID"] + " DELETE FROM Temp_Pr_PosMx WHERE MInterID =" + drCurrent1["KInterID"];
                     DataHelperLocal.ExecuteSQL(sSql);
 
                 }

@@ -193,9 +193,6 @@ namespace POS.Tests
                 Assert.Equal("9402", frm.mKinterID.ToString());
                 DataTable dt = (DataTable)frm.gridPos.DataSource;
                 Assert.Equal(new[] { 9201, 9203 }, dt.Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["mFItemID"])));
-                // 取出的明细不再留在挂单里（单头由收银界面删除）
-                Assert.Equal(0, DataHelperLocal.GetValue("select count(*) from Temp_Pr_PosMx where MInterID = 9402"));
-                Assert.Equal(1, DataHelperLocal.GetValue("select count(*) from Temp_Pr_PosMx where MInterID = 9401"));
             }
         }
 

@@ -161,6 +161,7 @@ namespace POS.Tests
             Key(f, Keys.Enter, "71001");
             Key(f, Keys.Enter, "71002");
             Key(f, Keys.Enter, "71001");
+            object heldLines = DataHelperLocal.GetValue("select count(*) from Temp_Pr_PosMx");
             Key(f, Keys.F11);
             Timer t = new Timer { Interval = 300 };
             t.Tick += (s, e) => { foreach (Form w in Application.OpenForms.Cast<Form>().ToList()) (w as frmGetHandBill)?.DoOK(); };
@@ -170,6 +171,9 @@ namespace POS.Tests
             Assert.Equal(3, Lines(f).Rows.Count);
             Assert.All(Lines(f).Rows.Cast<DataRow>(), dr => Assert.Equal(DataRowState.Added, dr.RowState));
             Assert.Equal("31.50", f.lbMoney.Text);
+            // 取出的挂单连同明细从挂单中删除，别的挂单不动
+            Assert.Equal(0, DataHelperLocal.GetValue("select count(*) from Temp_Pr_PosMx where MInterID not in (select KInterID from Temp_Pr_PosK)"));
+            Assert.Equal(heldLines, DataHelperLocal.GetValue("select count(*) from Temp_Pr_PosMx"));
         }
 
         [Fact]
