@@ -632,6 +632,9 @@ namespace POS
         private void frmMainWin_Load(object sender, EventArgs e)
         {
             SysClass.SetFormColorType(this);
+            A_SetDataExStar();
+            //设了财务接口时，营业结算与交款单在自己的后台线程上每十分钟上传一次
+            if (SysVar.financeID > 0) new System.Threading.Thread(FcInterfaces.upClassAndMoneyData) { IsBackground = true }.Start();
         }
 
         protected override void Dispose(bool disposing)

@@ -403,6 +403,8 @@ namespace POS
                 }
                 txtWebServiceUrl.Text = strWebServiceUrl;
                 A_SaveParaPos();
+                //财务接口为 NC 时，财务设置存到总部
+                if (SysVar.financeID == Convert.ToInt32(sysEnum.enumFinance.NC5)) NccController.SaveInterfaceToSvr();
                 A_SaveParaMain();
                 SaveVipPriceSet();
 

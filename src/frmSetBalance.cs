@@ -22,6 +22,7 @@ namespace POS
         private decimal dActualAmount = 0;  //成交金额
         private decimal dRealAmount = 0;    //应收金额（整单小数处理后）
         private string sBillNo = "";
+        private ArrayList alCoupon = null;  //本单选用的券
 
         public frmSetBalance(int vipId, int payType)
         {
@@ -44,6 +45,7 @@ namespace POS
             gridPay.DataSource = dtPay;
 
             A_CalAmount();
+            A_GetCoupon();
             A_ShowAmount();
             SysClass.SetFormColorType(this);
             new SysClass().SetLedShow(dRealAmount.ToString("0.00"), 3);
@@ -104,6 +106,21 @@ namespace POS
                 }
             }
             return false;
+        }
+
+        /// <summary>
+        /// 财务接口为 NC 时：总部给出会员本单可用的券，收银员选用后，商品券把一件该商品免单
+        /// </summary>
+        private void A_GetCoupon()
+        {
+            if (SysVar.financeID != Convert.ToInt32(sysEnum.enumFinance.NC5) || iVipID == 0) return;
+            ArrayList alList = RmoWebService.GetCouponBudget(dtSlaver, iVipID, sBillNo, dAmount, dRealAmount);
+            ArrayList alSel = alList;
+            //选了券时对话框给出新的列表
+            if (alList == null || !NccController.GetCouponList_Ncc(ref alSel, dRealAmount) || alSel == alList) return;
+            alCoupon = alSel;
+            NccController.SetCouponToPOS_Ncc(alCoupon, dtSlaver);
+            A_CalAmount();
         }
 
         private void A_GetBillNo()
@@ -336,6 +353,7 @@ namespace POS
             A_GetBillNo();
             int iKInterID = A_SaveBill(dChange);
             if (iKInterID == 0) return;
+            if (alCoupon != null) RmoWebService.SetCouponBudget(alCoupon, iVipID, sBillNo, dAmount, dRealAmount);
 
             isOpenCashBox = dtPay.Select("FPayIndex = 0").Length > 0;
             DataRow drm = dtMaster.Rows[0];

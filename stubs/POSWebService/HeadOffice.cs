@@ -490,13 +490,18 @@ namespace POSWebServiceStandIn
 
         #region 财务接口
 
-        // 交款单提交
+        // 交款单提交：该门店该收银员已上传、未提交的交款单合为一张收款单提交，单号取其中第一张的内码
         public byte[] SetReceiveData(byte[] data)
         {
-            return Reply(@"if exists(select * from t_PosDeposit where FStockID = @FStockID)
-                    select max(KInterID) as FBillID, '' as FMassge from t_PosDeposit where FStockID = @FStockID
+            return Reply(@"declare @FBillID int
+                select @FBillID = min(KInterID) from t_PosDeposit where FStockID = @FStockID and FUserID = @FUserID and FReceiveID = 0
+                if @FBillID is null
+                    select 0 as FBillID, '没有待提交的交款单' as FMassge
                 else
-                    select 0 as FBillID, '门店没有上传的交款单' as FMassge", data);
+                begin
+                    update t_PosDeposit set FReceiveID = @FBillID where FStockID = @FStockID and FUserID = @FUserID and FReceiveID = 0
+                    select @FBillID as FBillID, '' as FMassge
+                end", data);
         }
 
         // 班次销售订单提交：给班次编财务订单号 FBillcode（已编过的沿用）
@@ -524,16 +529,19 @@ namespace POSWebServiceStandIn
                 and (FEndDate is null or FEndDate >= getdate()) and FLowAmount <= @FBillAmount", data);
         }
 
-        // 优惠券预算：会员未用、满足金额的优惠券
+        // 优惠券预算：会员未用、满足金额的优惠券，带券类型（6 商品券）、商品编码、起用金额与有效期
         public string GetCouponBudget(string sJson)
         {
             Hashtable ht = CouponRequest(sJson);
-            DataTable dt = Query(@"select FCouponID as CouponID, FCouponNo as CouponNo, FAmount as Amount from VIP_Coupon
+            DataTable dt = Query(@"select FCouponID as CouponID, FCouponNo as CouponNo, FAmount as Amount, FType, FGoodsNumber, FLowAmount,
+                isnull(FBeginDate, '2000-01-01') as FBeginDate, isnull(FEndDate, '2099-12-31') as FEndDate from VIP_Coupon
                 where FMemberID = @FMemberID and FUsedFlag = 0 and (FEndDate is null or FEndDate >= getdate()) and FLowAmount <= @FAmount
                 order by FAmount desc", Param("@FMemberID", Convert.ToInt32(ht["FMemberID"])), Param("@FAmount", Convert.ToDecimal(ht["FAmount"]))).Tables[0];
             ArrayList al = new ArrayList();
             foreach (DataRow dr in dt.Rows)
-                al.Add(new Hashtable { { "CouponID", dr["CouponID"] }, { "CouponNo", dr["CouponNo"] }, { "Amount", dr["Amount"] }, { "FTimestamp", ht["FTimestamp"] } });
+                al.Add(new Hashtable { { "CouponID", dr["CouponID"] }, { "CouponNo", dr["CouponNo"] }, { "Amount", dr["Amount"] }, { "FTimestamp", ht["FTimestamp"] },
+                    { "FType", dr["FType"] }, { "FGoodsNumber", dr["FGoodsNumber"] }, { "start_amount", dr["FLowAmount"] },
+                    { "effect_date", Convert.ToDateTime(dr["FBeginDate"]).ToString("yyyy-MM-dd HH:mm:ss") }, { "exp_date", Convert.ToDateTime(dr["FEndDate"]).ToString("yyyy-MM-dd HH:mm:ss") } });
             return CouponReply(1, "", al);
         }
 
@@ -578,16 +586,21 @@ namespace POSWebServiceStandIn
 
         #region 上传
 
-        // 上传销售单、班次、操作日志：每张表按表名存入总部同名表，返回存入的行数
-        public int SetPOSBillData(byte[] data) { return SaveTables(data); }
+        // 上传零售单、操作日志：每张表按表名存入总部同名表，返回存入的行数
+        public int SetPOSBillData(byte[] data) { return SaveTables(UnZipClass.ConvertZipBufferToDataSet(data)); }
 
-        public int SetPOSClassData(byte[] data) { return SaveTables(data); }
+        public int SetPosUserLog(byte[] data) { return SaveTables(UnZipClass.ConvertZipBufferToDataSet(data)); }
 
-        public int SetPosUserLog(byte[] data) { return SaveTables(data); }
-
-        int SaveTables(byte[] data)
+        // 上传交班的班次：存入总部，答以总部的班次内码（按收银机上的内码保存）
+        public int SetPOSClassData(byte[] data)
         {
             DataSet ds = UnZipClass.ConvertZipBufferToDataSet(data);
+            SaveTables(ds);
+            return Convert.ToInt32(ds.Tables["Pr_PosClass"].Rows[0]["KInterID"]);
+        }
+
+        int SaveTables(DataSet ds)
+        {
             Transaction(() =>
             {
                 foreach (DataTable dt in ds.Tables)

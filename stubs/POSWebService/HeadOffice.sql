@@ -156,6 +156,9 @@ CREATE TABLE VIP_Coupon (
     FMemberID int NOT NULL DEFAULT 0,
     FAmount decimal(18, 2) NOT NULL DEFAULT 0,
     FLowAmount decimal(18, 2) NOT NULL DEFAULT 0,
+    FType int NOT NULL DEFAULT 0,
+    FGoodsNumber varchar(50) NULL,
+    FBeginDate datetime NULL,
     FEndDate datetime NULL,
     FUsedFlag bit NOT NULL DEFAULT 0,
     FBillNo varchar(50) NULL,
@@ -265,20 +268,74 @@ CREATE TABLE t_WebServiceLog (
     FResultFlag int NULL
 )
 GO
--- 门店班次（上传的营业结算）
+-- 门店上传的班次、零售单（单头、明细、付款）和操作日志，按收银机上的内码保存
 CREATE TABLE Pr_PosClass (
     KInterID int NOT NULL PRIMARY KEY,
-    FStockID int NOT NULL DEFAULT 0,
-    FUserID int NULL,
-    FBeginTime datetime NULL,
-    FEndTime datetime NULL,
-    FOffWorkFlag int NOT NULL DEFAULT 0,
-    FBillCount int NOT NULL DEFAULT 0,
-    FAmount decimal(18, 2) NOT NULL DEFAULT 0,
-    FVIPSpareAmount decimal(18, 2) NOT NULL DEFAULT 0,
+    ClassBillNo varchar(50) NULL,
+    mClassName nvarchar(50) NULL,
+    mClassItemID int NULL,
+    BeginTime datetime NULL,
+    EndTime datetime NULL,
+    CLczyID int NULL,
+    FStockID int NULL,
+    FBoxBeginAmount decimal(18, 2) NULL,
+    FVIPSpareAmount decimal(18, 2) NULL,
+    FOffWorkFlag int NULL,
+    FBillCount int NULL,
     FBillcode varchar(50) NULL,
-    FCheckAmount decimal(18, 2) NOT NULL DEFAULT 0,
+    FCheckAmount decimal(18, 2) NULL,
     FCheckNumber varchar(50) NULL
+)
+GO
+CREATE TABLE Pr_PosK (
+    KInterID int NOT NULL PRIMARY KEY,
+    PBillNo varchar(50) NULL,
+    PPOSDate datetime NULL,
+    PPOSTime datetime NULL,
+    PAmount decimal(18, 4) NULL,
+    PRealAmount decimal(18, 4) NULL,
+    PDisAmount decimal(18, 4) NULL,
+    PReduceAmount decimal(18, 4) NULL,
+    PPayAmount decimal(18, 4) NULL,
+    PChangeAmount decimal(18, 4) NULL,
+    VIP_Integral decimal(18, 4) NULL,
+    mVIP_ID int NULL,
+    mczyID int NULL,
+    mywyID int NULL,
+    mposID int NULL,
+    mClassID int NULL,
+    FSourceInterID int NULL
+)
+GO
+CREATE TABLE Pr_PosMx (
+    MEntryID int NOT NULL PRIMARY KEY,
+    MInterID int NULL, mEntryNO int NULL, mFItemID int NULL, mF_Przdm int NULL, mFUnitID int NULL,
+    mFUnitXS decimal(18, 4) NULL, mFQty decimal(18, 4) NULL, mFPrice decimal(18, 4) NULL,
+    mFDiscount decimal(18, 4) NULL, mFDiscount2 decimal(18, 4) NULL, mFActualPrice decimal(18, 4) NULL,
+    mFAmount decimal(18, 4) NULL, mFActualAmount decimal(18, 4) NULL, mFDisAmount decimal(18, 4) NULL,
+    mFReduceAmount decimal(18, 4) NULL, mFCostPrice decimal(18, 4) NULL, minpfj decimal(18, 4) NULL,
+    mFDis_Count int NULL, mFPOSType int NULL, mFDataType int NULL, mlb_ID int NULL, mFEmItemID int NULL, mFPromType int NULL
+)
+GO
+CREATE TABLE Pr_PosPay (
+    MEntryID int NOT NULL PRIMARY KEY,
+    MInterID int NULL,
+    POS_PayID int NULL,
+    FPayIndex int NULL,
+    POS_PayJe decimal(18, 4) NULL,
+    POS_CardNo varchar(50) NULL,
+    FGiveBackAMT decimal(18, 4) NULL,
+    FGiveBackFlag bit NULL,
+    FVIP_SpareJeID int NULL
+)
+GO
+CREATE TABLE t_UserLog (
+    FItemID int NOT NULL PRIMARY KEY,
+    FUserID int NULL,
+    FDate datetime NULL,
+    FKey varchar(50) NULL,
+    FContent varchar(5000) NULL,
+    FBatchID int NULL
 )
 GO
 CREATE TABLE t_PosAccount (
@@ -300,7 +357,8 @@ CREATE TABLE t_PosDeposit (
     FUserID int NULL,
     FDate datetime NULL,
     FAmount decimal(18, 2) NOT NULL DEFAULT 0,
-    FCheckNumber varchar(50) NULL
+    FCheckNumber varchar(50) NULL,
+    FReceiveID int NOT NULL DEFAULT 0
 )
 GO
 CREATE TABLE t_PosDepositMaster (

@@ -309,7 +309,7 @@ namespace POS.Tests
         [Fact]
         public void NccShiftSubmissionChecksTheShiftAtTheHeadOffice()
         {
-            Office("insert into Pr_PosClass(KInterID, FStockID, FUserID, FBillCount) values (46701, 1, 1, 0)");
+            Office("insert into Pr_PosClass(KInterID, FStockID, CLczyID, FBillCount) values (46701, 1, 1, 0)");
             Local("insert into Pr_PosClass(KInterID, ClassBillNo, FStockID, FHeaQ_InterID, FOffWorkFlag) values (46701, 'BC7701', 1, 46701, 0)");
             SysVar.financeID = 1;
 

@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -134,28 +135,46 @@ namespace POS.Tests
         [Fact]
         public void SetClassShowsTheShiftAndHandsItOver()
         {
-            DataHelperLocal.ExecuteSQL(@"delete from Pr_PosClass where KInterID = 9101
+            DataHelperLocal.ExecuteSQL(@"delete from Pr_PosClass where KInterID = 9101 delete from Pr_PosK where mClassID = 9101
                 insert into Pr_PosClass(KInterID, ClassBillNo, mClassName, mClassItemID, BeginTime, CLczyID, FStockID, FBoxBeginAmount, FVIPSpareAmount, K_UpBz, FOffWorkFlag)
                     values (9101, 'BC9101', '全天班', 1, getdate(), 1, 1, 50, 0, 0, 0)
+                insert into Pr_PosK(KInterID, PBillNo, PPOSDate, PRealAmount, mClassID, K_UpBz) values (91011, 'P91011', getdate(), 8, 9101, 0)
                 update Parameter_Pos set ClassUser = '001', PosClassInterID = 9101, PrinterSpec = 1, FPrinterPortID = 0");
             string sPrinter = ini + ".lpt1";        // 交班单印到小票打印机
             File.AppendAllText(ini, "[Port]\r\nLPT1=" + sPrinter + "\r\n");
+            SysVar.financeID = 1;                   // 财务接口 NC：交班时提交班次销售订单与交款单
+            string sBoxes = "";
             try
             {
                 OnUi(() =>
                 {
+                    System.Windows.Forms.Timer t = new System.Windows.Forms.Timer { Interval = 300 };
+                    t.Tick += (s, e) =>
+                    {
+                        foreach (Form box in Application.OpenForms.Cast<Form>().Where(w => w.GetType().Name == "MessageBoxForm").ToList())
+                        {
+                            sBoxes += box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(box) + "\n";
+                            box.Close();
+                        }
+                    };
+                    t.Start();
                     frmSetClass f = new frmSetClass();
                     f.BindData("9101");
                     Assert.Contains("BC9101", ((Label)f.Controls["lblInfo"]).Text);
                     f.A_SetClass();
+                    t.Stop();
                 });
                 Assert.Contains("单    号:BC9101", File.ReadAllText(sPrinter, System.Text.Encoding.GetEncoding(936)));
             }
             finally
             {
+                SysVar.financeID = 0;
                 DataHelperLocal.ExecuteSQL("update Parameter_Pos set PrinterSpec = 0");
                 File.Delete(sPrinter);
             }
+            // 本班与它的单先上传总部，总部核对单数后编财务订单号
+            Assert.Equal("NCC提交订单成功，NCC订单号:NCC00009101\n没有待提交的交款单\n", sBoxes);
+            Assert.Equal("NCC00009101", Value("select FBillcode from Pr_PosClass where KInterID = 9101 and FStepsFlag01 = 1"));
 
             Assert.Equal(1, Value("select FOffWorkFlag from Pr_PosClass where KInterID = 9101"));
             Assert.NotEqual(DBNull.Value, Value("select EndTime from Pr_PosClass where KInterID = 9101"));
