@@ -37,6 +37,8 @@ namespace POS.Tests
             {
                 f.FormClosing -= (FormClosingEventHandler)Delegate.CreateDelegate(typeof(FormClosingEventHandler), f, "frmMainWin_FormClosing");
                 f.Dispose();
+                // 窗口打开时启动的数据交换（隐藏窗体）随之关掉
+                foreach (frmDataExchange x in Application.OpenForms.OfType<frmDataExchange>().ToList()) x.Dispose();
             }
         }
 
