@@ -307,6 +307,8 @@ namespace POS
                     else
                     {
                         drOld["mFQty"] = CommFunc.ConvertDBNullToDouble(drOld["mFQty"]) - 1;
+                        drOld["mFAmount"] = CommFunc.ConvertDBNullToDecimal(drOld["mFQty"]) * CommFunc.ConvertDBNullToDecimal(drOld["mFPrice"]);
+                        drOld["mFActualAmount"] = new SysFunction().GetRealAmountRow(CommFunc.ConvertDBNullToDecimal(drOld["mFQty"]) * CommFunc.ConvertDBNullToDecimal(drOld["mFActualPrice"]));
                         //增加一笔 
                         drNew = dtSlaver.NewRow();
                         foreach (DataColumn dc in dtSlaver.Columns)

@@ -388,33 +388,62 @@ namespace POS.Tests
         }
 
         [Fact]
-        public void NccGoodsCouponMakesOneUnitOfTheItemFree()
+        public void NccCouponsChosenAtCheckoutMakeOneUnitOfTheItemFreeAndAreUsedUp()
         {
-            DataTable dt = new DataTable();
-            dt.Columns.Add("mFNumber", typeof(string));
-            foreach (string c in new[] { "mEntryNO", "mFPOSType", "mFDataType", "mFPromType", "mFDis_Count" })
-                dt.Columns.Add(c, typeof(int));
-            foreach (string c in new[] { "mFUnitXS", "mFQty", "mFPrice", "mFActualPrice", "mFActualAmount", "mFAmount", "mFDiscount", "mFDiscount2",
-                "mFDisAmount", "mFReduceAmount", "mFPriceFor", "mFAmountFor", "mFDiscountFor" })
-                dt.Columns.Add(c, typeof(decimal));
-            dt.Rows.Add("10001", 1, 0, 0, 0, 0, 1m, 1m, 5m, 5m, 5m, 5m, 100m, 100m, 0m, 0m, 0m, 0m, 0m);
-            dt.Rows.Add("P002", 2, 0, 0, 0, 0, 1m, 3m, 4m, 4m, 12m, 12m, 100m, 100m, 0m, 0m, 0m, 0m, 0m);
-            ArrayList coupons = new ArrayList {
-                new Hashtable { { "FType", 6 }, { "FGoodsNumber", "10001" } },
-                new Hashtable { { "FType", 6 }, { "FGoodsNumber", "P002" } },
-                new Hashtable { { "FType", 1 }, { "FGoodsNumber", "P002" } } };
+            Office(@"insert into VIP_Coupon(FCouponNo, FMemberID, FAmount, FType, FGoodsNumber) values ('Q46911', 4691, 5, 6, '10001')
+                insert into VIP_Coupon(FCouponNo, FMemberID, FAmount, FType, FGoodsNumber) values ('Q46912', 4691, 4, 6, 'P002')
+                insert into VIP_Coupon(FCouponNo, FMemberID, FAmount, FType, FGoodsNumber) values ('Q46913', 4691, 3, 1, 'P002')");
+            SysVar.financeID = 1;
+            SysVar.iClassID = 1;
+            SysVar.iClientPosID = 1;
+            SysVar.sPosNumber = "01";
+            DataTable dtMaster = DataHelperLocal.GetDataTable("SELECT * FROM Temp_Pr_PosK WHERE 1 = 0");
+            dtMaster.Rows.Add(dtMaster.NewRow());
+            DataTable dt = DataHelperLocal.GetDataTable("SELECT * FROM Temp_Pr_PosMx WHERE 1 = 0");
+            foreach (object[] o in new[] { new object[] { 1, "10001", 1m, 5m }, new object[] { 2, "P002", 3m, 4m } })
+            {
+                DataRow dr = dt.NewRow();
+                dr["mEntryNO"] = o[0];
+                dr["mFItemID"] = o[0];
+                dr["mFNumber"] = o[1];
+                dr["mFUnitXS"] = 1m;
+                dr["mFQty"] = o[2];
+                dr["mFPrice"] = dr["mFActualPrice"] = o[3];
+                dr["mFAmount"] = dr["mFActualAmount"] = (decimal)o[2] * (decimal)o[3];
+                dt.Rows.Add(dr);
+            }
+            // 收银员在选券窗口中选了会员的三张券
+            System.Windows.Forms.Timer t = new System.Windows.Forms.Timer { Interval = 300 };
+            t.Tick += (s, e) =>
+            {
+                foreach (frmSelCoupon f in Application.OpenForms.OfType<frmSelCoupon>().ToList())
+                {
+                    foreach (DataRow dr in f.dtCoupon.Rows) dr["FSelect"] = true;
+                    f.DoOK();
+                }
+            };
+            t.Start();
+            frmSetBalance frm = new frmSetBalance(4691, 0) { dtMaster = dtMaster, dtSlaver = dt };
+            frm.Show();
+            t.Dispose();
 
-            Assert.True(NccController.SetCouponToPOS_Ncc(coupons, dt));
-            // 一件的商品整行免单
+            // 一件的商品整行免单，多件的商品拆出一件免单，别的券不改商品
             Assert.Equal(0m, dt.Rows[0]["mFActualAmount"]);
             Assert.Equal(5m, dt.Rows[0]["mFDisAmount"]);
-            // 多件的商品拆出一件免单
             Assert.Equal(3, dt.Rows.Count);
             Assert.Equal(2m, dt.Rows[1]["mFQty"]);
+            Assert.Equal(8m, dt.Rows[1]["mFActualAmount"]);
             Assert.Equal("P002", dt.Rows[2]["mFNumber"]);
             Assert.Equal(1m, dt.Rows[2]["mFQty"]);
             Assert.Equal(0m, dt.Rows[2]["mFActualAmount"]);
-            Assert.Equal(4m, dt.Rows[2]["mFAmount"]);
+            Assert.Equal("8.00", frm.txtAmount.Text);
+            // 收现金保存后，所用的券在总部核销
+            DataTable dtType = (DataTable)frm.lstPayType.DataSource;
+            frm.lstPayType.SelectedIndex = dtType.Rows.IndexOf(dtType.Select("mpayindex = 0")[0]);
+            frm.btnAdd.PerformClick();
+            Assert.Equal(DialogResult.OK, frm.DialogResult);
+            Assert.Equal(3, Convert.ToInt32(OfficeValue("select count(*) from VIP_Coupon where FMemberID = 4691 and FUsedFlag = 1 and FBillNo = '" + frm.dtMaster.Rows[0]["PBillNo"] + "'")));
+            frm.Dispose();
         }
     }
 }
