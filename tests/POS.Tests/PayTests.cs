@@ -237,12 +237,14 @@ namespace POS.Tests
             [Fact]
         public void BankCardIsTakenOnlyWhenTheTerminalApproves()
         {
-            // 端口设置指向一个不应答的文件：请求写到终端，但没有应答，不收款
+            // 端口设置先指向一个不应答的文件（请求写到终端，但没有应答），再指向银行卡终端代替程序的伪终端（答拒绝）：
+            // 都不收款，刷卡窗口显示终端的应答
             string dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "pos-pay-" + Guid.NewGuid().ToString("N"));
             System.IO.Directory.CreateDirectory(dir);
-            string port = System.IO.Path.Combine(dir, "upos");
-            System.IO.File.WriteAllText(port, "");
-            System.IO.File.WriteAllText(System.IO.Path.Combine(dir, "Set.Ini"), "[Port]\r\nCOM1=" + port + "\r\n");
+            string file = System.IO.Path.Combine(dir, "upos");
+            System.IO.File.WriteAllText(file, "");
+            var terminal = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(
+                System.IO.Path.Combine(LocalDb.Root, "stubs", "BankPos", "bin", "bankpos")) { UseShellExecute = false, RedirectStandardOutput = true });
             string iniFile = API.sIniFile;
             API.sIniFile = System.IO.Path.Combine(dir, "Set.Ini");
             SysVar.POSTypeID = 1;
@@ -250,20 +252,29 @@ namespace POS.Tests
             SysVar.IPComTimeOut = 1;
             try
             {
-                frmSetBalance frm = Balance(0, 0, 9.9m, 9.9m);
-                frm.Show();
-                Timer t = CloseWaiting<frmSetBankCard>();
-                Pay(frm, 2, "9.9");
-                t.Stop();
-                Assert.StartsWith("00|000000000990|", System.IO.File.ReadAllText(port));
-                Assert.NotEqual(DialogResult.OK, frm.DialogResult);
-                Assert.Equal(0, frm.gridPay.Rows.Count);
-                Assert.Equal(DBNull.Value, frm.dtMaster.Rows[0]["PBillNo"]);
-                frm.Close();
-                frm.Dispose();
+                foreach (string port in new[] { file, terminal.StandardOutput.ReadLine() })
+                {
+                    System.IO.File.WriteAllText(API.sIniFile, "[Port]\r\nCOM1=" + port + "\r\n");
+                    string sMsg = "";
+                    frmSetBalance frm = Balance(0, 0, 9.9m, 9.9m);
+                    frm.Show();
+                    Timer t = new Timer { Interval = 500 };
+                    t.Tick += (s, e) => { foreach (frmSetBankCard f in Application.OpenForms.OfType<frmSetBankCard>().ToList()) { sMsg = f.Controls["lblMsg"].Text; f.Close(); } };
+                    t.Start();
+                    Pay(frm, 2, "9.9");
+                    t.Stop();
+                    Assert.Equal(port == file ? "交易失败：银行卡终端没有应答" : "交易失败：交易被拒绝：银行卡终端代替程序不批准任何交易", sMsg);
+                    Assert.NotEqual(DialogResult.OK, frm.DialogResult);
+                    Assert.Equal(0, frm.gridPay.Rows.Count);
+                    Assert.Equal(DBNull.Value, frm.dtMaster.Rows[0]["PBillNo"]);
+                    frm.Close();
+                    frm.Dispose();
+                }
+                Assert.StartsWith("00|000000000990|", System.IO.File.ReadAllText(file));
             }
             finally
             {
+                terminal.Kill();
                 API.sIniFile = iniFile;
                 System.IO.Directory.Delete(dir, true);
             }
