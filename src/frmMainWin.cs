@@ -1066,7 +1066,8 @@ namespace POS
             SysFunction sFun = new SysFunction();
             SysVar.sGetPriceLog = "";
             int intFix = 0;
-            decimal decPrice = CommFunc.ConvertDBNullToDecimal(drGoods["lsj"]);
+            decimal decPrice = A_GetSAdjustPrice(iItemID1);  //有调价时以最近调价代替零售价
+            if (decPrice == 0) decPrice = CommFunc.ConvertDBNullToDecimal(drGoods["lsj"]);
             decimal decActualPrice = decPrice;
             if (SysVar.mFScaleSpPrice == 1 || iPriceMode == 0)
                 decActualPrice = sFun.GetSpPrice(SysVar.iStockID, iItemID1, decQty, decPrice, decPrice, ref intFix);

@@ -35,6 +35,7 @@ namespace POS.Tests
                     values (7103, '71003', 71003, '', '苹果', 71, 1, 71, 20, 20, 0, 0, 1, 1)
                 insert into SalesPromotion(MEntryID, MInterID, mStID, mTime_Begin, mTime_End, mFitemID, mState, mSp_Price, mSp_Qty, mSPtype)
                     values (7101, 7101, 1, '2020-01-01', '2099-12-31', 7102, 1, 6.5, 0, 0)
+                insert into SalesPriceAdjust(MEntryID, MInterID, MFitemID, VSPMx_ndj, VSPstate) values (7101, 7101, 7102, 9, 1)
                 insert into VIP_Group(VGItemID, VG_mc, VIPCardLx, VG_salesdj) values (71, '金卡', 2, 'vipdj')
                 insert into VIP_UserInfo(VIP_InterID, VIP_VGID, CardNo, VIPagio, UserName, mSpareFs) values (7101, 71, 'V7101', 1, '张三', 30)
                 insert into handlers(haID, hazdm, hamc, ha_grID) values (71, '071', '收银员', 71)
@@ -61,11 +62,12 @@ namespace POS.Tests
             Assert.Equal(7101, dr["mFItemID"]);
             Assert.Equal("可乐", dr["mFName"]);
             Assert.Equal(12.5m, dr["mFActualPrice"]);
+            Assert.Equal(9m, Lines(f).Rows[1]["mFPrice"]);     // 最近的调价 9 代替零售价 8
             Assert.Equal(6.5m, Lines(f).Rows[1]["mFActualPrice"]);
             Assert.Equal(100, Lines(f).Rows[1]["mFPromType"]);
             Assert.Equal("", f.txtSendKey.Text);
             Assert.Equal("19.00", f.lbMoney.Text);
-            Assert.Equal("20.50", f.lblAmount.Text);
+            Assert.Equal("21.50", f.lblAmount.Text);
             Assert.Equal("2", f.lbQty.Text);
             Assert.False(f.checkExit());
         }
