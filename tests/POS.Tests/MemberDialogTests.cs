@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Data;
+using System.Reflection;
 using System.Windows.Forms;
 using POS;
 using Xunit;
@@ -210,7 +211,9 @@ namespace POS.Tests
             frmSelLargess frm = new frmSelLargess();
             DataRow[] rows = frm.dtLarg.Select("", "mFEntryID");
             Assert.Equal(new object[] { true, true, true, false }, Array.ConvertAll(rows, r => r["FSelect"]));
-            frm.A_SetSelect(rows[3], true);     // 任选一种：换成毛巾
+            frm.Show();     // 收银员在表格上按三次下移、一次空格：任选一种，换成毛巾
+            foreach (Keys key in new[] { Keys.Down, Keys.Down, Keys.Down, Keys.Space })
+                typeof(DataGridView).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(frm.Controls["gridList"], new object[] { new KeyEventArgs(key) });
             frm.DoOK();
 
             Assert.Equal(DialogResult.OK, frm.DialogResult);
