@@ -22,6 +22,9 @@ namespace POS
         StatusFrm,
         GridPosFrm,
         StockSale,
-        PosDataView
+        PosDataView,
+        SundriesStore,
+        PrintClassBill,
+        PosBillReturn
     }
 }

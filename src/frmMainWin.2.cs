@@ -529,6 +529,21 @@ namespace POS
                 case (int)Commands.PosDataView:      //POS当日数据统计
                     A_GetPosView();
                     break;
+                case (int)Commands.SundriesStore:      //物品寄存
+                    frmSundriesStore frmSund = new frmSundriesStore();
+                    frmSund.ShowDialog();
+                    frmSund.Dispose();
+                    break;
+                case (int)Commands.PrintClassBill:      //补打交班单
+                    frmPrintClassBill frmClass = new frmPrintClassBill();
+                    frmClass.ShowDialog();
+                    frmClass.Dispose();
+                    break;
+                case (int)Commands.PosBillReturn:      //补打小票
+                    frmPosBillReturn frmBill = new frmPosBillReturn();
+                    frmBill.ShowDialog();
+                    frmBill.Dispose();
+                    break;
             }
             A_GetStatus();
         }

@@ -19,7 +19,9 @@ namespace POS
             { Commands.BalCash, "现金结算" }, { Commands.GetPresentVIP, "会员领取赠品" },
             { Commands.SetHandBill, "挂单" }, { Commands.GetHandBill, "取单" },
             { Commands.StatusFrm, "刷新状态栏" }, { Commands.GridPosFrm, "数据网格设置" },
-            { Commands.StockSale, "总部库存查询" }, { Commands.PosDataView, "当日销售统计" }
+            { Commands.StockSale, "总部库存查询" }, { Commands.PosDataView, "当日销售统计" },
+            { Commands.SundriesStore, "物品寄存管理" }, { Commands.PrintClassBill, "补打交班单" },
+            { Commands.PosBillReturn, "补打小票" }
         };
 
         public frmOther()

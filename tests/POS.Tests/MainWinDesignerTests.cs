@@ -111,6 +111,35 @@ namespace POS.Tests
         }
 
         [Fact]
+        public void OtherMenuNumbersOpenTheStorageShiftReportAndReceiptWindows()
+        {
+            Commands cmd = 0;
+            Form opened = null;
+            Timer t = new Timer { Interval = 300 };
+            t.Tick += (s, e) =>
+            {
+                foreach (Form w in Application.OpenForms.Cast<Form>().ToList())
+                    if (w is frmOther o) { o.txtKey.Text = ((int)cmd).ToString(); o.DoOK(); }
+                    else if (!(w is frmMainWin)) { opened = w; w.Close(); }
+            };
+            try
+            {
+                WithWindow(f =>
+                {
+                    t.Start();
+                    foreach (var c in new[] { Commands.SundriesStore, Commands.PrintClassBill, Commands.PosBillReturn })
+                    {
+                        cmd = c;
+                        typeof(frmMainWin).GetMethod("btnOther_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(f, new object[] { null, null });
+                        Assert.Equal("frm" + c, opened.GetType().Name);
+                        Assert.True(opened.IsDisposed);
+                    }
+                });
+            }
+            finally { t.Dispose(); }
+        }
+
+        [Fact]
         public void KeyboardStyleShowsTheHotKeyListWithTheQuickPayNames()
         {
             WithWindow(f =>
