@@ -676,6 +676,7 @@ namespace POS
             DataTable dt = DataHelperLocal.GetDataTable(sSql);
             DataRow dataRow = dt.Rows[0];
             SysVar.sWebServiceUrl = CommFunc.ConvertDBNullToString(dataRow["FWebServiceUrl"]);
+            RmoWebService.GetRmoState(true);
             try
             {
 

@@ -399,6 +399,7 @@ namespace POS
         /// <returns></returns>
         private bool CheckClientDate()
         {
+            RmoWebService.GetRmoState(true);
             string sDate = System.DateTime.Now.ToString("yyyy-MM-dd");
             string sql = string.Format("select abs(datediff(HOUR,'{0}',CONVERT(varchar(10),Getdate(),120))) as daysum", sDate);
             DataTable dt = RmoWebService.GetPosDataTableBySql(sql);

@@ -110,6 +110,9 @@ namespace POS.Tests
 
             // 登录窗体先升级本机数据库（frmLogin_Load），CheckUserPassword 在本机没有该用户时向总部取
             Assert.True(new SysAutoUpdate().DataBaseUpgrade());
+            // 如刚启动时，还没有探测过总部（放掉夹具那次探测占着的连接）
+            System.Net.ServicePointManager.FindServicePoint(new Uri(office.Url)).CloseConnectionGroup(null);
+            SysVar.NetState = false;
             string sql = "select * from handlers where hazdm = '012'";
             Assert.Equal(0, DataHelperLocal.GetDataTable(sql).Rows.Count);
             DataTable dt = new SysClass().GetRmoUserData(sql);
