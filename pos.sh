@@ -41,7 +41,7 @@ run_tests() {
 
 start() {
     local bin=src/bin/Release/net48
-    mkdir -p out/data out/headoffice "$bin/Data"
+    mkdir -p out/data out/headoffice "$bin/Data" "$bin/Temp"
     local sqlserver=stubs/SqlServer/bin/Release/net10.0/SqlServer.dll
     [ -f out/data/POS.db ] || dotnet "$sqlserver" --load out/data POS db/POS.sql
     dotnet "$sqlserver" 14330 out/data &
