@@ -1,5 +1,6 @@
 // Stand-in for Microsoft SQL Server: serves TDS on 127.0.0.1 (`SqlServer <port> <dataDir>`), or creates a database
 // from a T-SQL script (`SqlServer --load <dataDir> <database> <script.sql>`); each database is <dataDir>/<name>.db.
+// It serves the login sa/sa alone (as pos.sh writes to Set.Ini) and refuses any other with error 18456.
 using System;
 using System.IO;
 using System.Text.RegularExpressions;

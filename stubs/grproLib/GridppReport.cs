@@ -193,6 +193,8 @@ namespace grproLib
                 if (ole.TryGetValue("Initial Catalog", out v) || ole.TryGetValue("Database", out v)) csb.InitialCatalog = v.ToString();
                 if (ole.TryGetValue("User ID", out v) || ole.TryGetValue("UID", out v)) csb.UserID = v.ToString();
                 if (ole.TryGetValue("Password", out v) || ole.TryGetValue("PWD", out v)) csb.Password = v.ToString();
+                // Windows 登录(Integrated Security=SSPI)在这台机器上没有：改用本机 SQL Server 代替程序服务的登录 sa/sa
+                if (ole.ContainsKey("Integrated Security")) { csb.UserID = "sa"; csb.Password = "sa"; }
                 DataTable dt = new DataTable();
                 using (SqlConnection conn = new SqlConnection(csb.ConnectionString))
                 using (SqlDataAdapter da = new SqlDataAdapter(QuerySQL, conn))

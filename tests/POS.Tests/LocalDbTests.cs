@@ -112,13 +112,15 @@ namespace POS.Tests
         }
 
         [Fact]
-        public void CheckLocalConnIsFalseWithoutTheServerOrItsDatabase()
+        public void CheckLocalConnIsFalseWithoutTheServerItsDatabaseOrTheRightPassword()
         {
             Assert.True(DataHelperLocal.CheckLocalConn());
             try
             {
                 // (no retry: the client retries a refused database after 10 s)
                 SysVar.sLocalCon = db.ConnectionString.Replace("Catalog=POS", "Catalog=NoSuchDb") + ";ConnectRetryCount=0";
+                Assert.False(DataHelperLocal.CheckLocalConn());
+                SysVar.sLocalCon = db.ConnectionString.Replace("Password=sa", "Password=wrong") + ";ConnectRetryCount=0";
                 Assert.False(DataHelperLocal.CheckLocalConn());
                 SysVar.sLocalCon = "Data Source=127.0.0.1," + LocalDb.FreePort() + ";Initial Catalog=POS;User ID=sa;Password=sa;Connect Timeout=2";
                 Assert.False(DataHelperLocal.CheckLocalConn());

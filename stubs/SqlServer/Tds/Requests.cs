@@ -33,12 +33,16 @@ namespace SqlServerStandIn
         public string Unicode(int chars) { Pos += chars * 2; return Encoding.Unicode.GetString(b, Pos - chars * 2, chars * 2); }
         public string BVarChar() { return Unicode(Byte()); }
 
-        // LOGIN7: the database asked for, and the packet size.
-        public static string Login(byte[] body, out int packetSize)
+        // LOGIN7: the database asked for, the user and password (each password byte has its nibbles swapped, then is
+        // XORed with 0xA5), and the packet size.
+        public static string Login(byte[] body, out int packetSize, out string user, out string password)
         {
             packetSize = BitConverter.ToInt32(body, 8);
-            var r = new TdsReader(body) { Pos = BitConverter.ToUInt16(body, 68) };
-            return r.Unicode(BitConverter.ToUInt16(body, 70));
+            byte[] pwd = new TdsReader(body) { Pos = BitConverter.ToUInt16(body, 44) }.Bytes(BitConverter.ToUInt16(body, 46) * 2);
+            for (int i = 0; i < pwd.Length; i++) pwd[i] = (byte)((pwd[i] ^ 0xA5) << 4 | (pwd[i] ^ 0xA5) >> 4);
+            password = Encoding.Unicode.GetString(pwd);
+            user = new TdsReader(body) { Pos = BitConverter.ToUInt16(body, 40) }.Unicode(BitConverter.ToUInt16(body, 42));
+            return new TdsReader(body) { Pos = BitConverter.ToUInt16(body, 68) }.Unicode(BitConverter.ToUInt16(body, 70));
         }
 
         public void SkipAllHeaders() { Pos = BitConverter.ToInt32(b, 0); }

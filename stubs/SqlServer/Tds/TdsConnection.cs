@@ -99,12 +99,14 @@ namespace SqlServerStandIn
         bool Login(byte[] body, TdsWriter w)
         {
             int packetSize;
-            database = TdsReader.Login(body, out packetSize);
+            string user, password;
+            database = TdsReader.Login(body, out packetSize, out user, out password);
             if (database == "") database = "master";
-            if (!File.Exists(Path.Combine(dataDir, database + ".db")))
+            bool known = user == "sa" && password == "sa";     // the one login served: Set.Ini's LogID/LogPsw from pos.sh
+            if (!known || !File.Exists(Path.Combine(dataDir, database + ".db")))
             {
-                w.Error(4060, 11, "Cannot open database \"" + database + "\" requested by the login. The login failed.", 1);
-                w.Error(18456, 14, "Login failed for user 'sa'.", 1);
+                if (known) w.Error(4060, 11, "Cannot open database \"" + database + "\" requested by the login. The login failed.", 1);
+                w.Error(18456, 14, "Login failed for user '" + user + "'.", 1);
                 w.Done(TdsWriter.TokenDone, TdsWriter.DoneError, 0, 0);
                 return false;
             }
