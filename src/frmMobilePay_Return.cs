@@ -231,6 +231,7 @@ namespace POS
             int iNewID = sf.GetMaxID("Pr_PosK", "KInterID");
             DataTable dtK = dtBill.Copy();
             DataRow drK = dtK.Rows[0];
+            drK["PPayAmount"] = CommFunc.ConvertDBNullToDecimal(drK["PPayAmount"]) - CommFunc.ConvertDBNullToDecimal(drK["PChangeAmount"]);     //退回的是收下的（实付减找零）
             foreach (string sCol in new string[] { "PAmount", "PRealAmount", "PDisAmount", "PReduceAmount", "PPayAmount", "VIP_Integral" })
                 drK[sCol] = -CommFunc.ConvertDBNullToDecimal(drK[sCol]);
             drK["KInterID"] = iNewID;

@@ -112,6 +112,15 @@ namespace POS.Tests
             Assert.Equal(18.5m, pay.Rows[0]["POS_PayJe"]);
             Assert.Equal(31.5m, pay.Rows[0]["FGiveBackAMT"]);
             frm.Dispose();
+
+            // 按原单号退货：退回收下的钱（实付减找零），与付款行相同
+            frmMobilePay_Return ret = new frmMobilePay_Return((int)k["KInterID"]);
+            ret.Show();
+            ret.btnOK.PerformClick();
+            ret.Dispose();
+            DataRow back = DataHelperLocal.GetDataTable("SELECT * FROM Pr_PosK WHERE FSourceInterID = " + k["KInterID"]).Rows[0];
+            Assert.Equal(-18.5m, back["PPayAmount"]);
+            Assert.Equal(-18.5m, Rows("Pr_PosPay", back["KInterID"]).Rows[0]["POS_PayJe"]);
         }
 
         [Fact]
