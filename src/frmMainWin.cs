@@ -756,6 +756,8 @@ namespace POS
             lblVIP.Text = "会  员:";
             txtCardNo.Text = "";
             txtCardNo.Tag = "0";
+            txtVipName.Text = "";
+            txtSpareFs.Text = "";
 
             DataTable dt_pos = (DataTable)binDetail.DataSource;
             foreach (DataRow dr_pos in dt_pos.Rows)

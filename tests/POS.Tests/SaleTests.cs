@@ -97,6 +97,9 @@ namespace POS.Tests
             Assert.Equal(6.5m, Lines(f).Rows[1]["mFActualPrice"]);
             Assert.Equal(10m, Lines(f).Rows[2]["mFActualPrice"]);
             Assert.Equal("26.50", f.lbMoney.Text);
+            // 去掉会员：会员名和积分也不再显示
+            typeof(frmMainWin).GetMethod("A_GetVipDataUn", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, null);
+            Assert.Equal("", f.txtCardNo.Text + f.txtVipName.Text + f.txtSpareFs.Text);
         }
 
         [Fact]
