@@ -78,7 +78,7 @@ namespace POS
             this.gridList.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
             this.gridList.Size = new System.Drawing.Size(736, 318);
             this.gridList.TabIndex = 0;
-            this.gridList.CellContentClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.gridList_CellContentClick);
+            this.gridList.CellMouseClick += new System.Windows.Forms.DataGridViewCellMouseEventHandler(this.gridList_CellMouseClick);
             this.gridList.KeyDown += new System.Windows.Forms.KeyEventHandler(this.gridList_KeyDown);
             // 
             // FSelect

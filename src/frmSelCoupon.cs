@@ -96,7 +96,8 @@ namespace POS
             gridList.Refresh();
         }
 
-        private void gridList_CellContentClick(object sender, DataGridViewCellEventArgs e)
+        //只接鼠标点击：空格键由 gridList_KeyDown 处理，表格又会把空格当作单元格内容点击
+        private void gridList_CellMouseClick(object sender, DataGridViewCellMouseEventArgs e)
         {
             if (e.RowIndex >= 0 && gridList.Columns[e.ColumnIndex].Name == "FSelect") A_ChangeSelect();
         }

@@ -412,14 +412,15 @@ namespace POS.Tests
                 dr["mFAmount"] = dr["mFActualAmount"] = (decimal)o[2] * (decimal)o[3];
                 dt.Rows.Add(dr);
             }
-            // 收银员在选券窗口中选了会员的三张券
+            // 收银员在选券窗口的表格上按空格、下移选了会员的三张券
             System.Windows.Forms.Timer t = new System.Windows.Forms.Timer { Interval = 300 };
             t.Tick += (s, e) =>
             {
                 foreach (frmSelCoupon f in Application.OpenForms.OfType<frmSelCoupon>().ToList())
                 {
-                    foreach (DataRow dr in f.dtCoupon.Rows) dr["FSelect"] = true;
-                    f.DoOK();
+                    foreach (Keys key in new[] { Keys.Space, Keys.Down, Keys.Space, Keys.Down, Keys.Space })
+                        typeof(DataGridView).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f.Controls["gridList"], new object[] { new KeyEventArgs(key) });
+                    if (f.dtCoupon.Select("FSelect = true").Length > 0) f.DoOK(); else f.Close();
                 }
             };
             t.Start();
