@@ -35,11 +35,13 @@ namespace POS
                     if (WebResp.StatusCode == HttpStatusCode.OK && 
                         WebResp.ContentType.Substring(0,8).Equals("text/xml"))
                     {
+                        WebResp.Close();
                         SysVar.NetState = true;
                         return true;
                     }
                     else
                     {                        
+                        WebResp.Close();
                         SysVar.NetState = false;
                         return false;
                     }

@@ -8,7 +8,7 @@ using Xunit;
 namespace POS.Tests
 {
     // 总部服务代替程序：在空闲端口和临时数据目录上启动一份，测试结束时结束它。
-    // 程序的探测（GetWebServiceState）不关闭它的应答，所以只在这里探测一次，同程序登录时一样。
+    // 在这里探测一次，同程序登录时一样。
     public class HeadOfficeFixture : IDisposable
     {
         public readonly string Url;
@@ -110,8 +110,7 @@ namespace POS.Tests
 
             // 登录窗体先升级本机数据库（frmLogin_Load），CheckUserPassword 在本机没有该用户时向总部取
             Assert.True(new SysAutoUpdate().DataBaseUpgrade());
-            // 如刚启动时，还没有探测过总部（放掉夹具那次探测占着的连接）
-            System.Net.ServicePointManager.FindServicePoint(new Uri(office.Url)).CloseConnectionGroup(null);
+            // 如刚启动时，还没有探测过总部
             SysVar.NetState = false;
             string sql = "select * from handlers where hazdm = '012'";
             Assert.Equal(0, DataHelperLocal.GetDataTable(sql).Rows.Count);
