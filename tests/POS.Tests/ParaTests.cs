@@ -67,6 +67,8 @@ namespace POS.Tests
         [Fact]
         public void ParaSetupLoadsTheSettingsAndSavesWhatTheUserChanged()
         {
+            DataHelperLocal.ExecuteSQL("insert into t_Fc_Interface(FItemID, FPayID, FDataType, FCode, FName, FVales) values (9101, 91, 2, 'XJ', '现金', '6222009101') " +
+                "update Parameter_Pos set FWebServiceUrl = '" + office.Url + "'");
             OnUi(() =>
             {
                 frmParaSetup f = new frmParaSetup();
@@ -84,13 +86,17 @@ namespace POS.Tests
                 f.chb_mVIP_Link.Checked = true;
                 f.gridList.Rows[1].Cells["FOrderBy"].Value = 9;
                 f.txtAPPID.Text = "wx0001";
-                // btnSave_Click 的保存步骤(其后的"保存成功"消息框不在测试中弹出)
-                Call(f, "A_SaveParaPos");
-                f.A_SaveParaMain();
-                Call(f, "SaveVipPriceSet");
-                f.A_setWeiXinPara();
+                f.cboFfinanceID.SelectedIndex = 1;      // 用友NC：财务设置存到总部
+                // 保存，关掉其后的"保存成功"消息框
+                System.Windows.Forms.Timer t = new System.Windows.Forms.Timer { Interval = 300 };
+                t.Tick += (s, e) => { foreach (Form box in Application.OpenForms.Cast<Form>().Where(w => w.GetType().Name == "MessageBoxForm").ToList()) box.Close(); };
+                t.Start();
+                ((Button)f.Controls.Find("btnSave", true)[0]).PerformClick();
+                t.Dispose();
                 f.Close();
             });
+            SysVar.financeID = 0;
+            Assert.Equal("6222009101", RmoWebService.GetPosDataTableBySql("select FVales from t_NC_Interface where FStockID = 1 and FPayID = 91").Rows[0][0]);
 
             Assert.Equal("测试商店", Value("select PrinTitle1 from Parameter_Pos"));
             Assert.Equal(5, Value("select mFPrDecimal from Parameter_Pos"));
