@@ -1,6 +1,5 @@
-// Stands in for the head-office server: the web methods of POSWebService.asmx that the program calls, done on the
-// head office's own database (HeadOffice.sql) through the SQL Server stand-in's engine. It is also the lease server,
-// and grants no lease: nothing here writes B_POSTerminal.
+// 总部服务器的代替程序：POSWebService.asmx 中程序调用的各个 Web 方法，在总部自己的数据库(HeadOffice.sql)上
+// 经 SQL Server 代替程序的引擎完成。它也是租约服务器，不授予任何租约：这里没有一处写 B_POSTerminal。
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -19,7 +18,7 @@ namespace POSWebServiceStandIn
 
         HeadOffice(Session session) { db = session; }
 
-        // Opens the head-office database; on a first start creates it from its script, batch by batch.
+        // 打开总部数据库；第一次启动时按脚本逐批建立
         public static HeadOffice Open(Engine engine, string dataDir, string script)
         {
             string file = Path.Combine(dataDir, "HeadOffice.db");
@@ -404,19 +403,6 @@ namespace POSWebServiceStandIn
             return UnZipClass.ConvertDataSetToZipBuffer(ds);
         }
 
-        // 商品列表：按编码或名称、分类，分页
-        public byte[] GetPosItemList(byte[] data)
-        {
-            SqlParam[] ps = Params(UnZipClass.ConvertZipBufferToDataSet(data));
-            DataSet ds = Query(@"select p.FItemID, p.FNumber, p.prmc, p.prtm, p.ggxh, u.UnitName, p.FSalePrice
-                from ProductK p left join ProductUnit u on p.UnitID = u.FUnitID
-                where (@FClassID = 0 or p.lb_ID = @FClassID)
-                and (@FNumber = '' or p.FNumber like @FNumber + '%' or p.prtm = @FNumber or p.prmc like '%' + @FNumber + '%')
-                order by p.FNumber", ps);
-            Page(ds.Tables[0], Convert.ToInt32(Value(ps, "FPageSize")), Convert.ToInt32(Value(ps, "FPageIndex")));
-            return UnZipClass.ConvertDataSetToZipBuffer(ds);
-        }
-
         // 保留第 index 页（从 0 起）的行，并在每行记下总行数 FRowCount
         static void Page(DataTable dt, int size, int index)
         {
@@ -520,14 +506,6 @@ namespace POSWebServiceStandIn
         #endregion
 
         #region 优惠券
-
-        // 按券号取会员可用的优惠券
-        public byte[] GetCouponWithdraw(byte[] data)
-        {
-            return Reply(@"select FItemID, FCouponID, FCouponNo, FMemberID, FAmount, FLowAmount, FEndDate from VIP_Coupon
-                where FCouponNo = @FCouponNo and (FMemberID = 0 or FMemberID = @FMemberID) and FUsedFlag = 0
-                and (FEndDate is null or FEndDate >= getdate()) and FLowAmount <= @FBillAmount", data);
-        }
 
         // 优惠券预算：会员未用、满足金额的优惠券，带券类型（6 商品券）、商品编码、起用金额与有效期
         public string GetCouponBudget(string sJson)
