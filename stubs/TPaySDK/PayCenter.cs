@@ -1,5 +1,5 @@
-// 代替移动支付 SDK（TPaySDK，微信/支付宝收款）：收款与查询一律答"未支付"；只有测试自己调用 SetPaid
-// 把一个订单号或付款码设为已付，程序自己从不调用它。退款只退在这里记为已付、还没退过的订单。
+// 代替移动支付 SDK（TPaySDK，微信/支付宝收款）：收款与查询一律答"未支付"，没有设为已付的开关；
+// 只有测试自己的代码能把一个订单号或付款码记为已付。退款只退在这里记为已付、还没退过的订单。
 using System;
 using System.Collections.Generic;
 
@@ -14,12 +14,6 @@ namespace TPaySDK
         static int tradeSeq = 0;
 
         public const string Unpaid = "未支付";
-
-        /// <summary>测试用：把订单号或顾客付款码设为已付</summary>
-        public static void SetPaid(string code)
-        {
-            lock (locker) paidCodes.Add(code);
-        }
 
         /// <summary>收款：订单号或付款码已付时记下平台单号并返回 null，否则返回错误文字</summary>
         internal static string Pay(string orderCode, string payCode, decimal amount, out string tradeNo)

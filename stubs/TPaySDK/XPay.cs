@@ -1,5 +1,5 @@
 // 代替移动支付 SDK（TPaySDK）的收款接口 XPaySDK（家付）、XPaySDK2（连连）：收款与查询答"未支付"，
-// 只有测试经 PayCenter.SetPaid 设为已付的订单号或付款码才答已付。
+// 只有测试自己记为已付的订单号或付款码才答已付。
 using System;
 using System.Collections.Generic;
 

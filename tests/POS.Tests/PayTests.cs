@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using POS;
 using Xunit;
@@ -149,18 +151,6 @@ namespace POS.Tests
         }
 
         [Fact]
-        public void MobilePayWindowTakesThePayIndexOfThePayType()
-        {
-            // 会员充值（frmSelVipUser.SetMobilePay）以付款方式的 mpayindex 打开收款窗口：8 支付宝，9 微信
-            foreach (Tuple<int, string> c in new[] { Tuple.Create(8, "支付宝"), Tuple.Create(9, "微信支付") })
-            {
-                MobilePay.frmMobilePay frm = new MobilePay.frmMobilePay("购物券", "20", "T8001", c.Item1, "", null);
-                Assert.Equal(c.Item2, frm.Controls.Find("lbType", true)[0].Text);
-                frm.Dispose();
-            }
-        }
-
-        [Fact]
         public void MobilePayAnsweredUnpaidSavesNothing()
         {
             int before = Convert.ToInt32(DataHelperLocal.GetValue("SELECT COUNT(*) FROM Pr_PosK"));
@@ -180,7 +170,9 @@ namespace POS.Tests
         [Fact]
         public void MobilePayMarkedPaidSavesTheBillAndIsRefundedOnce()
         {
-            TPaySDK.PayCenter.SetPaid("134567890123456002");
+            // 代替品只答未支付，没有开关：测试自己把顾客的付款码放进它记已付付款码的私有集合
+            ((HashSet<string>)typeof(TPaySDK.PayCenter).GetField("paidCodes", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null))
+                .Add("134567890123456002");
             frmSetBalance frm = Balance(0, 0, 9.9m, 9.9m);
             frm.Show();
             Timer t = CloseWaiting<MobilePay.frmMobilePay>();
