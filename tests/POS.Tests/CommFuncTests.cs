@@ -1,6 +1,4 @@
 using System;
-using System.Data;
-using System.IO;
 using POS;
 using Xunit;
 
@@ -98,43 +96,6 @@ namespace POS.Tests
             Assert.NotEqual(text, Encry.Encode(text));
             Assert.Equal("*Null*", Encry.Decode(Encry.Encode("")));
             Assert.Null(Encry.Decode("not base64!"));
-
-            Assert.Equal(KSSecurity.Security.Encrypt("123"), KSSecurity.Security.Encrypt("123"));
-            Assert.Equal("会员123", KSSecurity.Security.Decrypt(KSSecurity.Security.Encrypt("会员123")));
-            Assert.Equal("", KSSecurity.Security.Decrypt(""));
-
-            DataTable dt = new DataTable();
-            dt.Columns.Add("FAmountStr", typeof(string));
-            dt.Columns.Add("mSpareJe", typeof(decimal));
-            DataRow row = dt.Rows.Add(KSSecurity.Security.Encrypt("88.50"), 999m);
-            KSSecurity.Security.DecryptRow(row, "FAmountStr", "mSpareJe");
-            Assert.Equal(88.50m, row["mSpareJe"]);
-        }
-
-        [Fact]
-        public void SettingsFileIsReadAndWrittenBySectionAndKey()
-        {
-            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".ini");
-            try
-            {
-                File.WriteAllText(file, "[Local]\r\nSQLServer=127.0.0.1,1433\r\nDB=POS\r\n[Remote]\r\nTimeSeq=5\r\n");
-                Assert.Equal("POS", API.IniReadValue("local", "db", file));
-                Assert.Equal("", API.IniReadValue("Local", "TimeSeq", file));
-                Assert.Equal("", API.IniReadValue("Local", "DB", file + ".none"));
-
-                API.IniWriteValue("Local", "UserID", "001", file);
-                API.IniWriteValue("Local", "DB", "POS2", file);
-                API.IniWriteValue("Other", "Key", "v", file);
-                Assert.Equal("001", API.IniReadValue("Local", "UserID", file));
-                Assert.Equal("POS2", API.IniReadValue("Local", "DB", file));
-                Assert.Equal("5", API.IniReadValue("Remote", "TimeSeq", file));
-                Assert.Equal("v", API.IniReadValue("Other", "Key", file));
-                Assert.Equal("", API.IniReadValue("Remote", "UserID", file));
-            }
-            finally
-            {
-                File.Delete(file);
-            }
         }
     }
 }

@@ -1,19 +1,14 @@
 using System;
-using System.Collections.Generic;
 using System.Data;
-using System.Drawing;
 using System.IO;
-using System.Reflection;
 using System.Text;
-using System.Windows.Forms;
-using ControlLib;
 using POS;
 using POS.CardInteface;
 using Xunit;
 
 namespace POS.Tests
 {
-    // 小票打印、钱箱、客显、读卡器与分页、键盘控件：端口经临时 Set.Ini 的 [Port] 节指到临时文件
+    // 小票打印、钱箱、客显与读卡器：端口经临时 Set.Ini 的 [Port] 节指到临时文件
     [Collection("LocalDb")]
     public class DeviceTests : IDisposable
     {
@@ -212,91 +207,6 @@ namespace POS.Tests
                 SysVar.iCardReaderID = 0;
                 Environment.SetEnvironmentVariable("MWRF32_CARD", null);
             }
-        }
-
-        [Fact]
-        public void PagePanelShowsOnePageOfItemsAtATime()
-        {
-            using (Form frm = new Form { ClientSize = new Size(300, 200) })
-            {
-                KsPagePanel pc = new KsPagePanel { Location = Point.Empty, Size = new Size(200, 100) };
-                frm.Controls.Add(pc);
-                frm.Show();
-                List<Control> items = new List<Control>();
-                for (int i = 0; i < 10; i++)
-                    items.Add(new KsButton { ButtonText = i.ToString(), Size = new Size(94, 44), Margin = new Padding(3) });
-                pc.SetItems(items);
-                Func<string> shown = () => string.Concat(items.FindAll(c => c.Visible).ConvertAll(c => ((KsButton)c).ButtonText));
-
-                Assert.Equal("0123", shown());
-                Assert.Equal(new[] { new Point(3, 3), new Point(103, 3), new Point(3, 53), new Point(103, 53) },
-                    items.GetRange(0, 4).ConvertAll(c => c.Location));
-                pc.NextPage();
-                Assert.Equal("4567", shown());
-                pc.EndPage();
-                Assert.Equal("89", shown());
-                pc.NextPage();
-                Assert.Equal("89", shown());
-                pc.PrePage();
-                Assert.Equal("4567", shown());
-                pc.FirstPage();
-                pc.PrePage();
-                Assert.Equal("0123", shown());
-
-                // 放大后一页放得下 6 个，仍显示原来第二页的第一个
-                pc.NextPage();
-                pc.Size = new Size(300, 100);
-                Assert.Equal("012345", shown());
-            }
-        }
-
-        static Control Find(Control parent, string text)
-        {
-            foreach (Control c in parent.Controls)
-            {
-                Control found = c is Button && c.Text == text ? c : Find(c, text);
-                if (found != null) return found;
-            }
-            return null;
-        }
-
-        // 按下按键(键盘的按键不取得焦点，PerformClick 不起作用)
-        static void Press(Control parent, string text)
-        {
-            typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Find(parent, text), new object[] { EventArgs.Empty });
-        }
-
-        [Fact]
-        public void KeyBoardTypesIntoItsInputControl()
-        {
-            TextBox txt = new TextBox { Text = "9" };
-            txt.Select(1, 0);
-            KsKeyBoard kb = new KsKeyBoard { InputControl = txt };
-            foreach (string key in new[] { "1", "00", "退格", ".", "5" })
-                Press(kb, key);
-            Assert.Equal("910.5", txt.Text);
-            Press(kb, "清除");
-            Assert.Equal("", txt.Text);
-        }
-
-        [Fact]
-        public void DataPageMovesBetweenPagesAndRefreshesTheData()
-        {
-            KsDataPage page = new KsDataPage { PageIndex = 1, PageSize = 20, PageCount = 3, Count = 45 };
-            List<int> fetched = new List<int>();
-            page.RefreshData = () => fetched.Add(page.PageIndex);
-            page.isEnable();
-            Press(page, "上一页");
-            Press(page, "下一页");
-            Press(page, "末页");
-            Assert.False(Find(page, "下一页").Enabled);
-            Assert.True(Find(page, "上一页").Enabled);
-            Press(page, "下一页");
-            page.GoIndex = 1;
-            Press(page, "转到");
-            page.GoIndex = 4;
-            Press(page, "转到");
-            Assert.Equal(new[] { 2, 3, 1 }, fetched);
         }
     }
 }

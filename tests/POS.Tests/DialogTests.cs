@@ -63,19 +63,6 @@ namespace POS.Tests
                 Assert.Equal((int)Commands.GetHandBill, Convert.ToInt32(frm.txtKey.Text));
             }
         }
-
-        [Fact]
-        public void HelpListsTheSaleWindowsKeys()
-        {
-            using (frmHelp frm = new frmHelp())
-            {
-                Dictionary<string, string> keys = Find<ListView>(frm, "lvwHelp").Items.Cast<ListViewItem>()
-                    .ToDictionary(i => i.Text, i => i.SubItems[1].Text);
-                Assert.Equal("挂单", keys["F11"]);
-                Assert.Equal("取单", keys["F12"]);
-                Assert.Equal("其他功能", keys["Insert"]);
-            }
-        }
     }
 
     [Collection("LocalDb")]

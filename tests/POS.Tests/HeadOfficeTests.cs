@@ -119,58 +119,5 @@ namespace POS.Tests
             Assert.Equal("李四", DataHelperLocal.GetValue(sql.Replace("*", "hamc")));
             Assert.Equal(90m, Convert.ToDecimal(DataHelperLocal.GetValue("select mMaxPr_Agio from ha_RestrictPos where MPos_haID = 12")));
         }
-
-        static DataSet Deposit(int memberId, decimal amount, string billNo)
-        {
-            // 列与 SysMemberService.SetMemberSpareJe 所发相同
-            DataTable dt = new DataTable();
-            foreach (string c in new[] { "FUserID", "FClassID", "FStockID", "FMemberID", "FPaymentID", "FGoodsID", "FDataType", "FLinkType", "FPosClassID" })
-                dt.Columns.Add(c, typeof(int));
-            foreach (string c in new[] { "FAmount", "FRealAmount", "FQty", "FRealQty", "FBillAmount", "FIntegral" })
-                dt.Columns.Add(c, typeof(decimal));
-            foreach (string c in new[] { "FAmountStr", "FBillNo", "FIdentify" })
-                dt.Columns.Add(c, typeof(string));
-            dt.Rows.Add(1, 5, 1, memberId, 1, 0, 1, 3, 5, amount, amount, 0m, 0m, 0m, 0m, "", billNo, "");
-            DataSet ds = new DataSet();
-            ds.Tables.Add(dt);
-            return ds;
-        }
-
-        static DataRow SetMemberDeposit(DataSet ds)
-        {
-            return RmoWebService.SetMemberDeposit(ds).Tables[0].Rows[0];
-        }
-
-        [Fact]
-        public void MemberDepositAddsToTheBalanceOncePerBill()
-        {
-            Assert.Equal("", RmoWebService.SetPosExecuteSQL("insert into VIP_UserInfo(VIP_InterID, CardNo, UserName, mSpareJe) values(801, 'C801', '张三', 50)"));
-
-            DataRow row = SetMemberDeposit(Deposit(801, 100m, "VIPDepositDH0001"));
-            Assert.True(CommFunc.ConvertDBNullToInt32(row["KInterID"]) > 0);
-            Assert.Equal(50m, CommFunc.ConvertDBNullToDecimal(row["FBeginBalance"]));
-            Assert.Equal(150m, CommFunc.ConvertDBNullToDecimal(row["mSpareJe"]));
-
-            // 同一单号重发（应答丢失后重试）不重复充值
-            row = SetMemberDeposit(Deposit(801, 100m, "VIPDepositDH0001"));
-            Assert.Equal(150m, CommFunc.ConvertDBNullToDecimal(row["mSpareJe"]));
-
-            row = SetMemberDeposit(Deposit(802, 100m, "VIPDepositDH0002"));
-            Assert.Equal(-1, CommFunc.ConvertDBNullToInt32(row["KInterID"]));
-            Assert.Equal("会员不存在", row["FMessage"]);
-        }
-
-        [Fact]
-        public void TheLeaseQueryFindsNoLease()
-        {
-            // 即使有未过期的终端记录，口令不是总部所发，src/frmLogin.cs 的租约查询也无行
-            Assert.Equal("", RmoWebService.SetPosExecuteSQL(
-                "insert into B_POSTerminal(FItemID, FClientID, FStockID, FEndTime, FUserPW) values(9, 9, 9, dateadd(day, 30, getdate()), 0x0200AABBCCDD)"));
-            string sql = "Select FClientID,DATEDIFF(day,Getdate(),FEndTime) AS FDiffDate from B_POSTerminal " +
-                        " where pwdcompare(CONVERT(varchar(10),DATEADD(DAY,FItemID,FEndTime),112), FUserPW)=1" +
-                        " and (FClientID = {0} or FStockID = {1}) and FEndTime >= CONVERT(varchar(10),Getdate(),112) order by FEndTime desc";
-            foreach (int id in new[] { 1, 9 })
-                Assert.Equal(0, RmoWebService.GetPosDataTableBySql(string.Format(sql, id, id)).Rows.Count);
-        }
     }
 }

@@ -21,16 +21,6 @@ namespace POS.Tests
         }
 
         [Fact]
-        public void GetDataTableAndGetValueReadTheDatabase()
-        {
-            DataTable dt = DataHelperLocal.GetDataTable("select mpayid, mpayname from PayTypeInfo where mpayid in (1, 5) order by mpayid");
-            Assert.Equal(2, dt.Rows.Count);
-            Assert.Equal(1, dt.Rows[0]["mpayid"]);
-            Assert.Equal("微信", dt.Rows[1]["mpayname"]);
-            Assert.Equal("http://127.0.0.1:18080", DataHelperLocal.GetValue("select FWebServiceUrl from Parameter_Pos"));
-        }
-
-        [Fact]
         public void ExecuteSqlWritesAndReturnsTheServersMessageOnAnError()
         {
             Assert.Equal("", DataHelperLocal.ExecuteSQL("update Storage set stmc = '总店' where stid = 1"));

@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Data;
 using System.Reflection;
 using System.Windows.Forms;
@@ -8,7 +7,7 @@ using Xunit;
 
 namespace POS.Tests
 {
-    // 会员、赠品、优惠券的对话框：按调用方的做法设好窗口，经窗口自己的处理走一遍，查调用方读回的结果
+    // 会员与赠品的对话框：按调用方的做法设好窗口，经窗口自己的处理走一遍，查调用方读回的结果
     [Collection("LocalDb")]
     public class MemberDialogTests : IClassFixture<UpgradedDbAndHeadOffice>
     {
@@ -224,37 +223,7 @@ namespace POS.Tests
             Assert.Equal(9501, Convert.ToInt32(towel["mFParentID"]));
             Assert.Equal(9602, Convert.ToInt32(towel["mFGroupID"]));
             Assert.Equal(2m, Convert.ToDecimal(dt.Select("FItemID = 9602")[0]["mFQty"]));
-        }
-
-        [Fact]
-        public void SelCouponGivesBackTheChosenCoupons()
-        {
-            ArrayList list = new ArrayList();
-            for (int i = 0; i < 3; i++)
-            {
-                Hashtable ht = new Hashtable();
-                ht["FType"] = i == 1 ? 6 : 1;
-                ht["FGoodsNumber"] = "G00" + i;
-                ht["start_amount"] = 10 * i;
-                list.Add(ht);
-            }
-
-            // POS.NccController.GetCouponList_Ncc
-            frmSelCoupon frm = new frmSelCoupon();
-            frm.rows_data = list;
-            frm.sBillAmount = 100m;
-            frm.A_BindCoupon();
-            Assert.Equal(3, frm.binList.Count);
-            frm.binList.Position = 2;
-            frm.A_ChangeSelect();
-            frm.binList.Position = 1;
-            frm.A_ChangeSelect();
-            frm.DoOK();
-
-            Assert.Equal(DialogResult.OK, frm.DialogResult);
-            Assert.Equal(2, frm.rows_data.Count);
-            Assert.Same(list[1], frm.rows_data[0]);
-            Assert.Same(list[2], frm.rows_data[1]);
+            frm.Dispose();
         }
     }
 }

@@ -328,8 +328,6 @@ namespace POS.Tests
         [Fact]
         public void F6GivesBackNoMemberSoTheSaleDropsIt()
         {
-            // 窗口的设计代码从 src/frmSelVipUser.resx 取键盘底图，资源文件由另一部分加入；没有它窗口建不起来，不测
-            if (typeof(frmSelVipUser).Assembly.GetManifestResourceInfo("POS.frmSelVipUser.resources") == null) return;
             // 收银界面 btnVIP_Click 带着当前会员打开窗口；F6 返回并取消：DialogResult OK、iVipID 0，收银界面据此去掉会员
             frmSelVipUser frm = new frmSelVipUser(7001);
             frm.iVipID = 7001;

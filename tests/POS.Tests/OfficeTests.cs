@@ -51,10 +51,10 @@ namespace POS.Tests
             return System.IO.Path.Combine(sPrinterDir, "lpt1");
         }
 
-        // 打印了的话（打印类 SysPrint 写到打印机文件），所印含有这段文字
-        static bool PrintedOrNothing(string sFile, string sText)
+        // 印出了（打印类 SysPrint 写到打印机文件），所印含有这段文字
+        static void AssertPrinted(string sFile, string sText)
         {
-            return !System.IO.File.Exists(sFile) || System.IO.File.ReadAllText(sFile, System.Text.Encoding.GetEncoding(936)).Contains(sText);
+            Assert.Contains(sText, System.IO.File.ReadAllText(sFile, System.Text.Encoding.GetEncoding(936)));
         }
 
         static void Local(string sql) { Assert.Equal("", DataHelperLocal.ExecuteSQL(sql)); }
@@ -98,7 +98,7 @@ namespace POS.Tests
             // 打印所选订单
             string sPrinter = PrinterFile();
             Call(frm, "btn_Print_Click", null, EventArgs.Empty);
-            Assert.True(PrintedOrNothing(sPrinter, "单号:MB7001"));
+            AssertPrinted(sPrinter, "单号:MB7001");
             frm.Close();
         }
 
@@ -241,7 +241,7 @@ namespace POS.Tests
             {
                 frm.txtSendKey.Text = "BC7401";
                 Call(frm, "frmPrintBill_KeyDown", frm, new KeyEventArgs(Keys.Enter));
-                Assert.True(PrintedOrNothing(sPrinter, "实收金额合计:75.00"));
+                AssertPrinted(sPrinter, "实收金额合计:75.00");
             }
             finally
             {
@@ -270,7 +270,7 @@ namespace POS.Tests
             Assert.Equal("PB7501", frm.txtSendKey.Text);
             Call(frm, "frmPrintBill_KeyDown", frm, new KeyEventArgs(Keys.Enter));
             Assert.False(frm.Visible);
-            Assert.True(PrintedOrNothing(sPrinter, "单号:PB7501"));
+            AssertPrinted(sPrinter, "单号:PB7501");
         }
 
         [Fact]
@@ -319,22 +319,6 @@ namespace POS.Tests
             DataRow dr = RmoWebService.SetPOSClassDataToAPI(DataHelperLocal.GetDataSet("Select 1 as FUserID, 1 as FStockID, 46701 as FClassID, '' as FIdentify")).Tables[0].Rows[0];
             Assert.Equal(1, Convert.ToInt32(dr["FResulID"]));
             Assert.Equal("NCC00046701", dr["FBillcode"]);
-        }
-
-        [Fact]
-        public void NccInterfaceSettingsAreSavedAtTheHeadOffice()
-        {
-            Local("insert into t_Fc_Interface(FItemID, FPayID, FDataType, FCode, FName, FVales, FExplanation, FChecked) values (46801, 78, 2, 'YK', '银行卡', '6222007801', '刷卡收入', 1)");
-
-            Assert.True(NccController.SaveInterfaceToSvr());
-            Assert.Equal("6222007801", OfficeValue("select FVales from t_NC_Interface where FStockID = 1 and FPayID = 78"));
-            Assert.Equal("刷卡收入", OfficeValue("select FExplanation from t_NC_Interface where FStockID = 1 and FPayID = 78"));
-
-            // 再存一次：已有的行按主键更新
-            Local("update t_Fc_Interface set FVales = '6222007802' where FItemID = 46801");
-            Assert.True(NccController.SaveInterfaceToSvr());
-            Assert.Equal(1, Convert.ToInt32(OfficeValue("select count(*) from t_NC_Interface where FStockID = 1 and FPayID = 78")));
-            Assert.Equal("6222007802", OfficeValue("select FVales from t_NC_Interface where FStockID = 1 and FPayID = 78"));
         }
 
         [Fact]
@@ -392,7 +376,8 @@ namespace POS.Tests
         {
             Office(@"insert into VIP_Coupon(FCouponNo, FMemberID, FAmount, FType, FGoodsNumber) values ('Q46911', 4691, 5, 6, '10001')
                 insert into VIP_Coupon(FCouponNo, FMemberID, FAmount, FType, FGoodsNumber) values ('Q46912', 4691, 4, 6, 'P002')
-                insert into VIP_Coupon(FCouponNo, FMemberID, FAmount, FType, FGoodsNumber) values ('Q46913', 4691, 3, 1, 'P002')");
+                insert into VIP_Coupon(FCouponNo, FMemberID, FAmount, FType, FGoodsNumber) values ('Q46913', 4691, 3, 1, 'P002')
+                insert into VIP_Coupon(FCouponNo, FMemberID, FAmount, FType, FGoodsNumber) values ('Q46914', 4691, 1, 6, 'P002')");
             SysVar.financeID = 1;
             SysVar.iClassID = 1;
             SysVar.iClientPosID = 1;
@@ -412,7 +397,7 @@ namespace POS.Tests
                 dr["mFAmount"] = dr["mFActualAmount"] = (decimal)o[2] * (decimal)o[3];
                 dt.Rows.Add(dr);
             }
-            // 收银员在选券窗口的表格上按空格、下移选了会员的三张券
+            // 收银员在选券窗口的表格上按空格、下移选了会员四张券中的前三张（按金额从大到小列出）
             System.Windows.Forms.Timer t = new System.Windows.Forms.Timer { Interval = 300 };
             t.Tick += (s, e) =>
             {
@@ -438,7 +423,7 @@ namespace POS.Tests
             Assert.Equal(1m, dt.Rows[2]["mFQty"]);
             Assert.Equal(0m, dt.Rows[2]["mFActualAmount"]);
             Assert.Equal("8.00", frm.txtAmount.Text);
-            // 收现金保存后，所用的券在总部核销
+            // 收现金保存后，所选的三张券在总部核销，没选的不动
             DataTable dtType = (DataTable)frm.lstPayType.DataSource;
             frm.lstPayType.SelectedIndex = dtType.Rows.IndexOf(dtType.Select("mpayindex = 0")[0]);
             frm.btnAdd.PerformClick();

@@ -68,7 +68,10 @@ namespace POS.Tests
         public void ParaSetupLoadsTheSettingsAndSavesWhatTheUserChanged()
         {
             DataHelperLocal.ExecuteSQL("insert into t_Fc_Interface(FItemID, FPayID, FDataType, FCode, FName, FVales) values (9101, 91, 2, 'XJ', '现金', '6222009101') " +
+                "insert into t_Fc_Interface(FItemID, FPayID, FDataType, FCode, FName, FVales) values (9102, 92, 2, 'YK', '银行卡', '6222009102') " +
                 "update Parameter_Pos set FWebServiceUrl = '" + office.Url + "'");
+            // 总部已有上次存的银行卡一行：这次按主键改写，现金一行新加
+            Assert.Equal("", RmoWebService.SetPosExecuteSQL("insert into t_NC_Interface(FStockID, FPayID, FVales) values (1, 92, '6222000000')"));
             OnUi(() =>
             {
                 frmParaSetup f = new frmParaSetup();
@@ -96,7 +99,8 @@ namespace POS.Tests
                 f.Close();
             });
             SysVar.financeID = 0;
-            Assert.Equal("6222009101", RmoWebService.GetPosDataTableBySql("select FVales from t_NC_Interface where FStockID = 1 and FPayID = 91").Rows[0][0]);
+            DataTable dtNC = RmoWebService.GetPosDataTableBySql("select FVales from t_NC_Interface where FStockID = 1 order by FPayID");
+            Assert.Equal(new object[] { "6222009101", "6222009102" }, dtNC.Rows.Cast<DataRow>().Select(r => r[0]));
 
             Assert.Equal("测试商店", Value("select PrinTitle1 from Parameter_Pos"));
             Assert.Equal(5, Value("select mFPrDecimal from Parameter_Pos"));
