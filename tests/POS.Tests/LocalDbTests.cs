@@ -8,7 +8,7 @@ using Xunit;
 
 namespace POS.Tests
 {
-    // DataHelperLocal against the SQL Server stand-in, with the database that db/POS.sql makes.
+    // DataHelperLocal 访问 SQL Server 代替程序上由 db/POS.sql 建成的库。
     [Collection("LocalDb")]
     public class LocalDbTests
     {
@@ -28,7 +28,7 @@ namespace POS.Tests
             Assert.Contains("Invalid object name 'NoSuchTable'.", DataHelperLocal.ExecuteSQL("update NoSuchTable set x = 1"));
         }
 
-        // as SysClass.SavePOSInfo builds its commands
+        // 如 SysClass.SavePOSInfo 那样组成语句
         static CommandInfo PosInfo(int id, string name)
         {
             SqlParameterList sqlParameter = new SqlParameterList();
@@ -65,7 +65,7 @@ namespace POS.Tests
             Assert.Equal(0, DataHelperLocal.GetValue("select count(*) from B_POSInfo where FItemID in (3, 4)"));
         }
 
-        // a held bill (挂单), saved as frmMainWin's A_SetDataHand saves it, then changed and deleted rows
+        // 挂单：如 frmMainWin 的 A_SetDataHand 那样保存，再改一行、删一行
         [Fact]
         public void SaveDataInsertsChangesAndDeletesRowsThroughTheCommandBuilder()
         {
@@ -107,7 +107,7 @@ namespace POS.Tests
             Assert.True(DataHelperLocal.CheckLocalConn());
             try
             {
-                // (no retry: the client retries a refused database after 10 s)
+                // （不重试：库被拒绝后客户端要 10 秒后才重试）
                 SysVar.sLocalCon = db.ConnectionString.Replace("Catalog=POS", "Catalog=NoSuchDb") + ";ConnectRetryCount=0";
                 Assert.False(DataHelperLocal.CheckLocalConn());
                 SysVar.sLocalCon = db.ConnectionString.Replace("Password=sa", "Password=wrong") + ";ConnectRetryCount=0";

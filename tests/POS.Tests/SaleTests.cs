@@ -8,7 +8,7 @@ using Xunit;
 
 namespace POS.Tests
 {
-    // The sale window (frmMainWin) driven by the keys a cashier presses, with SysVar set as after a login.
+    // 销售窗口（frmMainWin）：按收银员所按的键操作，SysVar 设为登录后的状态
     [Collection("LocalDb")]
     public class SaleTests
     {
@@ -56,7 +56,7 @@ namespace POS.Tests
         {
             frmMainWin f = new frmMainWin();
             Key(f, Keys.Enter, "6900000071011");
-            Key(f, Keys.Enter, "71002");     // by its code, on special price
+            Key(f, Keys.Enter, "71002");     // 按商品编码，特价商品
             Assert.Equal(2, Lines(f).Rows.Count);
             DataRow dr = Lines(f).Rows[0];
             Assert.Equal(7101, dr["mFItemID"]);
@@ -94,7 +94,7 @@ namespace POS.Tests
             Key(f, Keys.Enter, "71001");
             typeof(frmMainWin).GetMethod("A_GetVipData", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { 7101 });
             Assert.Equal(10m, Lines(f).Rows[0]["mFActualPrice"]);
-            Key(f, Keys.Enter, "71002");    // member price 7, special price 6.5: the lower
+            Key(f, Keys.Enter, "71002");    // 会员价 7，特价 6.5：取低者
             Key(f, Keys.Enter, "71001");
             Assert.Equal(6.5m, Lines(f).Rows[1]["mFActualPrice"]);
             Assert.Equal(10m, Lines(f).Rows[2]["mFActualPrice"]);
@@ -123,14 +123,14 @@ namespace POS.Tests
         public void DeleteRemovesTheLineAndCancelClearsTheBill()
         {
             frmMainWin f = new frmMainWin();
-            f.gridPos.BindingContext = f.BindingContext;    // as the shown window gives it
+            f.gridPos.BindingContext = f.BindingContext;    // 如显示出来的窗口所给
             Key(f, Keys.Enter, "71001");
             Key(f, Keys.Enter, "71002");
             Key(f, Keys.Delete);
             Assert.Equal(1, Lines(f).Rows.Count);
             Assert.Equal("12.50", f.lbMoney.Text);
             typeof(frmMainWin).GetMethod("A_GetVipData", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { 7101 });
-            // what the confirmed cancel runs (the question box itself is not reached here)
+            // 确认取消后所做的（这里不经过询问框本身）
             f.BindPos();
             f.A_SetClearData();
             Assert.Equal(0, Lines(f).Rows.Count);
@@ -160,9 +160,9 @@ namespace POS.Tests
         [Fact]
         public void RecallBringsBackEveryHeldLineAndTheTotal()
         {
-            SysVar.iUserID = 71;        // a cashier with no other held bills
+            SysVar.iUserID = 71;        // 没有别的挂单的收银员
             frmMainWin f = new frmMainWin();
-            f.gridPos.BindingContext = f.BindingContext;    // as the shown window gives it
+            f.gridPos.BindingContext = f.BindingContext;    // 如显示出来的窗口所给
             Key(f, Keys.Enter, "71001");
             Key(f, Keys.Enter, "71002");
             Key(f, Keys.Enter, "71001");
@@ -198,7 +198,7 @@ namespace POS.Tests
         {
             frmMainWin f = new frmMainWin();
             Key(f, Keys.Enter, "71001");
-            f.AddDataRow_Lg("7102", 2, 0, 0, 5, 7101, 9);       // a gift chosen in the promotion dialog
+            f.AddDataRow_Lg("7102", 2, 0, 0, 5, 7101, 9);       // 在赠品窗口选的赠品
             DataRow dr = Lines(f).Rows[1];
             Assert.Equal(0, dr["mFDataType"]);
             Assert.Equal(8m, dr["mFPrice"]);

@@ -1,5 +1,5 @@
-// Test helper: starts the built SQL Server stand-in (stubs/SqlServer) on a free port with a fresh POS database made
-// from db/POS.sql, points the program's local connection (SysVar.sLocalCon) at it, and stops it at the end.
+// 测试辅助：在空闲端口上启动编好的 SQL Server 代替程序（stubs/SqlServer），带一个由 db/POS.sql 新建的 POS 库，
+// 把程序的本机连接（SysVar.sLocalCon）指向它，结束时停掉它。
 using System;
 using System.Data.SqlClient;
 using System.Diagnostics;
@@ -8,7 +8,7 @@ using System.Net;
 using System.Net.Sockets;
 using Xunit;
 
-// The program's session state (SysVar) is global: the tests run one after another.
+// 程序的会话状态（SysVar）是全局的：测试逐个运行。
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace POS.Tests
@@ -44,7 +44,7 @@ namespace POS.Tests
             return port;
         }
 
-        // starts the built stand-in stubs/<name> with these arguments
+        // 以这些参数启动编好的代替程序 stubs/<name>
         public static Process Start(string name, string args, bool errors)
         {
             string dll = Path.Combine(Root, "stubs", name, "bin", "Release", "net10.0", name + ".dll");
@@ -55,7 +55,7 @@ namespace POS.Tests
             return Process.Start(psi);
         }
 
-        // waits for the stand-in's "listening on <address>" line and gives the address
+        // 等代替程序输出 "listening on <地址>" 一行，给出该地址
         public static string WaitListening(Process process)
         {
             string line;

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace POS.Tests
 {
-    // A fresh database from db/POS.sql, upgraded once by the program's own SysAutoUpdate as frmLogin does at login.
+    // 由 db/POS.sql 新建的库，如登录窗体 frmLogin 登录时那样，经程序自己的 SysAutoUpdate 升级。
     public class UpgradedDb : IDisposable
     {
         public readonly LocalDb Db = new LocalDb();
@@ -14,7 +14,7 @@ namespace POS.Tests
 
         public UpgradedDb()
         {
-            // an upgrade script that fails shows a MessageBox, which would wait for a click: give each run a time limit
+            // 升级脚本出错时弹出消息框，会一直等着点击：每次升级都限定时间
             FirstRunEnded = Task.Run(() => new SysAutoUpdate().DataBaseUpgrade()).Wait(TimeSpan.FromMinutes(2));
             VersionAfterFirstRun = DataHelperLocal.GetValue("select FLastID from AutoID where FName = 'PosDBVersion'");
             SecondRunEnded = FirstRunEnded && Task.Run(() => new SysAutoUpdate().DataBaseUpgrade()).Wait(TimeSpan.FromMinutes(2));
@@ -41,7 +41,7 @@ namespace POS.Tests
             Assert.Equal(20220305, upgraded.VersionAfterFirstRun);
             Assert.True(upgraded.SecondRunEnded, "an upgrade script failed on the upgraded database");
             Assert.Equal(20220305, DataHelperLocal.GetValue("select FLastID from AutoID where FName = 'PosDBVersion'"));
-            // what the first script and the last one add
+            // 第一个和最后一个脚本所加的
             Assert.Equal(1, DataHelperLocal.GetValue("select count(*) from syscolumns where id = object_id('Pr_LargessK') and name = 'FPackCode'"));
             Assert.Equal(1, DataHelperLocal.GetValue("select count(*) from sysobjects where name = 'pr_GetLargessPack' and xtype = 'P'"));
         }
