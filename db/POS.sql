@@ -984,23 +984,6 @@ begin
     Delete From t_FL_LargessMade where mFItemID in (select mFParentID from t_FL_LargessSets)
 end
 GO
--- 会员未核销的储值消费记录（mDatatype = 2），本店本收银员、没有对应的零售付款的
-CREATE PROCEDURE [dbo].[pr_POS_GetMemberConsumeUn]
-@FUserID int,
-@FStockID int,
-@FLinkType int,
-@FPosItemID int
-as
-begin
-    Set NoCount On
-    SELECT a.KInterID, a.FBillNo AS FPay_No, 0 AS FCheckFlag, @FPosItemID AS FPosItemID,
-    a.FStockID, a.mHandlersID AS FUserID
-    FROM dbo.VIP_SpareJe AS a
-    WHERE (a.mDatatype = 2) AND (a.FStockID = @FStockID) AND (a.mHandlersID = @FUserID)
-    AND NOT EXISTS(Select * From dbo.Pr_PosPay AS b Where b.FVIP_SpareJeID = a.KInterID)
-    ORDER BY a.KInterID
-end
-GO
 -- 交班数据（第一版；升级脚本 Exe20190326、Exe20211209 改写）：班次合计，每种付款方式一行
 CREATE PROCEDURE [dbo].[pr_GetClassData]
 @mClassID Integer
