@@ -13,7 +13,7 @@ namespace SqlServerStandIn
     class FuncExpr : Expr
     {
         public string Name; public List<Expr> Args = new List<Expr>(); public bool Distinct; public bool Star;
-        public List<Expr> Partition; public List<OrderItem> Over;             // OVER (...)
+        public List<OrderItem> Over;             // OVER (...)
         public bool HasOver;
     }
     class CastExpr : Expr { public string Type; public Expr E; public Expr Style; }
@@ -61,7 +61,7 @@ namespace SqlServerStandIn
     class InsertStmt : Stmt
     {
         public List<string> Table; public List<string> Cols;
-        public List<List<Expr>> Values; public Query Q; public ExecStmt Exec; public bool DefaultValues;
+        public List<List<Expr>> Values; public Query Q;
     }
     class UpdateStmt : Stmt
     {
@@ -79,25 +79,21 @@ namespace SqlServerStandIn
     class CreateTableStmt : Stmt { public List<string> Table; public List<ColumnDef> Cols = new List<ColumnDef>(); public List<ConstraintDef> Constraints = new List<ConstraintDef>(); }
     class AlterTableStmt : Stmt
     {
-        public List<string> Table; public string Action;     // ADD, ADDCONSTRAINT, ALTERCOLUMN, DROPCOLUMN, DROPCONSTRAINT, NONE
-        public List<ColumnDef> Cols = new List<ColumnDef>(); public ConstraintDef Constraint; public List<string> Names = new List<string>();
+        public List<string> Table; public string Action;     // ADD, ADDCONSTRAINT, ALTERCOLUMN
+        public List<ColumnDef> Cols = new List<ColumnDef>(); public ConstraintDef Constraint;
     }
-    class DropStmt : Stmt { public string Kind; public List<List<string>> Names = new List<List<string>>(); public bool IfExists; }
-    class TruncateStmt : Stmt { public List<string> Table; }
+    class DropStmt : Stmt { public string Kind; public List<List<string>> Names = new List<List<string>>(); }
     class CreateIndexStmt : Stmt { public string Name; public List<string> Table; public List<string> Cols; public bool Unique; }
     class CreateRoutineStmt : Stmt { public string Kind; public bool Alter; public List<string> Name; public string Text; }
-    class CreateViewStmt : Stmt { public bool Alter; public List<string> Name; public Query Q; public string Text; }
 
     class DeclareStmt : Stmt { public List<VarDecl> Vars = new List<VarDecl>(); }
-    class VarDecl { public string Name; public string Type; public Expr Init; public List<ColumnDef> TableCols; }
+    class VarDecl { public string Name; public string Type; public Expr Init; }
     class DeclareCursorStmt : Stmt { public string Name; public Query Q; }
-    class SetVarStmt : Stmt { public string Name; public Expr E; public string Op = "="; }
+    class SetVarStmt : Stmt { public string Name; public Expr E; }
     class SetOptionStmt : Stmt { public string Option; public string Value; }
     class IfStmt : Stmt { public Expr Cond; public Stmt Then, Else; }
     class WhileStmt : Stmt { public Expr Cond; public Stmt Body; }
     class BlockStmt : Stmt { public List<Stmt> Body = new List<Stmt>(); }
-    class BreakStmt : Stmt { }
-    class ContinueStmt : Stmt { }
     class ReturnStmt : Stmt { public Expr E; }
     class CursorStmt : Stmt { public string Op; public string Name; public List<string> Into; }
     class ExecStmt : Stmt
@@ -106,10 +102,6 @@ namespace SqlServerStandIn
         public List<ExecArg> Args = new List<ExecArg>();
     }
     class ExecArg { public string Name; public Expr E; public bool Output; public bool Default; }
-    class TranStmt : Stmt { public string Op; }
-    class PrintStmt : Stmt { public Expr E; }
-    class RaiserrorStmt : Stmt { public List<Expr> Args; }
-    class NopStmt : Stmt { }
 
     // A stored procedure or function as parsed from its definition.
     class Routine
@@ -118,7 +110,5 @@ namespace SqlServerStandIn
         public List<VarDecl> Params = new List<VarDecl>(); public HashSet<string> Outputs = new HashSet<string>(System.StringComparer.OrdinalIgnoreCase);
         public List<Stmt> Body;
         public string ReturnTable; public List<ColumnDef> ReturnCols;  // multi-statement table function
-        public Query ReturnQuery;                                     // inline table function
-        public string ReturnType;                                     // scalar function
     }
 }

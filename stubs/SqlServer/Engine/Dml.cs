@@ -15,7 +15,6 @@ namespace SqlServerStandIn
 
         int Exec(string sql, Translator tr, Frame f)
         {
-            if (fmtOnly) return 0;
             using (var cmd = Command(sql, tr, f)) return Run(() => cmd.ExecuteNonQuery());
         }
 
@@ -61,21 +60,6 @@ namespace SqlServerStandIn
                             "There are fewer columns in the INSERT statement than values specified in the VALUES clause. The number of values in the VALUES clause must match the number of columns specified in the INSERT statement.", 109);
                 sql = head + "VALUES " + string.Join(", ", s.Values.Select(row => "(" + string.Join(", ", row.Select((e, i) =>
                     "tsql_convert(" + L(meta.First(m => m.Name.Equals(cols[i], StringComparison.OrdinalIgnoreCase)).Type) + ", " + tr.Expr(e) + ")")) + nextId + ")"));
-            }
-            else if (s.DefaultValues) sql = genId ? head.Replace("(, ", "(") + "VALUES (tsql_nextid(" + L(t) + "))" : "INSERT INTO " + Q(t) + " DEFAULT VALUES";
-            else if (s.Exec != null)
-            {
-                var inner = new List<StatementResult>();
-                RunExec(s.Exec, f, inner);
-                int n = 0;
-                foreach (var rs in inner.Where(x => x.Results != null))
-                    foreach (var row in rs.Results.Rows)
-                    {
-                        var vals = new List<Expr>();
-                        for (int i = 0; i < row.Length; i++) vals.Add(new LitExpr { Value = Values.FromClient(row[i]) });
-                        n += Insert(new InsertStmt { Table = s.Table, Cols = s.Cols, Values = new List<List<Expr>> { vals } }, f, new List<StatementResult>());
-                    }
-                return n;
             }
             else
             {
@@ -231,7 +215,6 @@ namespace SqlServerStandIn
                 return;
             }
             string name = s.Proc.Last();
-            if (name.Equals("sp_executesql", StringComparison.OrdinalIgnoreCase)) { ExecuteSql(s, f, res); return; }
             var r = FindRoutine(name, "'P'");
             if (r == null) throw new SqlErrorException("Could not find stored procedure '" + name + "'.", 2812);
             if (depth >= 32) throw new SqlErrorException("Maximum stored procedure, function, trigger, or view nesting level exceeded (limit 32).", 217);
@@ -255,21 +238,6 @@ namespace SqlServerStandIn
                 if (v == null) throw new SqlErrorException("Must declare the scalar variable \"" + s.ReturnVar + "\".", 137);
                 v.Value = Values.Coerce(pf.ReturnValue ?? 0L, "int");
             }
-        }
-
-        // EXEC sp_executesql @stmt, N'@a int, @b varchar(10)', @a = 1, @b = 'x'
-        void ExecuteSql(ExecStmt s, Frame f, List<StatementResult> res)
-        {
-            string sql = Values.ToStr(Eval(s.Args[0].E, f));
-            var inner = new Frame();
-            if (s.Args.Count > 1)
-            {
-                var r = Parser.ParseRoutine("PROCEDURE", "sp_executesql", Values.ToStr(Eval(s.Args[1].E, f)) + " AS RETURN");
-                BindParams(r, s.Args.Skip(2).ToList(), f, inner);
-            }
-            depth++;
-            try { RunList(Parser.ParseBatch(sql), inner, res); }
-            finally { depth--; EndFrame(inner); }
         }
     }
 }

@@ -51,9 +51,6 @@ namespace SqlServerStandIn
                 return Values.Coerce(a[1], (string)a[0], a.Length > 2 ? a[2] : null);
             });
             F(c, "tsql_getdate", a => Values.DateText(DateTime.Now));
-            F(c, "tsql_len", a => a[0] == null ? null : (object)(long)Values.ToStr(a[0]).TrimEnd(' ').Length);
-            F(c, "tsql_datalength", a => a[0] == null ? null : (object)(long)(a[0] is byte[] ? ((byte[])a[0]).Length : Encoding.GetEncoding(0).GetByteCount(Values.ToStr(a[0]))));
-            F(c, "tsql_left", a => a[0] == null || a[1] == null ? null : Left(Values.ToStr(a[0]), (int)Values.ToLong(a[1])));
             F(c, "tsql_right", a =>
             {
                 if (a[0] == null || a[1] == null) return null;
@@ -61,35 +58,8 @@ namespace SqlServerStandIn
                 if (n < 0) throw new SqlErrorException("Invalid length parameter passed to the right function.", 536);
                 return n >= str.Length ? str : str.Substring(str.Length - n);
             });
-            F(c, "tsql_replace", a => a[0] == null || a[1] == null || a[2] == null ? null : Replace(Values.ToStr(a[0]), Values.ToStr(a[1]), Values.ToStr(a[2])));
-            F(c, "tsql_charindex", a =>
-            {
-                if (a[0] == null || a[1] == null) return null;
-                string find = Values.ToStr(a[0]), str = Values.ToStr(a[1]);
-                int start = a.Length > 2 && a[2] != null ? Math.Max(1, (int)Values.ToLong(a[2])) : 1;
-                if (start > str.Length || find.Length == 0) return 0L;
-                return (long)(str.IndexOf(find, start - 1, StringComparison.OrdinalIgnoreCase) + 1);
-            });
-            F(c, "tsql_patindex", a =>
-            {
-                if (a[0] == null || a[1] == null) return null;
-                string pat = Values.ToStr(a[0]).Trim('%');
-                return (long)(Values.ToStr(a[1]).IndexOf(pat, StringComparison.OrdinalIgnoreCase) + 1);
-            });
-            F(c, "tsql_round", a =>
-            {
-                if (a[0] == null || a[1] == null) return null;
-                int d = (int)Values.ToLong(a[1]);
-                bool trunc = a.Length > 2 && a[2] != null && Values.ToLong(a[2]) != 0;
-                if (a[0] is long && d >= 0) return a[0];
-                double x = Values.ToDouble(a[0]), f = Math.Pow(10, d);
-                double r = trunc ? Math.Truncate(x * f) / f : (d >= 0 ? Math.Round(x, Math.Min(d, 15), MidpointRounding.AwayFromZero) : Math.Round(x * f, MidpointRounding.AwayFromZero) / f);
-                return a[0] is long ? (object)(long)r : r;
-            });
             F(c, "tsql_floor", a => a[0] == null ? null : a[0] is long ? a[0] : Math.Floor(Values.ToDouble(a[0])));
             F(c, "tsql_ceiling", a => a[0] == null ? null : a[0] is long ? a[0] : Math.Ceiling(Values.ToDouble(a[0])));
-            F(c, "tsql_power", a => a[0] == null || a[1] == null ? null : (object)Math.Pow(Values.ToDouble(a[0]), Values.ToDouble(a[1])));
-            F(c, "tsql_sqrt", a => a[0] == null ? null : (object)Math.Sqrt(Values.ToDouble(a[0])));
             F(c, "tsql_str", a =>
             {
                 if (a[0] == null) return null;
@@ -97,27 +67,6 @@ namespace SqlServerStandIn
                 string r = Math.Round(Values.ToDouble(a[0]), dec, MidpointRounding.AwayFromZero).ToString("F" + dec, Inv);
                 return r.Length > len ? new string('*', len) : r.PadLeft(len);
             });
-            F(c, "tsql_space", a => a[0] == null ? null : new string(' ', (int)Math.Max(0, Values.ToLong(a[0]))));
-            F(c, "tsql_replicate", a => a[0] == null || a[1] == null ? null : string.Concat(Enumerable.Repeat(Values.ToStr(a[0]), (int)Math.Max(0, Values.ToLong(a[1])))));
-            F(c, "tsql_reverse", a => a[0] == null ? null : new string(Values.ToStr(a[0]).Reverse().ToArray()));
-            F(c, "tsql_stuff", a =>
-            {
-                if (a[0] == null) return null;
-                string str = Values.ToStr(a[0]); int st = (int)Values.ToLong(a[1]) - 1, ln = (int)Values.ToLong(a[2]);
-                if (st < 0 || st > str.Length) return null;
-                return str.Substring(0, st) + Values.ToStr(a[3]) + str.Substring(Math.Min(str.Length, st + ln));
-            });
-            F(c, "tsql_ascii", a => a[0] == null || Values.ToStr(a[0]).Length == 0 ? null : (object)(long)Values.ToStr(a[0])[0]);
-            F(c, "tsql_unicode", a => a[0] == null || Values.ToStr(a[0]).Length == 0 ? null : (object)(long)Values.ToStr(a[0])[0]);
-            F(c, "tsql_char", a => a[0] == null ? null : ((char)Values.ToLong(a[0])).ToString());
-            F(c, "tsql_nchar", a => a[0] == null ? null : ((char)Values.ToLong(a[0])).ToString());
-            F(c, "tsql_isnumeric", a =>
-            {
-                double d;
-                return a[0] != null && (a[0] is long || a[0] is double || double.TryParse(Values.ToStr(a[0]).Trim(), NumberStyles.Float | NumberStyles.AllowThousands | NumberStyles.AllowCurrencySymbol, Inv, out d)) ? 1L : 0L;
-            });
-            F(c, "tsql_newid", a => Guid.NewGuid().ToString().ToUpperInvariant());
-            F(c, "tsql_pwdencrypt", a => a[0] == null ? null : PwdEncrypt(Values.ToStr(a[0]), RandomNumberGenerator.GetBytes(4)));
             F(c, "tsql_pwdcompare", a =>
             {
                 if (a[1] == null) return null;
@@ -133,14 +82,9 @@ namespace SqlServerStandIn
                 int i = (int)Math.Truncate(n);
                 switch ((string)a[0])
                 {
-                    case "year": d = d.AddYears(i); break;
-                    case "quarter": d = d.AddMonths(3 * i); break;
-                    case "month": d = d.AddMonths(i); break;
-                    case "week": d = d.AddDays(7 * i); break;
                     case "hour": d = d.AddHours(i); break;
                     case "minute": d = d.AddMinutes(i); break;
                     case "second": d = d.AddSeconds(i); break;
-                    case "millisecond": d = d.AddMilliseconds(i); break;
                     default: d = d.AddDays(i); break;
                 }
                 return Values.DateText(d);
@@ -151,14 +95,9 @@ namespace SqlServerStandIn
                 DateTime x = Values.ToDate(a[1]), y = Values.ToDate(a[2]);
                 switch ((string)a[0])
                 {
-                    case "year": return (long)(y.Year - x.Year);
-                    case "quarter": return (long)((y.Year - x.Year) * 4 + (y.Month - 1) / 3 - (x.Month - 1) / 3);
-                    case "month": return (long)((y.Year - x.Year) * 12 + y.Month - x.Month);
-                    case "week": return (long)Math.Floor(((y.Date - x.Date).Days + (int)x.DayOfWeek) / 7.0);
                     case "hour": return (long)Math.Floor((Trunc(y, TimeSpan.TicksPerHour) - Trunc(x, TimeSpan.TicksPerHour)).TotalHours);
                     case "minute": return (long)Math.Floor((Trunc(y, TimeSpan.TicksPerMinute) - Trunc(x, TimeSpan.TicksPerMinute)).TotalMinutes);
                     case "second": return (long)Math.Floor((Trunc(y, TimeSpan.TicksPerSecond) - Trunc(x, TimeSpan.TicksPerSecond)).TotalSeconds);
-                    case "millisecond": return (long)(y - x).TotalMilliseconds;
                     default: return (long)(y.Date - x.Date).Days;
                 }
             });
@@ -168,26 +107,13 @@ namespace SqlServerStandIn
                 var d = Values.ToDate(a[1]);
                 switch ((string)a[0])
                 {
-                    case "year": return (long)d.Year;
-                    case "quarter": return (long)((d.Month - 1) / 3 + 1);
                     case "month": return (long)d.Month;
-                    case "dayofyear": return (long)d.DayOfYear;
-                    case "week": return (long)((d.DayOfYear + (int)new DateTime(d.Year, 1, 1).DayOfWeek - 1) / 7 + 1);
                     case "weekday": return (long)d.DayOfWeek + 1;
                     case "hour": return (long)d.Hour;
                     case "minute": return (long)d.Minute;
                     case "second": return (long)d.Second;
-                    case "millisecond": return (long)d.Millisecond;
                     default: return (long)d.Day;
                 }
-            });
-            F(c, "tsql_datename", a =>
-            {
-                if (a[1] == null) return null;
-                var d = Values.ToDate(a[1]);
-                if ((string)a[0] == "month") return d.ToString("MMMM", Inv);
-                if ((string)a[0] == "weekday") return d.DayOfWeek.ToString();
-                return Values.ToStr((long)((string)a[0] == "year" ? d.Year : (string)a[0] == "hour" ? d.Hour : d.Day));
             });
             F(c, "tsql_objname", a => a[0] == null ? null : ObjectName(Values.ToStr(a[0])));
             F(c, "tsql_objectproperty", a =>
@@ -196,13 +122,7 @@ namespace SqlServerStandIn
                 string t = ((string)a[0]).Trim();
                 switch (Values.ToStr(a[1]).ToLowerInvariant())
                 {
-                    case "isusertable": case "istable": return t == "U" ? 1L : 0L;
-                    case "isprocedure": return t == "P" ? 1L : 0L;
-                    case "isview": return t == "V" ? 1L : 0L;
-                    case "istablefunction": return t == "TF" || t == "IF" ? 1L : 0L;
-                    case "isscalarfunction": return t == "FN" ? 1L : 0L;
-                    case "isprimarykey": return t == "PK" ? 1L : 0L;
-                    case "isdefaultcnst": return t == "D" ? 1L : 0L;
+                    case "isusertable": return t == "U" ? 1L : 0L;
                     default: return null;
                 }
             });
@@ -210,16 +130,9 @@ namespace SqlServerStandIn
             F(c, "tsql_typeid", a => a[0] == null || (string)a[0] == "" ? null : (object)(long)Values.TypeId((string)a[0]));
             F(c, "tsql_nextid", a => s.NextIdentity((string)a[0]));
             F(c, "tsql_identity_last", a => s.LastIdentity);
-            F(c, "tsql_ident_current", a => s.IdentCurrent(ObjectName(Values.ToStr(a[0]))));
         }
 
         static DateTime Trunc(DateTime d, long ticks) { return new DateTime(d.Ticks - d.Ticks % ticks); }
-
-        static string Left(string s, int n)
-        {
-            if (n < 0) throw new SqlErrorException("Invalid length parameter passed to the left function.", 536);
-            return n >= s.Length ? s : s.Substring(0, n);
-        }
 
         // 'dbo.[X]', '[dbo].[X]', 'X' -> X
         public static string ObjectName(string s)
@@ -233,21 +146,6 @@ namespace SqlServerStandIn
         {
             var data = Encoding.Unicode.GetBytes(text).Concat(salt).ToArray();
             return new byte[] { 2, 0 }.Concat(salt).Concat(SHA512.HashData(data)).ToArray();
-        }
-
-        static string Replace(string s, string a, string b)
-        {
-            if (a.Length == 0) return s;
-            var sb = new StringBuilder();
-            int i = 0;
-            while (true)
-            {
-                int j = s.IndexOf(a, i, StringComparison.OrdinalIgnoreCase);
-                if (j < 0) { sb.Append(s, i, s.Length - i); break; }
-                sb.Append(s, i, j - i).Append(b);
-                i = j + a.Length;
-            }
-            return sb.ToString();
         }
 
         static bool IsNum(object v) { return v is long || v is double; }

@@ -100,7 +100,6 @@ namespace SqlServerStandIn
                 case "DELETE": return Delete();
                 case "CREATE": case "ALTER": return CreateOrAlter();
                 case "DROP": return Drop();
-                case "TRUNCATE": p++; ExpectKw("TABLE"); return new TruncateStmt { Table = QualifiedName() };
                 case "DECLARE": return Declare();
                 case "SET": return SetStmt();
                 case "IF":
@@ -114,7 +113,6 @@ namespace SqlServerStandIn
                     }
                 case "WHILE": { p++; var s = new WhileStmt { Cond = Expression() }; s.Body = Statement(); return s; }
                 case "BEGIN":
-                    if (IsKw("TRAN", 1) || IsKw("TRANSACTION", 1)) { p += 2; if (IsName()) p++; return new TranStmt { Op = "BEGIN" }; }
                     if (IsKw("TRY", 1) || IsKw("CATCH", 1)) throw Err(Peek(1));
                     {
                         p++;
@@ -128,8 +126,6 @@ namespace SqlServerStandIn
                         }
                         return b;
                     }
-                case "BREAK": p++; return new BreakStmt();
-                case "CONTINUE": p++; return new ContinueStmt();
                 case "RETURN":
                     {
                         p++;
@@ -149,22 +145,6 @@ namespace SqlServerStandIn
                         return c;
                     }
                 case "EXEC": case "EXECUTE": return Exec();
-                case "COMMIT": case "ROLLBACK":
-                    p++;
-                    if (AcceptKw("TRAN") || AcceptKw("TRANSACTION") || AcceptKw("WORK")) { if (IsName()) p++; }
-                    return new TranStmt { Op = t.Upper };
-                case "SAVE": p += 2; if (IsName()) p++; return new NopStmt();
-                case "PRINT": p++; return new PrintStmt { E = Expression() };
-                case "RAISERROR":
-                    {
-                        p++; ExpectOp("(");
-                        var r = new RaiserrorStmt { Args = new List<Expr>() };
-                        do r.Args.Add(Expression()); while (AcceptOp(","));
-                        ExpectOp(")");
-                        if (AcceptKw("WITH")) { do Name(); while (AcceptOp(",")); }
-                        return r;
-                    }
-                case "USE": p++; Name(); return new NopStmt();
             }
             throw Err();
         }
@@ -196,8 +176,6 @@ namespace SqlServerStandIn
                     s.Values.Add(row);
                 } while (AcceptOp(","));
             }
-            else if (IsKw("DEFAULT")) { p += 2; s.DefaultValues = true; }
-            else if (IsKw("EXEC") || IsKw("EXECUTE")) s.Exec = (ExecStmt)Exec();
             else s.Q = QueryExpr();
             return s;
         }
@@ -255,13 +233,6 @@ namespace SqlServerStandIn
                 var s = new CreateRoutineStmt { Kind = kind, Alter = alter, Name = name, Text = src.Substring(Cur.Pos) };
                 p = toks.Count - 1;    // the routine takes the rest of the batch
                 return s;
-            }
-            if (AcceptKw("VIEW"))
-            {
-                var name = QualifiedName();
-                ExpectKw("AS");
-                int start = Cur.Pos;
-                return new CreateViewStmt { Alter = alter, Name = name, Q = QueryExpr(), Text = src.Substring(start) };
             }
             bool unique = AcceptKw("UNIQUE");
             AcceptKw("CLUSTERED"); AcceptKw("NONCLUSTERED");
@@ -375,7 +346,6 @@ namespace SqlServerStandIn
         Stmt AlterTable(List<string> name)
         {
             var s = new AlterTableStmt { Table = name };
-            if (AcceptKw("WITH")) { AcceptKw("NOCHECK"); AcceptKw("CHECK"); }
             if (AcceptKw("ADD"))
             {
                 if (IsKw("CONSTRAINT") || IsKw("PRIMARY") || IsKw("UNIQUE") || IsKw("FOREIGN") || IsKw("CHECK") || IsKw("DEFAULT"))
@@ -383,13 +353,6 @@ namespace SqlServerStandIn
                 else { s.Action = "ADD"; do s.Cols.Add(ColumnDefinition()); while (AcceptOp(",")); }
             }
             else if (AcceptKw("ALTER")) { ExpectKw("COLUMN"); s.Action = "ALTERCOLUMN"; s.Cols.Add(ColumnDefinition()); }
-            else if (AcceptKw("DROP"))
-            {
-                if (AcceptKw("COLUMN")) s.Action = "DROPCOLUMN";
-                else { AcceptKw("CONSTRAINT"); s.Action = "DROPCONSTRAINT"; }
-                do s.Names.Add(Name()); while (AcceptOp(","));
-            }
-            else if (AcceptKw("NOCHECK") || AcceptKw("CHECK")) { ExpectKw("CONSTRAINT"); Name(); s.Action = "NONE"; }
             else throw Err();
             return s;
         }
@@ -399,11 +362,9 @@ namespace SqlServerStandIn
             p++;
             var s = new DropStmt { Kind = Cur.Upper == "PROC" ? "PROCEDURE" : Cur.Upper };
             p++;
-            if (IsKw("IF") && IsKw("EXISTS", 1)) { p += 2; s.IfExists = true; }
             do
             {
                 s.Names.Add(QualifiedName());
-                if (s.Kind == "INDEX" && AcceptKw("ON")) QualifiedName();
             } while (AcceptOp(","));
             return s;
         }
@@ -426,18 +387,8 @@ namespace SqlServerStandIn
                 var v = new VarDecl { Name = Cur.Text }; p++;
                 AcceptKw("AS");
                 if (IsKw("CURSOR")) throw Err();
-                if (AcceptKw("TABLE"))
-                {
-                    v.TableCols = new List<ColumnDef>();
-                    ExpectOp("(");
-                    do { if (IsKw("PRIMARY") || IsKw("UNIQUE")) TableConstraint(); else v.TableCols.Add(ColumnDefinition()); } while (AcceptOp(","));
-                    ExpectOp(")");
-                }
-                else
-                {
-                    v.Type = TypeName();
-                    if (AcceptOp("=")) v.Init = Expression();
-                }
+                v.Type = TypeName();
+                if (AcceptOp("=")) v.Init = Expression();
                 s.Vars.Add(v);
             } while (AcceptOp(","));
             return s;
@@ -449,7 +400,6 @@ namespace SqlServerStandIn
             if (Cur.Kind == TokKind.Var)
             {
                 var s = new SetVarStmt { Name = Cur.Text }; p++;
-                if (Cur.Kind == TokKind.Op && (Cur.Text == "+" || Cur.Text == "-" || Cur.Text == "*" || Cur.Text == "/") && IsOp("=", 1)) { s.Op = Cur.Text; p++; }
                 ExpectOp("=");
                 s.E = Expression();
                 return s;
@@ -465,7 +415,6 @@ namespace SqlServerStandIn
             var names = new List<string>();
             do names.Add(Name().ToUpperInvariant()); while (AcceptOp(","));
             o.Option = string.Join(",", names);
-            if (o.Option == "TRANSACTION") { while (IsName() || IsKw("READ")) p++; return o; }
             var v = Cur; p++;
             o.Value = v.Text.ToUpperInvariant();
             if (v.Text == "-") { o.Value += Cur.Text; p++; }
@@ -827,7 +776,7 @@ namespace SqlServerStandIn
                 }
             }
             if (t.Kind != TokKind.Ident && t.Kind != TokKind.QIdent) throw Err();
-            if (t.Kind == TokKind.Ident && Reserved.Contains(t.Text) && !(IsOp("(", 1) && (t.Upper == "LEFT" || t.Upper == "RIGHT"))) throw Err();
+            if (t.Kind == TokKind.Ident && Reserved.Contains(t.Text) && !(IsOp("(", 1) && t.Upper == "RIGHT")) throw Err();
             var parts = new List<string> { t.Text }; p++;
             while (IsOp("."))
             {
@@ -851,7 +800,6 @@ namespace SqlServerStandIn
                 if (IsKw("OVER"))
                 {
                     p++; ExpectOp("("); f.HasOver = true;
-                    if (IsKw("PARTITION")) { p += 2; f.Partition = new List<Expr>(); do f.Partition.Add(Expression()); while (AcceptOp(",")); }
                     if (IsKw("ORDER")) { p += 2; f.Over = OrderList(); }
                     ExpectOp(")");
                 }
@@ -905,19 +853,9 @@ namespace SqlServerStandIn
                     do { if (ps.IsKw("PRIMARY") || ps.IsKw("UNIQUE")) ps.TableConstraint(); else r.ReturnCols.Add(ps.ColumnDefinition()); } while (ps.AcceptOp(","));
                     ps.ExpectOp(")");
                 }
-                else if (ps.AcceptKw("TABLE")) { }
-                else r.ReturnType = ps.TypeName();
             }
             if (ps.AcceptKw("WITH")) { do ps.Name(); while (ps.AcceptOp(",")); }
             ps.ExpectKw("AS");
-            if (kind == "FUNCTION" && r.ReturnTable == null && r.ReturnType == null)
-            {
-                ps.ExpectKw("RETURN");
-                bool pp = ps.AcceptOp("(");
-                r.ReturnQuery = ps.QueryExpr();
-                if (pp) ps.ExpectOp(")");
-                return r;
-            }
             r.Body = new List<Stmt>();
             while (true)
             {

@@ -102,12 +102,6 @@ namespace SqlServerStandIn
             return id.Last.Value;
         }
 
-        internal object IdentCurrent(string table)
-        {
-            var id = Identity(table);
-            return id == null ? null : (object)(id.Last ?? id.Seed);
-        }
-
         void SaveIdentity(string table, IdentInfo id)
         {
             if (table.StartsWith("#") || table.StartsWith("@")) tempIdent[table] = id;
@@ -276,33 +270,6 @@ namespace SqlServerStandIn
                         Rebuild(t, cols, x => x == m ? "tsql_convert(" + L(m.Type) + ", " + Q(x.Name) + ")" : Q(x.Name));
                         break;
                     }
-                case "DROPCOLUMN":
-                    foreach (var n in s.Names)
-                    {
-                        var m = cols.FirstOrDefault(x => x.Name.Equals(n, StringComparison.OrdinalIgnoreCase));
-                        if (m == null) throw new SqlErrorException("ALTER TABLE DROP COLUMN failed because column '" + n + "' does not exist in table '" + t + "'.", 4924);
-                        var dep = tid == 0 ? null : Scalar("SELECT name FROM __objects WHERE parent_obj = @p0 AND xtype = 'D' AND info = @p1", tid, m.Name);
-                        if (dep != null) throw new SqlErrorException("The object '" + dep + "' is dependent on column '" + n + "'.", 5074);
-                        cols.Remove(m);
-                    }
-                    Rebuild(t, cols, x => Q(x.Name));
-                    break;
-                case "DROPCONSTRAINT":
-                    foreach (var n in s.Names)
-                    {
-                        object kind = tid == 0 ? null : Scalar("SELECT xtype FROM __objects WHERE parent_obj = @p0 AND name = @p1", tid, n);
-                        if (kind == null) throw new SqlErrorException("'" + n + "' is not a constraint.", 3728);
-                        if ((string)kind == "PK") { foreach (var c in cols) c.Pk = 0; Rebuild(t, cols, x => Q(x.Name)); }
-                        else if ((string)kind == "D")
-                        {
-                            var colName = (string)Scalar("SELECT info FROM __objects WHERE parent_obj = @p0 AND name = @p1", tid, n);
-                            foreach (var c in cols.Where(c => c.Name.Equals(colName, StringComparison.OrdinalIgnoreCase))) c.Default = null;
-                            Rebuild(t, cols, x => Q(x.Name));
-                        }
-                        else if ((string)kind == "UQ") Raw("DROP INDEX IF EXISTS " + Q(t + "." + n));
-                        Scalar("DELETE FROM __objects WHERE parent_obj = @p0 AND name = @p1", tid, n);
-                    }
-                    break;
             }
         }
 
@@ -316,7 +283,6 @@ namespace SqlServerStandIn
                     case "TABLE":
                         if (TableColumns(n).Count == 0)
                         {
-                            if (s.IfExists) continue;
                             throw new SqlErrorException("Cannot drop the table '" + n + "', because it does not exist or you do not have permission.", 3701);
                         }
                         Raw("DROP TABLE " + Q(n));
@@ -325,21 +291,16 @@ namespace SqlServerStandIn
                         Scalar("DELETE FROM __objects WHERE parent_obj IN (SELECT id FROM __objects WHERE name = @p0 AND xtype = 'U')", n);
                         Scalar("DELETE FROM __objects WHERE name = @p0 AND xtype = 'U'", n);
                         break;
-                    case "PROCEDURE": case "FUNCTION": case "VIEW":
+                    case "PROCEDURE":
                         {
-                            string kinds = s.Kind == "PROCEDURE" ? "'P'" : s.Kind == "VIEW" ? "'V'" : "'FN','TF','IF'";
+                            string kinds = "'P'";
                             if (ObjectId(n, kinds) == null)
                             {
-                                if (s.IfExists) continue;
                                 throw new SqlErrorException("Cannot drop the " + s.Kind.ToLowerInvariant() + " '" + n + "', because it does not exist or you do not have permission.", 3701);
                             }
-                            if (s.Kind == "VIEW") Raw("DROP VIEW " + Q(n));
                             Scalar("DELETE FROM __objects WHERE name = @p0 AND xtype IN (" + kinds + ")", n);
                             break;
                         }
-                    case "INDEX":
-                        Raw("DROP INDEX " + (s.IfExists ? "IF EXISTS " : "") + Q(parts.Count > 1 ? parts[parts.Count - 2] + "." + n : n));
-                        break;
                     default: throw new SqlErrorException("Incorrect syntax near '" + s.Kind + "'.", 102);
                 }
             }
@@ -362,7 +323,7 @@ namespace SqlServerStandIn
         {
             string n = s.Name.Last();
             var r = ParseRoutine(s.Kind, n, s.Text);
-            string xtype = s.Kind == "PROCEDURE" ? "P" : r.ReturnTable != null ? "TF" : r.ReturnQuery != null ? "IF" : "FN";
+            string xtype = s.Kind == "PROCEDURE" ? "P" : "TF";
             var id = ObjectId(n);
             if (s.Alter)
             {
@@ -374,18 +335,6 @@ namespace SqlServerStandIn
                 if (id != null) throw new SqlErrorException("There is already an object named '" + n + "' in the database.", 2714);
                 AddObject(n, xtype, 0, null, s.Text);
             }
-        }
-
-        void CreateView(CreateViewStmt s, Frame f)
-        {
-            string n = s.Name.Last();
-            var tr = new Translator(this, f);
-            string sql = tr.Query(s.Q);
-            var id = ObjectId(n);
-            if (s.Alter) { if (id == null) throw new SqlErrorException("Invalid object name '" + n + "'.", 208); Raw("DROP VIEW " + Q(n)); }
-            else if (id != null) throw new SqlErrorException("There is already an object named '" + n + "' in the database.", 2714);
-            Raw("CREATE VIEW " + Q(n) + " AS " + sql);
-            if (id == null) AddObject(n, "V", 0, null, s.Text);
         }
 
         internal Routine FindRoutine(string name, string kinds)
@@ -406,7 +355,7 @@ namespace SqlServerStandIn
         internal string CallTableFunction(string name, List<Expr> args, Frame caller)
         {
             string n = Functions.ObjectName(name);
-            var r = FindRoutine(n, "'TF','IF'");
+            var r = FindRoutine(n, "'TF'");
             if (r == null) throw new SqlErrorException("Invalid object name '" + n + "'.", 208);
             var f = new Frame { IsRoutine = true };
             BindParams(r, args.Select(a => new ExecArg { E = a }).ToList(), caller, f);
@@ -415,7 +364,6 @@ namespace SqlServerStandIn
             depth++;
             try
             {
-                if (r.ReturnQuery != null) { SelectIntoTable(temp, r.ReturnQuery, f); f.DropAtEnd.Remove(temp); return temp; }
                 CreateTable(temp, r.ReturnCols, new List<ConstraintDef>(), true, new Frame());
                 f.TableVars[r.ReturnTable] = temp;
                 RunList(r.Body, f, new List<StatementResult>());
@@ -489,7 +437,6 @@ namespace SqlServerStandIn
                 if (src != null) { cols[i].Identity = true; cols[i].Seed = src.Seed; cols[i].Incr = src.Incr; }
             }
             CreateTable(t, cols, new List<ConstraintDef>(), t.StartsWith("#"), f);
-            if (fmtOnly) return 0;
             using (var cmd = Conn.CreateCommand())
             {
                 cmd.CommandText = "INSERT INTO " + Q(t) + " VALUES (" + string.Join(", ", cols.Select((c, i) => "@p" + i)) + ")";

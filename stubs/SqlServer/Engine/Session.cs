@@ -33,14 +33,14 @@ namespace SqlServerStandIn
 
     class Cursor { public Query Q; public Frame Frame; public List<object[]> Rows; public int Pos; }
 
-    enum Flow { Normal, Break, Continue, Return }
+    enum Flow { Normal, Return }
 
     public partial class Session
     {
         int TranCount;
         internal readonly SqliteConnection Conn;
-        bool noCount, fmtOnly;
-        int fetchStatus = -1, rowCount;
+        bool noCount;
+        int fetchStatus = -1;
         internal object LastIdentity;
         readonly Dictionary<string, Cursor> cursors = new Dictionary<string, Cursor>(StringComparer.OrdinalIgnoreCase);
         readonly HashSet<string> identityInsert = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
@@ -167,13 +167,6 @@ namespace SqlServerStandIn
                 switch (name.Substring(2).ToUpperInvariant())
                 {
                     case "FETCH_STATUS": return (long)fetchStatus;
-                    case "ROWCOUNT": return (long)rowCount;
-                    case "ERROR": return 0L;
-                    case "IDENTITY": return LastIdentity;
-                    case "TRANCOUNT": return (long)TranCount;
-                    case "SPID": return 51L;
-                    case "SERVERNAME": return Environment.MachineName;
-                    case "VERSION": return "Microsoft SQL Server stand-in on SQLite";
                 }
                 throw new SqlErrorException("Must declare the scalar variable \"" + name + "\".", 137);
             }
@@ -278,13 +271,10 @@ namespace SqlServerStandIn
                 while (Cond(w.Cond, f))
                 {
                     var fl = RunStmt(w.Body, f, res);
-                    if (fl == Flow.Break) break;
                     if (fl == Flow.Return) return fl;
                 }
                 return Flow.Normal;
             }
-            if (s is BreakStmt) return Flow.Break;
-            if (s is ContinueStmt) return Flow.Continue;
             if (s is ReturnStmt)
             {
                 var r = (ReturnStmt)s;
@@ -301,14 +291,6 @@ namespace SqlServerStandIn
                 {
                     if (f.Vars.ContainsKey(v.Name) || f.TableVars.ContainsKey(v.Name))
                         throw new SqlErrorException("The variable name '" + v.Name + "' has already been declared. Variable names must be unique within a query batch or stored procedure.", 134);
-                    if (v.TableCols != null)
-                    {
-                        string t = "@" + v.Name.Substring(1) + "_" + System.Threading.Interlocked.Increment(ref tempCounter);
-                        CreateTable(t, v.TableCols, new List<ConstraintDef>(), true, f);
-                        f.TableVars[v.Name] = t;
-                        f.DropAtEnd.Add(t);
-                        continue;
-                    }
                     Values.TypeOf(v.Type);
                     f.Vars[v.Name] = new Variable { Type = v.Type, Value = v.Init != null ? Values.Coerce(Eval(v.Init, f), v.Type) : null };
                 }
@@ -319,15 +301,13 @@ namespace SqlServerStandIn
                 var sv = (SetVarStmt)s;
                 var v = f.Find(sv.Name);
                 if (v == null) throw new SqlErrorException("Must declare the scalar variable \"" + sv.Name + "\".", 137);
-                Expr e = sv.Op == "=" ? sv.E : new BinExpr { Op = sv.Op, L = new VarExpr { Name = sv.Name }, R = sv.E };
-                v.Value = Values.Coerce(Eval(e, f), v.Type);
+                v.Value = Values.Coerce(Eval(sv.E, f), v.Type);
                 return Flow.Normal;
             }
             if (s is SetOptionStmt)
             {
                 var o = (SetOptionStmt)s;
                 if (o.Option == "NOCOUNT") noCount = o.Value == "ON";
-                else if (o.Option == "FMTONLY") fmtOnly = o.Value == "ON";
                 else if (o.Option.StartsWith("IDENTITY_INSERT "))
                 {
                     string t = o.Option.Substring(16);
@@ -345,19 +325,6 @@ namespace SqlServerStandIn
             }
             if (s is CursorStmt) { RunCursor((CursorStmt)s, f); return Flow.Normal; }
             if (s is ExecStmt) { RunExec((ExecStmt)s, f, res); return Flow.Normal; }
-            if (s is TranStmt) { Tran(((TranStmt)s).Op); return Flow.Normal; }
-            if (s is PrintStmt || s is NopStmt) return Flow.Normal;
-            if (s is RaiserrorStmt)
-            {
-                var r = (RaiserrorStmt)s;
-                var args = r.Args.Select(a => Eval(a, f)).ToList();
-                string msg = Values.ToStr(args[0]) ?? "";
-                int k = 3;
-                msg = System.Text.RegularExpressions.Regex.Replace(msg, "%[-0-9.]*[sdiu]", m => k < args.Count ? Values.ToStr(args[k++]) : "(null)");
-                long sev = args.Count > 1 ? Values.ToLong(args[1]) : 16;
-                if (sev > 10) throw new SqlErrorException(msg) { Class = (byte)Math.Min(sev, 25) };
-                return Flow.Normal;
-            }
             if (s is CreateTableStmt)
             {
                 var c = (CreateTableStmt)s;
@@ -366,14 +333,6 @@ namespace SqlServerStandIn
             }
             if (s is AlterTableStmt) { AlterTable((AlterTableStmt)s, f); return Flow.Normal; }
             if (s is DropStmt) { Drop((DropStmt)s); return Flow.Normal; }
-            if (s is TruncateStmt)
-            {
-                string t = ((TruncateStmt)s).Table.Last();
-                Raw("DELETE FROM " + Translator.Quote(t));
-                if (!t.StartsWith("#")) Raw("UPDATE __objects SET seq = NULL WHERE xtype = 'U' AND name = " + Translator.Lit(t));
-                else tempIdent.Remove(t);
-                return Flow.Normal;
-            }
             if (s is CreateIndexStmt)
             {
                 var c = (CreateIndexStmt)s;
@@ -382,13 +341,11 @@ namespace SqlServerStandIn
                 return Flow.Normal;
             }
             if (s is CreateRoutineStmt) { CreateRoutine((CreateRoutineStmt)s); return Flow.Normal; }
-            if (s is CreateViewStmt) { CreateView((CreateViewStmt)s, f); return Flow.Normal; }
             throw new SqlErrorException("Unsupported statement.");
         }
 
         void Count(int n, List<StatementResult> res)
         {
-            rowCount = n;
             if (!noCount) res.Add(new StatementResult { RowCount = n });
         }
 
@@ -538,11 +495,8 @@ namespace SqlServerStandIn
                         v.Value = Values.Coerce(last[i], v.Type);
                     }
                 }
-                rowCount = r.Raw.Count;
                 return;
             }
-            rowCount = r.Raw.Count;
-            if (fmtOnly) r.Set.Rows.Clear();
             res.Add(new StatementResult { Results = r.Set, RowCount = noCount ? -1 : r.Set.Rows.Count });
         }
 

@@ -230,17 +230,11 @@ namespace SqlServerStandIn
             if (n == null) throw new SqlErrorException("Invalid parameter 1 specified for datepart.", 1023);
             switch (n.ToLowerInvariant())
             {
-                case "yy": case "yyyy": case "year": return "'year'";
-                case "qq": case "q": case "quarter": return "'quarter'";
-                case "mm": case "m": case "month": return "'month'";
-                case "dy": case "y": case "dayofyear": return "'dayofyear'";
                 case "dd": case "d": case "day": return "'day'";
-                case "wk": case "ww": case "week": return "'week'";
                 case "dw": case "weekday": return "'weekday'";
                 case "hh": case "hour": return "'hour'";
                 case "mi": case "n": case "minute": return "'minute'";
                 case "ss": case "s": case "second": return "'second'";
-                case "ms": case "millisecond": return "'millisecond'";
             }
             throw new SqlErrorException("'" + n + "' is not a recognized datepart option.", 155);
         }
@@ -253,41 +247,32 @@ namespace SqlServerStandIn
             if (f.HasOver)
             {
                 var parts = new List<string>();
-                if (f.Partition != null) parts.Add("PARTITION BY " + string.Join(", ", f.Partition.Select(Expr)));
                 if (f.Over != null) parts.Add("ORDER BY " + Order(f.Over));
                 over = " OVER (" + string.Join(" ", parts) + ")";
             }
             switch (name)
             {
-                case "COUNT": case "COUNT_BIG":
+                case "COUNT":
                     return "count(" + (f.Star ? "*" : (f.Distinct ? "DISTINCT " : "") + Args(f)) + ")" + over;
-                case "SUM": case "MIN": case "MAX": case "AVG":
+                case "SUM": case "MIN": case "MAX":
                     return name.ToLowerInvariant() + "(" + (f.Distinct ? "DISTINCT " : "") + Args(f) + ")" + over;
-                case "ROW_NUMBER": case "RANK": case "DENSE_RANK": return name.ToLowerInvariant() + "()" + over;
+                case "ROW_NUMBER": return name.ToLowerInvariant() + "()" + over;
                 case "ISNULL": return "coalesce(" + Args(f) + ")";
-                case "COALESCE": case "NULLIF": case "ABS": case "UPPER": case "LOWER": case "LTRIM": case "RTRIM": case "SIGN":
+                case "ABS": case "LTRIM": case "RTRIM":
                     return name.ToLowerInvariant() + "(" + Args(f) + ")";
-                case "GETDATE": case "SYSDATETIME": case "CURRENT_TIMESTAMP": return "tsql_getdate()";
-                case "SUBSTRING": return "substr(" + Args(f) + ")";
-                case "LEN": case "LEFT": case "RIGHT": case "REPLACE": case "CHARINDEX": case "ROUND": case "FLOOR": case "CEILING":
-                case "STR": case "SPACE": case "REPLICATE": case "ISNUMERIC": case "NEWID": case "PWDCOMPARE": case "PWDENCRYPT":
-                case "POWER": case "SQRT": case "REVERSE": case "STUFF": case "DATALENGTH": case "ASCII": case "CHAR": case "NCHAR":
-                case "UNICODE": case "PATINDEX":
+                case "GETDATE": return "tsql_getdate()";
+                case "RIGHT": case "FLOOR":
+                case "STR": case "PWDCOMPARE":
                     return "tsql_" + name.ToLowerInvariant() + "(" + Args(f) + ")";
-                case "DATEADD": case "DATEDIFF": case "DATEPART": case "DATENAME":
+                case "DATEADD": case "DATEDIFF": case "DATEPART":
                     return "tsql_" + name.ToLowerInvariant() + "(" + DatePartName(f.Args[0]) + ", " + string.Join(", ", f.Args.Skip(1).Select(Expr)) + ")";
-                case "YEAR": case "MONTH": case "DAY":
+                case "MONTH": case "DAY":
                     return "tsql_datepart('" + name.ToLowerInvariant() + "', " + Args(f) + ")";
                 case "SCOPE_IDENTITY": return "tsql_identity_last()";
-                case "IDENT_CURRENT": return "tsql_ident_current(" + Args(f) + ")";
-                case "SERVERPROPERTY": case "HOST_NAME": return Lit(Environment.MachineName);
-                case "DB_NAME": return Lit(session.Database);
-                case "USER_NAME": case "SUSER_SNAME": case "SUSER_NAME": return "'dbo'";
+                case "SERVERPROPERTY": return Lit(Environment.MachineName);
                 case "OBJECT_ID": return "(SELECT id FROM __objects WHERE name = tsql_objname(" + Expr(f.Args[0]) + "))";
                 case "OBJECTPROPERTY":
                     return "tsql_objectproperty((SELECT xtype FROM __objects WHERE id = " + Expr(f.Args[0]) + "), " + Expr(f.Args[1]) + ")";
-                case "COL_LENGTH":
-                    return "(SELECT tsql_collen(type) FROM pragma_table_info(tsql_objname(" + Expr(f.Args[0]) + ")) WHERE name = " + Expr(f.Args[1]) + " COLLATE NOCASE)";
             }
             throw new SqlErrorException("'" + f.Name + "' is not a recognized built-in function name.", 195);
         }
@@ -340,12 +325,11 @@ namespace SqlServerStandIn
                 var f = (FuncExpr)e;
                 switch (f.Name.ToUpperInvariant())
                 {
-                    case "COUNT": case "LEN": case "CHARINDEX": case "DATEDIFF": case "DATEPART": case "YEAR": case "MONTH": case "DAY":
-                    case "ROW_NUMBER": case "RANK": case "DENSE_RANK": case "ISNUMERIC": case "DATALENGTH": case "PWDCOMPARE": return "int";
-                    case "COUNT_BIG": return "bigint";
+                    case "COUNT": case "DATEDIFF": case "DATEPART": case "MONTH": case "DAY":
+                    case "ROW_NUMBER": case "PWDCOMPARE": return "int";
                     case "GETDATE": case "DATEADD": return "datetime";
-                    case "SCOPE_IDENTITY": case "IDENT_CURRENT": return "decimal(38,0)";
-                    case "SUM": case "MIN": case "MAX": case "ISNULL": case "COALESCE": case "ROUND": case "FLOOR": case "CEILING": case "ABS": case "NULLIF":
+                    case "SCOPE_IDENTITY": return "decimal(38,0)";
+                    case "SUM": case "MIN": case "MAX": case "ISNULL": case "FLOOR": case "ABS":
                         {
                             if (f.Args.Count == 0) return null;
                             string t = TypeOf(f.Args[0], from);
@@ -353,16 +337,9 @@ namespace SqlServerStandIn
                             if (t != null && (f.Name.Equals("SUM", StringComparison.OrdinalIgnoreCase)) && (Values.TypeOf(t).Type == SqlType.SmallInt || Values.TypeOf(t).Type == SqlType.TinyInt || Values.TypeOf(t).Type == SqlType.Bit)) return "int";
                             return t;
                         }
-                    case "AVG":
-                        {
-                            string t = f.Args.Count > 0 ? TypeOf(f.Args[0], from) : null;
-                            return t != null && Values.TypeOf(t).Type == SqlType.Decimal ? "decimal(38,6)" : t;
-                        }
-                    case "SUBSTRING": case "LEFT": case "RIGHT": case "LTRIM": case "RTRIM": case "UPPER": case "LOWER": case "REPLACE":
-                    case "STR": case "SPACE": case "REPLICATE": case "DATENAME": case "SERVERPROPERTY": case "DB_NAME": case "REVERSE": case "STUFF":
-                    case "CHAR": case "NCHAR": case "HOST_NAME":
+                    case "RIGHT": case "LTRIM": case "RTRIM":
+                    case "STR": case "SERVERPROPERTY":
                         return "varchar(8000)";
-                    case "NEWID": return "uniqueidentifier";
                 }
             }
             return null;

@@ -254,21 +254,9 @@ namespace SqlServerStandIn
         {
             switch (style)
             {
-                case 0: case 100: return d.ToString("MMM dd yyyy  h:mmtt", Inv).Replace("  ", " ");
-                case 1: return d.ToString("MM/dd/yy", Inv);
-                case 101: return d.ToString("MM/dd/yyyy", Inv);
-                case 2: return d.ToString("yy.MM.dd", Inv);
-                case 102: return d.ToString("yyyy.MM.dd", Inv);
-                case 11: return d.ToString("yy/MM/dd", Inv);
-                case 111: return d.ToString("yyyy/MM/dd", Inv);
-                case 12: return d.ToString("yyMMdd", Inv);
                 case 112: return d.ToString("yyyyMMdd", Inv);
-                case 8: case 108: return d.ToString("HH:mm:ss", Inv);
-                case 14: case 114: return d.ToString("HH:mm:ss:fff", Inv);
-                case 20: case 120: return d.ToString("yyyy-MM-dd HH:mm:ss", Inv);
-                case 21: case 121: return d.ToString(DateFormat, Inv);
-                case 23: return d.ToString("yyyy-MM-dd", Inv);
-                case 126: return d.ToString("yyyy-MM-ddTHH:mm:ss.fff", Inv);
+                case 108: return d.ToString("HH:mm:ss", Inv);
+                case 120: return d.ToString("yyyy-MM-dd HH:mm:ss", Inv);
                 default: return d.ToString(DateFormat, Inv);
             }
         }
