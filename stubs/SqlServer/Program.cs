@@ -1,6 +1,6 @@
-// Stand-in for Microsoft SQL Server: serves TDS on 127.0.0.1 (`SqlServer <port> <dataDir>`), or creates a database
-// from a T-SQL script (`SqlServer --load <dataDir> <database> <script.sql>`); each database is <dataDir>/<name>.db.
-// It serves the login sa/sa alone (as pos.sh writes to Set.Ini) and refuses any other with error 18456.
+// 代替 Microsoft SQL Server：在 127.0.0.1 上提供 TDS 服务（`SqlServer <端口> <数据目录>`），或按 T-SQL 脚本新建数据库
+// （`SqlServer --load <数据目录> <库名> <脚本.sql>`）；每个数据库是 <数据目录>/<库名>.db。
+// 只接受登录 sa/sa（pos.sh 写入 Set.Ini 的登录），别的登录同 SQL Server 一样以 18456 错误拒绝。
 using System;
 using System.IO;
 using System.Text.RegularExpressions;
@@ -15,7 +15,7 @@ namespace SqlServerStandIn
                 return Load(args[1], args[2], args[3]);
             if (args.Length != 2)
             {
-                Console.Error.WriteLine("usage: SqlServer <port> <dataDir> | SqlServer --load <dataDir> <database> <script.sql>");
+                Console.Error.WriteLine("用法: SqlServer <端口> <数据目录> | SqlServer --load <数据目录> <库名> <脚本.sql>");
                 return 2;
             }
             Directory.CreateDirectory(args[1]);
@@ -41,7 +41,7 @@ namespace SqlServerStandIn
                     catch (SqlErrorException e)
                     {
                         Console.Error.WriteLine(batch.Trim());
-                        Console.Error.WriteLine("Msg " + e.Number + ", line " + e.LineNumber + ": " + e.Message);
+                        Console.Error.WriteLine("错误 " + e.Number + "，第 " + e.LineNumber + " 行：" + e.Message);
                         return 1;
                     }
                 }

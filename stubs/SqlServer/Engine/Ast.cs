@@ -1,11 +1,11 @@
-// Stand-in for Microsoft SQL Server's query engine: the tree that T-SQL batches are parsed into.
+// 代替 Microsoft SQL Server 的查询引擎：T-SQL 批解析成的语法树。
 using System.Collections.Generic;
 
 namespace SqlServerStandIn
 {
     abstract class Expr { }
-    class LitExpr : Expr { public object Value; public bool IsDecimal; }          // long, double, string, byte[], null
-    class VarExpr : Expr { public string Name; }                                 // @x or @@x
+    class LitExpr : Expr { public object Value; public bool IsDecimal; }          // long、double、string、byte[]、null
+    class VarExpr : Expr { public string Name; }                                 // @x 或 @@x
     class ColExpr : Expr { public List<string> Parts; public string Name { get { return Parts[Parts.Count - 1]; } } }
     class StarExpr : Expr { public string Qualifier; }
     class BinExpr : Expr { public string Op; public Expr L, R; }
@@ -31,11 +31,11 @@ namespace SqlServerStandIn
 
     class TableSource
     {
-        public List<string> Name;            // table name parts
-        public List<Expr> FuncArgs;          // table-valued function call
-        public Query Sub;                    // derived table
+        public List<string> Name;            // 表名的各部分
+        public List<Expr> FuncArgs;          // 表值函数调用
+        public Query Sub;                    // 派生表
         public string Alias;
-        public string JoinKind;              // null for the first / comma source; "INNER", "LEFT", "RIGHT", "FULL", "CROSS"
+        public string JoinKind;              // 第一个来源为 null，逗号后的来源为 ","，其余为 "INNER"、"LEFT"、"RIGHT"、"FULL"、"CROSS"
         public Expr On;
         public string TableName { get { return Name == null ? null : Name[Name.Count - 1]; } }
     }
@@ -52,7 +52,7 @@ namespace SqlServerStandIn
     class Query
     {
         public List<SelectCore> Cores = new List<SelectCore>();
-        public List<string> UnionOps = new List<string>();   // "UNION" / "UNION ALL" / "EXCEPT" / "INTERSECT"
+        public List<string> UnionOps = new List<string>();   // "UNION"、"UNION ALL"、"EXCEPT"、"INTERSECT"
         public List<OrderItem> OrderBy;
     }
 
@@ -79,7 +79,7 @@ namespace SqlServerStandIn
     class CreateTableStmt : Stmt { public List<string> Table; public List<ColumnDef> Cols = new List<ColumnDef>(); public List<ConstraintDef> Constraints = new List<ConstraintDef>(); }
     class AlterTableStmt : Stmt
     {
-        public List<string> Table; public string Action;     // ADD, ADDCONSTRAINT, ALTERCOLUMN
+        public List<string> Table; public string Action;     // ADD、ADDCONSTRAINT、ALTERCOLUMN
         public List<ColumnDef> Cols = new List<ColumnDef>(); public ConstraintDef Constraint;
     }
     class DropStmt : Stmt { public string Kind; public List<List<string>> Names = new List<List<string>>(); }
@@ -98,17 +98,17 @@ namespace SqlServerStandIn
     class CursorStmt : Stmt { public string Op; public string Name; public List<string> Into; }
     class ExecStmt : Stmt
     {
-        public List<string> Proc; public string ReturnVar; public Expr Sql;     // EXEC('...') when Sql is set
+        public List<string> Proc; public string ReturnVar; public Expr Sql;     // Sql 不为 null 时是 EXEC('...')
         public List<ExecArg> Args = new List<ExecArg>();
     }
     class ExecArg { public string Name; public Expr E; public bool Output; public bool Default; }
 
-    // A stored procedure or function as parsed from its definition.
+    // 按定义解析出的存储过程或函数。
     class Routine
     {
         public string Kind; public string Name;
         public List<VarDecl> Params = new List<VarDecl>(); public HashSet<string> Outputs = new HashSet<string>(System.StringComparer.OrdinalIgnoreCase);
         public List<Stmt> Body;
-        public string ReturnTable; public List<ColumnDef> ReturnCols;  // multi-statement table function
+        public string ReturnTable; public List<ColumnDef> ReturnCols;  // 多语句表值函数
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for Microsoft SQL Server's query engine: INSERT, UPDATE, DELETE, cursors and EXEC.
+// 代替 Microsoft SQL Server 的查询引擎：INSERT、UPDATE、DELETE、游标和 EXEC。
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -20,7 +20,7 @@ namespace SqlServerStandIn
 
         bool identityLocked;
 
-        // The next identity value is read and saved under the write lock, so that two sessions never take the same one.
+        // 下一个标识值在写锁下读出并保存，两个会话不会取到同一个值。
         int Insert(InsertStmt s, Frame f, List<StatementResult> res)
         {
             string t = TargetTable(s.Table, f);
@@ -63,7 +63,7 @@ namespace SqlServerStandIn
             }
             else
             {
-                // the selected values are converted to the columns' types, as assignment to a column does
+                // 选出的值按列的类型转换，同给列赋值一样
                 string q = tr.Query(s.Q);
                 var names = new List<string>();
                 using (var cmd = Command("SELECT * FROM (" + q + ") AS __s LIMIT 0", tr, f))
@@ -103,7 +103,7 @@ namespace SqlServerStandIn
             }));
         }
 
-        // The FROM entry that names the target of UPDATE t ... FROM / DELETE t FROM.
+        // UPDATE t ... FROM / DELETE t FROM 中指明目标表的 FROM 项。
         static int FindTarget(List<TableSource> from, string target)
         {
             int i = from.FindIndex(x => x.Alias != null && x.Alias.Equals(target, StringComparison.OrdinalIgnoreCase));
@@ -127,7 +127,7 @@ namespace SqlServerStandIn
                 if (s.Where != null) sql0 += " WHERE " + tr.Expr(s.Where);
                 return Exec(sql0, tr, f);
             }
-            // UPDATE t SET ... FROM t JOIN ...: each new value is looked up through the FROM clause by rowid
+            // UPDATE t SET ... FROM t JOIN ...：每个新值按 rowid 经 FROM 子句查出
             table = TargetTable(s.From[i].Name, f);
             string reff = Q(s.From[i].Alias ?? table);
             var meta = ExistingColumns(table);

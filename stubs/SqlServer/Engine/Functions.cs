@@ -1,5 +1,4 @@
-// Stand-in for Microsoft SQL Server's query engine: T-SQL's built-in functions, operators and collation as SQLite
-// user functions on each connection.
+// 代替 Microsoft SQL Server 的查询引擎：T-SQL 的内置函数、运算符和排序规则，作为每个连接上的 SQLite 自定义函数。
 using System;
 using System.Globalization;
 using System.Linq;
@@ -15,7 +14,7 @@ namespace SqlServerStandIn
 
         static object N(object v) { return v is DBNull ? null : v; }
 
-        // SQLite passes on only the message of an error raised in a function: the error itself is kept here.
+        // SQLite 只传回函数中所抛错误的消息：错误本身留在这里。
         [ThreadStatic] public static SqlErrorException LastError;
 
         static void F(SqliteConnection c, string name, Func<object[], object> f)
@@ -134,7 +133,7 @@ namespace SqlServerStandIn
 
         static DateTime Trunc(DateTime d, long ticks) { return new DateTime(d.Ticks - d.Ticks % ticks); }
 
-        // 'dbo.[X]', '[dbo].[X]', 'X' -> X
+        // 'dbo.[X]'、'[dbo].[X]'、'X' -> X
         public static string ObjectName(string s)
         {
             string last = s.Split('.').Last().Trim();

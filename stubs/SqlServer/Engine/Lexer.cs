@@ -1,4 +1,4 @@
-// Stand-in for Microsoft SQL Server's query engine: splits T-SQL text into tokens.
+// 代替 Microsoft SQL Server 的查询引擎：把 T-SQL 文本切分成记号。
 using System;
 using System.Collections.Generic;
 using System.Text;

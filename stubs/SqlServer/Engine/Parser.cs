@@ -1,4 +1,4 @@
-// Stand-in for Microsoft SQL Server's query engine: parses T-SQL batches into statements and expressions.
+// 代替 Microsoft SQL Server 的查询引擎：把 T-SQL 批解析成语句和表达式。
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -35,7 +35,7 @@ namespace SqlServerStandIn
             }
         }
 
-        // ---- token helpers
+        // ---- 读记号的辅助方法
         Token Cur { get { return toks[p]; } }
         Token Peek(int k = 1) { return toks[Math.Min(p + k, toks.Count - 1)]; }
         bool IsKw(string kw, int k = 0) { var t = Peek(k); return t.Kind == TokKind.Ident && string.Equals(t.Text, kw, StringComparison.OrdinalIgnoreCase); }
@@ -78,7 +78,7 @@ namespace SqlServerStandIn
             return l;
         }
 
-        // ---- statements
+        // ---- 语句
         Stmt Statement()
         {
             var t = Cur; int line = t.Line;
@@ -231,7 +231,7 @@ namespace SqlServerStandIn
                 string kind = Cur.Upper == "FUNCTION" ? "FUNCTION" : "PROCEDURE"; p++;
                 var name = QualifiedName();
                 var s = new CreateRoutineStmt { Kind = kind, Alter = alter, Name = name, Text = src.Substring(Cur.Pos) };
-                p = toks.Count - 1;    // the routine takes the rest of the batch
+                p = toks.Count - 1;    // 存储过程或函数占用批中余下的全部文本
                 return s;
             }
             bool unique = AcceptKw("UNIQUE");
@@ -303,7 +303,7 @@ namespace SqlServerStandIn
             return n;
         }
 
-        // CAST and CONVERT to a character type without a length mean a length of 30
+        // CAST 和 CONVERT 转成不带长度的字符类型时，长度为 30
         string CastType()
         {
             string t = TypeName();
@@ -457,7 +457,7 @@ namespace SqlServerStandIn
             return false;
         }
 
-        // ---- queries
+        // ---- 查询
         public Query QueryExpr()
         {
             var q = new Query();
@@ -482,7 +482,7 @@ namespace SqlServerStandIn
                 var inner = QueryExpr();
                 ExpectOp(")");
                 if (inner.Cores.Count == 1 && inner.OrderBy == null) return inner.Cores[0];
-                // a parenthesised compound: wrap as a derived table
+                // 带括号的复合查询：包成派生表
                 var c = new SelectCore();
                 c.Items.Add(new SelectItem { E = new StarExpr() });
                 c.From.Add(new TableSource { Sub = inner, Alias = "__u" });
@@ -592,7 +592,7 @@ namespace SqlServerStandIn
             return s;
         }
 
-        // ---- expressions
+        // ---- 表达式
         public Expr Expression() { return OrExpr(); }
 
         Expr OrExpr()
@@ -823,7 +823,7 @@ namespace SqlServerStandIn
             return c;
         }
 
-        // ---- routines: "name" already read; Text starts at the parameter list
+        // ---- 存储过程和函数：名称已经读过，Text 从参数表开始
         public static Routine ParseRoutine(string kind, string name, string text)
         {
             var ps = new Parser(text);

@@ -1,5 +1,5 @@
-// Stand-in for Microsoft SQL Server's query engine: tables, constraints, identity columns and the catalogue
-// (__objects: what sysobjects lists; procedures and functions keep their definition there).
+// 代替 Microsoft SQL Server 的查询引擎：表、约束、标识列和系统目录
+// （__objects：sysobjects 列出的对象；存储过程和函数的定义也存在这里）。
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -73,7 +73,7 @@ namespace SqlServerStandIn
             return (long)Scalar("SELECT last_insert_rowid()");
         }
 
-        // ---- identity columns
+        // ---- 标识列
         internal IdentInfo Identity(string table)
         {
             if (table.StartsWith("#") || table.StartsWith("@"))
@@ -160,7 +160,7 @@ namespace SqlServerStandIn
             foreach (var c in cols.Where(c => c.Default != null)) AddObject(c.DefaultName ?? "DF__" + name + "__" + c.Name, "D", id, c.Name);
         }
 
-        // ---- ALTER TABLE: SQLite cannot change most of a table in place, so the table is built anew
+        // ---- ALTER TABLE：SQLite 大多不能就地修改表，所以把表重建一遍
         void Rebuild(string table, List<ColMeta> cols, Func<ColMeta, string> source)
         {
             bool temp = table.StartsWith("#");
@@ -306,7 +306,7 @@ namespace SqlServerStandIn
             }
         }
 
-        // ---- procedures, functions, views
+        // ---- 存储过程和函数
         readonly Dictionary<string, Routine> routineCache = new Dictionary<string, Routine>();
 
         Routine ParseRoutine(string kind, string name, string text)
@@ -351,7 +351,7 @@ namespace SqlServerStandIn
             }
         }
 
-        // A table-valued function in FROM: its rows are put in a temporary table, which the query reads.
+        // FROM 中的表值函数：它的行放进一张临时表，查询读这张表。
         internal string CallTableFunction(string name, List<Expr> args, Frame caller)
         {
             string n = Functions.ObjectName(name);
@@ -403,7 +403,7 @@ namespace SqlServerStandIn
             }
         }
 
-        // SELECT ... INTO: the new table takes the query's column types.
+        // SELECT ... INTO：新表取查询各列的类型。
         int SelectInto(Query q, Frame f)
         {
             var core = q.Cores[0];
@@ -428,7 +428,7 @@ namespace SqlServerStandIn
                 if (idItem != null) { def.Identity = true; def.Seed = idItem.Seed; def.Incr = idItem.Incr; def.NotNull = true; identCol = i; def.Type = idItem.Type; }
                 cols.Add(def);
             }
-            // an identity column read plainly from one table stays an identity column
+            // 从一张表直接读出的标识列仍是标识列
             var from = r.Set.Columns.Where(c => c.Identity).ToList();
             if (identCol < 0 && from.Count == 1 && q.Cores.Count == 1 && core.From.Count == 1 && core.GroupBy == null)
             {

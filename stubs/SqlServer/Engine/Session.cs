@@ -1,6 +1,5 @@
-// Stand-in for Microsoft SQL Server's query engine: a client connection's session, running T-SQL batches and
-// procedures on the database's SQLite file (variables, control flow, cursors and procedure calls are carried out here;
-// each plain statement runs as SQLite SQL with the variables bound as parameters).
+// 代替 Microsoft SQL Server 的查询引擎：一个客户端连接的会话，在数据库的 SQLite 文件上执行 T-SQL 批和存储过程
+// （变量、流程控制、游标和存储过程调用在这里完成；每条普通语句作为 SQLite SQL 执行，变量作为参数绑定）。
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -12,7 +11,7 @@ namespace SqlServerStandIn
 {
     class Variable { public string Type; public object Value; }
 
-    // The variables, table variables and temporary objects of a batch or a routine call.
+    // 一个批或一次存储过程、函数调用的变量、表变量和临时对象。
     class Frame
     {
         public readonly Dictionary<string, Variable> Vars = new Dictionary<string, Variable>(StringComparer.OrdinalIgnoreCase);
@@ -69,7 +68,7 @@ namespace SqlServerStandIn
             return c;
         }
 
-        // A SQL batch or sp_executesql body.
+        // 一个 SQL 批，或 sp_executesql 的语句。
         public List<StatementResult> Execute(string batch, IList<SqlParam> parameters = null)
         {
             var results = new List<StatementResult>();
@@ -89,7 +88,7 @@ namespace SqlServerStandIn
             return results;
         }
 
-        // RPC by name; output parameters get their Value set.
+        // 按名称的 RPC 调用；输出参数的 Value 会被设置。
         public List<StatementResult> ExecuteProcedure(string name, IList<SqlParam> parameters, out int returnValue)
         {
             schemaCache.Clear();
@@ -144,7 +143,7 @@ namespace SqlServerStandIn
             Conn.Dispose();
         }
 
-        // ---- running SQLite
+        // ---- 执行 SQLite
         internal void Raw(string sql)
         {
             using (var cmd = Conn.CreateCommand()) { cmd.CommandText = sql; Run(() => cmd.ExecuteNonQuery()); }
@@ -222,9 +221,9 @@ namespace SqlServerStandIn
 
         static string StripSchema(string n) { return n.StartsWith("main.") || n.StartsWith("temp.") ? n.Substring(5) : n; }
 
-        // ---- statements
-        // A duplicate key, a NULL in a NOT NULL column or RAISERROR ends the statement only: the batch goes on,
-        // and the client gets the first such error when it ends.
+        // ---- 语句
+        // 重复键、NOT NULL 列中的 NULL 或号为 50000 的错误只结束当前语句：批继续执行，
+        // 批结束时客户端收到第一个这样的错误。
         SqlErrorException pendingError;
 
         Flow RunList(List<Stmt> list, Frame f, List<StatementResult> res)
@@ -369,7 +368,7 @@ namespace SqlServerStandIn
                 return Convert.ToInt64(Run(() => cmd.ExecuteScalar())) == 1;
         }
 
-        // ---- queries
+        // ---- 查询
         class QueryResult { public ResultSet Set; public List<string> Types = new List<string>(); public List<ColumnInfo> Infos = new List<ColumnInfo>(); public List<object[]> Raw = new List<object[]>(); }
 
         QueryResult RunQuery(Query q, Frame f)
@@ -426,7 +425,7 @@ namespace SqlServerStandIn
             {
                 if (r.Types[i] == null)
                 {
-                    // no declared type: take it from the values
+                    // 没有声明的类型：按值确定
                     string t = null;
                     foreach (var row in r.Raw)
                     {
@@ -437,7 +436,7 @@ namespace SqlServerStandIn
                     r.Types[i] = t ?? "int";
                 }
             }
-            // a NOT NULL column still gives NULL through an outer join
+            // 经外连接时 NOT NULL 列也会给出 NULL
             for (int i = 0; i < r.Infos.Count; i++)
                 if (!r.Infos[i].Nullable && r.Raw.Any(row => row[i] == null)) r.Infos[i].Nullable = true;
             r.Set = ToResultSet(r);
@@ -457,7 +456,7 @@ namespace SqlServerStandIn
                 var c = Values.TypeOf(r.Types[i]);
                 var src = r.Infos[i];
                 c.Name = src.Name; c.BaseTable = src.BaseTable; c.BaseColumn = src.BaseColumn; c.IsKey = src.IsKey; c.Identity = src.Identity; c.Nullable = src.Nullable;
-                // characters beyond what a plain (n)varchar carries go as (n)varchar(max)
+                // 超出普通 (n)varchar 能容纳的字符按 (n)varchar(max) 传送
                 if (Values.IsText(c.Type) && c.Length > 0 && r.Raw.Any(row => row[i] is string && ((string)row[i]).Length * 2 > 8000)) c.Length = -1;
                 set.Columns.Add(c);
             }

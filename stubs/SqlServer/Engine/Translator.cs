@@ -1,5 +1,5 @@
-// Stand-in for Microsoft SQL Server's query engine: turns parsed T-SQL queries and expressions into SQLite SQL,
-// with T-SQL variables as SQLite parameters and T-SQL's functions as SQLite user functions (see Functions.cs).
+// 代替 Microsoft SQL Server 的查询引擎：把解析后的 T-SQL 查询和表达式翻译成 SQLite SQL，
+// T-SQL 变量成为 SQLite 参数，T-SQL 的函数成为 SQLite 自定义函数（见 Functions.cs）。
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -25,7 +25,7 @@ namespace SqlServerStandIn
             return var.ToLowerInvariant();
         }
 
-        // The SQLite table that a T-SQL table name refers to.
+        // T-SQL 表名所指的 SQLite 表。
         public string Table(List<string> parts)
         {
             string n = parts[parts.Count - 1];
@@ -77,7 +77,7 @@ namespace SqlServerStandIn
             return sb.ToString();
         }
 
-        // the FROM entries in scope, innermost first (to tell the types of compared columns)
+        // 作用域内的 FROM 项，最内层的在前（用来判断所比较的列的类型）
         public readonly List<TableSource> Scope = new List<TableSource>();
 
         public string Core(SelectCore c)
@@ -161,7 +161,7 @@ namespace SqlServerStandIn
             if (e is CastExpr)
             {
                 var c = (CastExpr)e;
-                // a decimal converted to characters keeps its scale
+                // decimal 转成字符时保留它的小数位数
                 string from = Values.IsText(Values.TypeOf(c.Type).Type) ? SafeType(c.E) : null;
                 string hint = from != null && (Values.TypeOf(from).Type == SqlType.Decimal || Values.TypeOf(from).Type == SqlType.Money) ? ", " + Lit(from) : "";
                 return "tsql_convert(" + Lit(c.Type) + ", " + Expr(c.E) + (c.Style != null ? ", " + Expr(c.Style) : hint != "" ? ", NULL" : "") + hint + ")";
@@ -191,7 +191,7 @@ namespace SqlServerStandIn
             throw new SqlErrorException("Unsupported expression.");
         }
 
-        // A string compared with a datetime is converted to datetime first, as SQL Server does.
+        // 字符串与 datetime 比较时先转成 datetime，同 SQL Server 一样。
         string Compared(Expr e, Expr other)
         {
             string sql = Expr(e);
@@ -277,7 +277,7 @@ namespace SqlServerStandIn
             throw new SqlErrorException("'" + f.Name + "' is not a recognized built-in function name.", 195);
         }
 
-        // ---- static result types: the T-SQL type of an expression where it can be told without running it
+        // ---- 静态结果类型：不执行就能判断时，表达式的 T-SQL 类型
         public string TypeOf(Expr e, List<TableSource> from)
         {
             if (e is CastExpr) return ((CastExpr)e).Type;

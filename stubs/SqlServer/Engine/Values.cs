@@ -1,5 +1,5 @@
-// Stand-in for Microsoft SQL Server's query engine: T-SQL data types and value conversions over SQLite's values
-// (long, double, string, byte[] or null; datetimes as text 'yyyy-MM-dd HH:mm:ss.fff').
+// 代替 Microsoft SQL Server 的查询引擎：T-SQL 数据类型，以及它们与 SQLite 的值之间的转换
+// （long、double、string、byte[] 或 null；datetime 存为文本 'yyyy-MM-dd HH:mm:ss.fff'）。
 using System;
 using System.Globalization;
 using System.Text;
@@ -56,8 +56,8 @@ namespace SqlServerStandIn
             return c;
         }
 
-        // The type as the SQLite schema declares it: decimal and money columns get REAL affinity ("decimal real(18,4)"),
-        // so that 2.0 stays 2.0 and 3.0 / 2 is 1.5 as in SQL Server; the T-SQL name stays readable in the declared type.
+        // SQLite 表结构中声明的类型：decimal 和 money 列取 REAL 亲和性（"decimal real(18,4)"），
+        // 这样 2.0 仍是 2.0，3.0 / 2 得 1.5，同 SQL Server 一样；声明的类型中仍看得出 T-SQL 类型名。
         public static string Physical(string typeName)
         {
             var c = TypeOf(typeName);
@@ -66,7 +66,7 @@ namespace SqlServerStandIn
             return i < 0 ? typeName + " real" : typeName.Substring(0, i).TrimEnd() + " real" + typeName.Substring(i);
         }
 
-        // The T-SQL name of a declared type.
+        // 声明类型的 T-SQL 类型名。
         public static string Logical(string typeName)
         {
             return typeName.Replace(" real", "");
@@ -109,7 +109,7 @@ namespace SqlServerStandIn
             }
         }
 
-        // A client's value as SQLite stores it.
+        // 客户端传来的值，按 SQLite 存储的形式。
         public static object FromClient(object v)
         {
             if (v == null || v is DBNull) return null;
@@ -124,7 +124,7 @@ namespace SqlServerStandIn
             return v.ToString();
         }
 
-        // A SQLite value as the client reads a column of the given type.
+        // SQLite 的值，按客户端读取给定类型的列时的形式。
         public static object ToClient(object v, ColumnInfo c)
         {
             if (v == null || v is DBNull) return null;
@@ -215,7 +215,7 @@ namespace SqlServerStandIn
 
         public static string DateText(DateTime d) { return d.ToString(DateFormat, Inv); }
 
-        // Converts a SQLite value to a T-SQL type (CONVERT/CAST, assignment to a column or variable); a SQLite value back.
+        // 把 SQLite 的值转成 T-SQL 类型（CONVERT/CAST、给列或变量赋值），返回的仍是 SQLite 的值。
         public static object Coerce(object v, string typeName, object style = null)
         {
             if (v == null) return null;
@@ -235,7 +235,7 @@ namespace SqlServerStandIn
                 case SqlType.VarBinary: case SqlType.Image: return v is byte[] ? v : Encoding.UTF8.GetBytes(ToStr(v));
                 case SqlType.UniqueIdentifier: return ToStr(v);
             }
-            // character types
+            // 字符类型
             string s;
             if (v is string && style != null && IsDateText((string)v)) s = FormatDate(ToDate(v), Convert.ToInt32(style));
             else if (v is string && style == null && IsDateText((string)v) && typeName.Contains("(")) s = (string)v;
@@ -261,7 +261,7 @@ namespace SqlServerStandIn
             }
         }
 
-        // A result column's type from a value when the query gives no declared type.
+        // 查询没有给出声明类型时，按值确定结果列的类型。
         public static string TypeNameOfValue(object v)
         {
             if (v is long) return (long)v > int.MaxValue || (long)v < int.MinValue ? "bigint" : "int";

@@ -1,5 +1,4 @@
-// Stand-in for Microsoft SQL Server's network layer: TDS packets (an 8-byte header; a message spans packets up to
-// the one with the end-of-message status bit).
+// 代替 Microsoft SQL Server 的网络层：TDS 包（8 字节的包头；一条消息跨若干个包，直到状态中带消息结束位的那个包）。
 using System;
 using System.IO;
 
@@ -16,7 +15,7 @@ namespace SqlServerStandIn
 
         public TdsPackets(Stream stream) { this.stream = stream; }
 
-        // One whole message; null when the client has closed the connection. The status is the first packet's.
+        // 读一整条消息；客户端已关闭连接时为 null。状态取第一个包的。
         public byte[] Read(out byte type, out byte status)
         {
             var body = new MemoryStream();

@@ -1,5 +1,4 @@
-// Stand-in for Microsoft SQL Server's network layer: reading what a client sends (LOGIN7, SQL batch, RPC with typed
-// parameters, transaction manager requests).
+// 代替 Microsoft SQL Server 的网络层：读取客户端发来的内容（LOGIN7、SQL 批、带类型参数的 RPC、事务管理请求）。
 using System;
 using System.Collections.Generic;
 using System.Numerics;
@@ -7,7 +6,7 @@ using System.Text;
 
 namespace SqlServerStandIn
 {
-    // One procedure call of an RPC request.
+    // RPC 请求中的一次存储过程调用。
     class RpcCall
     {
         public string Name; public int ProcId;
@@ -33,8 +32,7 @@ namespace SqlServerStandIn
         public string Unicode(int chars) { Pos += chars * 2; return Encoding.Unicode.GetString(b, Pos - chars * 2, chars * 2); }
         public string BVarChar() { return Unicode(Byte()); }
 
-        // LOGIN7: the database asked for, the user and password (each password byte has its nibbles swapped, then is
-        // XORed with 0xA5), and the packet size.
+        // LOGIN7：所请求的数据库、用户和密码（密码的每个字节先交换高低半字节，再与 0xA5 异或），以及包大小。
         public static string Login(byte[] body, out int packetSize, out string user, out string password)
         {
             packetSize = BitConverter.ToInt32(body, 8);
@@ -58,7 +56,7 @@ namespace SqlServerStandIn
                 var call = new RpcCall();
                 int n = UShort();
                 if (n == 0xFFFF) call.ProcId = UShort(); else call.Name = Unicode(n);
-                UShort();   // option flags
+                UShort();   // 选项标志
                 while (!AtEnd && b[Pos] != 0x80 && b[Pos] != 0xFF && b[Pos] != 0xFE)
                 {
                     var p = new SqlParam { Name = BVarChar() };
@@ -70,7 +68,7 @@ namespace SqlServerStandIn
                     call.Params.Add(p);
                     call.Types.Add(w);
                 }
-                if (!AtEnd) Pos++;   // batch separator
+                if (!AtEnd) Pos++;   // 批分隔符
                 calls.Add(call);
             }
             return calls;
@@ -146,7 +144,7 @@ namespace SqlServerStandIn
             }
             else
             {
-                int n = Array.IndexOf(FixedTypes, w.Tds) >= 0 ? w.MaxLen : Byte();   // fixed-length types carry no length
+                int n = Array.IndexOf(FixedTypes, w.Tds) >= 0 ? w.MaxLen : Byte();   // 定长类型不带长度
                 if (n == 0) return null;
                 data = Bytes(n);
             }

@@ -1,5 +1,5 @@
-// Stand-in for Microsoft SQL Server's network layer: one client connection (PRELOGIN, LOGIN7, SQL batches, RPC,
-// transaction manager requests, attention), answered from a session of the T-SQL engine.
+// 代替 Microsoft SQL Server 的网络层：一个客户端连接（PRELOGIN、LOGIN7、SQL 批、RPC、事务管理请求、attention），
+// 由 T-SQL 引擎的一个会话作答。
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -61,7 +61,7 @@ namespace SqlServerStandIn
                     }
                     catch (Exception e) when (!(e is IOException))
                     {
-                        // e.g. a value that does not fit its column's type: the request fails, the server goes on
+                        // 例如值不符合列的类型：这个请求失败，服务照常运行
                         w = new TdsWriter();
                         w.Error(50000, 16, e.Message, 1);
                         w.Done(TdsWriter.TokenDone, TdsWriter.DoneError, 0, 0);
@@ -80,7 +80,7 @@ namespace SqlServerStandIn
             }
         }
 
-        // A pooled connection handed out again: a fresh session, as after a new login.
+        // 连接池再次交出的连接：换一个新会话，同重新登录后一样。
         void Reset()
         {
             session.Dispose();
@@ -90,7 +90,7 @@ namespace SqlServerStandIn
 
         void PreLogin(TdsWriter w)
         {
-            // options: VERSION (6 bytes), ENCRYPTION (1: not supported), INSTOPT (1), THREADID (0), MARS (1: off)
+            // 选项：VERSION（6 字节）、ENCRYPTION（1：不支持）、INSTOPT（1）、THREADID（0）、MARS（1：关）
             byte[] head = { 0, 0, 26, 0, 6, 1, 0, 32, 0, 1, 2, 0, 33, 0, 1, 3, 0, 34, 0, 0, 4, 0, 34, 0, 1, 0xFF };
             w.Bytes(head);
             w.Bytes(new byte[] { 15, 0, 0x07, 0xD0, 0, 0, 2, 0, 0 });
@@ -102,7 +102,7 @@ namespace SqlServerStandIn
             string user, password;
             database = TdsReader.Login(body, out packetSize, out user, out password);
             if (database == "") database = "master";
-            bool known = user == "sa" && password == "sa";     // the one login served: Set.Ini's LogID/LogPsw from pos.sh
+            bool known = user == "sa" && password == "sa";     // 唯一接受的登录：pos.sh 写入 Set.Ini 的 LogID/LogPsw
             if (!known || !File.Exists(Path.Combine(dataDir, database + ".db")))
             {
                 if (known) w.Error(4060, 11, "Cannot open database \"" + database + "\" requested by the login. The login failed.", 1);
@@ -122,8 +122,8 @@ namespace SqlServerStandIn
 
         void Batch(string sql, TdsWriter w)
         {
-            // the client's own SET FMTONLY / NO_BROWSETABLE (schema and key information for SqlCommandBuilder),
-            // before a command and, to turn them off again, after it
+            // 客户端自己加的 SET FMTONLY / NO_BROWSETABLE（为 SqlCommandBuilder 取表结构和主键信息），
+            // 加在命令之前，命令之后再加一次把它们关掉
             sql = ClientSets(sql);
             Match resets = ClientResets.Match(sql);
             if (resets.Success) sql = sql.Substring(0, resets.Index);
@@ -161,7 +161,7 @@ namespace SqlServerStandIn
                 bool ok;
                 if (string.Equals(name, "sp_executesql", StringComparison.OrdinalIgnoreCase))
                 {
-                    args = call.Params.Skip(2).ToList();   // @stmt, @params (the declarations; the values come typed)
+                    args = call.Params.Skip(2).ToList();   // @stmt、@params（参数声明；参数值各自带类型传来）
                     string stmt = Convert.ToString(call.Params[0].Value);
                     ok = Run(w, true, () => session.Execute(stmt, args));
                 }
@@ -186,7 +186,7 @@ namespace SqlServerStandIn
             }
         }
 
-        // Runs statements and writes their results; an error goes out as an ERROR token. False on an error.
+        // 执行语句并写出结果；错误以 ERROR 记号发出。出错时返回 false。
         bool Run(TdsWriter w, bool inProc, Func<List<StatementResult>> run)
         {
             bool wasInTransaction = session.InTransaction;
@@ -217,7 +217,7 @@ namespace SqlServerStandIn
             return error == null;
         }
 
-        // ENVCHANGE for a transaction that a batch began or ended.
+        // 批开始或结束了事务时发出 ENVCHANGE。
         void TransactionChange(TdsWriter w, bool wasInTransaction, bool failed)
         {
             if (!wasInTransaction && session.InTransaction)
@@ -238,10 +238,10 @@ namespace SqlServerStandIn
             {
                 switch (request)
                 {
-                    case 5:   // begin
+                    case 5:   // 开始
                         session.BeginTransaction();
                         break;
-                    case 7:   // commit (and maybe begin another)
+                    case 7:   // 提交（也可能接着开始另一个）
                         r.BVarChar();
                         session.CommitTransaction();
                         if (!r.AtEnd && (r.Byte() & 1) != 0)
@@ -251,7 +251,7 @@ namespace SqlServerStandIn
                             session.BeginTransaction();
                         }
                         break;
-                    case 8:   // rollback
+                    case 8:   // 回滚
                         session.RollbackTransaction();
                         TransactionChange(w, wasInTransaction, true);
                         w.Done(TdsWriter.TokenDone, 0, 0, 0);

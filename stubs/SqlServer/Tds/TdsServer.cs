@@ -1,4 +1,4 @@
-// Stand-in for Microsoft SQL Server's network layer: listens on 127.0.0.1 and serves each client on its own thread.
+// 代替 Microsoft SQL Server 的网络层：在 127.0.0.1 上监听，每个客户端在它自己的线程上服务。
 using System;
 using System.Net;
 using System.Net.Sockets;

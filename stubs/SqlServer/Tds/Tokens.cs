@@ -1,5 +1,5 @@
-// Stand-in for Microsoft SQL Server's network layer: the tokens of a reply (LOGINACK, ENVCHANGE, COLMETADATA, TABNAME,
-// COLINFO, ROW, RETURNVALUE, RETURNSTATUS, ERROR, DONE) and how each column type goes on the wire.
+// 代替 Microsoft SQL Server 的网络层：应答中的记号（LOGINACK、ENVCHANGE、COLMETADATA、TABNAME、COLINFO、ROW、
+// RETURNVALUE、RETURNSTATUS、ERROR、DONE），以及各种列类型在线路上的形式。
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -10,7 +10,7 @@ using System.Text;
 
 namespace SqlServerStandIn
 {
-    // How one column or output parameter goes on the wire.
+    // 一列或一个输出参数在线路上的形式。
     class WireType
     {
         public SqlType Type; public byte Tds; public int MaxLen; public byte Precision, Scale; public bool Plp;
@@ -19,7 +19,7 @@ namespace SqlServerStandIn
         public bool IsUnicode { get { return Tds == 0xE7 || Tds == 0xEF || Tds == 0x63; } }
         public bool HasCollation { get { return Tds == 0xA7 || Tds == 0xAF || Tds == 0x23 || IsUnicode; } }
 
-        // The wire type for a column, sized so that every value of the column fits.
+        // 列在线路上的类型，大小足以容纳该列的每个值。
         public static WireType For(ColumnInfo c, IEnumerable<object> values)
         {
             var w = new WireType { Type = c.Type, Precision = c.Precision, Scale = c.Scale };
@@ -41,14 +41,14 @@ namespace SqlServerStandIn
                 case SqlType.Image: w.Tds = 0x22; w.MaxLen = int.MaxValue; break;
                 case SqlType.Decimal:
                     w.Tds = 0x6A; w.MaxLen = 17;
-                    if (w.Precision == 0)   // an expression of no declared precision: wide enough for its values
+                    if (w.Precision == 0)   // 没有声明精度的表达式：精度足以容纳它的各个值
                     {
                         w.Precision = 38;
                         foreach (object v in values)
                             if (v != null) w.Scale = Math.Max(w.Scale, (byte)((decimal.GetBits(Convert.ToDecimal(v, CultureInfo.InvariantCulture))[3] >> 16) & 0xFF));
                     }
                     break;
-                default:   // (n)(var)char, varbinary
+                default:   // (n)(var)char、varbinary
                     w.Tds = c.Type == SqlType.VarChar ? (byte)0xA7 : c.Type == SqlType.Char ? (byte)0xAF
                           : c.Type == SqlType.NVarChar ? (byte)0xE7 : c.Type == SqlType.NChar ? (byte)0xEF : (byte)0xA5;
                     int unit = w.IsUnicode ? 2 : 1;
@@ -63,7 +63,7 @@ namespace SqlServerStandIn
                     }
                     break;
             }
-            // a NOT NULL column of a fixed-length type goes as that type (INT4, BIT, DATETIME ...), as SQL Server sends it
+            // 定长类型的 NOT NULL 列按该定长类型（INT4、BIT、DATETIME ...）发送，同 SQL Server 一样
             int fixedType = Array.IndexOf(NullableTypes, w.Tds * 256 + w.MaxLen);
             if (!c.Nullable && fixedType >= 0 && values.All(v => v != null)) w.Tds = FixedTypes[fixedType];
             return w;
@@ -83,7 +83,7 @@ namespace SqlServerStandIn
 
     class TdsWriter
     {
-        // Chinese_PRC_CI_AS: code page 936 for char/varchar/text.
+        // Chinese_PRC_CI_AS：char/varchar/text 用代码页 936。
         public static readonly byte[] Collation = { 0x04, 0x08, 0xD0, 0x00, 0x00 };
         public static readonly Encoding Ansi;
         static readonly DateTime BaseDate = new DateTime(1900, 1, 1);
@@ -106,7 +106,7 @@ namespace SqlServerStandIn
         public void BVarChar(string s) { Byte(s.Length); Bytes(Encoding.Unicode.GetBytes(s)); }
         public void UsVarChar(string s) { UShort(s.Length); Bytes(Encoding.Unicode.GetBytes(s)); }
 
-        // A token with a 2-byte length: Begin writes the token, End fills in the length.
+        // 带 2 字节长度的记号：Begin 写出记号，End 补上长度。
         long Begin(int token) { Byte(token); UShort(0); return ms.Position; }
         void End(long start)
         {
@@ -135,7 +135,7 @@ namespace SqlServerStandIn
         public void LoginAck()
         {
             long t = Begin(0xAD);
-            Byte(1);                                   // SQL interface
+            Byte(1);                                   // SQL 接口
             Bytes(new byte[] { 0x74, 0x00, 0x00, 0x04 }); // TDS 7.4
             BVarChar("Microsoft SQL Server");
             Bytes(new byte[] { 15, 0, 0x07, 0xD0 });   // 15.0.2000
@@ -185,7 +185,7 @@ namespace SqlServerStandIn
             }
         }
 
-        // Browse-mode information (SET NO_BROWSETABLE ON): base tables, and per column its table, key and base name.
+        // 浏览模式信息（SET NO_BROWSETABLE ON）：各基表，以及每列所属的表、是否主键和原列名。
         public void BrowseInfo(List<ColumnInfo> cols)
         {
             var tables = cols.Where(c => c.BaseTable != null).Select(c => c.BaseTable).Distinct(StringComparer.OrdinalIgnoreCase).ToList();
@@ -228,12 +228,12 @@ namespace SqlServerStandIn
             {
                 if (w.Plp) Long(-1);
                 else if (w.Tds >= 0xA0) UShort(0xFFFF);
-                else Byte(0);   // nullable fixed types, and text/ntext/image (no text pointer)
+                else Byte(0);   // 可为空的定长类型，以及 text/ntext/image（不带文本指针）
                 return;
             }
             var inv = CultureInfo.InvariantCulture;
             int fixedType = Array.IndexOf(WireType.FixedTypes, w.Tds);
-            if (fixedType < 0 && w.Tds < 0xA0 && !w.IsLong) Byte(w.Tds == 0x6A ? 17 : w.MaxLen);   // nullable types' length
+            if (fixedType < 0 && w.Tds < 0xA0 && !w.IsLong) Byte(w.Tds == 0x6A ? 17 : w.MaxLen);   // 可为空类型的长度
             switch (fixedType < 0 ? w.Tds : WireType.NullableTypes[fixedType] >> 8)
             {
                 case 0x26:
