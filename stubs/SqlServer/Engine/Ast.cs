@@ -1,11 +1,11 @@
-// Stand-in for Microsoft SQL Server's query engine: the tree that T-SQL batches are parsed into.
+// 代替 Microsoft SQL Server 的查询引擎：T-SQL 批解析成的语法树。
 using System.Collections.Generic;
 
 namespace SqlServerStandIn
 {
     abstract class Expr { }
-    class LitExpr : Expr { public object Value; public bool IsDecimal; }          // long, double, string, byte[], null
-    class VarExpr : Expr { public string Name; }                                 // @x or @@x
+    class LitExpr : Expr { public object Value; public bool IsDecimal; }          // long、double、string、byte[]、null
+    class VarExpr : Expr { public string Name; }                                 // @x 或 @@x
     class ColExpr : Expr { public List<string> Parts; public string Name { get { return Parts[Parts.Count - 1]; } } }
     class StarExpr : Expr { public string Qualifier; }
     class BinExpr : Expr { public string Op; public Expr L, R; }
@@ -13,7 +13,7 @@ namespace SqlServerStandIn
     class FuncExpr : Expr
     {
         public string Name; public List<Expr> Args = new List<Expr>(); public bool Distinct; public bool Star;
-        public List<Expr> Partition; public List<OrderItem> Over;             // OVER (...)
+        public List<OrderItem> Over;             // OVER (...)
         public bool HasOver;
     }
     class CastExpr : Expr { public string Type; public Expr E; public Expr Style; }
@@ -31,11 +31,11 @@ namespace SqlServerStandIn
 
     class TableSource
     {
-        public List<string> Name;            // table name parts
-        public List<Expr> FuncArgs;          // table-valued function call
-        public Query Sub;                    // derived table
+        public List<string> Name;            // 表名的各部分
+        public List<Expr> FuncArgs;          // 表值函数调用
+        public Query Sub;                    // 派生表
         public string Alias;
-        public string JoinKind;              // null for the first / comma source; "INNER", "LEFT", "RIGHT", "FULL", "CROSS"
+        public string JoinKind;              // 第一个来源为 null，逗号后的来源为 ","，其余为 "INNER"、"LEFT"、"RIGHT"、"FULL"、"CROSS"
         public Expr On;
         public string TableName { get { return Name == null ? null : Name[Name.Count - 1]; } }
     }
@@ -52,7 +52,7 @@ namespace SqlServerStandIn
     class Query
     {
         public List<SelectCore> Cores = new List<SelectCore>();
-        public List<string> UnionOps = new List<string>();   // "UNION" / "UNION ALL" / "EXCEPT" / "INTERSECT"
+        public List<string> UnionOps = new List<string>();   // "UNION"、"UNION ALL"、"EXCEPT"、"INTERSECT"
         public List<OrderItem> OrderBy;
     }
 
@@ -61,7 +61,7 @@ namespace SqlServerStandIn
     class InsertStmt : Stmt
     {
         public List<string> Table; public List<string> Cols;
-        public List<List<Expr>> Values; public Query Q; public ExecStmt Exec; public bool DefaultValues;
+        public List<List<Expr>> Values; public Query Q;
     }
     class UpdateStmt : Stmt
     {
@@ -79,46 +79,36 @@ namespace SqlServerStandIn
     class CreateTableStmt : Stmt { public List<string> Table; public List<ColumnDef> Cols = new List<ColumnDef>(); public List<ConstraintDef> Constraints = new List<ConstraintDef>(); }
     class AlterTableStmt : Stmt
     {
-        public List<string> Table; public string Action;     // ADD, ADDCONSTRAINT, ALTERCOLUMN, DROPCOLUMN, DROPCONSTRAINT, NONE
-        public List<ColumnDef> Cols = new List<ColumnDef>(); public ConstraintDef Constraint; public List<string> Names = new List<string>();
+        public List<string> Table; public string Action;     // ADD、ADDCONSTRAINT、ALTERCOLUMN
+        public List<ColumnDef> Cols = new List<ColumnDef>(); public ConstraintDef Constraint;
     }
-    class DropStmt : Stmt { public string Kind; public List<List<string>> Names = new List<List<string>>(); public bool IfExists; }
-    class TruncateStmt : Stmt { public List<string> Table; }
+    class DropStmt : Stmt { public string Kind; public List<List<string>> Names = new List<List<string>>(); }
     class CreateIndexStmt : Stmt { public string Name; public List<string> Table; public List<string> Cols; public bool Unique; }
     class CreateRoutineStmt : Stmt { public string Kind; public bool Alter; public List<string> Name; public string Text; }
-    class CreateViewStmt : Stmt { public bool Alter; public List<string> Name; public Query Q; public string Text; }
 
     class DeclareStmt : Stmt { public List<VarDecl> Vars = new List<VarDecl>(); }
-    class VarDecl { public string Name; public string Type; public Expr Init; public List<ColumnDef> TableCols; }
+    class VarDecl { public string Name; public string Type; public Expr Init; }
     class DeclareCursorStmt : Stmt { public string Name; public Query Q; }
-    class SetVarStmt : Stmt { public string Name; public Expr E; public string Op = "="; }
+    class SetVarStmt : Stmt { public string Name; public Expr E; }
     class SetOptionStmt : Stmt { public string Option; public string Value; }
     class IfStmt : Stmt { public Expr Cond; public Stmt Then, Else; }
     class WhileStmt : Stmt { public Expr Cond; public Stmt Body; }
     class BlockStmt : Stmt { public List<Stmt> Body = new List<Stmt>(); }
-    class BreakStmt : Stmt { }
-    class ContinueStmt : Stmt { }
     class ReturnStmt : Stmt { public Expr E; }
     class CursorStmt : Stmt { public string Op; public string Name; public List<string> Into; }
     class ExecStmt : Stmt
     {
-        public List<string> Proc; public string ReturnVar; public Expr Sql;     // EXEC('...') when Sql is set
+        public List<string> Proc; public string ReturnVar; public Expr Sql;     // Sql 不为 null 时是 EXEC('...')
         public List<ExecArg> Args = new List<ExecArg>();
     }
     class ExecArg { public string Name; public Expr E; public bool Output; public bool Default; }
-    class TranStmt : Stmt { public string Op; }
-    class PrintStmt : Stmt { public Expr E; }
-    class RaiserrorStmt : Stmt { public List<Expr> Args; }
-    class NopStmt : Stmt { }
 
-    // A stored procedure or function as parsed from its definition.
+    // 按定义解析出的存储过程或函数。
     class Routine
     {
         public string Kind; public string Name;
         public List<VarDecl> Params = new List<VarDecl>(); public HashSet<string> Outputs = new HashSet<string>(System.StringComparer.OrdinalIgnoreCase);
         public List<Stmt> Body;
-        public string ReturnTable; public List<ColumnDef> ReturnCols;  // multi-statement table function
-        public Query ReturnQuery;                                     // inline table function
-        public string ReturnType;                                     // scalar function
+        public string ReturnTable; public List<ColumnDef> ReturnCols;  // 多语句表值函数
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for Microsoft SQL Server's query engine: INSERT, UPDATE, DELETE, cursors and EXEC.
+// 代替 Microsoft SQL Server 的查询引擎：INSERT、UPDATE、DELETE、游标和 EXEC。
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -15,13 +15,12 @@ namespace SqlServerStandIn
 
         int Exec(string sql, Translator tr, Frame f)
         {
-            if (fmtOnly) return 0;
             using (var cmd = Command(sql, tr, f)) return Run(() => cmd.ExecuteNonQuery());
         }
 
         bool identityLocked;
 
-        // The next identity value is read and saved under the write lock, so that two sessions never take the same one.
+        // 下一个标识值在写锁下读出并保存，两个会话不会取到同一个值。
         int Insert(InsertStmt s, Frame f, List<StatementResult> res)
         {
             string t = TargetTable(s.Table, f);
@@ -62,24 +61,9 @@ namespace SqlServerStandIn
                 sql = head + "VALUES " + string.Join(", ", s.Values.Select(row => "(" + string.Join(", ", row.Select((e, i) =>
                     "tsql_convert(" + L(meta.First(m => m.Name.Equals(cols[i], StringComparison.OrdinalIgnoreCase)).Type) + ", " + tr.Expr(e) + ")")) + nextId + ")"));
             }
-            else if (s.DefaultValues) sql = genId ? head.Replace("(, ", "(") + "VALUES (tsql_nextid(" + L(t) + "))" : "INSERT INTO " + Q(t) + " DEFAULT VALUES";
-            else if (s.Exec != null)
-            {
-                var inner = new List<StatementResult>();
-                RunExec(s.Exec, f, inner);
-                int n = 0;
-                foreach (var rs in inner.Where(x => x.Results != null))
-                    foreach (var row in rs.Results.Rows)
-                    {
-                        var vals = new List<Expr>();
-                        for (int i = 0; i < row.Length; i++) vals.Add(new LitExpr { Value = Values.FromClient(row[i]) });
-                        n += Insert(new InsertStmt { Table = s.Table, Cols = s.Cols, Values = new List<List<Expr>> { vals } }, f, new List<StatementResult>());
-                    }
-                return n;
-            }
             else
             {
-                // the selected values are converted to the columns' types, as assignment to a column does
+                // 选出的值按列的类型转换，同给列赋值一样
                 string q = tr.Query(s.Q);
                 var names = new List<string>();
                 using (var cmd = Command("SELECT * FROM (" + q + ") AS __s LIMIT 0", tr, f))
@@ -119,7 +103,7 @@ namespace SqlServerStandIn
             }));
         }
 
-        // The FROM entry that names the target of UPDATE t ... FROM / DELETE t FROM.
+        // UPDATE t ... FROM / DELETE t FROM 中指明目标表的 FROM 项。
         static int FindTarget(List<TableSource> from, string target)
         {
             int i = from.FindIndex(x => x.Alias != null && x.Alias.Equals(target, StringComparison.OrdinalIgnoreCase));
@@ -143,7 +127,7 @@ namespace SqlServerStandIn
                 if (s.Where != null) sql0 += " WHERE " + tr.Expr(s.Where);
                 return Exec(sql0, tr, f);
             }
-            // UPDATE t SET ... FROM t JOIN ...: each new value is looked up through the FROM clause by rowid
+            // UPDATE t SET ... FROM t JOIN ...：每个新值按 rowid 经 FROM 子句查出
             table = TargetTable(s.From[i].Name, f);
             string reff = Q(s.From[i].Alias ?? table);
             var meta = ExistingColumns(table);
@@ -231,7 +215,6 @@ namespace SqlServerStandIn
                 return;
             }
             string name = s.Proc.Last();
-            if (name.Equals("sp_executesql", StringComparison.OrdinalIgnoreCase)) { ExecuteSql(s, f, res); return; }
             var r = FindRoutine(name, "'P'");
             if (r == null) throw new SqlErrorException("Could not find stored procedure '" + name + "'.", 2812);
             if (depth >= 32) throw new SqlErrorException("Maximum stored procedure, function, trigger, or view nesting level exceeded (limit 32).", 217);
@@ -255,21 +238,6 @@ namespace SqlServerStandIn
                 if (v == null) throw new SqlErrorException("Must declare the scalar variable \"" + s.ReturnVar + "\".", 137);
                 v.Value = Values.Coerce(pf.ReturnValue ?? 0L, "int");
             }
-        }
-
-        // EXEC sp_executesql @stmt, N'@a int, @b varchar(10)', @a = 1, @b = 'x'
-        void ExecuteSql(ExecStmt s, Frame f, List<StatementResult> res)
-        {
-            string sql = Values.ToStr(Eval(s.Args[0].E, f));
-            var inner = new Frame();
-            if (s.Args.Count > 1)
-            {
-                var r = Parser.ParseRoutine("PROCEDURE", "sp_executesql", Values.ToStr(Eval(s.Args[1].E, f)) + " AS RETURN");
-                BindParams(r, s.Args.Skip(2).ToList(), f, inner);
-            }
-            depth++;
-            try { RunList(Parser.ParseBatch(sql), inner, res); }
-            finally { depth--; EndFrame(inner); }
         }
     }
 }

@@ -1,6 +1,5 @@
-// Stand-in for Microsoft SQL Server's query engine: a client connection's session, running T-SQL batches and
-// procedures on the database's SQLite file (variables, control flow, cursors and procedure calls are carried out here;
-// each plain statement runs as SQLite SQL with the variables bound as parameters).
+// 代替 Microsoft SQL Server 的查询引擎：一个客户端连接的会话，在数据库的 SQLite 文件上执行 T-SQL 批和存储过程
+// （变量、流程控制、游标和存储过程调用在这里完成；每条普通语句作为 SQLite SQL 执行，变量作为参数绑定）。
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -12,7 +11,7 @@ namespace SqlServerStandIn
 {
     class Variable { public string Type; public object Value; }
 
-    // The variables, table variables and temporary objects of a batch or a routine call.
+    // 一个批或一次存储过程、函数调用的变量、表变量和临时对象。
     class Frame
     {
         public readonly Dictionary<string, Variable> Vars = new Dictionary<string, Variable>(StringComparer.OrdinalIgnoreCase);
@@ -33,14 +32,14 @@ namespace SqlServerStandIn
 
     class Cursor { public Query Q; public Frame Frame; public List<object[]> Rows; public int Pos; }
 
-    enum Flow { Normal, Break, Continue, Return }
+    enum Flow { Normal, Return }
 
     public partial class Session
     {
         int TranCount;
         internal readonly SqliteConnection Conn;
-        bool noCount, fmtOnly;
-        int fetchStatus = -1, rowCount;
+        bool noCount;
+        int fetchStatus = -1;
         internal object LastIdentity;
         readonly Dictionary<string, Cursor> cursors = new Dictionary<string, Cursor>(StringComparer.OrdinalIgnoreCase);
         readonly HashSet<string> identityInsert = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
@@ -69,7 +68,7 @@ namespace SqlServerStandIn
             return c;
         }
 
-        // A SQL batch or sp_executesql body.
+        // 一个 SQL 批，或 sp_executesql 的语句。
         public List<StatementResult> Execute(string batch, IList<SqlParam> parameters = null)
         {
             var results = new List<StatementResult>();
@@ -89,7 +88,7 @@ namespace SqlServerStandIn
             return results;
         }
 
-        // RPC by name; output parameters get their Value set.
+        // 按名称的 RPC 调用；输出参数的 Value 会被设置。
         public List<StatementResult> ExecuteProcedure(string name, IList<SqlParam> parameters, out int returnValue)
         {
             schemaCache.Clear();
@@ -144,7 +143,7 @@ namespace SqlServerStandIn
             Conn.Dispose();
         }
 
-        // ---- running SQLite
+        // ---- 执行 SQLite
         internal void Raw(string sql)
         {
             using (var cmd = Conn.CreateCommand()) { cmd.CommandText = sql; Run(() => cmd.ExecuteNonQuery()); }
@@ -167,13 +166,6 @@ namespace SqlServerStandIn
                 switch (name.Substring(2).ToUpperInvariant())
                 {
                     case "FETCH_STATUS": return (long)fetchStatus;
-                    case "ROWCOUNT": return (long)rowCount;
-                    case "ERROR": return 0L;
-                    case "IDENTITY": return LastIdentity;
-                    case "TRANCOUNT": return (long)TranCount;
-                    case "SPID": return 51L;
-                    case "SERVERNAME": return Environment.MachineName;
-                    case "VERSION": return "Microsoft SQL Server stand-in on SQLite";
                 }
                 throw new SqlErrorException("Must declare the scalar variable \"" + name + "\".", 137);
             }
@@ -229,9 +221,9 @@ namespace SqlServerStandIn
 
         static string StripSchema(string n) { return n.StartsWith("main.") || n.StartsWith("temp.") ? n.Substring(5) : n; }
 
-        // ---- statements
-        // A duplicate key, a NULL in a NOT NULL column or RAISERROR ends the statement only: the batch goes on,
-        // and the client gets the first such error when it ends.
+        // ---- 语句
+        // 重复键、NOT NULL 列中的 NULL 或号为 50000 的错误只结束当前语句：批继续执行，
+        // 批结束时客户端收到第一个这样的错误。
         SqlErrorException pendingError;
 
         Flow RunList(List<Stmt> list, Frame f, List<StatementResult> res)
@@ -278,13 +270,10 @@ namespace SqlServerStandIn
                 while (Cond(w.Cond, f))
                 {
                     var fl = RunStmt(w.Body, f, res);
-                    if (fl == Flow.Break) break;
                     if (fl == Flow.Return) return fl;
                 }
                 return Flow.Normal;
             }
-            if (s is BreakStmt) return Flow.Break;
-            if (s is ContinueStmt) return Flow.Continue;
             if (s is ReturnStmt)
             {
                 var r = (ReturnStmt)s;
@@ -301,14 +290,6 @@ namespace SqlServerStandIn
                 {
                     if (f.Vars.ContainsKey(v.Name) || f.TableVars.ContainsKey(v.Name))
                         throw new SqlErrorException("The variable name '" + v.Name + "' has already been declared. Variable names must be unique within a query batch or stored procedure.", 134);
-                    if (v.TableCols != null)
-                    {
-                        string t = "@" + v.Name.Substring(1) + "_" + System.Threading.Interlocked.Increment(ref tempCounter);
-                        CreateTable(t, v.TableCols, new List<ConstraintDef>(), true, f);
-                        f.TableVars[v.Name] = t;
-                        f.DropAtEnd.Add(t);
-                        continue;
-                    }
                     Values.TypeOf(v.Type);
                     f.Vars[v.Name] = new Variable { Type = v.Type, Value = v.Init != null ? Values.Coerce(Eval(v.Init, f), v.Type) : null };
                 }
@@ -319,15 +300,13 @@ namespace SqlServerStandIn
                 var sv = (SetVarStmt)s;
                 var v = f.Find(sv.Name);
                 if (v == null) throw new SqlErrorException("Must declare the scalar variable \"" + sv.Name + "\".", 137);
-                Expr e = sv.Op == "=" ? sv.E : new BinExpr { Op = sv.Op, L = new VarExpr { Name = sv.Name }, R = sv.E };
-                v.Value = Values.Coerce(Eval(e, f), v.Type);
+                v.Value = Values.Coerce(Eval(sv.E, f), v.Type);
                 return Flow.Normal;
             }
             if (s is SetOptionStmt)
             {
                 var o = (SetOptionStmt)s;
                 if (o.Option == "NOCOUNT") noCount = o.Value == "ON";
-                else if (o.Option == "FMTONLY") fmtOnly = o.Value == "ON";
                 else if (o.Option.StartsWith("IDENTITY_INSERT "))
                 {
                     string t = o.Option.Substring(16);
@@ -345,19 +324,6 @@ namespace SqlServerStandIn
             }
             if (s is CursorStmt) { RunCursor((CursorStmt)s, f); return Flow.Normal; }
             if (s is ExecStmt) { RunExec((ExecStmt)s, f, res); return Flow.Normal; }
-            if (s is TranStmt) { Tran(((TranStmt)s).Op); return Flow.Normal; }
-            if (s is PrintStmt || s is NopStmt) return Flow.Normal;
-            if (s is RaiserrorStmt)
-            {
-                var r = (RaiserrorStmt)s;
-                var args = r.Args.Select(a => Eval(a, f)).ToList();
-                string msg = Values.ToStr(args[0]) ?? "";
-                int k = 3;
-                msg = System.Text.RegularExpressions.Regex.Replace(msg, "%[-0-9.]*[sdiu]", m => k < args.Count ? Values.ToStr(args[k++]) : "(null)");
-                long sev = args.Count > 1 ? Values.ToLong(args[1]) : 16;
-                if (sev > 10) throw new SqlErrorException(msg) { Class = (byte)Math.Min(sev, 25) };
-                return Flow.Normal;
-            }
             if (s is CreateTableStmt)
             {
                 var c = (CreateTableStmt)s;
@@ -366,14 +332,6 @@ namespace SqlServerStandIn
             }
             if (s is AlterTableStmt) { AlterTable((AlterTableStmt)s, f); return Flow.Normal; }
             if (s is DropStmt) { Drop((DropStmt)s); return Flow.Normal; }
-            if (s is TruncateStmt)
-            {
-                string t = ((TruncateStmt)s).Table.Last();
-                Raw("DELETE FROM " + Translator.Quote(t));
-                if (!t.StartsWith("#")) Raw("UPDATE __objects SET seq = NULL WHERE xtype = 'U' AND name = " + Translator.Lit(t));
-                else tempIdent.Remove(t);
-                return Flow.Normal;
-            }
             if (s is CreateIndexStmt)
             {
                 var c = (CreateIndexStmt)s;
@@ -382,13 +340,11 @@ namespace SqlServerStandIn
                 return Flow.Normal;
             }
             if (s is CreateRoutineStmt) { CreateRoutine((CreateRoutineStmt)s); return Flow.Normal; }
-            if (s is CreateViewStmt) { CreateView((CreateViewStmt)s, f); return Flow.Normal; }
             throw new SqlErrorException("Unsupported statement.");
         }
 
         void Count(int n, List<StatementResult> res)
         {
-            rowCount = n;
             if (!noCount) res.Add(new StatementResult { RowCount = n });
         }
 
@@ -412,7 +368,7 @@ namespace SqlServerStandIn
                 return Convert.ToInt64(Run(() => cmd.ExecuteScalar())) == 1;
         }
 
-        // ---- queries
+        // ---- 查询
         class QueryResult { public ResultSet Set; public List<string> Types = new List<string>(); public List<ColumnInfo> Infos = new List<ColumnInfo>(); public List<object[]> Raw = new List<object[]>(); }
 
         QueryResult RunQuery(Query q, Frame f)
@@ -469,7 +425,7 @@ namespace SqlServerStandIn
             {
                 if (r.Types[i] == null)
                 {
-                    // no declared type: take it from the values
+                    // 没有声明的类型：按值确定
                     string t = null;
                     foreach (var row in r.Raw)
                     {
@@ -480,7 +436,7 @@ namespace SqlServerStandIn
                     r.Types[i] = t ?? "int";
                 }
             }
-            // a NOT NULL column still gives NULL through an outer join
+            // 经外连接时 NOT NULL 列也会给出 NULL
             for (int i = 0; i < r.Infos.Count; i++)
                 if (!r.Infos[i].Nullable && r.Raw.Any(row => row[i] == null)) r.Infos[i].Nullable = true;
             r.Set = ToResultSet(r);
@@ -500,7 +456,7 @@ namespace SqlServerStandIn
                 var c = Values.TypeOf(r.Types[i]);
                 var src = r.Infos[i];
                 c.Name = src.Name; c.BaseTable = src.BaseTable; c.BaseColumn = src.BaseColumn; c.IsKey = src.IsKey; c.Identity = src.Identity; c.Nullable = src.Nullable;
-                // characters beyond what a plain (n)varchar carries go as (n)varchar(max)
+                // 超出普通 (n)varchar 能容纳的字符按 (n)varchar(max) 传送
                 if (Values.IsText(c.Type) && c.Length > 0 && r.Raw.Any(row => row[i] is string && ((string)row[i]).Length * 2 > 8000)) c.Length = -1;
                 set.Columns.Add(c);
             }
@@ -538,11 +494,8 @@ namespace SqlServerStandIn
                         v.Value = Values.Coerce(last[i], v.Type);
                     }
                 }
-                rowCount = r.Raw.Count;
                 return;
             }
-            rowCount = r.Raw.Count;
-            if (fmtOnly) r.Set.Rows.Clear();
             res.Add(new StatementResult { Results = r.Set, RowCount = noCount ? -1 : r.Set.Rows.Count });
         }
 
