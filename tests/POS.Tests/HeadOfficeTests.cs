@@ -27,6 +27,16 @@ namespace POS.Tests
             Probed = RmoWebService.GetRmoState(true);
         }
 
+        // 测试经 upgraded 的本机库连这个总部，如登录后：本机参数中的总部地址，已探测过
+        public void Use(UpgradedDb upgraded)
+        {
+            SysVar.sLocalCon = upgraded.Db.ConnectionString;
+            DataHelperLocal.ExecuteSQL("update Parameter_Pos set FWebServiceUrl = '" + Url + "'");
+            SysVar.bWebServiceFlag = true;
+            SysVar.sWebServiceUrl = Url;
+            SysVar.NetState = Probed;
+        }
+
         public void Dispose()
         {
             if (!process.HasExited) process.Kill();
@@ -60,11 +70,7 @@ namespace POS.Tests
         public HeadOfficeTests(HeadOfficeFixture office, UpgradedDb upgraded)
         {
             this.office = office;
-            SysVar.sLocalCon = upgraded.Db.ConnectionString;
-            DataHelperLocal.ExecuteSQL("update Parameter_Pos set FWebServiceUrl = '" + office.Url + "'");
-            SysVar.bWebServiceFlag = true;
-            SysVar.sWebServiceUrl = office.Url;
-            SysVar.NetState = office.Probed;
+            office.Use(upgraded);
         }
 
         [Fact]

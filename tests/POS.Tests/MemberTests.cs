@@ -15,11 +15,7 @@ namespace POS.Tests
     {
         public MemberTests(HeadOfficeFixture office, UpgradedDb upgraded)
         {
-            SysVar.sLocalCon = upgraded.Db.ConnectionString;
-            DataHelperLocal.ExecuteSQL("update Parameter_Pos set FWebServiceUrl = '" + office.Url + "'");
-            SysVar.bWebServiceFlag = true;
-            SysVar.sWebServiceUrl = office.Url;
-            SysVar.NetState = office.Probed;
+            office.Use(upgraded);
             SysVar.iUserID = 1;
             SysVar.iStockID = 1;
             SysVar.iClassID = 1;
