@@ -104,6 +104,7 @@ namespace POS
                    
                 }
                 sSql = String.Format("SELECT * FROM  dbo.t_NC_Parameter where FStockID = {0}", SysVar.iStockID);
+                string sSqlSvrP = sSql;
                 DataTable dtSvrP = RmoWebService.GetPosDataTableBySql(sSql);
                 dtSvrP.TableName = "2";
 
@@ -131,8 +132,10 @@ namespace POS
 
                 DataSet ds = new DataSet();
                 ds.Tables.Add(dtSvr.Copy());
+                ds.Tables.Add(dtSvrP.Copy());
                 Hashtable ht = new Hashtable();
                 ht.Add("1", sSqlSvr);
+                ht.Add("2", sSqlSvrP);
                 RmoWebService.SaveDataEx(ds, ht);
                 return true;
             }
@@ -315,7 +318,7 @@ namespace POS
                             {
                                 drNew[dc.ColumnName] = drOld[dc.ColumnName];
                             }
-                        drNew["mEntryNO"] = dtSlaver.Rows.Count;
+                        drNew["mEntryNO"] = dtSlaver.Rows.Count + 1;
                         drNew["mFPriceFor"] = CommFunc.ConvertDBNullToDecimal(drOld["mFPrice"]);
                         drNew["mFAmountFor"] = CommFunc.ConvertDBNullToDecimal(drOld["mFActualPrice"]);
                         drNew["mFDiscountFor"] = CommFunc.ConvertDBNullToDecimal(drOld["mFDiscount"]);
@@ -328,7 +331,7 @@ namespace POS
                         drNew["mFQty"] = 1;
                         drNew["mFPromType"] = -1;
                         drNew["mFActualAmount"] = 0;
-                        drNew["mFDisAmount"] = 0;
+                        drNew["mFDisAmount"] = dActAmount;
                         drNew["mFAmount"] = CommFunc.ConvertDBNullToDecimal(drOld["mFPrice"]);
                         drNew["mFReduceAmount"] = 0;                        
                         dtSlaver.Rows.Add(drNew);

@@ -28,6 +28,14 @@ namespace POS
                 cboStock.SelectedIndex = -1;
                 getPrinter();
                 setDataGrid();
+                //财务设置(只读)：财务参数与结算方式对照
+                DGV1.AutoGenerateColumns = DGV2.AutoGenerateColumns = false;
+                DGV1.DataSource = DataHelperLocal.GetDataTable("select * from t_Fc_Interface where FDataType = 1 order by FItemID");
+                DGV2.DataSource = DataHelperLocal.GetDataTable("select a.*, b.mpayid as PayTypeInfo from t_Fc_Interface a left join PayTypeInfo b on b.mpayid = a.FPayID where a.FDataType = 2 order by a.FItemID");
+                DataGridViewComboBoxColumn colPay = (DataGridViewComboBoxColumn)DGV2.Columns["d2PayTypeInfo"];
+                colPay.DisplayMember = "mpayname";
+                colPay.ValueMember = "mpayid";
+                colPay.DataSource = DataHelperLocal.GetDataTable("select mpayid, mpayname from PayTypeInfo");
                 A_getParaPos();
                 A_getParaMain();
                 txt_CorpName.Text = API.IniReadValue("Local", "UserCorp", API.sIniFile);
@@ -403,14 +411,18 @@ namespace POS
                 }
                 txtWebServiceUrl.Text = strWebServiceUrl;
                 A_SaveParaPos();
-                //财务接口为 NC 时，财务设置存到总部
-                if (SysVar.financeID == Convert.ToInt32(sysEnum.enumFinance.NC5)) NccController.SaveInterfaceToSvr();
                 A_SaveParaMain();
                 SaveVipPriceSet();
 
                 SysClass sysLib = new SysClass();
                 sysLib.SetLedPara();
                 sysLib.GetSysPara();
+                //财务接口为 NC 时，财务设置按所选的门店存到总部
+                if (SysVar.financeID == Convert.ToInt32(sysEnum.enumFinance.NC5))
+                {
+                    RmoWebService.GetRmoState(true);
+                    NccController.SaveInterfaceToSvr();
+                }
                 A_setWeiXinPara();
                 API.IniWriteValue("Local", "UserCorp", txt_CorpName.Text, API.sIniFile);
                 

@@ -22,7 +22,8 @@ namespace POS
         private decimal dActualAmount = 0;  //成交金额
         private decimal dRealAmount = 0;    //应收金额（整单小数处理后）
         private string sBillNo = "";
-        private ArrayList alCoupon = null;  //本单选用的券
+        private ArrayList alCoupon = null;  //本单用上的券
+        private DataTable dtBefore = null;  //用券前的商品行，取消结算时恢复
 
         public frmSetBalance(int vipId, int payType)
         {
@@ -118,8 +119,11 @@ namespace POS
             ArrayList alSel = alList;
             //选了券时对话框给出新的列表
             if (alList == null || !NccController.GetCouponList_Ncc(ref alSel, dRealAmount) || alSel == alList) return;
-            alCoupon = alSel;
-            NccController.SetCouponToPOS_Ncc(alCoupon, dtSlaver);
+            dtBefore = dtSlaver.Copy();
+            //只有抵扣了商品的券，保存后才在总部核销
+            alCoupon = new ArrayList();
+            foreach (Hashtable ht in alSel)
+                if (NccController.SetCouponToPOS_Ncc(new ArrayList { ht }, dtSlaver)) alCoupon.Add(ht);
             A_CalAmount();
         }
 
@@ -353,7 +357,7 @@ namespace POS
             A_GetBillNo();
             int iKInterID = A_SaveBill(dChange);
             if (iKInterID == 0) return;
-            if (alCoupon != null) RmoWebService.SetCouponBudget(alCoupon, iVipID, sBillNo, dAmount, dRealAmount);
+            if (alCoupon != null && alCoupon.Count > 0) RmoWebService.SetCouponBudget(alCoupon, iVipID, sBillNo, dAmount, dRealAmount);
 
             isOpenCashBox = dtPay.Select("FPayIndex = 0").Length > 0;
             DataRow drm = dtMaster.Rows[0];
@@ -501,6 +505,12 @@ namespace POS
                 MessageBox.Show("已收取非现金付款，请完成结算！");
                 e.Cancel = true;
                 return;
+            }
+            //取消结算：商品行恢复到用券之前
+            if (dtBefore != null)
+            {
+                while (dtSlaver.Rows.Count > dtBefore.Rows.Count) dtSlaver.Rows.RemoveAt(dtSlaver.Rows.Count - 1);
+                for (int i = 0; i < dtBefore.Rows.Count; i++) dtSlaver.Rows[i].ItemArray = dtBefore.Rows[i].ItemArray;
             }
             this.DialogResult = DialogResult.Cancel;
         }

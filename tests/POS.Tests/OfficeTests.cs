@@ -405,7 +405,15 @@ namespace POS.Tests
                 }
             };
             t.Start();
+            // 选了券后退出结算：商品行恢复原样，下次结算仍可用券
             frmSetBalance frm = new frmSetBalance(4691, 0) { dtMaster = dtMaster, dtSlaver = dt };
+            frm.Show();
+            Assert.Equal(3, dt.Rows.Count);
+            frm.Close();
+            Assert.Equal(new object[] { 5m, 12m }, dt.Rows.Cast<DataRow>().Select(r => r["mFActualAmount"]));
+            Assert.Equal(3m, dt.Rows[1]["mFQty"]);
+            frm.Dispose();
+            frm = new frmSetBalance(4691, 0) { dtMaster = dtMaster, dtSlaver = dt };
             frm.Show();
             t.Dispose();
 
@@ -418,13 +426,16 @@ namespace POS.Tests
             Assert.Equal("P002", dt.Rows[2]["mFNumber"]);
             Assert.Equal(1m, dt.Rows[2]["mFQty"]);
             Assert.Equal(0m, dt.Rows[2]["mFActualAmount"]);
+            Assert.Equal(4m, dt.Rows[2]["mFDisAmount"]);
+            Assert.Equal(3, dt.Rows[2]["mEntryNO"]);
             Assert.Equal("8.00", frm.txtAmount.Text);
-            // 收现金保存后，所选的三张券在总部核销，没选的不动
+            // 收现金保存后，抵扣了商品的两张券在总部核销，没抵扣的金额券和没选的不动
             DataTable dtType = (DataTable)frm.lstPayType.DataSource;
             frm.lstPayType.SelectedIndex = dtType.Rows.IndexOf(dtType.Select("mpayindex = 0")[0]);
             frm.btnAdd.PerformClick();
             Assert.Equal(DialogResult.OK, frm.DialogResult);
-            Assert.Equal(3, Convert.ToInt32(OfficeValue("select count(*) from VIP_Coupon where FMemberID = 4691 and FUsedFlag = 1 and FBillNo = '" + frm.dtMaster.Rows[0]["PBillNo"] + "'")));
+            Assert.Equal(2, Convert.ToInt32(OfficeValue("select count(*) from VIP_Coupon where FMemberID = 4691 and FUsedFlag = 1 and FBillNo = '" + frm.dtMaster.Rows[0]["PBillNo"] + "'")));
+            Assert.Equal(0, Convert.ToInt32(OfficeValue("select count(*) from VIP_Coupon where FCouponNo = 'Q46913' and FUsedFlag = 1")));
             frm.Dispose();
         }
     }

@@ -69,13 +69,21 @@ namespace POS.Tests
         {
             DataHelperLocal.ExecuteSQL("insert into t_Fc_Interface(FItemID, FPayID, FDataType, FCode, FName, FVales) values (9101, 91, 2, 'XJ', '现金', '6222009101') " +
                 "insert into t_Fc_Interface(FItemID, FPayID, FDataType, FCode, FName, FVales) values (9102, 92, 2, 'YK', '银行卡', '6222009102') " +
-                "update Parameter_Pos set FWebServiceUrl = '" + office.Url + "'");
+                "insert into t_Fc_Interface(FItemID, FPayID, FDataType, FCode, FName, FVales) values (9103, 0, 1, 'FOrgCode', '组织编码', 'ORG91') " +
+                "insert into Storage(stid, stzdm, stmc) values (2, '002', '二店') " +
+                "update Parameter_Pos set DefaultStBm = 0, FWebServiceUrl = '" + office.Url + "'");
             // 总部已有上次存的银行卡一行：这次按主键改写，现金一行新加
-            Assert.Equal("", RmoWebService.SetPosExecuteSQL("insert into t_NC_Interface(FStockID, FPayID, FVales) values (1, 92, '6222000000')"));
+            Assert.Equal("", RmoWebService.SetPosExecuteSQL("insert into t_NC_Interface(FStockID, FPayID, FVales) values (2, 92, '6222000000')"));
+            // 登录时打开：还没有默认仓库，也还没连过总部
+            SysVar.iStockID = 0;
+            SysVar.NetState = false;
             OnUi(() =>
             {
                 frmParaSetup f = new frmParaSetup();
                 f.Show();
+                // 财务设置页列出本机的财务参数与结算方式对照
+                Assert.Equal("ORG91", f.DGV1.Rows[0].Cells["d1FVales"].Value);
+                Assert.Equal(new object[] { "现金", "银行卡" }, f.DGV2.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["d2FName"].Value));
                 Assert.Equal(CommFunc.ConvertDBNullToString(Value("select FWebServiceUrl from Parameter_Pos")), f.txtWebServiceUrl.Text);
                 Assert.Equal(3, f.cboLedType.SelectedIndex);          // 不使用
                 Assert.Equal("9600", f.cmbmFBaudRate.Text);
@@ -89,7 +97,8 @@ namespace POS.Tests
                 f.chb_mVIP_Link.Checked = true;
                 f.gridList.Rows[1].Cells["FOrderBy"].Value = 9;
                 f.txtAPPID.Text = "wx0001";
-                f.cboFfinanceID.SelectedIndex = 1;      // 用友NC：财务设置存到总部
+                f.cboFfinanceID.SelectedIndex = 1;      // 用友NC：财务设置按所选门店存到总部
+                f.txtStock.Tag = 2;
                 // 保存，关掉其后的"保存成功"消息框
                 System.Windows.Forms.Timer t = new System.Windows.Forms.Timer { Interval = 300 };
                 t.Tick += (s, e) => { foreach (Form box in Application.OpenForms.Cast<Form>().Where(w => w.GetType().Name == "MessageBoxForm").ToList()) box.Close(); };
@@ -99,8 +108,11 @@ namespace POS.Tests
                 f.Close();
             });
             SysVar.financeID = 0;
-            DataTable dtNC = RmoWebService.GetPosDataTableBySql("select FVales from t_NC_Interface where FStockID = 1 order by FPayID");
+            DataTable dtNC = RmoWebService.GetPosDataTableBySql("select FVales from t_NC_Interface where FStockID = 2 order by FPayID");
             Assert.Equal(new object[] { "6222009101", "6222009102" }, dtNC.Rows.Cast<DataRow>().Select(r => r[0]));
+            Assert.Equal("ORG91", RmoWebService.GetPosDataTableBySql("select FOrgCode from t_NC_Parameter where FStockID = 2").Rows[0][0]);
+            Assert.Equal(2, SysVar.iStockID);
+            DataHelperLocal.ExecuteSQL("update Parameter_Pos set DefaultStBm = 1");
 
             Assert.Equal("测试商店", Value("select PrinTitle1 from Parameter_Pos"));
             Assert.Equal(5, Value("select mFPrDecimal from Parameter_Pos"));
