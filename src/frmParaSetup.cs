@@ -31,11 +31,9 @@ namespace POS
                 //财务设置(只读)：财务参数与结算方式对照
                 DGV1.AutoGenerateColumns = DGV2.AutoGenerateColumns = false;
                 DGV1.DataSource = DataHelperLocal.GetDataTable("select * from t_Fc_Interface where FDataType = 1 order by FItemID");
-                DGV2.DataSource = DataHelperLocal.GetDataTable("select a.*, b.mpayid as PayTypeInfo from t_Fc_Interface a left join PayTypeInfo b on b.mpayid = a.FPayID where a.FDataType = 2 order by a.FItemID");
-                DataGridViewComboBoxColumn colPay = (DataGridViewComboBoxColumn)DGV2.Columns["d2PayTypeInfo"];
-                colPay.DisplayMember = "mpayname";
-                colPay.ValueMember = "mpayid";
-                colPay.DataSource = DataHelperLocal.GetDataTable("select mpayid, mpayname from PayTypeInfo");
+                foreach (DataRow dr in DataHelperLocal.GetDataTable("select distinct mpayname from PayTypeInfo").Rows)
+                    ((DataGridViewComboBoxColumn)DGV2.Columns["d2PayTypeInfo"]).Items.Add(dr["mpayname"]);
+                DGV2.DataSource = DataHelperLocal.GetDataTable("select a.*, b.mpayname as PayTypeInfo from t_Fc_Interface a left join PayTypeInfo b on b.mpayid = a.FPayID where a.FDataType = 2 order by a.FItemID");
                 A_getParaPos();
                 A_getParaMain();
                 txt_CorpName.Text = API.IniReadValue("Local", "UserCorp", API.sIniFile);
