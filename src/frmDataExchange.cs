@@ -49,8 +49,7 @@ namespace POS
         /// </summary>
         public static void A_DataExchange()
         {
-            RmoWebService.GetRmoState(true);
-            if (!SysVar.NetState) return;
+            if (!RmoWebService.GetRmoState(true)) return;
             A_SetUpData();
             SysDownRmoData.A_DownSalesPro(false);
             A_DownBaseData(5, "handlers");
