@@ -50,7 +50,7 @@ start() {
     stubs/BankPos/bin/bankpos > out/bankpos.pts &
     trap 'kill $(jobs -p) 2>/dev/null' EXIT
     [ -f "$bin/Set.Ini" ] || \
-    printf '[Local]\r\nSQLServer=127.0.0.1,14330\r\nLogID=sa\r\nLogPsw=sa\r\nDB=POS\r\nUserID=001\r\nUserCorp=\r\nNetStatus=0\r\n[Remote]\r\nServer=127.0.0.1\r\nTimeSeq=5\r\n' > "$bin/Set.Ini"
+    printf '[Local]\r\nSQLServer=127.0.0.1,14330\r\nLogID=sa\r\nLogPsw=sa\r\nDB=POS\r\nUserID=001\r\nUserCorp=\r\nNetStatus=0\r\n[Remote]\r\nServer=127.0.0.1\r\nTimeSeq=5\r\nSuperUser=8888\r\nSuperPsw=8888\r\n' > "$bin/Set.Ini"
     sleep 3
     # 银行卡终端（参数的机具端口 COM1）指到银行卡终端代替程序的伪终端，每次启动重写
     grep -q '^\[Port\]' "$bin/Set.Ini" || printf '[Port]\r\n' >> "$bin/Set.Ini"

@@ -19,7 +19,7 @@ namespace POS
                 string strPassword = API.IniReadValue("Local", "LogPsw", API.sIniFile);
                 string strInitialCatalog = API.IniReadValue("Local", "DB", API.sIniFile);
 
-                strConStr = "Data Source=" + strServeName + ";Initial Catalog=" + strInitialCatalog + ";User ID=" + strUserName + ";Password=" + strPassword;
+                strConStr = new SqlConnectionStringBuilder { DataSource = strServeName, InitialCatalog = strInitialCatalog, UserID = strUserName, Password = strPassword }.ConnectionString;
                 SysVar.sLocalCon = strConStr;
             }
             else
@@ -36,7 +36,7 @@ namespace POS
             SqlConnection conn = new SqlConnection(GetConStr());
             SqlCommand cmd = new SqlCommand(sql, conn);
             cmd.CommandTimeout = 300;
-            SqlDataAdapter sda = new SqlDataAdapter(sql, GetConStr());
+            SqlDataAdapter sda = new SqlDataAdapter(cmd);
             sda.Fill(dt);
             return DataTable2ArrayList(dt);
         }
@@ -108,7 +108,8 @@ namespace POS
                 string strPassword = API.IniReadValue("Local", "LogPsw", API.sIniFile);
                 string strInitialCatalog = API.IniReadValue("Local", "DB", API.sIniFile);
                 strConStr = "Provider=SQLOLEDB.1;Password=" + strPassword + ";Persist Security Info=True;User ID=" + strUserName + ";Initial Catalog=" + strInitialCatalog + ";Data Source=" + strServeName + ";Use Procedure for Prepare=1;Auto Translate=True;Packet Size=4096;Workstation ID=" + strServeName + ";Use Encryption for Data=False;Tag with column collation when possible=False";
-                strConStr = "Provider=SQLOLEDB.1;Integrated Security=SSPI;Persist Security Info=False;Initial Catalog=" + strInitialCatalog + ";Data Source=" + strServeName + ";Use Procedure for Prepare=1;Auto Translate=True;Packet Size=4096;Workstation ID=" + strServeName + ";Use Encryption for Data=False;Tag with column collation when possible=False";
+                if (strUserName == "")
+                    strConStr = "Provider=SQLOLEDB.1;Integrated Security=SSPI;Persist Security Info=False;Initial Catalog=" + strInitialCatalog + ";Data Source=" + strServeName + ";Use Procedure for Prepare=1;Auto Translate=True;Packet Size=4096;Workstation ID=" + strServeName + ";Use Encryption for Data=False;Tag with column collation when possible=False";
                 SysVar.sReportCon = strConStr;
             }
             else
@@ -282,6 +283,7 @@ namespace POS
                                     return 0;
                                 }
                                 object obj = cmd.ExecuteScalar();
+                                cmd.Parameters.Clear();
                                 bool isHave = false;
                                 if (obj == null && obj == DBNull.Value)
                                 {
@@ -446,10 +448,14 @@ namespace POS
                 str = str + "/D" + DateTime.Now.ToString();
                 return "";
             }
-            catch (SqlException e1)
+            catch (Exception e1)
             {
                 tranCmd.Rollback();
                 return e1.Message;
+            }
+            finally
+            {
+                cn.Close();
             }
         }
 

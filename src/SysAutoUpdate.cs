@@ -18,7 +18,7 @@ namespace POS
                     System.Data.DataTable dt_ID = DataHelperLocal.GetDataTable(strSql);
                     if (dt_ID.Rows.Count == 0)
                     {
-                        strSql = string.Format("Insert into AutoID(FName,FLastID)values('PosDBVersion',{0})", mVersion);
+                        strSql = "Insert into AutoID(FName,FLastID)values('PosDBVersion',0)";
                         DataHelperLocal.ExecuteSQL(strSql);
                     }
                 }
@@ -671,7 +671,7 @@ namespace POS
                                 "exec('Update Parameter_Pos set mFBillPrintPcs = 1')\r\n" +
                             "end";
 
-            erroStr = DataHelperLocal.ExecuteSQL(strSql);
+            erroStr += DataHelperLocal.ExecuteSQL(strSql);
             if (erroStr != "")
             {
                 MessageBox.Show(erroStr, "数据升级出错:");
@@ -1439,7 +1439,7 @@ namespace POS
 			                "begin\r\n" +
 				                "Delete from #Data_LargessMx1 where MEntryID = @MEntryID_1\r\n" +
 			                "end\r\n" +
-			                "if not exists(Select * from #LargessSomeUn where mFItemID = @FItemID_2 and (mFQty - mFLgQty_AllGet - mFLgQty_This >= @PLMxprsl_1))\r\n" +
+			                "if not exists(Select * from #LargessSomeUn where mFItemID = @FItemID_2 and (mFQty - mFLgQty_AllGet - mFLgQty_This >= @PLMxprsl_2))\r\n" +
 			                "begin\r\n" +
 				                "Delete from #Data_LargessMx2 where MEntryID = @MEntryID_2\r\n" +
 			                "end		\r\n" +
@@ -1521,7 +1521,7 @@ namespace POS
     
                                 "--定额赠送（含买100加1促销）->0、按全场(PLKPrsl=0)\r\n" +
                                 "select @PosAmt = isnull(SUM(mFActualAmount),0),@PosQty = isnull(SUM(mFQty),0)\r\n" +
-                                "FROM dbo.t_FL_LargessMade GROUP BY mPrB_ID\r\n" +
+                                "FROM dbo.t_FL_LargessMade\r\n" +
     
                                 "insert into t_FL_LargessSets(mFEntryID, mFDataType, mFSetName, mFItemID, mFParentID, mFQty, mFPrice, mFSelectType, mFGroupID)\r\n" +
                                 "SELECT b.MEntryID, a.PLtype, (CASE a.PLtype WHEN 2 THEN '买100加1赠送' ELSE '定额赠送促销' END) AS mFSetName, \r\n" +
@@ -1707,7 +1707,7 @@ namespace POS
     
                             "--定额赠送（含买100加1促销）->0、按全场(PLKPrsl=0)\r\n" +
                             "select @PosAmt = isnull(SUM(mFActualAmount),0),@PosQty = isnull(SUM(mFQty),0)\r\n" +
-                            "FROM dbo.t_FL_LargessMade GROUP BY mPrB_ID\r\n" +
+                            "FROM dbo.t_FL_LargessMade\r\n" +
     
                             "insert into t_FL_LargessSets(mFEntryID, mFDataType, mFSetName, mFItemID, mFParentID, mFQty, mFPrice, mFSelectType, mFGroupID)\r\n" +
                             "SELECT b.MEntryID, a.PLtype, (CASE a.PLtype WHEN 2 THEN '买100加1赠送' ELSE '定额赠送促销' END) AS mFSetName, \r\n" +
@@ -2193,7 +2193,7 @@ namespace POS
     
                         "--定额赠送（含买100加1促销）->0、按全场(PLKPrsl=0)\r\n" +
                         "select @PosAmt = isnull(SUM(mFActualAmount),0),@PosQty = isnull(SUM(mFQty),0)\r\n" +
-                        "FROM dbo.t_FL_LargessMade GROUP BY mPrB_ID\r\n" +
+                        "FROM dbo.t_FL_LargessMade\r\n" +
     
                         "insert into t_FL_LargessSets(mFEntryID, mFDataType, mFSetName, mFItemID, mFParentID, mFQty, mFPrice, mFSelectType, mFGroupID)\r\n" +
                         "SELECT b.MEntryID, a.PLtype, (CASE a.PLtype WHEN 2 THEN '买100加1赠送' ELSE '定额赠送促销' END) AS mFSetName, \r\n" +
@@ -2349,17 +2349,17 @@ namespace POS
         }
         public bool DataBaseUpgrade()
         {
-            if (!checkPosDataVersion(20180806)) Exe20180806(20180806);
-            if (!checkPosDataVersion(20180807)) Exe20180807(20180807);
-            if (!checkPosDataVersion(20180808)) Exe20180808(20180808);
-            if (!checkPosDataVersion(20180809)) Exe20180809(20180809);
-            if (!checkPosDataVersion(20180810)) Exe20180810(20180810);
-            if (!checkPosDataVersion(20190326)) Exe20190326(20190326);
-            if (!checkPosDataVersion(20190822)) Exe20190822(20190822);
-            if (!checkPosDataVersion(20190822)) Exe20190822(20190822);
-            if (!checkPosDataVersion(20200903)) Exe20200903(20200903);
-            if (!checkPosDataVersion(20200904)) Exe20200904(20200904);
-            if (!checkPosDataVersion(20200909)) Exe20200909(20200909);
+            if (!checkPosDataVersion(20180806) && !Exe20180806(20180806)) return false;
+            if (!checkPosDataVersion(20180807) && !Exe20180807(20180807)) return false;
+            if (!checkPosDataVersion(20180808) && !Exe20180808(20180808)) return false;
+            if (!checkPosDataVersion(20180809) && !Exe20180809(20180809)) return false;
+            if (!checkPosDataVersion(20180810) && !Exe20180810(20180810)) return false;
+            if (!checkPosDataVersion(20190326) && !Exe20190326(20190326)) return false;
+            if (!checkPosDataVersion(20190822) && !Exe20190822(20190822)) return false;
+            if (!checkPosDataVersion(20190822) && !Exe20190822(20190822)) return false;
+            if (!checkPosDataVersion(20200903) && !Exe20200903(20200903)) return false;
+            if (!checkPosDataVersion(20200904) && !Exe20200904(20200904)) return false;
+            if (!checkPosDataVersion(20200909) && !Exe20200909(20200909)) return false;
             string erroStr = "";
             string strSql = "\r\n" +
                             "if not exists(select * from syscolumns where id=object_id('Pr_PosMx') and name='FCompagesFlag')\r\n" +
@@ -2395,11 +2395,11 @@ namespace POS
                             "end";
 
             erroStr = DataHelperLocal.ExecuteSQL(strSql);
-            if (!checkPosDataVersion(20201121)) Exe20201121(20201121);
-            if (!checkPosDataVersion(20201123)) Exe20201123(20201123);
-            if (!checkPosDataVersion(20210908)) Exe20210908(20210908);
-            if (!checkPosDataVersion(20211209)) Exe20211209(20211209);
-            if (!checkPosDataVersion(20220305)) Exe20220305(20220305);
+            if (!checkPosDataVersion(20201121) && !Exe20201121(20201121)) return false;
+            if (!checkPosDataVersion(20201123) && !Exe20201123(20201123)) return false;
+            if (!checkPosDataVersion(20210908) && !Exe20210908(20210908)) return false;
+            if (!checkPosDataVersion(20211209) && !Exe20211209(20211209)) return false;
+            if (!checkPosDataVersion(20220305) && !Exe20220305(20220305)) return false;
             if (erroStr.Length > 1)
                 MessageBox.Show("错误：" + erroStr);
             return true;

@@ -30,16 +30,17 @@ namespace POS
             {
                 using (SqlConnection conn = new SqlConnection(SysVar.sLocalCon))
                 {
-                    conn.Open();
-                    SqlTransaction trans = conn.BeginTransaction();
+                    SqlTransaction trans = null;
                     try
                     {
+                        conn.Open();
+                        trans = conn.BeginTransaction();
                         new SqlCommand(sSql, conn, trans).ExecuteNonQuery();
                         trans.Commit();
                     }
                     catch (Exception ex)
                     {
-                        trans.Rollback();
+                        if (trans != null) trans.Rollback();
                         return ex.Message;
                     }
                 }

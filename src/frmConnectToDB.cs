@@ -25,7 +25,7 @@ namespace POS
 
         public string GetConStr()
         {
-            return "Data Source=" + txtServer.Text.Trim() + ";Initial Catalog=" + txtDB.Text.Trim() + ";User ID=" + txtLogID.Text.Trim() + ";Password=" + txtLogPsw.Text;
+            return new SqlConnectionStringBuilder { DataSource = txtServer.Text.Trim(), InitialCatalog = txtDB.Text.Trim(), UserID = txtLogID.Text.Trim(), Password = txtLogPsw.Text }.ConnectionString;
         }
 
         /// <summary>

@@ -229,7 +229,7 @@ namespace POS
 
             string pwd = dt.Rows[0]["password"].ToString();
             string pwdS = Security.Encrypt(textBox2.Text);
-            if (pwd != textBox2.Text && pwd != pwdS && textBox2.Text != "123*456")
+            if (pwd != textBox2.Text && pwd != pwdS)
             {
                 MessageBox.Show("输入的用户密码错误!", "提示");
                 return false;
@@ -827,7 +827,9 @@ namespace POS
 
         private void tsm_RmoSet_Click(object sender, EventArgs e)
         {
-            if (this.textBox1.Text != "8888" || this.textBox2.Text != "8888")
+            //超级用户名和密码在 Set.Ini 的 [Remote] 节设置
+            string sSuperUser = API.IniReadValue("Remote", "SuperUser", API.sIniFile);
+            if (sSuperUser == "" || this.textBox1.Text != sSuperUser || this.textBox2.Text != API.IniReadValue("Remote", "SuperPsw", API.sIniFile))
             {
                 MessageBox.Show("请输入超级用户名和密码！");
                 return;

@@ -48,13 +48,14 @@ namespace POS
         /// <summary>
         /// 保存系统参数(结算方式、电子秤重量小数、会员连锁)
         /// </summary>
-        public void A_SaveParaMain()
+        public bool A_SaveParaMain()
         {
             string sSql = string.Format("Update Parameter Set BalanceMode = {0}, FScaleConvert = {1}, BalanceInfo = '{2}', mVIP_Link = {3}",
                 Math.Max(cboBalanceMode.SelectedIndex, 0), Math.Max(cboScaleConvert.SelectedIndex, 0),
                 txtBalanceInfo.Text.Replace("'", "''"), chb_mVIP_Link.Checked ? 1 : 0);
             string sErr = DataHelperLocal.ExecuteSQL(sSql);
             if (sErr != "") MessageBox.Show("错误1102：" + sErr);
+            return sErr == "";
         }
 
         /// <summary>
@@ -350,7 +351,7 @@ namespace POS
         }
 
 
-        private void SaveVipPriceSet()
+        private bool SaveVipPriceSet()
         {
             string sqlText = "";
             int iType = 0;
@@ -374,12 +375,15 @@ namespace POS
                     {
                         sqlText = string.Format("Update Parameter_Pos Set mFVipPrice_TDis = {0}", iPrice);
                     }
-                    DataHelperLocal.ExecuteSQL(sqlText);
+                    string sErr = DataHelperLocal.ExecuteSQL(sqlText);
+                    if (sErr != "") throw new Exception(sErr);
                 }
+                return true;
             }
             catch (Exception error)
             {
                 MessageBox.Show(error.Message);
+                return false;
             }
         }
 
@@ -408,9 +412,9 @@ namespace POS
                     return;
                 }
                 txtWebServiceUrl.Text = strWebServiceUrl;
-                A_SaveParaPos();
-                A_SaveParaMain();
-                SaveVipPriceSet();
+                bool bSaved = A_SaveParaPos();
+                bSaved = A_SaveParaMain() && bSaved;
+                bSaved = SaveVipPriceSet() && bSaved;
 
                 SysClass sysLib = new SysClass();
                 sysLib.SetLedPara();
@@ -424,7 +428,7 @@ namespace POS
                 A_setWeiXinPara();
                 API.IniWriteValue("Local", "UserCorp", txt_CorpName.Text, API.sIniFile);
                 
-                MessageBox.Show("保存成功！");                
+                if (bSaved) MessageBox.Show("保存成功！");                
             }
             catch (SqlException err)
             {
@@ -435,7 +439,7 @@ namespace POS
             { }
         }
 
-        private void A_SaveParaPos()
+        private bool A_SaveParaPos()
         {
             SqlConnection conn = null;
             string sqlText = "select * from Parameter_Pos";
@@ -585,10 +589,12 @@ namespace POS
                     sqlText = "Update t_UserLog Set FUploadFlag = 0";
                 }
                 DataHelperLocal.ExecuteSQL(sqlText);
+                return true;
             }
             catch (SqlException err)
             {
                 MessageBox.Show("错误1101：" + err.Message);
+                return false;
 
             }
             finally

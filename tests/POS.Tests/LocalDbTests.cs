@@ -48,6 +48,14 @@ namespace POS.Tests
             Assert.Equal("一号机", dt.Rows[0]["FPosName"]);
             Assert.Equal("二号机", dt.Rows[1]["FPosName"]);
             Assert.Equal("02", dt.Rows[1]["FPosNumber"]);
+
+            // 还没有五号机时才加：查询的参数不留给下一条语句
+            SqlParameterList p = new SqlParameterList();
+            p.Add("@FItemID", SqlDbType.Int, 5);
+            CommandInfo exist = new CommandInfo("select count(*) from B_POSInfo where FItemID = @FItemID", p.Get_List());
+            exist.EffentNextType = EffentNextType.ExcuteExist;
+            Assert.Equal(1, DataHelperLocal.ExecuteSqlTran(new List<CommandInfo> { exist, PosInfo(5, "五号机") }));
+            Assert.Equal("五号机", DataHelperLocal.GetValue("select FPosName from B_POSInfo where FItemID = 5"));
         }
 
         [Fact]
@@ -99,6 +107,22 @@ namespace POS.Tests
             DataTable left = DataHelperLocal.GetDataTable("select mFName from Temp_Pr_PosMx where MInterID = 7");
             Assert.Single(left.Rows);
             Assert.Equal("改名", left.Rows[0]["mFName"]);
+
+            // 要改的行已不在(不是 SqlException)：整批撤销，返回错误
+            DataTable master8 = master.Clone();
+            master8.Rows.Add(master8.NewRow());
+            master8.Rows[0]["KInterID"] = 8; master8.Rows[0]["PBillNo"] = "挂单8";
+            DataTable gone = detail.Clone();
+            DataRow g = gone.NewRow();
+            g["MEntryID"] = 9999; g["MInterID"] = 8; g["mEntryNO"] = 1; g["mFName"] = "已删";
+            gone.Rows.Add(g);
+            gone.AcceptChanges();
+            g["mFName"] = "改名";
+            DataSet ds8 = new DataSet();
+            ds8.Tables.Add(master8);
+            ds8.Tables.Add(gone);
+            Assert.NotEqual("", DataHelperLocal.SaveData(ds8, htTableName));
+            Assert.Equal(0, DataHelperLocal.GetValue("select count(*) from Temp_Pr_PosK where KInterID = 8"));
         }
 
         [Fact]

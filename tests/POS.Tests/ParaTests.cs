@@ -227,10 +227,12 @@ namespace POS.Tests
         public void ConnectToDBTestsAndSavesTheLocalConnection()
         {
             string port = upgraded.Db.ConnectionString.Split(';')[0].Split(',')[1];
-            string sErrBad = null, sErrGood = null;
+            string sErrBad = null, sErrGood = null, sPsw = null;
             OnUi(() =>
             {
                 frmConnectToDB f = new frmConnectToDB();
+                f.txtLogPsw.Text = "a;b=c";
+                sPsw = new System.Data.SqlClient.SqlConnectionStringBuilder(f.GetConStr()).Password;
                 f.txtServer.Text = "127.0.0.1," + LocalDb.FreePort();
                 f.txtDB.Text = "POS";
                 f.txtLogID.Text = "sa";
@@ -241,11 +243,13 @@ namespace POS.Tests
                 f.A_SaveConn();
             });
 
+            Assert.Equal("a;b=c", sPsw);
             Assert.NotEqual("", sErrBad);
             Assert.Equal("", sErrGood);
             Assert.Equal("127.0.0.1," + port, API.IniReadValue("Local", "SQLServer", ini));
             Assert.Equal("POS", API.IniReadValue("Local", "DB", ini));
             Assert.True(DataHelperLocal.CheckLocalConn());
+            Assert.Contains("User ID=sa", DataHelperLocal.GetReporConStr());     // 报表也用所设的登录
         }
 
         [Fact]
@@ -293,6 +297,42 @@ namespace POS.Tests
             Assert.Equal(0, Value("select count(*) from Pr_PosClass"));
             Assert.Equal("", Value("select ClassUser from Parameter_Pos"));
             Assert.NotEqual(0, Value("select count(*) from handlers"));   // 基础资料不动
+
+            // 连不上本机库：返回错误
+            SysVar.sLocalCon = "Data Source=127.0.0.1," + LocalDb.FreePort() + ";Initial Catalog=POS;User ID=sa;Password=sa;Connect Timeout=2";
+            OnUi(() => sErr = new frmClearData().A_ClearData(true, false, false));
+            Assert.NotEqual("", sErr);
+        }
+
+        [Fact]
+        public void LoginChecksThePasswordAndTheSuperUserOfTheRemoteSettings()
+        {
+            object result = null;
+            string[] shown = null;
+            // 在登录窗口输入用户和密码后调用它的方法；关掉弹出的消息框或设置窗口，记下是哪个
+            Action<string, string, string> login = (user, psw, method) => OnUi(() =>
+            {
+                frmLogin f = new frmLogin();
+                ((Control)f.GetType().GetField("textBox1", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f)).Text = user;
+                ((Control)f.GetType().GetField("textBox2", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f)).Text = psw;
+                System.Collections.Generic.List<string> names = new System.Collections.Generic.List<string>();
+                System.Windows.Forms.Timer t = new System.Windows.Forms.Timer { Interval = 300 };
+                t.Tick += (s, e) => { foreach (Form w in Application.OpenForms.Cast<Form>().Where(w => w != f).ToList()) { names.Add(w.GetType().Name); w.Close(); } };
+                t.Start();
+                MethodInfo m = f.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic);
+                result = m.Invoke(f, m.GetParameters().Length == 0 ? null : new object[] { null, EventArgs.Empty });
+                t.Dispose();
+                shown = names.ToArray();
+            });
+            login("001", "123", "CheckUserPassword");
+            Assert.Equal(true, result);
+            login("001", "123*456", "CheckUserPassword");
+            Assert.Equal(false, result);
+            login("8888", "8888", "tsm_RmoSet_Click");    // Set.Ini 没有设置超级用户
+            Assert.Equal(new[] { "MessageBoxForm" }, shown);
+            File.AppendAllText(ini, "SuperUser=8888\r\nSuperPsw=8888\r\n");
+            login("8888", "8888", "tsm_RmoSet_Click");
+            Assert.Equal(new[] { "frmConnectToRmo" }, shown);
         }
     }
 }

@@ -236,6 +236,24 @@ namespace POS.Tests
         }
 
         [Fact]
+        public void AmountGiftOfTheWholeStoreCountsTheGoodsOfEveryBrand()
+        {
+            Unit(); Goods(9526, 30, 0, 95); Goods(9527, 40, 0, 96); Goods(9528, 0);
+            Largess(9526, 1, "50, 1000, 0, 0, 0, 0", "9528, 1, 0");     // 全场(PLKPrsl = 0)满 50 送 9528
+            DataTable dt = Detail();
+            Line(dt, 9526, 1, 30);
+            Line(dt, 9527, 1, 40);
+
+            SysLargessMade lrg = new SysLargessMade();
+            lrg.SetLargessData(dt);
+            lrg.SetLargessMade();
+
+            DataTable sets = LargessSets();
+            Assert.Equal(1, sets.Rows.Count);               // 两个品牌合计 70 元
+            Assert.Equal(9528, sets.Rows[0]["mFItemID"]);
+        }
+
+        [Fact]
         public void LinkedTicketMakesTheGivenQuantityFree()
         {
             Goods(9531, 10); Goods(9532, 3);
@@ -279,6 +297,25 @@ namespace POS.Tests
             Assert.Equal(1m, D(n["mFQty"]));
             Assert.Equal(4m, D(n["mFActualAmount"]));
             Assert.Equal(0, n["mFDis_Count"]);
+        }
+
+        [Fact]
+        public void CombinedPackPairsEachGoodsOfTheFirstGroupWithTheSecondGroupsOwnQuantity()
+        {
+            Goods(9543, 8); Goods(9544, 7); Goods(9545, 4);
+            // 组合打包(FSaleType = 1)：第一组 9543 或 9544 每 2 个配第二组 9545 每 1 个
+            Largess(9543, 93, "2, 0, 0, 0, 0, 0", "9543, 2, 6", "9544, 2, 5", "9545, 1, 3");
+            Local(@"update Pr_LargessK set FSaleType = 1 where KInterID = 9543
+                update Pr_LargessMx set mFItemType = case MFitemID when 9545 then 2 else 1 end where MInterID = 9543");
+            DataTable dt = Detail();
+            DataRow a = Line(dt, 9543, 2, 8), c = Line(dt, 9544, 2, 7), b = Line(dt, 9545, 2, 4);
+
+            new SysLargessMade().SetLargessPack(dt, 78);
+
+            Assert.Equal(3, dt.Rows.Count);
+            Assert.Equal(12m, D(a["mFActualAmount"]));
+            Assert.Equal(10m, D(c["mFActualAmount"]));
+            Assert.Equal(6m, D(b["mFActualAmount"]));
         }
 
         static void Call(object target, string method, params object[] args)

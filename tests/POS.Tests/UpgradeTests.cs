@@ -1,5 +1,8 @@
 using System;
+using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
+using System.Windows.Forms;
 using POS;
 using Xunit;
 
@@ -44,6 +47,33 @@ namespace POS.Tests
             // 第一个和最后一个脚本所加的
             Assert.Equal(1, DataHelperLocal.GetValue("select count(*) from syscolumns where id = object_id('Pr_LargessK') and name = 'FPackCode'"));
             Assert.Equal(1, DataHelperLocal.GetValue("select count(*) from sysobjects where name = 'pr_GetLargessPack' and xtype = 'P'"));
+        }
+
+        // 一个脚本出错：其后的脚本不再执行，版本停在出错之前，下次登录时重做
+        [Fact]
+        public void AFailedScriptStopsTheUpgradeUntilTheNextLogin()
+        {
+            Assert.Equal("", DataHelperLocal.ExecuteSQL("drop procedure pr_GetClassData update AutoID set FLastID = 20210908 where FName = 'PosDBVersion'"));
+            bool bResult = true;
+            Thread t = new Thread(() =>
+            {
+                // 关掉"数据升级出错"的消息框
+                System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 300 };
+                timer.Tick += (s, e) => { foreach (Form w in Application.OpenForms.Cast<Form>().ToList()) w.Close(); };
+                timer.Start();
+                bResult = new SysAutoUpdate().DataBaseUpgrade();
+                timer.Dispose();
+            });
+            t.SetApartmentState(ApartmentState.STA);
+            t.IsBackground = true;
+            t.Start();
+            Assert.True(t.Join(TimeSpan.FromMinutes(2)));
+            Assert.False(bResult);
+            Assert.Equal(20210908, DataHelperLocal.GetValue("select FLastID from AutoID where FName = 'PosDBVersion'"));
+
+            Assert.Equal("", DataHelperLocal.ExecuteSQL("create procedure pr_GetClassData @mClassID Integer as begin select 1 as FID end"));
+            Assert.True(new SysAutoUpdate().DataBaseUpgrade());
+            Assert.Equal(20220305, DataHelperLocal.GetValue("select FLastID from AutoID where FName = 'PosDBVersion'"));
         }
     }
 }

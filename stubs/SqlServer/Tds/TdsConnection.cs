@@ -163,7 +163,10 @@ namespace SqlServerStandIn
                 {
                     args = call.Params.Skip(2).ToList();   // @stmt、@params（参数声明；参数值各自带类型传来）
                     string stmt = Convert.ToString(call.Params[0].Value);
-                    ok = Run(w, true, () => session.Execute(stmt, args));
+                    // 同名参数声明两次：SQL Server 以 134 号错误拒绝
+                    var twice = args.GroupBy(p => p.Name, StringComparer.OrdinalIgnoreCase).FirstOrDefault(g => g.Count() > 1);
+                    ok = Run(w, true, () => twice == null ? session.Execute(stmt, args) : throw new SqlErrorException("The variable name '" + twice.Key
+                        + "' has already been declared. Variable names must be unique within a query batch or stored procedure.", 134));
                 }
                 else if (string.Equals(name, "sp_reset_connection", StringComparison.OrdinalIgnoreCase))
                 {
