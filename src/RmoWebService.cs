@@ -644,6 +644,7 @@ namespace POS
 
                 foreach (DataRow dr in dt_sales.Rows)
                 {
+                    if (dr.RowState == DataRowState.Deleted) continue;
                     ht = new Hashtable();
                     ht["FRowID"] = CommFunc.ConvertDBNullToInt32(dr["mEntryNO"]);
                     ht["FNumber"] = CommFunc.ConvertDBNullToString(dr["mFNumber"]);

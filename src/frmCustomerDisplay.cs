@@ -122,6 +122,7 @@ namespace POS
 				if (System.IO.File.Exists(sFilePath))
 				{
 					webBrowser1.Visible = false;
+					if (pic_GoodImg.BackgroundImage != null) pic_GoodImg.BackgroundImage.Dispose();
 					pic_GoodImg.BackgroundImage = System.Drawing.Image.FromFile(sFilePath);
 					pic_GoodImg.Visible = true;
 				}
@@ -167,6 +168,9 @@ namespace POS
 		}
 		protected override void Dispose( bool disposing )
 		{
+			//关闭后销售窗口不再向它发会员信息
+			if (disposing && this.Owner is frmMainWin)
+				(this.Owner as frmMainWin).setMemberCustDisp -= new frmMainWin.SetMemberCustDisp(A_SetMemberInfo);
 			if(disposing && components != null)
 			{
 				components.Dispose();

@@ -43,7 +43,7 @@ namespace POS
                 drRow["mFPromType"] = iAmtTitle;
                 decimal decActualPrice1 = drRow["mFActualPrice"] == System.DBNull.Value ? 0 : CommFunc.ConvertDBNullToDecimal(drRow["mFActualPrice"]);
                 drRow["mFActualAmount"] = sfSys.GetRealAmountRow(CommFunc.ConvertDBNullToDecimal(decQty * decActualPrice1));
-                drRow["mFDisAmount"] = decQty * decPrice * decQty1;
+                drRow["mFDisAmount"] = decQty * decPrice - CommFunc.ConvertDBNullToDecimal(drRow["mFActualAmount"]);
                 drRow["mFAmount"] = decQty * decPrice;
                 drRow["mFReduceAmount"] = 0;//清除
             }

@@ -26,6 +26,7 @@ namespace POS
             {
                 A_SetNewBill();
                 string skey = frm.txtSendKey.Text;
+                frm.Dispose();
                 string strSQL = string.Format(@"SELECT dbo.Pr_PosK.KInterID
                         FROM dbo.Pr_PosK LEFT OUTER JOIN
                           (SELECT FSourceInterID FROM dbo.Pr_PosK AS a
@@ -50,7 +51,7 @@ namespace POS
                                 dbo.VIP_UserInfo AS v ON b.mVIP_ID = v.VIP_InterID LEFT OUTER JOIN
                                 (SELECT mFScEntryID, SUM(- mFQty) AS mFQty FROM dbo.Pr_PosMx AS p
                                 WHERE(mFScEntryID > 0) GROUP BY mFScEntryID) AS c ON a.MEntryID = c.mFScEntryID
-                                WHERE (b.KInterID = {0}) AND ((c.mFScEntryID IS NULL) OR (a.mFQty - c.mFQty > c.mFQty))", dtData.Rows[0]["KInterID"]);
+                                WHERE (b.KInterID = {0}) AND ((c.mFScEntryID IS NULL) OR (a.mFQty - c.mFQty > 0))", dtData.Rows[0]["KInterID"]);
 
                 DataTable dtDetail = DataHelperLocal.GetDataTable(strSQL);
                 if (dtDetail.Rows.Count == 0)
@@ -108,6 +109,7 @@ namespace POS
                 }
                 frm.Dispose();
             }
+            else frm.Dispose();
         }
         private bool A_CheckRefundAll(int sKinterID)
         {
@@ -145,9 +147,9 @@ namespace POS
                 DataHelperLocal.ExecuteSQL(strSQL);
                 frmMobilePay_Return frmMpayReturn = new frmMobilePay_Return(KInterID);
                 string strRInfo = "";
-                if (frmMpayReturn.A_SetMemberRefund(KInterID, -1, ref strRInfo))
-                    return true;
-                return false;
+                bool bRefund = frmMpayReturn.A_SetMemberRefund(KInterID, -1, ref strRInfo);
+                frmMpayReturn.Dispose();
+                return bRefund;
             }
             return false;
         }
@@ -190,6 +192,8 @@ namespace POS
             {
                 A_SetNewBill();
             }
+            else
+                MessageBox.Show(errMsg, "挂单失败");
         }
         private void txtInput_KeyPress(object sender, KeyPressEventArgs e)
         {

@@ -471,7 +471,7 @@ namespace POS
                     }
                     if (iFlag == 5)
                     {
-                        if (!A_GetRsPos("mOrderAgio", true, 0, true, true)) return;
+                        if (!A_GetRsPos("mOrderAgio", true, decSendKey, true, true)) return;
                         A_setDiscAll(decSendKey);
                     }
                     else
@@ -483,6 +483,7 @@ namespace POS
             }
             else
             {
+                if (iFlag < 6 && binDetail.Count < 1) return;
                 SysFunction sFun = new SysFunction();
                 frmInputTxt frm = new frmInputTxt();
                 frm.lbFlag.Text = sText;
@@ -500,6 +501,10 @@ namespace POS
                             if (CommFunc.ConvertDBNullToInt32(dr_pos["mFDataType"]) != 1)
                             {
                                 MessageBox.Show("打包促销，不能直接修改"); return;
+                            }
+                            if (CommFunc.ConvertDBNullToDecimal(frm.txtSendKey.Text) == 0)
+                            {
+                                MessageBox.Show("数量不能为0", "提示："); return;
                             }
                             sFun.GetPriceRecover(dr_pos);
                             dr_pos["mFQty"] = CommFunc.ConvertDBNullToDecimal(frm.txtSendKey.Text);
@@ -772,7 +777,7 @@ namespace POS
                     decimal decActualPrice = CommFunc.ConvertDBNullToDecimal(dr_pos["mFActualPrice"]);
                     intFix = CommFunc.ConvertDBNullToInt32(dr_pos["mFPromType"]);
                     SysFunction sFun = new SysFunction();
-                    if (CommFunc.ConvertDBNullToInt32(dr_pos["FPriceMode"]) == 0)
+                    if (SysVar.mFScaleVipPrice == 1 || CommFunc.ConvertDBNullToInt32(dr_pos["FPriceMode"]) == 0)
                     {
                         dr_pos["mFActualPrice"] = decPrice;
                     }

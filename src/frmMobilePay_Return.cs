@@ -162,7 +162,9 @@ namespace POS
         /// </summary>
         public bool A_SetMemberRefund(int KInterID, int iEntryID, ref string sInfo)
         {
-            string strSql = string.Format(@"SELECT a.MEntryID, a.POS_PayID, a.POS_PayJe, c.PBillNo, c.mVIP_ID, c.PRealAmount
+            string strSql = string.Format(@"SELECT a.MEntryID, a.POS_PayID, a.POS_PayJe, c.PBillNo, c.mVIP_ID, c.PRealAmount,
+                (SELECT SUM(d.POS_PayJe) FROM dbo.Pr_PosPay AS d INNER JOIN dbo.PayTypeInfo AS e ON d.POS_PayID = e.mpayid
+                WHERE d.MInterID = a.MInterID AND e.mpayindex = 1 AND d.MEntryID <= a.MEntryID) AS FPaidTo
                 FROM dbo.Pr_PosPay AS a INNER JOIN dbo.PayTypeInfo AS b ON a.POS_PayID = b.mpayid
                 INNER JOIN dbo.Pr_PosK AS c ON a.MInterID = c.KInterID
                 WHERE a.MInterID = {0} AND b.mpayindex = 1 AND ({1} < 0 OR a.MEntryID = {1})", KInterID, iEntryID);
@@ -173,9 +175,9 @@ namespace POS
                 int iVipID = CommFunc.ConvertDBNullToInt32(dr["mVIP_ID"]);
                 string sBillNo = CommFunc.ConvertDBNullToString(dr["PBillNo"]).Replace("'", "''");
                 decimal dAmount = CommFunc.ConvertDBNullToDecimal(dr["POS_PayJe"]);
-                //本机会员已退回的不再退(本机扣款记为负数，退回记为正数)；联网会员由总部拒绝重复退款
-                strSql = string.Format("SELECT COUNT(*) FROM VIP_SpareJe WHERE FBillNo = '{0}' AND mVIPID = {1} AND mVIPSpareJe > 0", sBillNo, iVipID);
-                if (SysVar.mVIP_LinkType < 3 && CommFunc.ConvertDBNullToInt32(DataHelperLocal.GetValue(strSql)) > 0) continue;
+                //本机会员该单已退回的金额够到本付款行(按付款行顺序累计)的不再退(本机扣款记为负数，退回记为正数)；联网会员由总部拒绝重复退款
+                strSql = string.Format("SELECT ISNULL(SUM(mVIPSpareJe), 0) FROM VIP_SpareJe WHERE FBillNo = '{0}' AND mVIPID = {1} AND mVIPSpareJe > 0", sBillNo, iVipID);
+                if (SysVar.mVIP_LinkType < 3 && CommFunc.ConvertDBNullToDecimal(DataHelperLocal.GetValue(strSql)) >= CommFunc.ConvertDBNullToDecimal(dr["FPaidTo"])) continue;
 
                 strSql = string.Format(@"Select {0} as FUserID,{1} as FClassID,{2} as FStockID,{3} as FMemberID,{4} as FAmount,{4} as FRealAmount,'' as FAmountStr,0 as FQty,0 as FRealQty,{5} as FBillAmount,{6} as FPaymentID,0 as FGoodsID,2 as FDataType,'{7}' as FBillNo,{8} as FLinkType,'{9}' as FIdentify,{10} as FPosClassID,0 as FIntegral",
                     SysVar.iUserID, SysVar.iClassID, SysVar.iStockID, iVipID, dAmount, CommFunc.ConvertDBNullToDecimal(dr["PRealAmount"]), dr["POS_PayID"],

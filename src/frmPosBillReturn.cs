@@ -23,7 +23,7 @@ namespace POS
         private void gridList_SelectionChanged(object sender, EventArgs e)
         {
             if (gridList.CurrentRow != null && gridList.CurrentRow.Index < dtList.Rows.Count)
-                txtSendKey.Text = dtList.Rows[gridList.CurrentRow.Index]["PBillNo"].ToString();
+                txtSendKey.Text = ((DataRowView)gridList.CurrentRow.DataBoundItem)["PBillNo"].ToString();
         }
 
         private void frmPrintBill_KeyDown(object sender, KeyEventArgs e)

@@ -243,6 +243,16 @@ namespace POS
                     CommFunc.ConvertDBNullToInt32(drp["KInterID"]));
         }
 
+        /// <summary>
+        /// 商品行计数的打包明细类型：有该商品的明细为 3，否则有其分类的为 0，否则品牌 1（同 getDataSel）
+        /// </summary>
+        private string getPackDatatype(DataRow dr)
+        {
+            if (dtPack.Select("mFDataType = 3 and MFitemID=" + CommFunc.ConvertDBNullToInt32(dr["mFItemID"])).Length > 0) return "3";
+            if (dtPack.Select("mFDataType = 0 and MFitemID=" + CommFunc.ConvertDBNullToInt32(dr["mlb_ID"])).Length > 0) return "0";
+            return "1";
+        }
+
         private bool getChangeQty(string mClassID, string sDatatype, decimal dChangeQty)
         {
             if (dtPack.Rows.Count == 0)
@@ -489,18 +499,14 @@ namespace POS
             DataRow dr = null;
             dr = ((System.Data.DataRowView)binDetail.Current).Row;
             decimal dChangeQty = fQty - CommFunc.ConvertDBNullToDecimal(dr["mFQty"]);
-            if (!getChangeQty(CommFunc.ConvertDBNullToInt32(dr["mlb_ID"]).ToString(), "0", dChangeQty))
+            //改这一行计数的打包明细：同扫描时一样，先商品，再分类，再品牌
+            string sDatatype = getPackDatatype(dr);
+            if (!getChangeQty(CommFunc.ConvertDBNullToInt32(dr[sDatatype == "3" ? "mFItemID" : sDatatype == "0" ? "mlb_ID" : "mPrB_ID"]).ToString(), sDatatype, dChangeQty))
             {
-                if (!getChangeQty(CommFunc.ConvertDBNullToInt32(dr["mPrB_ID"]).ToString(), "1", dChangeQty))
-                {
-                    if (!getChangeQty(CommFunc.ConvertDBNullToInt32(dr["mFItemID"]).ToString(), "3", dChangeQty))
-                    {
-                        MessageBox.Show("此商品数量已超过限定!", "提示");
-                        txtKey.SelectAll();
-                        txtKey.Focus();
-                        return;
-                    }
-                }
+                MessageBox.Show("此商品数量已超过限定!", "提示");
+                txtKey.SelectAll();
+                txtKey.Focus();
+                return;
             }
             
             dr["mFQty"] = fQty;
@@ -525,18 +531,13 @@ namespace POS
                 DataRow dr = null;
                 dr = ((System.Data.DataRowView)binDetail.Current).Row;
                 decimal dChangeQty = -CommFunc.ConvertDBNullToDecimal(dr["mFQty"]);
-                if (!getChangeQty(CommFunc.ConvertDBNullToInt32(dr["mlb_ID"]).ToString(), "0", dChangeQty))
+                string sDatatype = getPackDatatype(dr);
+                if (!getChangeQty(CommFunc.ConvertDBNullToInt32(dr[sDatatype == "3" ? "mFItemID" : sDatatype == "0" ? "mlb_ID" : "mPrB_ID"]).ToString(), sDatatype, dChangeQty))
                 {
-                    if (!getChangeQty(CommFunc.ConvertDBNullToInt32(dr["mPrB_ID"]).ToString(), "1", dChangeQty))
-                    {
-                        if (!getChangeQty(CommFunc.ConvertDBNullToInt32(dr["mFItemID"]).ToString(), "3", dChangeQty))
-                        {
-                            MessageBox.Show("此商品数量已超过限定!", "提示");
-                            txtKey.SelectAll();
-                            txtKey.Focus();
-                            return;
-                        }
-                    }
+                    MessageBox.Show("此商品数量已超过限定!", "提示");
+                    txtKey.SelectAll();
+                    txtKey.Focus();
+                    return;
                 }
                 int iCurRow = this.gridPos.SelectedCells[0].RowIndex;
                 binDetail.RemoveCurrent();

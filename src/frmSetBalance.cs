@@ -510,7 +510,8 @@ namespace POS
             if (dtBefore != null)
             {
                 while (dtSlaver.Rows.Count > dtBefore.Rows.Count) dtSlaver.Rows.RemoveAt(dtSlaver.Rows.Count - 1);
-                for (int i = 0; i < dtBefore.Rows.Count; i++) dtSlaver.Rows[i].ItemArray = dtBefore.Rows[i].ItemArray;
+                for (int i = 0; i < dtBefore.Rows.Count; i++)
+                    if (dtSlaver.Rows[i].RowState != DataRowState.Deleted) dtSlaver.Rows[i].ItemArray = dtBefore.Rows[i].ItemArray;
             }
             this.DialogResult = DialogResult.Cancel;
         }

@@ -357,7 +357,9 @@ namespace POS.MobilePay
                 {
                     switch (SysVar.mbPay_type)
                     {
+                        case 1:
                         case 2: // 继续支付【返佣】
+                        case 3:
                             SysVar.pay.PayCreate(input, ref result);
                             break;
                         case 4: //公司-- 新微生活微信、支付宝零售接口 KeyCode 【返佣】
@@ -646,7 +648,7 @@ namespace POS.MobilePay
 
         private void btnQueryAgin_Click(object sender, EventArgs e)
         {
-            if (!isSendPay)
+            if (!isSendPay && this.txtBillCode.Text.Trim() == "")
             {
                 this.txt_Msg.Text = "错误：没有支付完成.";
             }
@@ -883,7 +885,14 @@ namespace POS.MobilePay
                     string logMsg2 = "查询交易单号：" + result.Pay_No.Replace("\0", "") + ";平台单号：" + result.Wosai_No.Replace("\0", "");
                     SysFunction.WriteWxPayLog(logMsg2, 1, iLogid, result.isSuccess);
 
+                    //写入返回信息
+                    SysVar.mPOS_Refno = this.txtBillCode.Text.Trim();
+                    SysVar.mPOS_Trace = CommFunc.ConvertDBNullToString(result.Wosai_No).Replace("\0", "");
+                    SysVar.mPOS_CardType = this.lbType.Text;
+                    SysVar.mPOS_POSID = CommFunc.ConvertDBNullToString(result.Pay_No).Replace("\0", "");
+
                     this.txtPayCode.Text = "";
+                    this.DialogResult = DialogResult.OK;
                 }
                 else
                 {
@@ -1138,6 +1147,7 @@ namespace POS.MobilePay
             {
                 this.txtPayCode.Text = "";
                 this.DialogResult = DialogResult.OK;
+                return;
             }
 
             this.otherSetStateControls(true);
@@ -1241,7 +1251,7 @@ namespace POS.MobilePay
                 {
                     if (result.err_code == "S0002")
                     {
-                        lbl_msg1.Text = "返回失败：" + SysVar.XPay.payResults.err_msg.Replace("\0", "");
+                        lbl_msg1.Text = "返回失败：" + result.err_msg.Replace("\0", "");
                         this.txt_Msg.Text = this.txt_Msg.Text + ";" + lbl_msg1.Text;
                         SysFunction.WriteWxPayLog(lbl_msg1.Text.Replace("\0", ""), 1, iLogid, result.Success);
                     }
@@ -1249,7 +1259,7 @@ namespace POS.MobilePay
                     {
                         this.otherSetStateControls(true);
 
-                        lbl_msg1.Text = "返回失败：" + SysVar.XPay.payResults.err_msg.Replace("\0", "");
+                        lbl_msg1.Text = "返回失败：" + result.err_msg.Replace("\0", "");
                         this.txt_Msg.Text = this.txt_Msg.Text + ";" + lbl_msg1.Text;
                         this.txtPayCode.Text = "";
                         this.txtPayCode.Focus();

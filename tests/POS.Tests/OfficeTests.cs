@@ -347,7 +347,9 @@ namespace POS.Tests
             Assert.Equal(2, grid.Rows.Count);
             Assert.Equal("牛奶", grid.Rows[1].Cells["mFName"].Value);
             Assert.Equal("20.50", Get<Label>(fCD, "lblDataSum").Text);
-            fCD.Close();
+            // 双击页脚关掉客显后，销售窗口开新单照常
+            fCD.GetType().GetMethod("picFooter_DoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(fCD, new object[] { null, EventArgs.Empty });
+            main.A_SetMemberCustDisp(true, 0);
         }
 
         [Fact]
@@ -393,6 +395,10 @@ namespace POS.Tests
                 dr["mFAmount"] = dr["mFActualAmount"] = (decimal)o[2] * (decimal)o[3];
                 dt.Rows.Add(dr);
             }
+            // 取回的挂单删过一行：表里留着标了删除的行
+            dt.ImportRow(dt.Rows[1]);
+            dt.AcceptChanges();
+            dt.Rows[2].Delete();
             // 收银员在选券窗口的表格上按空格、下移选了会员四张券中的前三张（按金额从大到小列出）
             System.Windows.Forms.Timer t = new System.Windows.Forms.Timer { Interval = 300 };
             t.Tick += (s, e) =>
@@ -408,8 +414,9 @@ namespace POS.Tests
             // 选了券后退出结算：商品行恢复原样，下次结算仍可用券
             frmSetBalance frm = new frmSetBalance(4691, 0) { dtMaster = dtMaster, dtSlaver = dt };
             frm.Show();
-            Assert.Equal(3, dt.Rows.Count);
+            Assert.Equal(4, dt.Rows.Count);
             frm.Close();
+            dt.Rows[2].AcceptChanges();
             Assert.Equal(new object[] { 5m, 12m }, dt.Rows.Cast<DataRow>().Select(r => r["mFActualAmount"]));
             Assert.Equal(3m, dt.Rows[1]["mFQty"]);
             frm.Dispose();

@@ -217,7 +217,8 @@ namespace POS.Tests
                 INSERT INTO VIP_UserInfo(VIP_InterID, CardNo, UserName, mSpareJe, mSpareFs, FStockQty, Password) VALUES (9001, 'VIP9001', '会员甲', 100, 0, 0, '')");
             frmSetBalance frm = Balance(9001, 0, 30m, 30m);
             frm.Show();
-            Pay(frm, 1, "30");
+            Pay(frm, 1, "10");
+            Pay(frm, 1, "20");
             Assert.Equal(DialogResult.OK, frm.DialogResult);
             DataRow k = Bill(frm);
             Assert.Equal(9001, k["mVIP_ID"]);
@@ -229,6 +230,9 @@ namespace POS.Tests
 
             string info = "";
             frmMobilePay_Return ret = new frmMobilePay_Return((int)k["KInterID"]);
+            // 先退第一行，再整单退：第二行照退，已退的不再退
+            Assert.True(ret.A_SetMemberRefund((int)k["KInterID"], (int)pay["MEntryID"], ref info));
+            Assert.Equal(80m, DataHelperLocal.GetValue("SELECT mSpareJe FROM VIP_UserInfo WHERE VIP_InterID = 9001"));
             Assert.True(ret.A_SetMemberRefund((int)k["KInterID"], -1, ref info));
             Assert.True(ret.A_SetMemberRefund((int)k["KInterID"], -1, ref info));
             ret.Dispose();
