@@ -77,6 +77,24 @@ namespace POS.Tests
                     Assert.True(f.DGV_GoodsList.Visible);
                     f.txtSendKey.Text = "81001";
                     Assert.Equal(new object[] { 8101 }, ((DataTable)f.binGoodsList.DataSource).Rows.Cast<DataRow>().Select(r => r["FItemID"]));
+                    // 打开“选择商品”后数量经输入窗口：空单不弹出，数量 0 不接受
+                    typeof(frmMainWin).GetMethod("btnGoods_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(f, new object[] { null, EventArgs.Empty });
+                    MethodInfo qty = typeof(frmMainWin).GetMethod("btnQty_Click", BindingFlags.Instance | BindingFlags.NonPublic);
+                    using (Timer t = new Timer { Interval = 300 })
+                    {
+                        t.Tick += (s, e) =>
+                        {
+                            foreach (Form w in Application.OpenForms.Cast<Form>().ToList())
+                                if (w is frmInputTxt i) { i.txtSendKey.Text = "0"; i.DoOK(); }
+                                else if (w.GetType().Name == "MessageBoxForm") w.Close();
+                        };
+                        t.Start();
+                        qty.Invoke(f, new object[] { null, EventArgs.Empty });
+                        f.txtSendKey.Text = "81001";
+                        typeof(frmMainWin).GetMethod("A_SetEnterKey", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(f, null);
+                        qty.Invoke(f, new object[] { null, EventArgs.Empty });
+                    }
+                    Assert.Equal(1m, ((DataTable)f.binDetail.DataSource).Rows[0]["mFQty"]);
                 });
             }
             finally { DataHelperLocal.ExecuteSQL("update Parameter_Pos set mFShowGoodsList = 0"); }

@@ -32,14 +32,14 @@ namespace POS.Tests
                 insert into ProductK(FItemID, FNumber, Przdm, prtm, prmc, UnitID, UnitXS, prlbID, lsj, vipdj, pfj, Fcompagesflag, FPriceMode, isuse)
                     values (7102, '71002', 71002, '6900000071028', '雪碧', 71, 1, 71, 8, 7, 0, 0, 0, 1)
                 insert into ProductK(FItemID, FNumber, Przdm, prtm, prmc, UnitID, UnitXS, prlbID, lsj, vipdj, pfj, Fcompagesflag, FPriceMode, isuse)
-                    values (7103, '71003', 71003, '', '苹果', 71, 1, 71, 20, 20, 0, 0, 1, 1)
+                    values (7103, '71003', 71003, '', '苹果', 71, 1, 71, 20, 18, 0, 0, 1, 1)
                 insert into SalesPromotion(MEntryID, MInterID, mStID, mTime_Begin, mTime_End, mFitemID, mState, mSp_Price, mSp_Qty, mSPtype)
                     values (7101, 7101, 1, '2020-01-01', '2099-12-31', 7102, 1, 6.5, 0, 0)
                 insert into SalesPriceAdjust(MEntryID, MInterID, MFitemID, VSPMx_ndj, VSPstate) values (7101, 7101, 7102, 9, 1)
                 insert into VIP_Group(VGItemID, VG_mc, VIPCardLx, VG_salesdj) values (71, '金卡', 2, 'vipdj')
                 insert into VIP_UserInfo(VIP_InterID, VIP_VGID, CardNo, VIPagio, UserName, mSpareFs) values (7101, 71, 'V7101', 1, '张三', 30)
                 insert into handlers(haID, hazdm, hamc, ha_grID) values (71, '071', '收银员', 71)
-                insert into ha_RestrictPos(MPos_haID, mCancelOrder, mOnePr_Agio, mMaxPr_Agio) values (71, 0, 1, 0.8)"));
+                insert into ha_RestrictPos(MPos_haID, mCancelOrder, mOnePr_Agio, mOrderAgio, mMaxPr_Agio) values (71, 0, 1, 1, 0.8)"));
         }
 
         static void Key(frmMainWin f, Keys key, string typed = null)
@@ -90,6 +90,7 @@ namespace POS.Tests
         [Fact]
         public void AnAttachedMemberGetsTheMemberPrice()
         {
+            SysVar.mFScaleVipPrice = 1;     // 称重商品也用会员价
             frmMainWin f = new frmMainWin();
             Key(f, Keys.Enter, "71001");
             typeof(frmMainWin).GetMethod("A_GetVipData", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { 7101 });
@@ -98,10 +99,16 @@ namespace POS.Tests
             Key(f, Keys.Enter, "71001");
             Assert.Equal(6.5m, Lines(f).Rows[1]["mFActualPrice"]);
             Assert.Equal(10m, Lines(f).Rows[2]["mFActualPrice"]);
-            Assert.Equal("26.50", f.lbMoney.Text);
-            // 去掉会员：会员名和积分也不再显示
+            Key(f, Keys.Enter, "2071003012507");    // 苹果 1.250 kg，会员价 18
+            Assert.Equal("49.00", f.lbMoney.Text);
+            // 去掉会员：会员名和积分也不再显示，称重商品回到零售价
             typeof(frmMainWin).GetMethod("A_GetVipDataUn", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, null);
             Assert.Equal("", f.txtCardNo.Text + f.txtVipName.Text + f.txtSpareFs.Text);
+            Assert.Equal(20m, Lines(f).Rows[3]["mFActualPrice"]);
+            // 在输入窗口取消会员：优惠金额是原金额减实收
+            typeof(frmMainWin).GetMethod("A_GetVipData", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { 7101 });
+            typeof(frmMainWin).GetMethod("A_SetRecoverData", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, null);
+            Assert.All(Lines(f).Rows.Cast<DataRow>(), dr => Assert.Equal((decimal)dr["mFAmount"] - (decimal)dr["mFActualAmount"], dr["mFDisAmount"]));
         }
 
         [Fact]
@@ -191,6 +198,16 @@ namespace POS.Tests
             Assert.False(f.A_GetRsPos("mOnePr_Agio", false, 0.7m, false, false));
             Assert.True(f.A_GetRsPos("mOnePr_Agio", false, 0.85m, false, true));
             Assert.Equal(1, DataHelperLocal.GetValue("select count(*) from t_UserLog where FUserID = 71 and FKey = 'mOnePr_Agio'"));
+            // 在输入框直接打的整单折扣也按最低折扣检查
+            Key(f, Keys.Enter, "71001");
+            f.txtSendKey.Text = "0.5";
+            using (Timer t = new Timer { Interval = 300 })
+            {
+                t.Tick += (s, e) => { foreach (Form box in Application.OpenForms.Cast<Form>().Where(w => w.GetType().Name == "MessageBoxForm").ToList()) box.Close(); };
+                t.Start();
+                typeof(frmMainWin).GetMethod("btnDisAll_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { null, EventArgs.Empty });
+            }
+            Assert.Equal(12.5m, Lines(f).Rows[0]["mFActualAmount"]);
         }
 
         [Fact]
