@@ -67,6 +67,7 @@ namespace POS
             catch (Exception Err)
             {
                 Tran.Rollback();
+                return;     //没有存入打包明细，不做打包促销
             }
             finally
             {
@@ -250,7 +251,7 @@ namespace POS
 
             try
             {
-                this.SaveLargessSome(dtSlaver, 0);
+                if (!this.SaveLargessSome(dtSlaver, 0)) return;
                 sSQL = string.Format("Exec pr_GetLargessSome4 {0},0", SysVar.iStockID);
                 DataTable dTmp = DataHelperLocal.GetDataTable(sSQL);
 
@@ -345,7 +346,7 @@ namespace POS
                 string Str = Err.Message;
             }
         }
-        public void SaveLargessSome(DataTable dtSlaver, int iVip_ID)
+        public bool SaveLargessSome(DataTable dtSlaver, int iVip_ID)
         {
             SysFunction Sale = new SysFunction();
             int mFInterID = Sale.GetMaxID("t_FL_LargessSome", "mFInterID");
@@ -405,12 +406,13 @@ namespace POS
             catch (SqlException Err)
             {
                 string Str = Err.Message;
+                return false;
             }
             finally
             {
                 SqlC.Close();
             }
-
+            return true;
         }
         /// <summary>
         /// -----------------分解出组合商品-----------------------
@@ -425,7 +427,7 @@ namespace POS
             DataTable dtK = DataHelperLocal.GetDataTable(sSQL);
             if (dtK.Rows.Count == 0) return;
 
-            this.SaveLargessSome(dtSlaver, iVip_ID);
+            if (!this.SaveLargessSome(dtSlaver, iVip_ID)) return;
             try
             {
                 SysFunction Sale = new SysFunction();
@@ -495,7 +497,7 @@ namespace POS
 
             try
             {
-                this.SaveLargessSome(dtSlaver, iVip_ID);
+                if (!this.SaveLargessSome(dtSlaver, iVip_ID)) return;
                 sSQL = string.Format("Exec pr_GetLargessSome1 {0},{1}", SysVar.iStockID, iVip_ID);
                 DataHelperLocal.ExecuteSQL(sSQL);
 

@@ -106,7 +106,8 @@ namespace POS.Tests
             DataHelperLocal.ExecuteSQL(Goods + @"
                 insert into Pr_PosK(KInterID, PBillNo, PRealAmount, mVIP_ID) values (8101, 'WALK8101', 11, 0)
                 insert into Pr_PosMx(MInterID, mEntryNO, mFItemID, mFQty, mFPrice, mFActualPrice) values (8101, 1, 8101, 1, 5, 5)
-                insert into Pr_PosMx(MInterID, mEntryNO, mFItemID, mFQty, mFPrice, mFActualPrice) values (8101, 2, 8102, 2, 3, 3)");
+                insert into Pr_PosMx(MInterID, mEntryNO, mFItemID, mFQty, mFPrice, mFActualPrice) values (8101, 2, 8102, 2, 3, 3)
+                insert into Pr_PosMx(MInterID, mEntryNO, mFItemID, mFQty, mFScEntryID) select 8199, 1, 8102, -1, MEntryID from Pr_PosMx where MInterID = 8101 and mEntryNO = 2");
             SysVar.mFRefundPosFlag = true;
             Timer t = new Timer { Interval = 300 };
             t.Tick += (s, e) =>
@@ -124,7 +125,9 @@ namespace POS.Tests
                     DataTable dt = (DataTable)f.binDetail.DataSource;
                     Assert.Equal(2, dt.Rows.Count);
                     Assert.All(dt.Rows.Cast<DataRow>(), dr => Assert.Equal(DataRowState.Added, dr.RowState));
-                    Assert.Equal("-11.00", f.lbMoney.Text);
+                    // 第二行已退过 1 件：只退剩下的 1 件
+                    Assert.Equal(-1m, dt.Rows[1]["mFQty"]);
+                    Assert.Equal("-8.00", f.lbMoney.Text);
                 });
             }
             finally { t.Dispose(); SysVar.mFRefundPosFlag = false; }

@@ -253,6 +253,7 @@ namespace POS.Tests
                 insert into ProductK(FItemID, FNumber, prtm, prmc, UnitID, isuse) values (46501, 'P7501', '697501', '重打面包', 46501, 1)
                 insert into Pr_PosK(KInterID, PBillNo, PPOSDate, PPOSTime, PAmount, PRealAmount, PDisAmount, PReduceAmount, PPayAmount, PChangeAmount, VIP_Integral, mczyID, mposID, mClassID, DayReckon_bz)
                 values (46501, 'PB7501', getdate(), getdate(), 8, 8, 0, 0, 10, 2, 0, 1, 1, 1, 0)
+                insert into Pr_PosK(KInterID, PBillNo, PPOSDate, PRealAmount, DayReckon_bz) values (46502, 'PB7502', getdate(), 9, 0)
                 insert into Pr_PosMx(MInterID, mEntryNO, mFItemID, mFUnitID, mFQty, mFPrice, mFActualPrice, mFAmount, mFActualAmount, mFDisAmount, mFReduceAmount)
                 values (46501, 1, 46501, 46501, 1, 8, 8, 8, 8, 0, 0)
                 insert into Pr_PosPay(MInterID, POS_PayID, FPayIndex, POS_PayJe, FGiveBackAMT) values (46501, 1, 0, 10, 0)");
@@ -260,9 +261,10 @@ namespace POS.Tests
             frmPosBillReturn frm = new frmPosBillReturn();
             frm.Show();
             DataTable dt = Get<DataTable>(frm, "dtList");
-            // 在列表上选中该单，按 Enter 重打
+            // 点列头按单号排序后，在列表上选中该单，按 Enter 重打
             DataGridView grid = Get<DataGridView>(frm, "gridList");
-            grid.CurrentCell = grid.Rows[dt.Rows.IndexOf(dt.Select("PBillNo = 'PB7501'")[0])].Cells[0];
+            grid.Sort(grid.Columns["PBillNo"], System.ComponentModel.ListSortDirection.Ascending);
+            grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().First(r => "PB7501".Equals(r.Cells["PBillNo"].Value)).Cells[0];
             Assert.Equal("PB7501", frm.txtSendKey.Text);
             Call(frm, "frmPrintBill_KeyDown", frm, new KeyEventArgs(Keys.Enter));
             Assert.False(frm.Visible);

@@ -165,6 +165,48 @@ namespace POS.Tests
             Assert.Equal(before, Convert.ToInt32(DataHelperLocal.GetValue("SELECT COUNT(*) FROM Pr_PosK")));
             frm.Close();
             frm.Dispose();
+
+            // 连连（类型 9）答未支付：窗口显示接口的回答
+            SysVar.mbPay_type = 9;
+            SysVar.mFPay_XJL_Code = SysVar.mFPay_XJL_Key = "LL01";
+            SysVar.XPay = null;
+            Assert.DoesNotContain("错误：", PayMobile("134567890123456004", false, null));
+            // 联迪（类型 2）：未付时顾客付了，收银员按查询，该单完成
+            SysVar.mbPay_type = 2;
+            PayMobile("134567890123456006", true, w =>
+            {
+                Paid(((TextBox)typeof(MobilePay.frmMobilePay).GetField("txtBillCode", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(w)).Text.Trim());
+                typeof(MobilePay.frmMobilePay).GetMethod("btnQueryAgin_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(w, new object[] { null, EventArgs.Empty });
+            });
+        }
+
+        // 代替品只答未支付，没有开关：测试自己把顾客已付的付款码或订单号放进它记已付的私有集合
+        static void Paid(string code)
+        {
+            ((HashSet<string>)typeof(TPaySDK.PayCenter).GetField("paidCodes", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Add(code);
+        }
+
+        // 以所设的移动支付接口收款：等着扫码的窗口先交给 waiting，其后关掉它；paid 时该单须已收款。给出窗口的信息栏
+        static string PayMobile(string code, bool paid, Action<MobilePay.frmMobilePay> waiting)
+        {
+            string msg = "";
+            frmSetBalance frm = Balance(0, 0, 9.9m, 9.9m);
+            frm.Show();
+            Timer t = new Timer { Interval = 500 };
+            t.Tick += (s, e) =>
+            {
+                foreach (MobilePay.frmMobilePay w in Application.OpenForms.OfType<MobilePay.frmMobilePay>().ToList())
+                {
+                    msg = ((TextBox)typeof(MobilePay.frmMobilePay).GetField("txt_Msg", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(w)).Text;
+                    if (waiting == null) w.Close(); else { waiting(w); waiting = null; }
+                }
+            };
+            t.Start();
+            Pay(frm, 9, code);
+            t.Stop();
+            if (paid) Assert.Equal(DialogResult.OK, frm.DialogResult);
+            frm.Dispose();
+            return msg;
         }
 
         [Fact]

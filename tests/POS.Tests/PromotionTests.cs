@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using POS;
@@ -326,7 +327,7 @@ namespace POS.Tests
         [Fact]
         public void PackWindowAddsTheFixedGoodsAndTheScannedGoodsOfTheCategoryAtPackPrices()
         {
-            Unit(); Goods(9551, 5); Goods(9552, 9); Goods(9553, 4, 9552);
+            Unit(); Goods(9551, 5, 9552); Goods(9552, 9); Goods(9553, 4, 9552);
             Local(@"delete from ProductLb where LB_ID = 9552
                 insert into ProductLb(LB_ID, lb_zdm, lb_mc, lb_fl, lb_jb) values (9552, '9552', '打包分类', 0, 1)");
             Largess(9551, 93, "2, 0, 0, 0, 0, 0", "9551, 1, 5");
@@ -342,6 +343,15 @@ namespace POS.Tests
             frm.Show();
             DataTable dt = (DataTable)frm.binDetail.DataSource;
             Assert.Equal(1, dt.Rows.Count);       // 只有固定商品；分类的编号不是商品
+            // 删掉固定商品再扫回来：计数记在该商品上，不动它所在分类的计数
+            using (Timer t = new Timer { Interval = 300 })
+            {
+                t.Tick += (s, e) => { foreach (Form box in Application.OpenForms.Cast<Form>().Where(w => w.GetType().Name == "MessageBoxForm").ToList()) box.Close(); };
+                t.Start();
+                Call(frm, "btnDel_Click", null, EventArgs.Empty);
+                frm.txtKey.Text = "G9551";
+                Call(frm, "txtKey_KeyDown", frm.txtKey, new KeyEventArgs(Keys.Enter));
+            }
             for (int i = 0; i < 2; i++)
             {
                 frm.txtKey.Text = "G9553";
