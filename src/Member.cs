@@ -28,7 +28,13 @@ namespace POS
                 System.Threading.Thread.Sleep(100);
                 QueryCount++;
             }
-            if (time != null) time.Stop();
+            System.Timers.Timer t = time;     //计时线程可能同时把 time 置空
+            time = null;
+            if (t != null)
+            {
+                t.Stop();
+                t.Dispose();
+            }
         }
         private void GetMemberDpOrderState()
         {

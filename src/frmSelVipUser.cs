@@ -130,7 +130,7 @@ namespace POS
             mFOutPut.Text = "未发卡";
             if (bPutOutBz)
                 mFOutPut.Text = "已发卡";
-            dtBirthDay.Value = Convert.ToDateTime(row["Birthday"]);
+            dtBirthDay.Value = row["Birthday"] == DBNull.Value ? dtBirthDay.MinDate : Convert.ToDateTime(row["Birthday"]);
 
             txtSpareFs.Text = CommFunc.ConvertDBNullToDecimal(row["mSpareFs"].ToString()).ToString("#0.00");
             txtSpareJe.Text = CommFunc.ConvertDBNullToDecimal(row["mSpareJe"].ToString()).ToString("#0.00");
@@ -419,7 +419,7 @@ namespace POS
                 string strBillNo = SysFunction.GetBillNo_Rmo("VIPDepositDH", "VIP_SpareJe", "FBillNo");
                 string strSql = @"Select {0} as FUserID,{1} as FClassID,{2} as FStockID,{3} as FMemberID,{4} as FAmount,{5} as FRealAmount,'' as FAmountStr,0 as FQty,0 as FRealQty,0 as FBillAmount,0 as FPaymentID,0 as FGoodsID,0 as FDataType,'{6}' as FBillNo,{7} as FLinkType,'{8}' as FIdentify,{9} as FPosClassID,{4} as FIntegral";
                 SysMemberService memSrv = new SysMemberService();
-                strSql = string.Format(strSql, SysVar.iUserID, SysVar.iClassID, SysVar.iStockID, iVipID, txtSpareFsIn.Text.Trim(), txtSpareFsIn.Text.Trim(),
+                strSql = string.Format(strSql, SysVar.iUserID, SysVar.iClassID, SysVar.iStockID, iVipID, iMoney.ToString(System.Globalization.CultureInfo.InvariantCulture), iMoney.ToString(System.Globalization.CultureInfo.InvariantCulture),
                     strBillNo, SysVar.mVIP_LinkType, SysVar.sFIdentify, SysFunction.GetHeaQClassID(SysVar.iClassID));
                 DataSet rsData = DataHelperLocal.GetDataSet(strSql);
                 if (memSrv.SetMemberDeposit(rsData) == 0)
@@ -502,7 +502,7 @@ namespace POS
 
             try
             {
-                if (!A_CheckMemberState())
+                if (iVipID != 0 && !A_CheckMemberState())
                 {
                     return;
                 }
@@ -1253,7 +1253,7 @@ namespace POS
 
         private void btn_GetProductTotal_Click(object sender, EventArgs e)
         {
-            if (!A_CheckMemberState())
+            if (iVipID != 0 && !A_CheckMemberState())
             {
                 return;
             }

@@ -170,7 +170,8 @@ namespace POS
                     this.binDetail.MoveNext();
                     break;
                 case 114://F3
-                    this.btnPrin_Click(null, null);
+                    if (this.btnPrin.Visible)
+                        this.btnPrin_Click(null, null);
                     break;
                 case 115://F4
                     if (this.btn_New.Visible)
@@ -196,7 +197,8 @@ namespace POS
                     }
                     break;
                 case 119://F8
-                    this.btnSpareJe_Click(null,null);
+                    if (this.btnSpareJe.Visible)
+                        this.btnSpareJe_Click(null,null);
                     break;
                 case 39:
                     break;
@@ -550,6 +552,9 @@ namespace POS
                 if (dt.Rows.Count == 0)
                 {
                     MessageBox.Show("该不存在。");
+                    this.txtFName.Text = "";
+                    this.txtFUnitName.Text = "";
+                    this.txtFName.Tag = null;
                     this.txtFNumber.SelectAll();
                     this.txtFNumber.Focus();
                     return;
@@ -614,7 +619,9 @@ namespace POS
             if (dtOut.Rows.Count <= 0)
             {
                 MessageBox.Show("该会员不存在！");
-               
+                this.txtFOwner.Text = "";
+                this.txtFTelephone.Text = "";
+                this.txtFOwner.Tag = null;
             }
             else
             {

@@ -92,7 +92,11 @@ namespace POS.CardInteface
                     byte[] state = new byte[30];
                     st = rf_get_status(icdev, state);
 
-                    byte[] key = { 0, 0, 0, 0, 0, 0 };
+                    //扇区密码：Set.Ini [CardReader] Key（12 位十六进制），没有设置时是 000000000000
+                    string sKey = API.IniReadValue("CardReader", "Key", API.sIniFile).Trim().PadLeft(12, '0');
+                    byte[] key = new byte[6];
+                    for (int k = 0; k < 6; k++)
+                        key[k] = Convert.ToByte(sKey.Substring(k * 2, 2), 16);
 
                     Int32 mode = 0;
                     Int32 sector = 0;
@@ -136,7 +140,7 @@ namespace POS.CardInteface
                 strRet += "IC卡读写器验证密码失败;";
             byte[] point = new byte[16];
             string spoint = sCardNo;
-            point = System.Text.Encoding.Default.GetBytes(spoint);
+            point = System.Text.Encoding.Default.GetBytes(spoint.PadRight(16, '\0'));
             st = rf_write(icdev, blocknr * 4, point);
             if (st != 0)
                 strRet += "IC卡读写器写卡失败;";
@@ -151,7 +155,7 @@ namespace POS.CardInteface
             //写折扣
             byte[] discount = new byte[16];
             string sdiscount = dDiscount.ToString();
-            discount = System.Text.Encoding.Default.GetBytes(sdiscount);
+            discount = System.Text.Encoding.Default.GetBytes(sdiscount.PadRight(16, '\0'));
             st = rf_write(icdev, blocknr * 4 + 1, discount);
             if (st != 0)
                 strRet += "IC卡读写器写折扣失败;";
@@ -166,7 +170,7 @@ namespace POS.CardInteface
             //写积分
             byte[] integral = new byte[16];
             string sintegral = dIntegral.ToString();
-            integral = System.Text.Encoding.Default.GetBytes(sintegral);
+            integral = System.Text.Encoding.Default.GetBytes(sintegral.PadRight(16, '\0'));
             st = rf_write(icdev, blocknr * 4 + 2, integral);
             if (st != 0)
                 strRet += "写会员卡积分失败;";
@@ -186,7 +190,7 @@ namespace POS.CardInteface
                 strRet += "验证会员卡密码1失败;";
             byte[] amount = new byte[16];
             string samount = dAmount.ToString();
-            amount = System.Text.Encoding.Default.GetBytes(samount);
+            amount = System.Text.Encoding.Default.GetBytes(samount.PadRight(16, '\0'));
             st = rf_write(icdev, blocknr * 4, amount);
             if (st != 0)
                 strRet += "验证会员卡写余额失败;";
@@ -202,7 +206,8 @@ namespace POS.CardInteface
             rf_halt(icdev);
             if (strRet != "")
                 rf_beep(icdev, 50);
-            rf_beep(icdev, 5);
+            else
+                rf_beep(icdev, 5);
             return strRet;
         }
         /// <summary>
@@ -323,7 +328,7 @@ namespace POS.CardInteface
                     dIntegral1 = CommFunc.ConvertDBNullToDecimal(System.Text.Encoding.Default.GetString(integralp).Trim().TrimEnd(new Char[] { '\0' }));
                     byte[] integral = new byte[16];
                     string sintegral = (dIntegral1 + dIntegral).ToString();
-                    integral = System.Text.Encoding.Default.GetBytes(sintegral);
+                    integral = System.Text.Encoding.Default.GetBytes(sintegral.PadRight(16, '\0'));
                     st = rf_write(icdev, blocknr * 4 + 2, integral);
                     if (st != 0)
                     {
@@ -358,7 +363,7 @@ namespace POS.CardInteface
                     }
                     byte[] amount = new byte[16];
                     string samount = (dAmount1 + dAmount).ToString();
-                    amount = System.Text.Encoding.Default.GetBytes(samount);
+                    amount = System.Text.Encoding.Default.GetBytes(samount.PadRight(16, '\0'));
                     st = rf_write(icdev, blocknr * 4, amount);
                     if (st != 0)
                     {

@@ -14,20 +14,9 @@ namespace POS.Class
             //taken from c struct in platform sdk
             public int DCBlength;
             public int BaudRate;
-            public int fBinary;
-            public int fParity;
-            public int fOutxCtsFlow;
-            public int fOutxDsrFlow;
-            public int fDtrControl;
-            public int fDsrSensitivity;
-            public int fTXContinueOnXoff;
-            public int fOutX;
-            public int fInX;
-            public int fErrorChar;
-            public int fNull;
-            public int fRtsControl;
-            public int fAbortOnError;
-            public int fDummy2;  //分离出来
+            //fBinary、fParity、fOutxCtsFlow、fOutxDsrFlow、fDtrControl、fDsrSensitivity、fTXContinueOnXoff、
+            //fOutX、fInX、fErrorChar、fNull、fRtsControl、fAbortOnError、fDummy2 是同一个 DWORD 中的位域
+            public uint fFlags;
             public ushort wReserved;
             public ushort XonLim;
             public ushort XoffLim;
@@ -91,9 +80,15 @@ namespace POS.Class
             FileStream wprinter = new FileStream(h, FileAccess.ReadWrite);
             StreamWriter procStdin = new StreamWriter(wprinter, Encoding.Default);
 
-            procStdin.WriteLine(str);
-            procStdin.Close();
-            wprinter.Close();
+            try
+            {
+                procStdin.WriteLine(str);
+            }
+            finally
+            {
+                procStdin.Close();
+                wprinter.Close();
+            }
 
             return "";
         }

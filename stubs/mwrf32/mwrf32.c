@@ -130,13 +130,11 @@ short rf_read(int icdev, int blocknr, unsigned char *databuff)
     return 0;
 }
 
-/* 写一块：程序写的是文本，传来的数组可能不足 16 字节，写到第一个 0 字节为止，其余补 0 */
+/* 写一块：同读写器一样写入所传数组的 16 字节 */
 short rf_write(int icdev, int blocknr, unsigned char *databuff)
 {
     if (icdev != HANDLE || !selected || blocknr <= 0 || blocknr > 63 || blocknr / 4 != auth_sector) return 1;
-    unsigned char block[16] = {0};
-    for (int i = 0; i < 16 && databuff[i]; i++) block[i] = databuff[i];
-    memcpy(card + blocknr * 16, block, 16);
+    memcpy(card + blocknr * 16, databuff, 16);
     return save_card() == 0 ? 0 : 1;
 }
 

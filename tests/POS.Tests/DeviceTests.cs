@@ -199,6 +199,14 @@ namespace POS.Tests
                 err = "";
                 Assert.True(mwrf32.ReadMemberCard(ref cardNo, ref discount, ref integral, ref amount, ref err));
                 Assert.Equal(150m, amount);
+
+                // 读写器装入 Set.Ini [CardReader] Key 所设的扇区密码，与卡不符时不能读
+                File.AppendAllText(API.sIniFile, "[CardReader]\r\nKey=A1B2C3D4E5F6\r\n");
+                mwrf32.rf_exit(mwrf32.icdev);
+                mwrf32.icdev = 0;
+                Assert.Equal("", mwrf32.LoadReadCarder());
+                Assert.False(mwrf32.ReadMemberCard(ref cardNo, ref discount, ref integral, ref amount, ref err));
+                Assert.StartsWith("IC卡读写器验证密码失败;", err);
             }
             finally
             {

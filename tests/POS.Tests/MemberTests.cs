@@ -322,6 +322,18 @@ namespace POS.Tests
         }
 
         [Fact]
+        public void AMemberWithNoBirthdayIsShown()
+        {
+            OfficeMember(7901, 20m);
+            Office("update VIP_UserInfo set Birthday = null where VIP_InterID = 7901");
+            Find("M7901");      // 从总部取来存在本机，窗口按内码在本机找
+            frmSelVipUser frm = new frmSelVipUser(7901);
+            frm.Show();
+            Assert.Equal("20.00", ((TextBox)typeof(frmSelVipUser).GetField("txtSpareJe", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(frm)).Text);
+            frm.Dispose();
+        }
+
+        [Fact]
         public void F6GivesBackNoMemberSoTheSaleDropsIt()
         {
             // 收银界面 btnVIP_Click 带着当前会员打开窗口；F6 返回并取消：DialogResult OK、iVipID 0，收银界面据此去掉会员

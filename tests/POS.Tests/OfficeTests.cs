@@ -168,10 +168,23 @@ namespace POS.Tests
             Local(@"insert into ProductUnit(FUnitID, UnitName) values (46301, '瓶')
                 insert into ProductK(FItemID, FNumber, prtm, prmc, UnitID, isuse) values (46301, 'P7301', '697301', '寄存红酒', 46301, 1)");
             Office(@"insert into ProductK(FItemID, FNumber, prtm, prmc, UnitID, lb_ID) values (46301, 'P7301', '697301', '寄存红酒', 1, 1)
-                insert into VIP_UserInfo(VIP_InterID, CardNo, UserName, Telephone) values (46301, 'K7301', '钱七', '13900007301')");
+                insert into VIP_UserInfo(VIP_InterID, VIP_VGID, CardNo, UserName, Telephone, CardState, FStockID) values (46301, 1, 'K7301', '钱七', '13900007301', 0, 1)");
 
             frmSundriesStore frm = new frmSundriesStore();
             frm.Show();
+            // 查到的商品、会员改成查不到的编码、卡号：先前的资料清掉，不会存到别人名下
+            System.Windows.Forms.Timer t = new System.Windows.Forms.Timer { Interval = 200 };
+            t.Tick += (s, e) => { foreach (Form box in Application.OpenForms.Cast<Form>().Where(w => w.GetType().Name == "MessageBoxForm").ToList()) box.Close(); };
+            t.Start();
+            Call(frm, "GetGoodsInfo", "P7301", 0);
+            Call(frm, "GetGoodsInfo", "P0000", 0);
+            Get<TextBox>(frm, "txtFMember").Text = "K7301";
+            Call(frm, "GetVipInfo", 0L);
+            Assert.Equal("46301", Get<TextBox>(frm, "txtFOwner").Tag);
+            Get<TextBox>(frm, "txtFMember").Text = "K0000";
+            Call(frm, "GetVipInfo", 0L);
+            t.Dispose();
+            Assert.Equal(("", "", null, null), (Get<TextBox>(frm, "txtFName").Text, Get<TextBox>(frm, "txtFOwner").Text, Get<TextBox>(frm, "txtFName").Tag, Get<TextBox>(frm, "txtFOwner").Tag));
             // 存入：输入商品编码与会员卡号（离开输入框时取资料），数量 2，保管费 5，保存
             Get<TextBox>(frm, "txtFNumber").Text = "P7301";
             Call(frm, "GetGoodsInfo", "P7301", 0);
@@ -197,6 +210,7 @@ namespace POS.Tests
             Assert.Equal("13900007301", dt.Rows[0]["FTelephone"]);
             Assert.Equal(DateTime.Today, Convert.ToDateTime(dt.Rows[0]["FDate"]).Date);
             frm.Close();
+            frm.Dispose();
 
             // 领取（确认框之后 btnSpareJe_Click 所发）：减去结余，返回领取单所印的行；超过结余不领
             string sSend = "exec pr_Pos_SendSundriesStore {0},{1},{2},{3}";
