@@ -54,7 +54,7 @@ namespace POS
             }
             else
                 return false;
-            Regex rx = new Regex(@"^[1|2][\d+]{3}-[0-1][\d+]-[0-3][\d+]$");
+            Regex rx = new Regex(@"^[12]\d{3}-[0-1]\d-[0-3]\d$");
             return rx.IsMatch(dateString);
         }
 
@@ -83,8 +83,8 @@ namespace POS
             {
                 //判断年
                 strYear = strDate.Substring(0, strDate.IndexOf(Separator));
-                if (strYear.Length != 4)
-                    return false;//如果长度不是4位就返回错误否则进行下面的判断
+                if (strYear.Length != 4 || strDate.Split(Separator[0]).Length != 3)
+                    return false;//如果长度不是4位或不是年月日三段就返回错误否则进行下面的判断
                 else
                 {
                     strDate = strDate.Substring(strDate.IndexOf(Separator) + 1);
@@ -254,7 +254,7 @@ namespace POS
         {
             try
             {
-                ConvertDBNullToDecimal(str);
+                Convert.ToDecimal(str);
                 return true;
             }
             catch
@@ -837,7 +837,7 @@ namespace POS
             {
                 removed = false;
                 foreach (DataColumn dc in dt.Columns)
-                    if (columns.IndexOf(dc.ColumnName + ",") == -1 && columns.IndexOf("," + dc.ColumnName) == -1)
+                    if (Array.IndexOf(columns.Split(','), dc.ColumnName) == -1)
                     { dt.Columns.Remove(dc); removed = true; break; }
             }
             return dt;
@@ -912,9 +912,10 @@ namespace POS
                 {
                     System.IO.File.Delete(path);
                 }
-                FileStream file = new FileStream(path, FileMode.Create, FileAccess.Write);
-                file.Write(bytes, 0, bytes.Length);
-                file.Close();
+                using (FileStream file = new FileStream(path, FileMode.Create, FileAccess.Write))
+                {
+                    file.Write(bytes, 0, bytes.Length);
+                }
                 return true;
             }
             catch

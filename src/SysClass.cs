@@ -85,7 +85,7 @@ namespace POS
                     foreach (DataGridViewColumn rowHead in grid.Value.Columns)
                     {
                         column = rowHead as DataGridViewColumn;
-                        if (column.ValueType == typeof(DateTime) && lineHead.Cells[column.Index].ToString() != "")
+                        if (column.ValueType == typeof(DateTime) && Convert.ToString(lineHead.Cells[column.Index].Value) != "")
                         {
                             dRow.CreateCell(column.Index).SetCellValue(lineHead.Cells[column.Index].Value.ToString());
                         }

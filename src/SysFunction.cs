@@ -173,7 +173,7 @@ namespace POS
                     set @EndRecord = @StartRecord + @PageSize
                     Select @RowCount=Count({0}) {2}
                     select *,@RowCount as FRowCount from (select row_number() over (order by {0}) as FRowId,
-                    {1} {2}) as t where FRowId between @StartRecord and @EndRecord", sPrimary, sFieldList, sql);
+                    {1} {2}) as t where FRowId > @StartRecord and FRowId <= @EndRecord", sPrimary, sFieldList, sql);
             return tmpSQL;
         }
         #endregion
@@ -784,7 +784,7 @@ namespace POS
             double dValue = Convert.ToDouble(value);
             if (value < 0)
             {
-                decimal dToFour = CommFunc.ConvertDBNullToDecimal(Math.Round(dValue, decimals, MidpointRounding.AwayFromZero));
+                decimal dToFour = CommFunc.ConvertDBNullToDecimal(Math.Round(value, decimals, MidpointRounding.AwayFromZero));
                 return dToFour;
             }
             else
@@ -1288,7 +1288,7 @@ namespace POS
             strSql = string.Format(strSql, SysVar.iStockID);
 
             DataTable dts_newBill = RmoWebService.GetPosDataTableBySql(strSql);
-            if (CommFunc.ConvertDBNullToInt32(dts_newBill.Rows[0]["FNewBill"]) > 0)
+            if (dts_newBill != null && CommFunc.ConvertDBNullToInt32(dts_newBill.Rows[0]["FNewBill"]) > 0)
             {
                 hNewBillTxt = "最新订单(" + CommFunc.ConvertDBNullToInt32(dts_newBill.Rows[0]["FNewBill"]).ToString() + ")";
             }

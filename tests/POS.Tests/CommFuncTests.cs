@@ -1,4 +1,9 @@
 using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
 using POS;
 using Xunit;
 
@@ -40,6 +45,7 @@ namespace POS.Tests
             Assert.False(CommFunc.IsDate("2024-2-01"));
             Assert.False(CommFunc.IsDate("1899-01-01"));
             Assert.False(CommFunc.IsDate("20240101"));
+            Assert.False(CommFunc.IsDate("2024-02"));
 
             Assert.True(CommFunc.IsTime("23:59"));
             Assert.False(CommFunc.IsTime("24:00"));
@@ -50,9 +56,41 @@ namespace POS.Tests
             Assert.True(CommFunc.IsNum("0123"));
             Assert.False(CommFunc.IsNum("12a"));
             Assert.False(CommFunc.IsNum(" "));
+            Assert.True(CommFunc.isDecimal("12.5"));
+            Assert.False(CommFunc.isDecimal("abc"));
 
             Assert.True(CommFunc.IsNo("A001"));
             Assert.False(CommFunc.IsNo("A'01"));
+        }
+
+        [Fact]
+        public void CopyColumnsTableKeepsOnlyTheNamedColumns()
+        {
+            DataTable dt = new DataTable();
+            dt.Columns.Add("FName");
+            dt.Columns.Add("FNameEx");
+            dt.Columns.Add("FQty");
+            Assert.Equal(new[] { "FName" }, CommFunc.CopyColumnsTable(dt, "FName").Columns.Cast<DataColumn>().Select(c => c.ColumnName));
+            Assert.Equal(new[] { "FName", "FQty" }, CommFunc.CopyColumnsTable(dt, "FQty,FName").Columns.Cast<DataColumn>().Select(c => c.ColumnName));
+        }
+
+        [Fact]
+        public void GridExportWritesDatesAndLeavesEmptyDateCellsEmpty()
+        {
+            DataGridView grid = new DataGridView();
+            grid.Columns.Add(new DataGridViewTextBoxColumn { Name = "FDate", HeaderText = "日期", ValueType = typeof(DateTime) });
+            grid.Rows.Add(new DateTime(2026, 3, 5));
+            grid.Rows.Add();   // 空日期；表格末尾还有新行占位行
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xls");
+            Assert.True(new SysClass().NPOIExportForDataGridview(new Dictionary<string, DataGridView> { { "明细", grid } }, file));
+            using (FileStream fs = File.OpenRead(file))
+            {
+                NPOI.SS.UserModel.ISheet sheet = new NPOI.HSSF.UserModel.HSSFWorkbook(fs).GetSheet("明细");
+                Assert.Equal("日期", sheet.GetRow(0).GetCell(0).StringCellValue);
+                Assert.Equal(new DateTime(2026, 3, 5).ToString(), sheet.GetRow(1).GetCell(0).StringCellValue);
+                Assert.Equal("", sheet.GetRow(2).GetCell(0).StringCellValue);
+            }
+            File.Delete(file);
         }
 
         [Fact]

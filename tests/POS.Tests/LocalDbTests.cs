@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
+using System.Linq;
 using POS;
 using Xunit;
 
@@ -38,6 +39,18 @@ namespace POS.Tests
             return new CommandInfo(@"Delete from B_POSInfo where FItemID = @FItemID
                 Insert into B_POSInfo(FItemID, FPosName, FPosNumber)
                 values(@FItemID,@FPosName,@FPosNumber)", sqlParameter.Get_List());
+        }
+
+        [Fact]
+        public void PageSqlReturnsEachPageOnceWithItsSizeOfRows()
+        {
+            // 第 0、1、2 页，每页 2 行，共 5 行
+            Func<int, int[]> page = i => DataHelperLocal.GetDataTable("create table #p(FItemID int) insert into #p values (1), (2), (3), (4), (5) "
+                + "declare @PageIndex int, @PageSize int select @PageIndex = " + i + ", @PageSize = 2 "
+                + SysFunction.GetPageSQL("FItemID", "FItemID", "from #p")).Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["FItemID"])).ToArray();
+            Assert.Equal(new[] { 1, 2 }, page(0));
+            Assert.Equal(new[] { 3, 4 }, page(1));
+            Assert.Equal(new[] { 5 }, page(2));
         }
 
         [Fact]

@@ -383,6 +383,10 @@ namespace POS.Tests
             // 商城订单窗口关闭后销售窗口这样取新订单数，并记下已提示的已付款新订单
             Assert.Equal("最新订单(2)", new SysFunction().GetNewBillCount());
             Assert.Equal(46901, CommFunc.ConvertDBNullToInt32(DataHelperLocal.GetValue("select mFMallBillID from Parameter")));
+            // 连不上总部：没有新订单提示，不出错
+            SysVar.NetState = false;
+            try { Assert.Equal("", new SysFunction().GetNewBillCount()); }
+            finally { SysVar.NetState = true; }
         }
 
         [Fact]
