@@ -69,7 +69,7 @@ namespace POS
                         }
                     }
                     sqlDeleteHead = string.Format("delete t_PosAccount where FStockID={0} and FPayID not in ({1})"
-                           , SysVar.iStockID, existstype);
+                           , SysVar.iStockID, existstype == "" ? "0" : existstype);
                     RmoWebService.SetPosExecuteSQL(sqlDeleteHead);
 
 
@@ -85,9 +85,9 @@ namespace POS
                         , SqlQuote(SysFunction.ConvertToString(dr["FCheckNumber"]))
                         , CommFunc.ConvertDBNullToInt32(dr["FHeaQ_InterID"])
                         );
-                        RmoWebService.SetPosExecuteSQL(sqlDeleteHead);
+                        strMsg = RmoWebService.SetPosExecuteSQL(sqlDeleteHead);
 
-                        if (SysFunction.ConvertToString(dr["FCheckNumber"]) != "")
+                        if (strMsg == "" && SysFunction.ConvertToString(dr["FCheckNumber"]) != "")
                         {
                             sqlDeleteHead = string.Format("update Pr_PosClass set FStepsFlag08=1 where KInterID={0}", dr["KInterID"]);
                             DataHelperLocal.ExecuteSQL(sqlDeleteHead);
@@ -173,11 +173,11 @@ namespace POS
                                     , SqlQuote(SysFunction.ConvertToString(dr1["FRemark"]))
                                     , SqlQuote(SysFunction.ConvertToString(dr1["FExplanation"]))
                                     );
-                                strMsg = RmoWebService.SetPosExecuteSQL(sqlDeleteHead);
+                                strMsg += RmoWebService.SetPosExecuteSQL(sqlDeleteHead);
                             }
-                            //更新本地的同步标志为 1;
+                            //明细都已上传时更新本地的同步标志为 1;
                             sqlDeleteHead = string.Format("update t_PosDeposit set K_UpBz=1 where KInterID={0}", dr["KInterID"]);
-                            DataHelperLocal.ExecuteSQL(sqlDeleteHead);
+                            if (strMsg == "") DataHelperLocal.ExecuteSQL(sqlDeleteHead);
                         }
 
 
@@ -187,7 +187,6 @@ namespace POS
                 catch (Exception ex)
                 {
                     SysClass.HandlerErr("\r\n 错误信息:" + ex.Message);
-                    break;
                 }
                 for (int i = 0; i < 600; i++)
                 {
@@ -198,6 +197,9 @@ namespace POS
 
         }
 
+        /// <summary>
+        /// 营业结算及所给日期的交款单上载（做一遍）
+        /// </summary>
         public static void SetClassAndMoneyMore(string mDate, int iType)
         {
             while (true)
@@ -245,7 +247,7 @@ namespace POS
                         }
                     }
                     sqlDeleteHead = string.Format("delete t_PosAccount where FStockID={0} and FPayID not in ({1})"
-                           , SysVar.iStockID, existstype);
+                           , SysVar.iStockID, existstype == "" ? "0" : existstype);
                     RmoWebService.SetPosExecuteSQL(sqlDeleteHead);
 
 
@@ -261,9 +263,9 @@ namespace POS
                         , SqlQuote(SysFunction.ConvertToString(dr["FCheckNumber"]))
                         , CommFunc.ConvertDBNullToInt32(dr["FHeaQ_InterID"])
                         );
-                        RmoWebService.SetPosExecuteSQL(sqlDeleteHead);
+                        strMsg = RmoWebService.SetPosExecuteSQL(sqlDeleteHead);
 
-                        if (SysFunction.ConvertToString(dr["FCheckNumber"]) != "")
+                        if (strMsg == "" && SysFunction.ConvertToString(dr["FCheckNumber"]) != "")
                         {
                             sqlDeleteHead = string.Format("update Pr_PosClass set FStepsFlag08=1 where KInterID={0}", dr["KInterID"]);
                             DataHelperLocal.ExecuteSQL(sqlDeleteHead);
@@ -275,7 +277,7 @@ namespace POS
 
                     #region 交款单
                     //交款单上载
-                    sqlDeleteHead = "select * from t_PosDeposit where ISNULL(K_UpBz,0)=0";
+                    sqlDeleteHead = string.Format("select * from t_PosDeposit where ISNULL(K_UpBz,0)=0 and datediff(day, FDate, '{0}') = 0", SqlQuote(mDate));
                     dtSelect = DataHelperLocal.GetDataTable(sqlDeleteHead);
                     foreach (DataRow dr in dtSelect.Rows)
                     {
@@ -349,11 +351,11 @@ namespace POS
                                     , SqlQuote(SysFunction.ConvertToString(dr1["FRemark"]))
                                     , SqlQuote(SysFunction.ConvertToString(dr1["FExplanation"]))
                                     );
-                                strMsg = RmoWebService.SetPosExecuteSQL(sqlDeleteHead);
+                                strMsg += RmoWebService.SetPosExecuteSQL(sqlDeleteHead);
                             }
-                            //更新本地的同步标志为 1;
+                            //明细都已上传时更新本地的同步标志为 1;
                             sqlDeleteHead = string.Format("update t_PosDeposit set K_UpBz=1 where KInterID={0}", dr["KInterID"]);
-                            DataHelperLocal.ExecuteSQL(sqlDeleteHead);
+                            if (strMsg == "") DataHelperLocal.ExecuteSQL(sqlDeleteHead);
                         }
 
 
@@ -363,12 +365,8 @@ namespace POS
                 catch (Exception ex)
                 {
                     SysClass.HandlerErr("\r\n 错误信息:" + ex.Message);
-                    break;
                 }
-                for (int i = 0; i < 600; i++)
-                {
-                    Thread.Sleep(1000);
-                }
+                break;      //按所给日期补传，做一遍即返回
 
             }
         }

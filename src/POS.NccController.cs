@@ -240,7 +240,7 @@ namespace POS
                     SysFunction.WriteTRServiceLog(SysVar.iClassID.ToString(), "1001", "", CommFunc.ConvertDBNullToString(dr1["FMassge"]), 0);
                     return false;
                 }
-                sSql = "Update Pr_PosClass set FBillcode = '{0}',FStepsFlag01 = 1 where KInterID = {1}";
+                sSql = "Update Pr_PosClass set FBillcode = '{0}',FStepsFlag01 = 1 where FHeaQ_InterID = {1}";
                 sSql = String.Format(sSql, SqlQuote(CommFunc.ConvertDBNullToString(dr1["FBillcode"])), mClassID);
                 DataHelperLocal.ExecuteSQL(sSql);
                 MessageBox.Show("NCC提交订单成功，NCC订单号:" + CommFunc.ConvertDBNullToString(dr1["FBillcode"]));

@@ -201,15 +201,12 @@ namespace POS
                     {
                         sHandlerErr = "";
                     }
-                    else
-                    {
-                        HandlerErrRmo(sHandlerErr);
-                    }
+                    //未送出时 sHandlerErr 保留，下次再送
                 }
             }
             catch (Exception ex)
             {
-                HandlerErrRmo(sHandlerErr + ex.Message);
+                HandlerErrRmo(ex.Message);
 
             }
         }

@@ -137,7 +137,7 @@ namespace POS
                     HSSFRow hssfrow = sheet.CreateRow(rowIndex) as HSSFRow;
                     foreach (DataGridViewColumn column in gridView.Value.Columns)
                     {
-                        if (column.ValueType == typeof(DateTime) && row.Cells[column.Index].ToString() != "")
+                        if (column.ValueType == typeof(DateTime) && Convert.ToString(row.Cells[column.Index].Value) != "")
                         {
                             hssfrow.CreateCell(column.Index).SetCellValue(
                                 row.Cells[column.Index].Value.ToString());
@@ -145,7 +145,7 @@ namespace POS
                         else
                         {
                             hssfrow.CreateCell(column.Index).SetCellValue(
-                                row.Cells[column.Index].Value.ToString());
+                                Convert.ToString(row.Cells[column.Index].Value));
                         }
                     }
                     rowIndex++;
@@ -238,7 +238,7 @@ namespace POS
             }
             else {
                 //检查列表中该单是否已经退货，如果有提示，不允许操作
-                DataTable dtRet = (DataTable)gridList.DataSource;
+                DataTable dtRet = (DataTable)binDetail.DataSource;
                 DataRow[] row = dtRet.Select("FStateID > 0 and KInterID = "+ sBillID.ToString());
                 if (row.Length > 0)
                 {
@@ -268,7 +268,7 @@ namespace POS
 
                     //替换当前单据
                     DataRow[] rows = dtRet.Select("KInterID = "+sBillID.ToString());
-                    if (row.Length > 0)
+                    if (rows.Length > 0)
                     {
                         DataRow drs = rows[0];
                         drs.BeginEdit();

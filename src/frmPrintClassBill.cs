@@ -155,10 +155,11 @@ namespace POS
 
             SysPrint SPrint = new SysPrint();
 
-            strSql = "select PrinterSpec,FPrinterPortID,Printer_COM,PrinterMode from Parameter_Pos";
+            strSql = "select PrinterSpec,FPrinterPortID,Printer_COM,PrinterMode,mFClassBillType from Parameter_Pos";
             DataTable dt = DataHelperLocal.GetDataTable(strSql);
 
             DataRow dr = dt.Rows[0];
+            mFClassBillType = CommFunc.ConvertDBNullToInt32(dr["mFClassBillType"]);
             int iPrinterSpec = CommFunc.ConvertDBNullToInt32(dr["PrinterSpec"]);
             int iFPrinterPortID = CommFunc.ConvertDBNullToInt32(dr["FPrinterPortID"]);
 

@@ -55,15 +55,22 @@ namespace POS
             if (sErr != "") throw new Exception(sErr);
             frmPrintClassBill frmPrint = new frmPrintClassBill();
             frmPrint.txtSendKey.Text = sClassBillNo;
-            frmPrint.DoOK();
-            frmPrint.Dispose();
-            //财务接口为 NC 时：本班先上传总部，再向财务提交班次销售订单和交款单
+            try { frmPrint.DoOK(); }
+            finally { frmPrint.Dispose(); }
+            //财务接口为 NC 时：本班先上传总部，再向财务提交班次销售订单和交款单（班次已结束，出错只提示）
             if (SysVar.financeID != Convert.ToInt32(sysEnum.enumFinance.NC5)) return;
-            frmDataExchange.A_SetUpData();
-            NccController.SetClassOrderToAPI(SysFunction.GetHeaQClassID(CommFunc.ConvertDBNullToInt32(sClassID)));
-            string sMsg = "";
-            NccController.SetReceiveData(1, ref sMsg);
-            if (sMsg != "") MessageBox.Show(sMsg, "提示");
+            try
+            {
+                frmDataExchange.A_SetUpData();
+                NccController.SetClassOrderToAPI(SysFunction.GetHeaQClassID(CommFunc.ConvertDBNullToInt32(sClassID)));
+                string sMsg = "";
+                NccController.SetReceiveData(1, ref sMsg);
+                if (sMsg != "") MessageBox.Show(sMsg, "提示");
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show("交班已完成，提交财务失败：" + ex.Message, "提示");
+            }
         }
 
         private void btnOK_Click(object sender, EventArgs e)

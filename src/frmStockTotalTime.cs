@@ -128,9 +128,8 @@ namespace POS
                 DataSet _dataSet = RmoWebService.GetStockTotalTime(ds);
                 if (_dataSet == null) return;
                 dtGoods = _dataSet.Tables[0];
-                if (dtGoods.Rows.Count > 0)
                 {
-                    int RowCount = CommFunc.ConvertDBNullToInt32(dtGoods.Rows[0]["FRowCount"]);
+                    int RowCount = dtGoods.Rows.Count > 0 ? CommFunc.ConvertDBNullToInt32(dtGoods.Rows[0]["FRowCount"]) : 0;
                     int PageCount = CommFunc.ConvertDBNullToInt32(Math.Ceiling((float)RowCount / ksDataPage1.PageSize));
                     ksDataPage1.PageIndex = 1;
                     ksDataPage1.PageCount = PageCount;
@@ -173,9 +172,11 @@ namespace POS
                     break;
                 case 115:           //F4
                     btnFiler_Click(null, null);
+                    e.Handled = true;
                     break;
                 case 116:           //F5
                     btnOK_Click(null, null);
+                    e.Handled = true;
                     break;
 
             }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Data;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
@@ -99,6 +100,41 @@ namespace POS.Tests
         }
 
         [Fact]
+        public void MallBillViewMakesAReturnSlipForTheChosenOrder()
+        {
+            SysVar.iStockID = 9;
+            Office("insert into t_Mall_BillMaster(KInterID, FBillNo, FDate, FStockID, FConsignee, FAmount, FStateID) values (46021, 'MB7021', getdate(), 9, '周九', 20, -1)");
+            // 在自己的窗口线程上打开（确认框要点“确定”）
+            Exception error = null;
+            Thread ui = new Thread(() =>
+            {
+                try
+                {
+                    frmMallBillView frm = new frmMallBillView();
+                    frm.Show();
+                    DataTable dt = (DataTable)frm.binDetail.DataSource;
+                    frm.binDetail.Position = dt.Rows.IndexOf(dt.Rows.Cast<DataRow>().First(r => (string)r["FBillNo"] == "MB7021"));
+                    Call(frm, "gridList_CellDoubleClick", null, new DataGridViewCellEventArgs(6, frm.binDetail.Position));
+
+                    // 生成退货单：确认框点“确定”，成功后列表中该单换成退货单
+                    System.Windows.Forms.Timer t = new System.Windows.Forms.Timer { Interval = 200 };
+                    t.Tick += (s, e) => { foreach (Form box in Application.OpenForms.Cast<Form>().Where(w => w.GetType().Name == "MessageBoxForm").ToList()) box.Controls.OfType<Button>().First().PerformClick(); };
+                    t.Start();
+                    Call(frm, "btn_SetRefound_Click", null, EventArgs.Empty);
+                    t.Dispose();
+                    Assert.Equal(1, Convert.ToInt32(OfficeValue("select FCancelFlag from t_Mall_BillMaster where KInterID = 46021")));
+                    Assert.Equal(("MB7021-T", "待发货"), ((string)((DataRowView)frm.binDetail.Current).Row["FBillNo"], (string)((DataRowView)frm.binDetail.Current).Row["FState"]));
+                    frm.Close();
+                }
+                catch (Exception ex) { error = ex; }
+            });
+            ui.SetApartmentState(ApartmentState.STA);
+            ui.Start();
+            Assert.True(ui.Join(60000));
+            if (error != null) throw new Exception("窗口线程上", error);
+        }
+
+        [Fact]
         public void MallBillStatusShipsAnOrderAndGivesItsNewListRow()
         {
             Office(@"insert into t_Mall_BillMaster(KInterID, FBillNo, FDate, FStockID, FConsignee, FAmount, FStateID) values (46011, 'MB7011', getdate(), 1, '王五', 20, 1)
@@ -160,6 +196,12 @@ namespace POS.Tests
             Call(frm, "btnFiler_Click", null, EventArgs.Empty);
             dt = (DataTable)Get<BindingSource>(frm, "binDetail").DataSource;
             Assert.Equal(new[] { 46201 }, dt.Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["FItemID"])).ToArray());
+
+            // 再查没有的商品：分页随之清零
+            frm.txtKey.Text = "无此商品";
+            Call(frm, "btnFiler_Click", null, EventArgs.Empty);
+            ControlLib.KsDataPage pager = Get<ControlLib.KsDataPage>(frm, "ksDataPage1");
+            Assert.Equal((0, 0), (pager.PageCount, pager.Count));
         }
 
         [Fact]
@@ -257,6 +299,24 @@ namespace POS.Tests
             {
                 Local("update Parameter_Pos set PrinterSpec = 0");
             }
+
+            // 报表打印（打印规格 0）：交班单类型 1 不印储值存入
+            Local(@"insert into VIP_SpareJe(KInterID, mVIPSpareJe, mActualAmount, FPayTypeID, mDatatype, mClassID) values (46401, 30, 30, 1, 1, 46401)
+                update Parameter_Pos set mFClassBillType = 1");
+            SysVar.sReportCon = SysVar.sLocalCon;   // 报表按本机库查
+            try
+            {
+                frm.txtSendKey.Text = "BC7401";
+                Call(frm, "frmPrintBill_KeyDown", frm, new KeyEventArgs(Keys.Enter));
+                string sReport = File.ReadAllText(Path.Combine(Application.StartupPath, "Report", SysVar.iPrinPaperSpec == 1 ? "ClassData_80.txt" : "ClassData_58.txt"));
+                string sDeposit = sReport.Substring(sReport.IndexOf("[SubRpDeposit]"));
+                Assert.DoesNotContain(sCash, sDeposit.Split(new[] { "\n[" }, StringSplitOptions.None)[0]);
+            }
+            finally
+            {
+                Local("update Parameter_Pos set mFClassBillType = 0");
+                SysVar.sReportCon = "";
+            }
             frm.Close();
         }
 
@@ -311,6 +371,16 @@ namespace POS.Tests
             Assert.Equal("现金收入", OfficeValue(@"select b.FExplanation from t_PosDeposit a inner join t_PosDepositMaster b on b.FInterID = a.KInterID
                 where a.FInterID = 46601 and a.FStockID = 1 and a.FBillNo = 'JK7601'"));
 
+            // 按日期补传：只传所给日期的交款单，做一遍即返回
+            Local(@"insert into t_PosDeposit(KInterID, FBillNo, FStockID, FUserID, FDate, FAmount, K_UpBz) values (46603, 'JK7603', 1, 1, '2026-03-05', 20, 0)
+                insert into t_PosDeposit(KInterID, FBillNo, FStockID, FUserID, FDate, FAmount, K_UpBz) values (46604, 'JK7604', 1, 1, '2026-03-06', 20, 0)");
+            t = new Thread(() => FcInterfaces.SetClassAndMoneyMore("2026-03-05", 2)) { IsBackground = true };
+            t.Start();
+            bool bDone = t.Join(60000);
+            if (!bDone) t.Abort();
+            Assert.True(bDone);
+            Assert.Equal(new[] { 1, 0 }, new[] { 46603, 46604 }.Select(id => CommFunc.ConvertDBNullToInt32(DataHelperLocal.GetValue("select K_UpBz from t_PosDeposit where KInterID = " + id))).ToArray());
+
             // 财务接口为 NC 时交款单提交到财务
             SysVar.financeID = 1;
             string msg = "";
@@ -331,6 +401,17 @@ namespace POS.Tests
             DataRow dr = RmoWebService.SetPOSClassDataToAPI(DataHelperLocal.GetDataSet("Select 1 as FUserID, 1 as FStockID, 46701 as FClassID, '' as FIdentify")).Tables[0].Rows[0];
             Assert.Equal(1, Convert.ToInt32(dr["FResulID"]));
             Assert.Equal("NCC00046701", dr["FBillcode"]);
+
+            // 本机班次内码与总部的不同：提交成功后财务订单号记在该班次上
+            Office("insert into Pr_PosClass(KInterID, FStockID, CLczyID, FBillCount) values (46703, 1, 1, 1)");
+            Local(@"insert into Pr_PosClass(KInterID, ClassBillNo, FStockID, FHeaQ_InterID, FOffWorkFlag) values (46702, 'BC7702', 1, 46703, 0)
+                insert into Pr_PosK(KInterID, PBillNo, mClassID) values (46702, 'PB7702', 46702)");
+            System.Windows.Forms.Timer t = new System.Windows.Forms.Timer { Interval = 200 };
+            t.Tick += (s, e) => { foreach (Form box in Application.OpenForms.Cast<Form>().Where(w => w.GetType().Name == "MessageBoxForm").ToList()) box.Close(); };
+            t.Start();
+            Assert.True(NccController.SetClassOrderToAPI(46703));
+            t.Dispose();
+            Assert.Equal("NCC00046703", DataHelperLocal.GetValue("select FBillcode from Pr_PosClass where KInterID = 46702"));
         }
 
         [Fact]
