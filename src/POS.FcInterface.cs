@@ -202,172 +202,167 @@ namespace POS
         /// </summary>
         public static void SetClassAndMoneyMore(string mDate, int iType)
         {
-            while (true)
+            try
             {
-                try
+                #region 营业结算
+                string sqlDeleteHead = "";
+                DataTable dtSelect = getMoneyDataSelect();
+                string strMsg = "";
+                string existstype = "";
+                foreach (DataRow drM in dtSelect.Rows)
                 {
-                    #region 营业结算
-                    string sqlDeleteHead = "";
-                    DataTable dtSelect = getMoneyDataSelect();
-                    string strMsg = "";
-                    string existstype = "";
-                    foreach (DataRow drM in dtSelect.Rows)
-                    {
 
-                        sqlDeleteHead = @"
-                        declare @FInterID int
-                        if not exists(select 1 from t_PosAccount where FStockID={0} and FPayID={1})
-                            begin 
-                                insert into t_PosAccount(
-                                FStockID,FPayID
-                                )
-                                values
-                                (
-                                {0},{1}
-                                ) 
-                            end
-
-                        update t_PosAccount set 
-                        FPay='{2}',Fpj_jsfs='{3}',Fbfyhzh='{4}',FAmount={5},Fzy='{6}'
-                        where FStockID={0} and FPayID={1}
-                        ";
-                        sqlDeleteHead = String.Format(sqlDeleteHead
-                        , SysVar.iStockID
-                        , SysFunction.ConvertToInt(drM["FPayID"])
-                        , SqlQuote(SysFunction.ConvertToString(drM["FPay"]))
-                        , SqlQuote(SysFunction.ConvertToString(drM["pj_jsfs"]))
-                        , SqlQuote(SysFunction.ConvertToString(drM["bfyhzh"]))
-                        , SysFunction.ConvertToDecimal(drM["FAmount"])
-                        , SqlQuote(SysFunction.ConvertToString(drM["zy"]))
-                        );
-                        strMsg = RmoWebService.SetPosExecuteSQL(sqlDeleteHead);
-                        if (strMsg == "")
-                        {
-                            existstype = existstype + (existstype == "" ? "" : ",") + SysFunction.ConvertToInt(drM["FPayID"]).ToString();
-                        }
-                    }
-                    sqlDeleteHead = string.Format("delete t_PosAccount where FStockID={0} and FPayID not in ({1})"
-                           , SysVar.iStockID, existstype == "" ? "0" : existstype);
-                    RmoWebService.SetPosExecuteSQL(sqlDeleteHead);
-
-
-
-                    sqlDeleteHead = "select * from Pr_PosClass where ISNULL(FBillcode,'')!='' and ISNULL(FStepsFlag08,0)=0";
-                    DataTable dt1 = DataHelperLocal.GetDataTable(sqlDeleteHead);
-                    foreach (DataRow dr in dt1.Rows)
-                    {
-                        sqlDeleteHead = "update Pr_PosClass set FBillcode='{0}',FCheckAmount={1},FCheckNumber='{2}' where KInterID={3}";
-                        sqlDeleteHead = String.Format(sqlDeleteHead
-                        , SqlQuote(SysFunction.ConvertToString(dr["FBillcode"]))
-                        , SysFunction.ConvertToDecimal(dr["FCheckAmount"])
-                        , SqlQuote(SysFunction.ConvertToString(dr["FCheckNumber"]))
-                        , CommFunc.ConvertDBNullToInt32(dr["FHeaQ_InterID"])
-                        );
-                        strMsg = RmoWebService.SetPosExecuteSQL(sqlDeleteHead);
-
-                        if (strMsg == "" && SysFunction.ConvertToString(dr["FCheckNumber"]) != "")
-                        {
-                            sqlDeleteHead = string.Format("update Pr_PosClass set FStepsFlag08=1 where KInterID={0}", dr["KInterID"]);
-                            DataHelperLocal.ExecuteSQL(sqlDeleteHead);
-                        }
-                    }
-
-                    #endregion
-
-
-                    #region 交款单
-                    //交款单上载
-                    sqlDeleteHead = string.Format("select * from t_PosDeposit where ISNULL(K_UpBz,0)=0 and datediff(day, FDate, '{0}') = 0", SqlQuote(mDate));
-                    dtSelect = DataHelperLocal.GetDataTable(sqlDeleteHead);
-                    foreach (DataRow dr in dtSelect.Rows)
-                    {
-                        sqlDeleteHead = @"
-                        declare @KInterID int
-                        if not exists(select 1 from t_PosDeposit where FInterID={0} and FStockID={2})
+                    sqlDeleteHead = @"
+                    declare @FInterID int
+                    if not exists(select 1 from t_PosAccount where FStockID={0} and FPayID={1})
                         begin 
-                            insert into t_PosDeposit(
-                            FInterID,FStockID
+                            insert into t_PosAccount(
+                            FStockID,FPayID
                             )
                             values
                             (
-                            {0},{2}
+                            {0},{1}
                             ) 
                         end
 
-                        select @KInterID=isnull(KInterID,0) from t_PosDeposit where FInterID={0} and FStockID={2}
-
-                        update t_PosDeposit set
-                        FInterID={0},FBillNo='{1}',FStockID={2},FUserID={3},FDate='{4}',FAmount={5},FCheckNumber='{6}'
-                        where KInterID=@KInterID
-                        ";
-                        sqlDeleteHead = string.Format(sqlDeleteHead
-                            , SysFunction.ConvertToInt(dr["KInterID"])
-                            , SqlQuote(SysFunction.ConvertToString(dr["FBillNo"]))
-                            , SysFunction.ConvertToInt(dr["FStockID"])
-                            , SysFunction.ConvertToInt(dr["FUserID"])
-                            , SqlQuote(SysFunction.ConvertToString(dr["FDate"]))
-                            , SysFunction.ConvertToDecimal(dr["FAmount"])
-                            , SqlQuote(SysFunction.ConvertToString(dr["FCheckNumber"]))
-                            );
-
-                        strMsg = RmoWebService.SetPosExecuteSQL(sqlDeleteHead);
-                        if (strMsg == "")
-                        {
-                            sqlDeleteHead = string.Format("select isnull(KInterID,0) AS KInterID from t_PosDeposit where FInterID={0} and FStockID={1}"
-                            , SysFunction.ConvertToInt(dr["KInterID"])
-                            , SysFunction.ConvertToInt(dr["FStockID"])
-                            );
-                            DataTable dttemp = RmoWebService.GetPosDataTableBySql(sqlDeleteHead);
-                            string KInterID = "0";
-                            if (dttemp.Rows.Count > 0)
-                            {
-                                KInterID = CommFunc.ConvertDBNullToString(dttemp.Rows[0]["KInterID"]);
-                            }
-                            //删除存在的
-                            sqlDeleteHead = string.Format("delete t_PosDepositMaster where ISNULL(FInterID,0)={0}", KInterID);
-                            RmoWebService.SetPosExecuteSQL(sqlDeleteHead);
-
-                            sqlDeleteHead = string.Format(@"select t_PosDepositMaster.*,dbo.t_Fc_Interface.FExplanation from t_PosDepositMaster
-                                INNER JOIN dbo.PayTypeInfo ON dbo.t_PosDepositMaster.FPayID = dbo.PayTypeInfo.mpayid INNER JOIN
-                                dbo.t_Fc_Interface ON dbo.t_Fc_Interface.FPayID = dbo.PayTypeInfo.mpayid
-                                where ISNULL(t_PosDepositMaster.MInterID,0)={0}", SysFunction.ConvertToInt(dr["KInterID"]));
-                            dtSelect = DataHelperLocal.GetDataTable(sqlDeleteHead);
-                            foreach (DataRow dr1 in dtSelect.Rows)
-                            {
-                                sqlDeleteHead = @"insert into t_PosDepositMaster(
-                                    FInterID,MEntryID,MInterID,FEntryNo,FPayID,FAmount,FRemark,FExplanation
-                                    )
-                                    values
-                                    (
-                                    {0},{1},{2},{3},{4},{5},'{6}','{7}'
-                                    )";
-                                sqlDeleteHead = string.Format(sqlDeleteHead
-                                    , KInterID
-                                    , SysFunction.ConvertToInt(dr1["MEntryID"])
-                                    , SysFunction.ConvertToInt(dr1["MInterID"])
-                                    , SysFunction.ConvertToInt(dr1["FEntryNo"])
-                                    , SysFunction.ConvertToInt(dr1["FPayID"])
-                                    , SysFunction.ConvertToDecimal(dr1["FAmount"])
-                                    , SqlQuote(SysFunction.ConvertToString(dr1["FRemark"]))
-                                    , SqlQuote(SysFunction.ConvertToString(dr1["FExplanation"]))
-                                    );
-                                strMsg += RmoWebService.SetPosExecuteSQL(sqlDeleteHead);
-                            }
-                            //明细都已上传时更新本地的同步标志为 1;
-                            sqlDeleteHead = string.Format("update t_PosDeposit set K_UpBz=1 where KInterID={0}", dr["KInterID"]);
-                            if (strMsg == "") DataHelperLocal.ExecuteSQL(sqlDeleteHead);
-                        }
-
-
+                    update t_PosAccount set 
+                    FPay='{2}',Fpj_jsfs='{3}',Fbfyhzh='{4}',FAmount={5},Fzy='{6}'
+                    where FStockID={0} and FPayID={1}
+                    ";
+                    sqlDeleteHead = String.Format(sqlDeleteHead
+                    , SysVar.iStockID
+                    , SysFunction.ConvertToInt(drM["FPayID"])
+                    , SqlQuote(SysFunction.ConvertToString(drM["FPay"]))
+                    , SqlQuote(SysFunction.ConvertToString(drM["pj_jsfs"]))
+                    , SqlQuote(SysFunction.ConvertToString(drM["bfyhzh"]))
+                    , SysFunction.ConvertToDecimal(drM["FAmount"])
+                    , SqlQuote(SysFunction.ConvertToString(drM["zy"]))
+                    );
+                    strMsg = RmoWebService.SetPosExecuteSQL(sqlDeleteHead);
+                    if (strMsg == "")
+                    {
+                        existstype = existstype + (existstype == "" ? "" : ",") + SysFunction.ConvertToInt(drM["FPayID"]).ToString();
                     }
-                    #endregion
                 }
-                catch (Exception ex)
-                {
-                    SysClass.HandlerErr("\r\n 错误信息:" + ex.Message);
-                }
-                break;      //按所给日期补传，做一遍即返回
+                sqlDeleteHead = string.Format("delete t_PosAccount where FStockID={0} and FPayID not in ({1})"
+                       , SysVar.iStockID, existstype == "" ? "0" : existstype);
+                RmoWebService.SetPosExecuteSQL(sqlDeleteHead);
 
+
+
+                sqlDeleteHead = "select * from Pr_PosClass where ISNULL(FBillcode,'')!='' and ISNULL(FStepsFlag08,0)=0";
+                DataTable dt1 = DataHelperLocal.GetDataTable(sqlDeleteHead);
+                foreach (DataRow dr in dt1.Rows)
+                {
+                    sqlDeleteHead = "update Pr_PosClass set FBillcode='{0}',FCheckAmount={1},FCheckNumber='{2}' where KInterID={3}";
+                    sqlDeleteHead = String.Format(sqlDeleteHead
+                    , SqlQuote(SysFunction.ConvertToString(dr["FBillcode"]))
+                    , SysFunction.ConvertToDecimal(dr["FCheckAmount"])
+                    , SqlQuote(SysFunction.ConvertToString(dr["FCheckNumber"]))
+                    , CommFunc.ConvertDBNullToInt32(dr["FHeaQ_InterID"])
+                    );
+                    strMsg = RmoWebService.SetPosExecuteSQL(sqlDeleteHead);
+
+                    if (strMsg == "" && SysFunction.ConvertToString(dr["FCheckNumber"]) != "")
+                    {
+                        sqlDeleteHead = string.Format("update Pr_PosClass set FStepsFlag08=1 where KInterID={0}", dr["KInterID"]);
+                        DataHelperLocal.ExecuteSQL(sqlDeleteHead);
+                    }
+                }
+
+                #endregion
+
+
+                #region 交款单
+                //交款单上载
+                sqlDeleteHead = string.Format("select * from t_PosDeposit where ISNULL(K_UpBz,0)=0 and datediff(day, FDate, '{0}') = 0", SqlQuote(mDate));
+                dtSelect = DataHelperLocal.GetDataTable(sqlDeleteHead);
+                foreach (DataRow dr in dtSelect.Rows)
+                {
+                    sqlDeleteHead = @"
+                    declare @KInterID int
+                    if not exists(select 1 from t_PosDeposit where FInterID={0} and FStockID={2})
+                    begin 
+                        insert into t_PosDeposit(
+                        FInterID,FStockID
+                        )
+                        values
+                        (
+                        {0},{2}
+                        ) 
+                    end
+
+                    select @KInterID=isnull(KInterID,0) from t_PosDeposit where FInterID={0} and FStockID={2}
+
+                    update t_PosDeposit set
+                    FInterID={0},FBillNo='{1}',FStockID={2},FUserID={3},FDate='{4}',FAmount={5},FCheckNumber='{6}'
+                    where KInterID=@KInterID
+                    ";
+                    sqlDeleteHead = string.Format(sqlDeleteHead
+                        , SysFunction.ConvertToInt(dr["KInterID"])
+                        , SqlQuote(SysFunction.ConvertToString(dr["FBillNo"]))
+                        , SysFunction.ConvertToInt(dr["FStockID"])
+                        , SysFunction.ConvertToInt(dr["FUserID"])
+                        , SqlQuote(SysFunction.ConvertToString(dr["FDate"]))
+                        , SysFunction.ConvertToDecimal(dr["FAmount"])
+                        , SqlQuote(SysFunction.ConvertToString(dr["FCheckNumber"]))
+                        );
+
+                    strMsg = RmoWebService.SetPosExecuteSQL(sqlDeleteHead);
+                    if (strMsg == "")
+                    {
+                        sqlDeleteHead = string.Format("select isnull(KInterID,0) AS KInterID from t_PosDeposit where FInterID={0} and FStockID={1}"
+                        , SysFunction.ConvertToInt(dr["KInterID"])
+                        , SysFunction.ConvertToInt(dr["FStockID"])
+                        );
+                        DataTable dttemp = RmoWebService.GetPosDataTableBySql(sqlDeleteHead);
+                        string KInterID = "0";
+                        if (dttemp.Rows.Count > 0)
+                        {
+                            KInterID = CommFunc.ConvertDBNullToString(dttemp.Rows[0]["KInterID"]);
+                        }
+                        //删除存在的
+                        sqlDeleteHead = string.Format("delete t_PosDepositMaster where ISNULL(FInterID,0)={0}", KInterID);
+                        RmoWebService.SetPosExecuteSQL(sqlDeleteHead);
+
+                        sqlDeleteHead = string.Format(@"select t_PosDepositMaster.*,dbo.t_Fc_Interface.FExplanation from t_PosDepositMaster
+                            INNER JOIN dbo.PayTypeInfo ON dbo.t_PosDepositMaster.FPayID = dbo.PayTypeInfo.mpayid INNER JOIN
+                            dbo.t_Fc_Interface ON dbo.t_Fc_Interface.FPayID = dbo.PayTypeInfo.mpayid
+                            where ISNULL(t_PosDepositMaster.MInterID,0)={0}", SysFunction.ConvertToInt(dr["KInterID"]));
+                        dtSelect = DataHelperLocal.GetDataTable(sqlDeleteHead);
+                        foreach (DataRow dr1 in dtSelect.Rows)
+                        {
+                            sqlDeleteHead = @"insert into t_PosDepositMaster(
+                                FInterID,MEntryID,MInterID,FEntryNo,FPayID,FAmount,FRemark,FExplanation
+                                )
+                                values
+                                (
+                                {0},{1},{2},{3},{4},{5},'{6}','{7}'
+                                )";
+                            sqlDeleteHead = string.Format(sqlDeleteHead
+                                , KInterID
+                                , SysFunction.ConvertToInt(dr1["MEntryID"])
+                                , SysFunction.ConvertToInt(dr1["MInterID"])
+                                , SysFunction.ConvertToInt(dr1["FEntryNo"])
+                                , SysFunction.ConvertToInt(dr1["FPayID"])
+                                , SysFunction.ConvertToDecimal(dr1["FAmount"])
+                                , SqlQuote(SysFunction.ConvertToString(dr1["FRemark"]))
+                                , SqlQuote(SysFunction.ConvertToString(dr1["FExplanation"]))
+                                );
+                            strMsg += RmoWebService.SetPosExecuteSQL(sqlDeleteHead);
+                        }
+                        //明细都已上传时更新本地的同步标志为 1;
+                        sqlDeleteHead = string.Format("update t_PosDeposit set K_UpBz=1 where KInterID={0}", dr["KInterID"]);
+                        if (strMsg == "") DataHelperLocal.ExecuteSQL(sqlDeleteHead);
+                    }
+
+
+                }
+                #endregion
+            }
+            catch (Exception ex)
+            {
+                SysClass.HandlerErr("\r\n 错误信息:" + ex.Message);
             }
         }
 

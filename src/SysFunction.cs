@@ -781,16 +781,7 @@ namespace POS
         /// <returns></returns>
         public decimal ChinaRound(decimal value, int decimals)
         {
-            double dValue = Convert.ToDouble(value);
-            if (value < 0)
-            {
-                decimal dToFour = CommFunc.ConvertDBNullToDecimal(Math.Round(value, decimals, MidpointRounding.AwayFromZero));
-                return dToFour;
-            }
-            else
-            {
-                return Math.Round(value, decimals, MidpointRounding.AwayFromZero);
-            }
+            return Math.Round(value, decimals, MidpointRounding.AwayFromZero);
         }
         #endregion
 

@@ -128,14 +128,12 @@ namespace POS
                 DataSet _dataSet = RmoWebService.GetStockTotalTime(ds);
                 if (_dataSet == null) return;
                 dtGoods = _dataSet.Tables[0];
-                {
-                    int RowCount = dtGoods.Rows.Count > 0 ? CommFunc.ConvertDBNullToInt32(dtGoods.Rows[0]["FRowCount"]) : 0;
-                    int PageCount = CommFunc.ConvertDBNullToInt32(Math.Ceiling((float)RowCount / ksDataPage1.PageSize));
-                    ksDataPage1.PageIndex = 1;
-                    ksDataPage1.PageCount = PageCount;
-                    ksDataPage1.Count = RowCount;
-                    ksDataPage1.isEnable();
-                }
+                int RowCount = dtGoods.Rows.Count > 0 ? CommFunc.ConvertDBNullToInt32(dtGoods.Rows[0]["FRowCount"]) : 0;
+                int PageCount = CommFunc.ConvertDBNullToInt32(Math.Ceiling((float)RowCount / ksDataPage1.PageSize));
+                ksDataPage1.PageIndex = 1;
+                ksDataPage1.PageCount = PageCount;
+                ksDataPage1.Count = RowCount;
+                ksDataPage1.isEnable();
                 binDetail.DataSource = dtGoods;
                 gridList.DataSource = null;             //表格重新绑定，新查询的列才按 DataPropertyName 显示
                 gridList.DataSource = binDetail;

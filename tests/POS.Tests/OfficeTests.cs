@@ -68,6 +68,15 @@ namespace POS.Tests
             return o.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(o, args);
         }
 
+        // 每 200 毫秒答一次开着的消息框（关掉，或点第一个按钮“确定”）；用完 Dispose
+        static System.Windows.Forms.Timer AnswerMessageBoxes(Action<Form> answer)
+        {
+            System.Windows.Forms.Timer t = new System.Windows.Forms.Timer { Interval = 200 };
+            t.Tick += (s, e) => { foreach (Form box in Application.OpenForms.Cast<Form>().Where(w => w.GetType().Name == "MessageBoxForm").ToList()) answer(box); };
+            t.Start();
+            return t;
+        }
+
         [Fact]
         public void MallBillViewListsTheShopsOrdersAndShowsAnOrdersLines()
         {
@@ -117,9 +126,7 @@ namespace POS.Tests
                     Call(frm, "gridList_CellDoubleClick", null, new DataGridViewCellEventArgs(6, frm.binDetail.Position));
 
                     // 生成退货单：确认框点“确定”，成功后列表中该单换成退货单
-                    System.Windows.Forms.Timer t = new System.Windows.Forms.Timer { Interval = 200 };
-                    t.Tick += (s, e) => { foreach (Form box in Application.OpenForms.Cast<Form>().Where(w => w.GetType().Name == "MessageBoxForm").ToList()) box.Controls.OfType<Button>().First().PerformClick(); };
-                    t.Start();
+                    System.Windows.Forms.Timer t = AnswerMessageBoxes(box => box.Controls.OfType<Button>().First().PerformClick());
                     Call(frm, "btn_SetRefound_Click", null, EventArgs.Empty);
                     t.Dispose();
                     Assert.Equal(1, Convert.ToInt32(OfficeValue("select FCancelFlag from t_Mall_BillMaster where KInterID = 46021")));
@@ -215,9 +222,7 @@ namespace POS.Tests
             frmSundriesStore frm = new frmSundriesStore();
             frm.Show();
             // 查到的商品、会员改成查不到的编码、卡号：先前的资料清掉，不会存到别人名下
-            System.Windows.Forms.Timer t = new System.Windows.Forms.Timer { Interval = 200 };
-            t.Tick += (s, e) => { foreach (Form box in Application.OpenForms.Cast<Form>().Where(w => w.GetType().Name == "MessageBoxForm").ToList()) box.Close(); };
-            t.Start();
+            System.Windows.Forms.Timer t = AnswerMessageBoxes(box => box.Close());
             Call(frm, "GetGoodsInfo", "P7301", 0);
             Call(frm, "GetGoodsInfo", "P0000", 0);
             Get<TextBox>(frm, "txtFMember").Text = "K7301";
@@ -406,9 +411,7 @@ namespace POS.Tests
             Office("insert into Pr_PosClass(KInterID, FStockID, CLczyID, FBillCount) values (46703, 1, 1, 1)");
             Local(@"insert into Pr_PosClass(KInterID, ClassBillNo, FStockID, FHeaQ_InterID, FOffWorkFlag) values (46702, 'BC7702', 1, 46703, 0)
                 insert into Pr_PosK(KInterID, PBillNo, mClassID) values (46702, 'PB7702', 46702)");
-            System.Windows.Forms.Timer t = new System.Windows.Forms.Timer { Interval = 200 };
-            t.Tick += (s, e) => { foreach (Form box in Application.OpenForms.Cast<Form>().Where(w => w.GetType().Name == "MessageBoxForm").ToList()) box.Close(); };
-            t.Start();
+            System.Windows.Forms.Timer t = AnswerMessageBoxes(box => box.Close());
             Assert.True(NccController.SetClassOrderToAPI(46703));
             t.Dispose();
             Assert.Equal("NCC00046703", DataHelperLocal.GetValue("select FBillcode from Pr_PosClass where KInterID = 46702"));
