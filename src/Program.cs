@@ -83,7 +83,6 @@ namespace POS
             frm_flash frm3 = new frm_flash();
             frm3.Show();
             Application.DoEvents();
-            POSWebService.POSWebService posdown = new POSWebService.POSWebService();
             
             /*检测本地多台机共享数据库配置连接*/
             LCbool = DataHelperLocal.CheckLocalConn();
