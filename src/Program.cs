@@ -80,24 +80,24 @@ namespace POS
             API.sIniFile = Application.StartupPath + @"\Set.Ini";
 
             bool LCbool = false;
-            frm_flash frm3 = new frm_flash();
-            frm3.Show();
+            frm_flash frmFlash = new frm_flash();
+            frmFlash.Show();
             Application.DoEvents();
             
             /*检测本地多台机共享数据库配置连接*/
             LCbool = DataHelperLocal.CheckLocalConn();
 
-            frm3.Close();
-            frm3.Dispose();
+            frmFlash.Close();
+            frmFlash.Dispose();
             if (!LCbool)        //当本地无法打开数据库时，新建连接，让用户用用户名密码，并配置sql  server坏境变量
             {
-                frmConnectToDB frm1 = new frmConnectToDB();
-                if (frm1.ShowDialog() != DialogResult.OK)
+                frmConnectToDB frmConnect = new frmConnectToDB();
+                if (frmConnect.ShowDialog() != DialogResult.OK)
                 {
                     Application.Exit();
                     return;
                 }
-                frm1.Dispose();
+                frmConnect.Dispose();
                 string strMessage = "重新连接了数据库，要清理数据吗?\r\n 注：如第一次安装本软件，建议清理数据！";
                 if (MessageBox.Show(strMessage, "询问", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1) == DialogResult.Yes)
                 {
@@ -112,14 +112,14 @@ namespace POS
             API.strServer = API.IniReadValue("Remote", "Server", API.sIniFile);
             API.dTime = Convert.ToInt32(API.IniReadValue("Remote", "TimeSeq", API.sIniFile)) * 60;
 
-            frmLogin frmsp2 = new frmLogin();
-            if (frmsp2.ShowDialog() != DialogResult.OK)
+            frmLogin form = new frmLogin();
+            if (form.ShowDialog() != DialogResult.OK)
             {
                 Application.Exit();
             }
             else
             {
-                frmsp2.Dispose();
+                form.Dispose();
 
                 Application.Run(new frmMainWin());
                 Environment.Exit(0);
