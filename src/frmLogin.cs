@@ -244,14 +244,6 @@ namespace POS
 
         private void lbOK_Click(object sender, EventArgs e)
         {
-            string m = SysFunction.GetTimeStamp().ToString();
-
-            string nn = Security.Encrypt("000000");
-
-            string m1 = Security.Decrypt("");
-
-
-
             if (this.chb_WebServiceFlag.Checked)
                 SysVar.bWebServiceFlag = false;
 
