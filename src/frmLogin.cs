@@ -37,11 +37,8 @@ namespace POS
                 int rWidth = rectangle.Width;
                 int rheight = rectangle.Height;
 
-                double double_top = (rheight - pnlLogin.Height) / 2;
-                pnlLogin.Top = (int)double_top;
-
-                double double_left = (rWidth - pnlLogin.Width) / 2;
-                pnlLogin.Left = (int)double_left;
+                pnlLogin.Top = (rheight - pnlLogin.Height) / 2;
+                pnlLogin.Left = (rWidth - pnlLogin.Width) / 2;
             }
         }
 
