@@ -129,7 +129,7 @@ namespace POS
 
             FolderBrowserDialog folder = new FolderBrowserDialog();
             folder.SelectedPath = Application.StartupPath + "\\Data";
-            string sLine, sUrl = "", sSql = "";
+            string sLine, sErr = "", sSql = "";
             string[] filenames = Directory.GetFiles(folder.SelectedPath, "*.sql");
             string nUpDataBase = GetSqlUpdateFile();
             foreach (string file in filenames)
@@ -148,24 +148,24 @@ namespace POS
                 sr.Close();
                 try
                 {
-                    sUrl = "";
+                    sErr = "";
                     sSql = rtb_SQL.Text;
-                    sUrl = DataHelperLocal.ExecuteAtWithGo(sSql);
-                    if (sUrl == "")
+                    sErr = DataHelperLocal.ExecuteAtWithGo(sSql);
+                    if (sErr == "")
                     {
                         RemoveSqlFile(file,sFileName);
                     }
                     else
                     {
-                        MessageBox.Show("执行[" + sFileName + "]时出错：" + sUrl);
+                        MessageBox.Show("执行[" + sFileName + "]时出错：" + sErr);
                         bReturn = false;
                         return bReturn;
                     }
                 }
                 catch (Exception ex)
                 {
-                    sUrl = ex.Message.Replace("\r\n", "").Replace("\"", "");
-                    MessageBox.Show("执行[" + sFileName + "]时出错：" + sUrl);
+                    sErr = ex.Message.Replace("\r\n", "").Replace("\"", "");
+                    MessageBox.Show("执行[" + sFileName + "]时出错：" + sErr);
                     bReturn = false;
                     return bReturn;
                 }
@@ -187,8 +187,8 @@ namespace POS
             }
             catch (Exception ex)
             {
-                string sUrl = ex.Message.Replace("\r\n", "").Replace("\"", "");
-                MessageBox.Show("执行[" + sFileName + "]时出错：" + sUrl);
+                string sErr = ex.Message.Replace("\r\n", "").Replace("\"", "");
+                MessageBox.Show("执行[" + sFileName + "]时出错：" + sErr);
             }
         }
         protected override void FormShowed(object sender, EventArgs e)
