@@ -20,7 +20,6 @@ namespace POS
             byte[] byKey = System.Text.ASCIIEncoding.ASCII.GetBytes(KEY_64);
             byte[] byIV = System.Text.ASCIIEncoding.ASCII.GetBytes(IV_64);
             DESCryptoServiceProvider cryptoProvider = new DESCryptoServiceProvider();
-            int i = cryptoProvider.KeySize;
             MemoryStream ms = new MemoryStream();
             CryptoStream cst = new CryptoStream(ms, cryptoProvider.
            CreateEncryptor(byKey, byIV), CryptoStreamMode.Write);
