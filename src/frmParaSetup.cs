@@ -261,7 +261,6 @@ namespace POS
             }
 
             //获取默认打印机名称
-            string fDefaultPrinterName = fPrintDocument.PrinterSettings.PrinterName;
             cboPrinter.Text = fPrintDocument.PrinterSettings.PrinterName;
         }
 
