@@ -45,10 +45,8 @@ namespace POS
         {
             using (SqlConnection cn = new SqlConnection(GetConStr()))	//取得连接字符串
             {
-                SqlCommand cmd = new SqlCommand(sql, cn); ;
-                cmd = new SqlCommand(sql, cn);
-                string d = ExecuteSQLWithGo(cmd);
-                return d;
+                SqlCommand cmd = new SqlCommand(sql, cn);
+                return ExecuteSQLWithGo(cmd);
             }
         }
 
