@@ -52,7 +52,6 @@ namespace POS
 
         public static string ExecuteSQLWithGo(SqlCommand oldCmd)
         {
-            int result = 0;
             //以“GO”来拆分语句块
             string[] strArry = System.Text.RegularExpressions.Regex.Split(oldCmd.CommandText, "GO\r\n");
             using (SqlConnection connection = new SqlConnection(oldCmd.Connection.ConnectionString))
@@ -73,7 +72,7 @@ namespace POS
                         if (strTemp.Trim().Length > 1)
                         {
                             cmd.CommandText = strTemp;
-                            result = cmd.ExecuteNonQuery();
+                            cmd.ExecuteNonQuery();
                         }
                     }
 
@@ -411,13 +410,11 @@ namespace POS
 
         public static string SaveData(DataSet ds, Hashtable htParm)
         {
-            string SQL, str;
-            str = "A" + DateTime.Now.ToString();
+            string SQL;
             int Totol = 0;
             SqlConnection cn = new SqlConnection(GetConStr());
             cn.Open();
             SqlTransaction tranCmd = cn.BeginTransaction();
-            str = str + "/B" + DateTime.Now.ToString();
             try
             {
                 Totol = htParm.Count;
@@ -441,9 +438,7 @@ namespace POS
 
                     myadapter.Update(dt);
                 }
-                str = str + "/C" + DateTime.Now.ToString();
                 tranCmd.Commit();
-                str = str + "/D" + DateTime.Now.ToString();
                 return "";
             }
             catch (Exception e1)
