@@ -270,7 +270,7 @@ namespace POS
                         foreach (CommandInfo myDE in cmdList)
                         {
                             string cmdText = myDE.CommandText;
-                            SqlParameter[] cmdParms = (SqlParameter[])myDE.Parameters;
+                            SqlParameter[] cmdParms = myDE.Parameters;
                             PrepareCommand(cmd, conn, trans, cmdText, cmdParms);
                             if (myDE.EffentNextType == EffentNextType.ExcuteEffectRows || myDE.EffentNextType == EffentNextType.ExcuteExist)
                             {
