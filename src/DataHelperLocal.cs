@@ -396,10 +396,10 @@ namespace POS
             try
             {
                 SqlConnection cn = new SqlConnection(GetConStr());
-                SqlDataAdapter cmd = new SqlDataAdapter(sSQL, cn);
-                SqlCommandBuilder bCmd = new SqlCommandBuilder(cmd);
+                SqlDataAdapter da = new SqlDataAdapter(sSQL, cn);
+                SqlCommandBuilder bCmd = new SqlCommandBuilder(da);
 
-                cmd.Update(dt);
+                da.Update(dt);
                 return "";
             }
             catch (SqlException e)
