@@ -45,16 +45,13 @@ namespace POS
         {
             using (SqlConnection cn = new SqlConnection(GetConStr()))	//取得连接字符串
             {
-                SqlCommand cmd = new SqlCommand(sql, cn); ;
-                cmd = new SqlCommand(sql, cn);
-                string d = ExecuteSQLWithGo(cmd);
-                return d;
+                SqlCommand cmd = new SqlCommand(sql, cn);
+                return ExecuteSQLWithGo(cmd);
             }
         }
 
         public static string ExecuteSQLWithGo(SqlCommand oldCmd)
         {
-            int result = 0;
             //以“GO”来拆分语句块
             string[] strArry = System.Text.RegularExpressions.Regex.Split(oldCmd.CommandText, "GO\r\n");
             using (SqlConnection connection = new SqlConnection(oldCmd.Connection.ConnectionString))
@@ -75,7 +72,7 @@ namespace POS
                         if (strTemp.Trim().Length > 1)
                         {
                             cmd.CommandText = strTemp;
-                            result = cmd.ExecuteNonQuery();
+                            cmd.ExecuteNonQuery();
                         }
                     }
 
@@ -273,7 +270,7 @@ namespace POS
                         foreach (CommandInfo myDE in cmdList)
                         {
                             string cmdText = myDE.CommandText;
-                            SqlParameter[] cmdParms = (SqlParameter[])myDE.Parameters;
+                            SqlParameter[] cmdParms = myDE.Parameters;
                             PrepareCommand(cmd, conn, trans, cmdText, cmdParms);
                             if (myDE.EffentNextType == EffentNextType.ExcuteEffectRows || myDE.EffentNextType == EffentNextType.ExcuteExist)
                             {
@@ -399,10 +396,10 @@ namespace POS
             try
             {
                 SqlConnection cn = new SqlConnection(GetConStr());
-                SqlDataAdapter cmd = new SqlDataAdapter(sSQL, cn);
-                SqlCommandBuilder bCmd = new SqlCommandBuilder(cmd);
+                SqlDataAdapter da = new SqlDataAdapter(sSQL, cn);
+                SqlCommandBuilder bCmd = new SqlCommandBuilder(da);
 
-                cmd.Update(dt);
+                da.Update(dt);
                 return "";
             }
             catch (SqlException e)
@@ -413,13 +410,11 @@ namespace POS
 
         public static string SaveData(DataSet ds, Hashtable htParm)
         {
-            string SQL, str;
-            str = "A" + DateTime.Now.ToString();
+            string SQL;
             int Totol = 0;
             SqlConnection cn = new SqlConnection(GetConStr());
             cn.Open();
             SqlTransaction tranCmd = cn.BeginTransaction();
-            str = str + "/B" + DateTime.Now.ToString();
             try
             {
                 Totol = htParm.Count;
@@ -443,9 +438,7 @@ namespace POS
 
                     myadapter.Update(dt);
                 }
-                str = str + "/C" + DateTime.Now.ToString();
                 tranCmd.Commit();
-                str = str + "/D" + DateTime.Now.ToString();
                 return "";
             }
             catch (Exception e1)

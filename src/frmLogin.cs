@@ -37,11 +37,8 @@ namespace POS
                 int rWidth = rectangle.Width;
                 int rheight = rectangle.Height;
 
-                double double_top = (rheight - pnlLogin.Height) / 2;
-                pnlLogin.Top = (int)double_top;
-
-                double double_left = (rWidth - pnlLogin.Width) / 2;
-                pnlLogin.Left = (int)double_left;
+                pnlLogin.Top = (rheight - pnlLogin.Height) / 2;
+                pnlLogin.Left = (rWidth - pnlLogin.Width) / 2;
             }
         }
 
@@ -132,7 +129,7 @@ namespace POS
 
             FolderBrowserDialog folder = new FolderBrowserDialog();
             folder.SelectedPath = Application.StartupPath + "\\Data";
-            string sLine, sUrl = "", sSql = "";
+            string sLine, sErr = "", sSql = "";
             string[] filenames = Directory.GetFiles(folder.SelectedPath, "*.sql");
             string nUpDataBase = GetSqlUpdateFile();
             foreach (string file in filenames)
@@ -151,24 +148,24 @@ namespace POS
                 sr.Close();
                 try
                 {
-                    sUrl = "";
+                    sErr = "";
                     sSql = rtb_SQL.Text;
-                    sUrl = DataHelperLocal.ExecuteAtWithGo(sSql);
-                    if (sUrl == "")
+                    sErr = DataHelperLocal.ExecuteAtWithGo(sSql);
+                    if (sErr == "")
                     {
                         RemoveSqlFile(file,sFileName);
                     }
                     else
                     {
-                        MessageBox.Show("执行[" + sFileName + "]时出错：" + sUrl);
+                        MessageBox.Show("执行[" + sFileName + "]时出错：" + sErr);
                         bReturn = false;
                         return bReturn;
                     }
                 }
                 catch (Exception ex)
                 {
-                    sUrl = ex.Message.Replace("\r\n", "").Replace("\"", "");
-                    MessageBox.Show("执行[" + sFileName + "]时出错：" + sUrl);
+                    sErr = ex.Message.Replace("\r\n", "").Replace("\"", "");
+                    MessageBox.Show("执行[" + sFileName + "]时出错：" + sErr);
                     bReturn = false;
                     return bReturn;
                 }
@@ -190,8 +187,8 @@ namespace POS
             }
             catch (Exception ex)
             {
-                string sUrl = ex.Message.Replace("\r\n", "").Replace("\"", "");
-                MessageBox.Show("执行[" + sFileName + "]时出错：" + sUrl);
+                string sErr = ex.Message.Replace("\r\n", "").Replace("\"", "");
+                MessageBox.Show("执行[" + sFileName + "]时出错：" + sErr);
             }
         }
         protected override void FormShowed(object sender, EventArgs e)
@@ -244,14 +241,6 @@ namespace POS
 
         private void lbOK_Click(object sender, EventArgs e)
         {
-            string m = SysFunction.GetTimeStamp().ToString();
-
-            string nn = Security.Encrypt("000000");
-
-            string m1 = Security.Decrypt("");
-
-
-
             if (this.chb_WebServiceFlag.Checked)
                 SysVar.bWebServiceFlag = false;
 
