@@ -159,12 +159,11 @@ namespace POS
             }
 
             int iMarketID = CommFunc.ConvertDBNullToInt32(drCurrent["mVIP_ID"]);
-            DataTable dtSlaver1 = (DataTable)binDetail.DataSource;
 
             ///刷新数据
             SysLargessMade sysLrg = new SysLargessMade();
-            sysLrg.SetLargessSomeFor(dtSlaver1);        //以前计算促销为赠品的销售金额
-            sysLrg.SetLargessSome(dtSlaver1, iMarketID, CommFunc.ConvertDBNullToDecimal(drCurrent["pAmount"])); 
+            sysLrg.SetLargessSomeFor(dtSlaver);        //以前计算促销为赠品的销售金额
+            sysLrg.SetLargessSome(dtSlaver, iMarketID, CommFunc.ConvertDBNullToDecimal(drCurrent["pAmount"])); 
 
             if (SysVar.iFSelLgType == 1)
             {
@@ -172,11 +171,11 @@ namespace POS
             }
             else if (SysVar.iFSelLgType == 2)
             {
-                sysLrg.SetLargessSome1(dtSlaver1, iMarketID, CommFunc.ConvertDBNullToDecimal(drCurrent["pAmount"]));
+                sysLrg.SetLargessSome1(dtSlaver, iMarketID, CommFunc.ConvertDBNullToDecimal(drCurrent["pAmount"]));
             }
 
-            sysLrg.GetLargessSome4(dtSlaver1);
-            sysLrg.SetLargessPack(dtSlaver1, CommFunc.ConvertDBNullToInt32(drCurrent["FBatchID"]));
+            sysLrg.GetLargessSome4(dtSlaver);
+            sysLrg.SetLargessPack(dtSlaver, CommFunc.ConvertDBNullToInt32(drCurrent["FBatchID"]));
 
             frmSetBalance frm = new frmSetBalance(iMarketID, mPayType);
             frm.dtMaster = (DataTable)binMaster.DataSource;
@@ -199,7 +198,7 @@ namespace POS
 
             }
             else
-                sysLrg.SetLargessSomeUn(dtSlaver1);
+                sysLrg.SetLargessSomeUn(dtSlaver);
 
             frm.Dispose();
         }
@@ -310,17 +309,11 @@ namespace POS
                 {
                     txtGetQty.Text = "1";
                 }
-                DataTable dtSlaver1 = (DataTable)binDetail.DataSource;
-                foreach (DataRow drRow in dtSlaver1.Rows)
+                foreach (DataRow drRow in dtSlaver.Rows)
                 {
                     drRow.BeginEdit();
                     drRow["mFQty"] = -CommFunc.ConvertDBNullToDecimal(drRow["mFQty"]);
                     drRow["mFPOSType"] = CommFunc.ConvertDBNullToInt32(txtGetQty.Text.ToString());
-                    decimal decQty = CommFunc.ConvertDBNullToDecimal(drRow["mFQty"]);
-                    decimal decPrice = CommFunc.ConvertDBNullToDecimal(drRow["mFPrice"]);         //原始价格
-                    decimal decActualPrice = CommFunc.ConvertDBNullToDecimal(drRow["mFActualPrice"]); //现时价格
-                    SysFunction sfSys = new SysFunction();
-
                     drRow["mFActualAmount"] = -CommFunc.ConvertDBNullToDecimal(drRow["mFActualAmount"]);
                     drRow["mFAmount"] = -CommFunc.ConvertDBNullToDecimal(drRow["mFAmount"]);
                     drRow["mFDisAmount"] = CommFunc.ConvertDBNullToDecimal(drRow["mFAmount"]) - CommFunc.ConvertDBNullToDecimal(drRow["mFActualAmount"]);
@@ -501,8 +494,7 @@ namespace POS
 
                 case (int)Commands.OpenCashBox://打开钱箱
                     if (!A_GetRsPos("mOpenMoneyBox", true, 0, true, true)) return;
-                    SysPrint sp = new SysPrint();
-                    sp.OpenCashbox();
+                    new SysPrint().OpenCashbox();
                     break;
                 case (int)Commands.BalCash:      //现金支付
                     A_SetBalance(8);

@@ -245,8 +245,7 @@ namespace POS
         #region 扫描键盘
         private void MainForm_KeyPress(object sender, KeyPressEventArgs e)
         {
-            string OldFocusControl = this.ActiveControl.Name;
-            if (OldFocusControl == "txtSendKey") { return; }
+            if (this.ActiveControl.Name == "txtSendKey") { return; }
 
             if (pnlGoods_Scan.Visible)
             {             
@@ -538,12 +537,10 @@ namespace POS
                 if (binGoodsList.DataSource == null) return;
                 DataView dataView1 = new DataView(dtGoodsList);
                 string sKey = txtSendKey.Text.Replace("'", "''");
-                string x = "FNumber like '%" + sKey + "%' or prtm like '%"
+                dataView1.RowFilter = "FNumber like '%" + sKey + "%' or prtm like '%"
                     + sKey + "%' or prmc like '%" + sKey + "%' or prpym like '%" + sKey + "%'";
-                dataView1.RowFilter = x;
                 dataView1.RowStateFilter = DataViewRowState.OriginalRows;
-                DataTable dataTable2 = dataView1.ToTable();
-                binGoodsList.DataSource = dataTable2;
+                binGoodsList.DataSource = dataView1.ToTable();
             }
             dLastTime = dCurenttTime;
         }

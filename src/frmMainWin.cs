@@ -378,8 +378,7 @@ namespace POS
                     btnQty_Click(null, null);
                     break;
                 case 107: //+ 打印小票。
-                    SysPrint sFunc0 = new SysPrint();
-                    sFunc0.setPrinDataPos(txtBillNo.Text, false);
+                    new SysPrint().setPrinDataPos(txtBillNo.Text, false);
                     break;
                 case 111: // /
                     btnDis_Click(null, null);
@@ -411,8 +410,7 @@ namespace POS
                     break;
                 case 119: //F8
                     if (!A_GetRsPos("mOpenMoneyBox", true, 0, true, true)) return;
-                    SysPrint sFunc = new SysPrint();
-                    sFunc.OpenCashbox();
+                    new SysPrint().OpenCashbox();
                     break;
                 case 120: //F9
                     A_SetBalance(8);//快捷现金
