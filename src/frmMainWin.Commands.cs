@@ -19,7 +19,7 @@ namespace POS
 
         private void A_SetRecoverData()
         {
-            decimal decQty1 = (decimal)1.0;
+            decimal decQty1 = 1;
             int iAmtTitle = 0;
             DataRow drCurrent = ((DataRowView)binMaster.Current).Row;
             drCurrent["mVIP_ID"] = 0;
@@ -42,7 +42,7 @@ namespace POS
                 drRow["mFActualPrice"] = sfSys.GetSpPrice(SysVar.iStockID, FItemID, decQty, decPrice, decActualPrice, ref iAmtTitle);
                 drRow["mFPromType"] = iAmtTitle;
                 decimal decActualPrice1 = drRow["mFActualPrice"] == System.DBNull.Value ? 0 : CommFunc.ConvertDBNullToDecimal(drRow["mFActualPrice"]);
-                drRow["mFActualAmount"] = sfSys.GetRealAmountRow(CommFunc.ConvertDBNullToDecimal(decQty * decActualPrice1));
+                drRow["mFActualAmount"] = sfSys.GetRealAmountRow(decQty * decActualPrice1);
                 drRow["mFDisAmount"] = decQty * decPrice - CommFunc.ConvertDBNullToDecimal(drRow["mFActualAmount"]);
                 drRow["mFAmount"] = decQty * decPrice;
                 drRow["mFReduceAmount"] = 0;//清除
@@ -313,7 +313,7 @@ namespace POS
                 {
                     drRow.BeginEdit();
                     drRow["mFQty"] = -CommFunc.ConvertDBNullToDecimal(drRow["mFQty"]);
-                    drRow["mFPOSType"] = CommFunc.ConvertDBNullToInt32(txtGetQty.Text.ToString());
+                    drRow["mFPOSType"] = CommFunc.ConvertDBNullToInt32(txtGetQty.Text);
                     drRow["mFActualAmount"] = -CommFunc.ConvertDBNullToDecimal(drRow["mFActualAmount"]);
                     drRow["mFAmount"] = -CommFunc.ConvertDBNullToDecimal(drRow["mFAmount"]);
                     drRow["mFDisAmount"] = CommFunc.ConvertDBNullToDecimal(drRow["mFAmount"]) - CommFunc.ConvertDBNullToDecimal(drRow["mFActualAmount"]);
@@ -589,7 +589,7 @@ namespace POS
             frm.Dispose();
             if (sGet != "")
             {
-                decimal decGetQty = CommFunc.ConvertDBNullToDecimal(txtGetQty.Text.ToString());
+                decimal decGetQty = CommFunc.ConvertDBNullToDecimal(txtGetQty.Text);
                 if (lblScaleQty.Text.Length > 0 && pnlData_FooterQty.Visible)
                 {
                     decimal decScaleQty;
@@ -619,7 +619,7 @@ namespace POS
             frm.Dispose();
             if (sGet != "")
             {
-                decimal decGetQty = CommFunc.ConvertDBNullToDecimal(txtGetQty.Text.ToString());
+                decimal decGetQty = CommFunc.ConvertDBNullToDecimal(txtGetQty.Text);
                 if (lblScaleQty.Text.Length > 0 && pnlData_FooterQty.Visible)
                 {
                     decimal decScaleQty;
@@ -650,7 +650,7 @@ namespace POS
             frm.Dispose();
             if (sGet != "")
             {
-                decimal decGetQty = CommFunc.ConvertDBNullToDecimal(txtGetQty.Text.ToString());
+                decimal decGetQty = CommFunc.ConvertDBNullToDecimal(txtGetQty.Text);
                 if (lblScaleQty.Text.Length > 0 && pnlData_FooterQty.Visible)
                 {
                     decimal decScaleQty;

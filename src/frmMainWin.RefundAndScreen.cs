@@ -552,7 +552,7 @@ namespace POS
                 bool sFlag = false;
                 int rIndex = DGV_GoodsList.CurrentRow.Index;
                 int sItemID = CommFunc.ConvertDBNullToInt32(DGV_GoodsList.Rows[rIndex].Cells["FItemID"].Value);
-                decimal iQty = CommFunc.ConvertDBNullToDecimal(txtGetQty.Text.ToString());
+                decimal iQty = CommFunc.ConvertDBNullToDecimal(txtGetQty.Text);
                 if (lblScaleQty.Text.Length > 0 && pnlData_FooterQty.Visible)
                 {
                     decimal sLabelQty;

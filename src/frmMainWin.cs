@@ -32,7 +32,7 @@ namespace POS
         {
 
             Boolean bFlag = false;
-            decimal decQty = CommFunc.ConvertDBNullToDecimal(txtGetQty.Text.ToString());
+            decimal decQty = CommFunc.ConvertDBNullToDecimal(txtGetQty.Text);
             if (lblScaleQty.Text.Length > 0 && pnlData_FooterQty.Visible)
             {
                 decimal decScaleQty;
@@ -61,7 +61,7 @@ namespace POS
             {
                 btnBalance_Click(null, null); return;
             }
-            decimal decQty = CommFunc.ConvertDBNullToDecimal(txtGetQty.Text.ToString());
+            decimal decQty = CommFunc.ConvertDBNullToDecimal(txtGetQty.Text);
             if (lblScaleQty.Text.Length > 0 && pnlData_FooterQty.Visible)
             {
                 decimal decScaleQty;
@@ -192,7 +192,7 @@ namespace POS
 
 
                         SysFunction sFun = new SysFunction();
-                        dr_pos["mFActualAmount"] = sFun.GetRealAmountRow(CommFunc.ConvertDBNullToDecimal(hvalue));
+                        dr_pos["mFActualAmount"] = sFun.GetRealAmountRow(hvalue);
                         break;
                     }
                 case 4:
@@ -266,7 +266,7 @@ namespace POS
                             a_mFDiscount = Math.Round(a_curPrice / iPrice, 2);
                             dr["mFDiscount"] = a_mFDiscount;
                         }
-                        dr["mFActualAmount"] = sFun.GetRealAmountRow(CommFunc.ConvertDBNullToDecimal(iQty * a_curPrice));
+                        dr["mFActualAmount"] = sFun.GetRealAmountRow(iQty * a_curPrice);
                         dr["mFAmount"] = iQty * iPrice;
                         dr["mFDisAmount"] = CommFunc.ConvertDBNullToDecimal(dr["mFAmount"]) - CommFunc.ConvertDBNullToDecimal(dr["mFActualAmount"]);
                         dr["mFReduceAmount"] = 0;
@@ -292,7 +292,7 @@ namespace POS
                         decimal drdiscQty = CommFunc.ConvertDBNullToDecimal(dr_4["mFDiscount"]);
                         decimal drdecPeQty = CommFunc.ConvertDBNullToDecimal(dr_4["mFPrice"]);
                         dr_4["mFActualPrice"] = drdecPeQty * drdiscQty;
-                        dr_4["mFActualAmount"] = sFun.GetRealAmountRow(CommFunc.ConvertDBNullToDecimal(drdecPeQty * drdiscQty * drdecQty));
+                        dr_4["mFActualAmount"] = sFun.GetRealAmountRow(drdecPeQty * drdiscQty * drdecQty);
                         dr_4["mFDisAmount"] = CommFunc.ConvertDBNullToDecimal(dr_4["mFAmount"]) - CommFunc.ConvertDBNullToDecimal(dr_4["mFActualAmount"]);
                         break;
                 }
@@ -316,7 +316,7 @@ namespace POS
                     if (decMinPrice < dDisc)
                     {
                         dr["mFDiscount"] = dDisc;
-                        dr["mFActualPrice"] = CommFunc.ConvertDBNullToDecimal(dr["mFPrice"]) * CommFunc.ConvertDBNullToDecimal(dDisc);
+                        dr["mFActualPrice"] = CommFunc.ConvertDBNullToDecimal(dr["mFPrice"]) * dDisc;
                         dr["mFActualAmount"] = CommFunc.ConvertDBNullToDecimal(dr["mFActualPrice"]) * CommFunc.ConvertDBNullToDecimal(dr["mFQty"]);
                         SysFunction sFun = new SysFunction();
                         dr["mFActualAmount"] = sFun.GetRealAmountRow(CommFunc.ConvertDBNullToDecimal(dr["mFActualAmount"]));
@@ -734,7 +734,7 @@ namespace POS
                         }
 
                         decimal decRealPrice = CommFunc.ConvertDBNullToDecimal(dr_pos["mFActualPrice"]);
-                        dr_pos["mFActualAmount"] = sFun.GetRealAmountRow(CommFunc.ConvertDBNullToDecimal(decQty * decRealPrice));
+                        dr_pos["mFActualAmount"] = sFun.GetRealAmountRow(decQty * decRealPrice);
                         dr_pos["mFAmount"] = decQty * decPrice;
                         dr_pos["mFDisAmount"] = CommFunc.ConvertDBNullToDecimal(dr_pos["mFAmount"]) - CommFunc.ConvertDBNullToDecimal(dr_pos["mFActualAmount"]);
                         dr_pos["mFReduceAmount"] = 0;
@@ -802,7 +802,7 @@ namespace POS
                     }
 
                     decimal decRealPrice = CommFunc.ConvertDBNullToDecimal(dr_pos["mFActualPrice"]);
-                    dr_pos["mFActualAmount"] = sFun.GetRealAmountRow(CommFunc.ConvertDBNullToDecimal(decQty * decRealPrice));
+                    dr_pos["mFActualAmount"] = sFun.GetRealAmountRow(decQty * decRealPrice);
                     dr_pos["mFAmount"] = decQty * decPrice;
                     dr_pos["mFDisAmount"] = CommFunc.ConvertDBNullToDecimal(dr_pos["mFAmount"]) - CommFunc.ConvertDBNullToDecimal(dr_pos["mFActualAmount"]);
                     dr_pos["mFReduceAmount"] = 0;

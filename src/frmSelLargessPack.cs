@@ -239,7 +239,7 @@ namespace POS
             {
                 fPrice = CommFunc.ConvertDBNullToDecimal(drp["PLMxPrje"]);
             }
-            return AddDataRow(iGoodsID.ToString(), 1, fPrice,
+            return AddDataRow(iGoodsID, 1, fPrice,
                     CommFunc.ConvertDBNullToInt32(drp["KInterID"]));
         }
 
@@ -515,7 +515,7 @@ namespace POS
             decimal fQty1 = CommFunc.ConvertDBNullToDecimal(dr["mFQty"]);
             decimal fPrice1 = CommFunc.ConvertDBNullToDecimal(dr["mFPrice"]);
             decimal fActPrice = CommFunc.ConvertDBNullToDecimal(dr["mFActualPrice"]);
-            dr["mFActualAmount"] = cf.GetRealAmountRow(CommFunc.ConvertDBNullToDecimal(fQty1 * fActPrice));
+            dr["mFActualAmount"] = cf.GetRealAmountRow(fQty1 * fActPrice);
 
             dr["mFAmount"] = fQty1 * fPrice1; //应收
             dr["mFDisAmount"] = CommFunc.ConvertDBNullToDecimal(dr["mFAmount"]) - CommFunc.ConvertDBNullToDecimal(dr["mFActualAmount"]);
