@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using System.Data.SqlClient;
-using NPOI.SS.Util;
 
 namespace POS
 {
@@ -214,9 +213,8 @@ namespace POS
                     From #DATA Drop table #DATA";
                 DataHelperLocal.ExecuteSQL(sSQL);
             }
-            catch (SqlException Err)
+            catch (SqlException)
             {
-                string Str = Err.Message;
             }
             finally
             {
@@ -247,7 +245,6 @@ namespace POS
                      OR (BeginDate <= GETDATE()) AND (EndDate >= GETDATE()) AND (PLtype = 4)) and (PLstate = 1)";
             DataTable dtTmp = DataHelperLocal.GetDataTable(sSQL);
             if (dtTmp.Rows.Count == 0) return;
-            SysFunction Sale = new SysFunction();
 
             try
             {
@@ -322,9 +319,8 @@ namespace POS
                     }
                 }
             }
-            catch (SqlException Err)
+            catch (SqlException)
             {
-                string Str = Err.Message;
             }
         }
         public void SetLargessSomeFor(DataTable dtSlaver)
@@ -341,9 +337,8 @@ namespace POS
                     Dr_S.EndEdit();
                 }
             }
-            catch (SqlException Err)
+            catch (SqlException)
             {
-                string Str = Err.Message;
             }
         }
         public bool SaveLargessSome(DataTable dtSlaver, int iVip_ID)
@@ -403,9 +398,8 @@ namespace POS
                 SqlDa.Update(dtData);
                 dtData.AcceptChanges();
             }
-            catch (SqlException Err)
+            catch (SqlException)
             {
-                string Str = Err.Message;
                 return false;
             }
             finally
@@ -465,9 +459,8 @@ namespace POS
                 }
 
             }
-            catch (SqlException Err)
+            catch (SqlException)
             {
-                string Str = Err.Message;
             }
         }
         public void SetLargessSome1(DataTable dtSlaver, int iVip_ID, decimal dAmount)
@@ -516,7 +509,6 @@ namespace POS
 
                         mLgQty = CommFunc.ConvertDBNullToDecimal(Dr["mFLgQty"]);
                         mLgPrice = CommFunc.ConvertDBNullToDecimal(Dr["mFLgPrice"]);
-                        NPOI.SS.Util.DecimalFormat df = new NPOI.SS.Util.DecimalFormat("#");
                         //拆行
                         if (mLgQty < CommFunc.ConvertDBNullToDecimal(Dr_S["mFQty"]))
                         {
@@ -573,9 +565,8 @@ namespace POS
                 }
 
             }
-            catch (SqlException Err)
+            catch (SqlException)
             {
-                string Str = Err.Message;
             }
             finally
             {
@@ -602,9 +593,8 @@ namespace POS
                     }
                 }
             }
-            catch (SqlException Err)
+            catch (SqlException)
             {
-                string Str = Err.Message;
             }
         }
     }
