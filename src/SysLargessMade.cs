@@ -271,7 +271,7 @@ namespace POS
                             Dr_S["mFActualAmount"] = (decimal)0;
                             Dr_S["mFActualPrice"] = (decimal)0;
                             Dr_S["mFDiscount"] = (decimal)0;
-                            Dr_S["mFDataType"] = (int)0;
+                            Dr_S["mFDataType"] = 0;
                             Dr_S["mFPromType"] = 124; //联票优惠
                             Dr_S["mFDisAmount"] = CommFunc.ConvertDBNullToDecimal(Dr_S["mFAmount"]);
                             Dr_S.EndEdit();
@@ -281,8 +281,8 @@ namespace POS
                             mLgQty = CommFunc.ConvertDBNullToDecimal(Dr_S["mFQty"]) - mQty;
                             Dr_S.BeginEdit();
                             Dr_S["mFQty"] = mLgQty;
-                            Dr_S["mFAmount"] = (decimal)(CommFunc.ConvertDBNullToDecimal(Dr_S["mFPrice"]) * mLgQty);
-                            Dr_S["mFActualAmount"] = (decimal)(CommFunc.ConvertDBNullToDecimal(Dr_S["mFActualPrice"]) * mLgQty);
+                            Dr_S["mFAmount"] = CommFunc.ConvertDBNullToDecimal(Dr_S["mFPrice"]) * mLgQty;
+                            Dr_S["mFActualAmount"] = CommFunc.ConvertDBNullToDecimal(Dr_S["mFActualPrice"]) * mLgQty;
                             Dr_S["mFPromType"] = 124; //联票优惠
                             Dr_S["mFDisAmount"] = CommFunc.ConvertDBNullToDecimal(Dr_S["mFAmount"]) - CommFunc.ConvertDBNullToDecimal(Dr_S["mFActualAmount"]);
                             if (CommFunc.ConvertDBNullToDecimal(Dr_S["mFAmount"]) != 0) Dr_S["mFDiscount"] = CommFunc.ConvertDBNullToDecimal(Dr_S["mFActualAmount"]) / CommFunc.ConvertDBNullToDecimal(Dr_S["mFAmount"]);
@@ -302,18 +302,18 @@ namespace POS
                             Dr_SN["mFAmountFor"] = CommFunc.ConvertDBNullToDecimal(Dr_S["mFActualPrice"]) * mQty;
                             Dr_SN["mFDiscountFor"] = CommFunc.ConvertDBNullToDecimal(Dr_S["mFDiscount"]);
 
-                            Dr_SN["mFPOSType"] = (int)0;
+                            Dr_SN["mFPOSType"] = 0;
                             Dr_SN["mFDataType"] = 0;
                             Dr_SN["mFDiscount2"] = (decimal)0;
                             Dr_SN["mFActualPrice"] = (decimal)0;
                             Dr_SN["mFDiscount"] = (decimal)0;
-                            Dr_SN["mFDis_Count"] = (int)0;
+                            Dr_SN["mFDis_Count"] = 0;
                             Dr_SN["mFQty"] = mQty;
-                            Dr_SN["mFPromType"] = (int)(-1);
+                            Dr_SN["mFPromType"] = -1;
                             Dr_SN["mFActualAmount"] = (decimal)0;
-                            Dr_SN["mFDisAmount"] = (decimal)(mQty * CommFunc.ConvertDBNullToDecimal(Dr_S["mFPrice"]));
-                            Dr_SN["mFAmount"] = (decimal)(mQty * CommFunc.ConvertDBNullToDecimal(Dr_S["mFPrice"]));
-                            Dr_SN["mFReduceAmount"] = (int)0;
+                            Dr_SN["mFDisAmount"] = mQty * CommFunc.ConvertDBNullToDecimal(Dr_S["mFPrice"]);
+                            Dr_SN["mFAmount"] = mQty * CommFunc.ConvertDBNullToDecimal(Dr_S["mFPrice"]);
+                            Dr_SN["mFReduceAmount"] = 0;
                             dtSlaver.Rows.Add(Dr_SN);
                         }
                     }
@@ -387,9 +387,9 @@ namespace POS
                     //判断是否依据商品分类设置优惠
                     Dr["mFClassID"] = dr["mlb_ID"];
 
-                    Dr["mFLgFlag"] = (int)0;
+                    Dr["mFLgFlag"] = 0;
                     Dr["mFGroupID"] = id;
-                    Dr["mFConvert"] = (int)1;
+                    Dr["mFConvert"] = 1;
 
                     dtData.Rows.Add(Dr);
 
