@@ -343,88 +343,88 @@ namespace POS
             }
             switch (e.KeyValue)
             {
-                case 13:        //回车
+                case (int)Keys.Enter:
                     A_SetEnterKey();
                     break;
-                case 27:        //ESC
+                case (int)Keys.Escape:
                     btnExit_Click(null, null);
                     break;
-                case 33://PageUp
+                case (int)Keys.PageUp:
                     A_setClassTo();
                     break;
-                case 34: //PageDown
+                case (int)Keys.PageDown:
                     lblSeller_Click(null, null);
                     break;
-                case 35://end
+                case (int)Keys.End:
                     btnAmount_Click(null, null);
                     break;
-                case 36://home
+                case (int)Keys.Home:
                     btnPrice_Click(null, null);
                     break;
-                case 38: //方向上
+                case (int)Keys.Up:
                     binDetail.MovePrevious();
                     break;
 
-                case 40: //方向下
+                case (int)Keys.Down:
                     binDetail.MoveNext();
                     break;
-                case 45: //insert
+                case (int)Keys.Insert:
                     btnOther_Click(null, null);
                     break;
-                case 46: //Delete
+                case (int)Keys.Delete:
                     btnDel_Click(null, null);
                     break;
-                case 106: //*
+                case (int)Keys.Multiply:
                     btnQty_Click(null, null);
                     break;
-                case 107: //+ 打印小票。
+                case (int)Keys.Add: //打印小票。
                     new SysPrint().setPrinDataPos(txtBillNo.Text, false);
                     break;
-                case 111: // /
+                case (int)Keys.Divide:
                     btnDis_Click(null, null);
                     break;
-                case 112: //F1
+                case (int)Keys.F1:
                     if (!A_GetRsPos("mReturnPrs", true, 0, true, true)) return;
                     A_GetHelpFrm();
                     break;
-                case 113: //F2
+                case (int)Keys.F2:
                     if (!A_GetRsPos("mField_09", true, 0, true, true)) return;
                     A_SetBackAll();
                     break;
-                case 114: //F3
+                case (int)Keys.F3:
                     if (!A_GetRsPos("mReturnPrs", true, 0, true, true)) return;
                     A_SetBackOne();
                     break;
-                case 115: //F4	赠送
+                case (int)Keys.F4: //赠送
                     if (!A_GetRsPos("mPr_Largess", true, 0, true, true)) return;
                     A_SetLargess(true, true);
                     break;
-                case 116: //F5
+                case (int)Keys.F5:
                     A_GetGoods("");
                     break;
-                case 117: //F6
+                case (int)Keys.F6:
                     btnCancel_Click(null, null);
                     break;
-                case 118: //F7
+                case (int)Keys.F7:
                     btnVIP_Click(null, null);
                     break;
-                case 119: //F8
+                case (int)Keys.F8:
                     if (!A_GetRsPos("mOpenMoneyBox", true, 0, true, true)) return;
                     new SysPrint().OpenCashbox();
                     break;
-                case 120: //F9
+                case (int)Keys.F9:
                     A_SetBalance(8);//快捷现金
                     break;
-                case 121://F10
+                case (int)Keys.F10:
                     A_SetBalance(6);//快捷会员
                     break;
-                case 122://F11
+                case (int)Keys.F11:
                     A_SetDataHand();
                     break;
-                case 123://F12
+                case (int)Keys.F12:
                     A_GetDataHand();
                     break;
-                case 187:
+                case (int)Keys.Oemplus:
                     btnDisAll_Click(null, null);
                     break;
             }

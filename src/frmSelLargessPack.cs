@@ -407,7 +407,7 @@ namespace POS
             int iKeyValue = e.KeyValue;
             switch (iKeyValue)
             {
-                case 13: //ENTER
+                case (int)Keys.Enter:
                     if (txtKey.Text.Trim() == "")
                     {
                         this.btnYes_Click(null, null);
@@ -417,23 +417,23 @@ namespace POS
                         this.getDataSel(txtKey.Text);
                     }
                     break;
-                case 27: //ESC
+                case (int)Keys.Escape:
                     break;
-                case 38: //向上
+                case (int)Keys.Up:
                     binDetail.MovePrevious();
                     break;
-                case 39: //向右
+                case (int)Keys.Right:
                     break;
-                case 40: //向下
+                case (int)Keys.Down:
                     binDetail.MoveNext();
                     break;
-                case 46://Del删行
+                case (int)Keys.Delete: //删行
                     btnDel_Click(null, null);
                     break;
-                case 106://*小键盘键
+                case (int)Keys.Multiply:
                     btnQty_Click(null, null);
                     break;
-                case 117://F6
+                case (int)Keys.F6:
                     btnCancel_Click(null, null);
                     break;
             }
@@ -468,14 +468,14 @@ namespace POS
         {
             switch (e.KeyValue)
             {
-                case 27: //ESC
+                case (int)Keys.Escape:
                     btnCancel_Click(null,null);
                     break;
-                case 116: //F5
+                case (int)Keys.F5:
                     txtKey.Focus();
                     txtKey.SelectAll();
                     break;
-                case 119://F8
+                case (int)Keys.F8:
                     btnYes_Click(null,null);
                     break;
             }
