@@ -150,11 +150,11 @@ namespace POS.MobilePay
                     paytype = PayType.WeixinNative;
                     lbType.Text = "银联钱包";
                     break;
-                case 12:   // 百度
+                case (int)FunctionHelper.BillPayType.BaiduWallet:   // 百度
                     paytype = PayType.BaiduWallet;
                     lbType.Text = "百度钱包";
                     break;
-                case 13:   // 京東
+                case (int)FunctionHelper.BillPayType.JDWallet:   // 京東
                     paytype = PayType.JDWallet;
                     lbType.Text = "京东钱包";
                     break;
