@@ -776,14 +776,6 @@ namespace POS.MobilePay
 
             try
             {
-                PayParam input = new PayParam();
-                input.Mark = this.txtDesc.Text;
-                input.OrderCode = this.txtBillCode.Text;
-                input.Operator = "p1";
-                input.type = paytype; // 默认
-               
-                input.PayCode = this.txtPayCode.Text.Trim();
-
                 QueryResult result = new QueryResult();
                 try
                 {
@@ -858,13 +850,6 @@ namespace POS.MobilePay
 
             try
             {
-                PayParam input = new PayParam();
-                input.Mark = this.txtDesc.Text;
-                input.OrderCode = this.txtBillCode.Text;
-                input.Operator = "p1";
-                input.type = paytype; // 默认
-                input.PayCode = this.txtPayCode.Text.Trim();
-
                 PayResult result = new PayResult();
                 try
                 {
@@ -937,13 +922,6 @@ namespace POS.MobilePay
 
             try
             {
-                PayParam input = new PayParam();
-                input.Mark = this.txtDesc.Text;
-                input.OrderCode = this.txtBillCode.Text;
-                input.Operator = "p1";
-                input.type = paytype; // 默认
-                input.PayCode = this.txtPayCode.Text.Trim();
-
                 QueryResult result = new QueryResult();
                 try
                 {
