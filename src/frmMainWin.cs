@@ -246,42 +246,42 @@ namespace POS
                     case 1:
                     case 2:
                         DataRow dr = ((DataRowView)binDetail.Current).Row;
-                        decimal iQty = CommFunc.ConvertDBNullToDecimal(dr["mFQty"]);
-                        decimal iPrice = CommFunc.ConvertDBNullToDecimal(dr["mFPrice"]);
-                        decimal iActualPrice = CommFunc.ConvertDBNullToDecimal(dr["mFActualPrice"]);
+                        decimal decQty = CommFunc.ConvertDBNullToDecimal(dr["mFQty"]);
+                        decimal decPrice = CommFunc.ConvertDBNullToDecimal(dr["mFPrice"]);
+                        decimal decActualPrice = CommFunc.ConvertDBNullToDecimal(dr["mFActualPrice"]);
                         decimal a_curPrice;
-                        a_curPrice = iActualPrice;
+                        a_curPrice = decActualPrice;
                         intFix = CommFunc.ConvertDBNullToInt32(dr["mFPromType"]);
                         if (hDataType == 1)
                         {
-                            int intGiftId = Convert.ToInt32(dr["mFItemID"]);
-                            a_curPrice = sFun.GetSpPrice(SysVar.iStockID, intGiftId, iQty, iPrice, iActualPrice, ref intFix);
+                            int intItemId = Convert.ToInt32(dr["mFItemID"]);
+                            a_curPrice = sFun.GetSpPrice(SysVar.iStockID, intItemId, decQty, decPrice, decActualPrice, ref intFix);
                             dr["mFActualPrice"] = a_curPrice;
                             dr["mFPromType"] = intFix;
 
                         }
                         decimal a_mFDiscount = 1;
-                        if (iPrice != 0)
+                        if (decPrice != 0)
                         {
-                            a_mFDiscount = Math.Round(a_curPrice / iPrice, 2);
+                            a_mFDiscount = Math.Round(a_curPrice / decPrice, 2);
                             dr["mFDiscount"] = a_mFDiscount;
                         }
-                        dr["mFActualAmount"] = sFun.GetRealAmountRow(iQty * a_curPrice);
-                        dr["mFAmount"] = iQty * iPrice;
+                        dr["mFActualAmount"] = sFun.GetRealAmountRow(decQty * a_curPrice);
+                        dr["mFAmount"] = decQty * decPrice;
                         dr["mFDisAmount"] = CommFunc.ConvertDBNullToDecimal(dr["mFAmount"]) - CommFunc.ConvertDBNullToDecimal(dr["mFActualAmount"]);
                         dr["mFReduceAmount"] = 0;
                         break;
                     case 3:
                         DataRow dr_3 = ((DataRowView)binDetail.Current).Row;
-                        decimal _iQty = CommFunc.ConvertDBNullToDecimal(dr_3["mFQty"]);
-                        if (_iQty != 0)
+                        decimal decRowQty = CommFunc.ConvertDBNullToDecimal(dr_3["mFQty"]);
+                        if (decRowQty != 0)
                         {
                             decimal a_mFActualAmount = CommFunc.ConvertDBNullToDecimal(dr_3["mFActualAmount"]);
-                            dr_3["mFActualPrice"] = a_mFActualAmount / _iQty;
-                            decimal _iPrice = CommFunc.ConvertDBNullToDecimal(dr_3["mFPrice"]);
-                            if (_iPrice != 0)
+                            dr_3["mFActualPrice"] = a_mFActualAmount / decRowQty;
+                            decimal decRowPrice = CommFunc.ConvertDBNullToDecimal(dr_3["mFPrice"]);
+                            if (decRowPrice != 0)
                             {
-                                dr_3["mFDiscount"] = Math.Round(a_mFActualAmount / _iQty / _iPrice, 2);
+                                dr_3["mFDiscount"] = Math.Round(a_mFActualAmount / decRowQty / decRowPrice, 2);
                             }
                         }
                         dr_3["mFDisAmount"] = CommFunc.ConvertDBNullToDecimal(dr_3["mFAmount"]) - CommFunc.ConvertDBNullToDecimal(dr_3["mFActualAmount"]);
@@ -289,10 +289,10 @@ namespace POS
                     case 4:
                         DataRow dr_4 = ((DataRowView)binDetail.Current).Row;
                         decimal drdecQty = CommFunc.ConvertDBNullToDecimal(dr_4["mFQty"]);
-                        decimal drdiscQty = CommFunc.ConvertDBNullToDecimal(dr_4["mFDiscount"]);
-                        decimal drdecPeQty = CommFunc.ConvertDBNullToDecimal(dr_4["mFPrice"]);
-                        dr_4["mFActualPrice"] = drdecPeQty * drdiscQty;
-                        dr_4["mFActualAmount"] = sFun.GetRealAmountRow(drdecPeQty * drdiscQty * drdecQty);
+                        decimal drdecDisc = CommFunc.ConvertDBNullToDecimal(dr_4["mFDiscount"]);
+                        decimal drdecPrice = CommFunc.ConvertDBNullToDecimal(dr_4["mFPrice"]);
+                        dr_4["mFActualPrice"] = drdecPrice * drdecDisc;
+                        dr_4["mFActualAmount"] = sFun.GetRealAmountRow(drdecPrice * drdecDisc * drdecQty);
                         dr_4["mFDisAmount"] = CommFunc.ConvertDBNullToDecimal(dr_4["mFAmount"]) - CommFunc.ConvertDBNullToDecimal(dr_4["mFActualAmount"]);
                         break;
                 }
@@ -568,13 +568,13 @@ namespace POS
                                 MessageBox.Show("记次消费商品，不能修改单价"); return;
                             }
 
-                            decimal curPriceAmount = CommFunc.ConvertDBNullToDecimal(dr_pos["mFPrice"]);
-                            decimal curInputAmount = CommFunc.ConvertDBNullToDecimal(frm.txtSendKey.Text) / CommFunc.ConvertDBNullToDecimal(dr_pos["mFQty"]);
-                            decimal curMinPriceAmout = CommFunc.ConvertDBNullToDecimal(dr_pos["minpfj"]);
-                            if (curPriceAmount != 0)
+                            decimal curAmtMFPrice = CommFunc.ConvertDBNullToDecimal(dr_pos["mFPrice"]);
+                            decimal curAmtInputPrice = CommFunc.ConvertDBNullToDecimal(frm.txtSendKey.Text) / CommFunc.ConvertDBNullToDecimal(dr_pos["mFQty"]);
+                            decimal curAmtMinDisc = CommFunc.ConvertDBNullToDecimal(dr_pos["minpfj"]);
+                            if (curAmtMFPrice != 0)
                             {
                                 //check min discount;
-                                if (curInputAmount / curPriceAmount < curMinPriceAmout)
+                                if (curAmtInputPrice / curAmtMFPrice < curAmtMinDisc)
                                 {
                                     MessageBox.Show("输入的折扣不能小于最底折扣!"); return;
                                 }
@@ -672,11 +672,11 @@ namespace POS
             }
         }
 
-        private void A_GetVipData(int sCardID)
+        private void A_GetVipData(int iVipID)
         {
             int intFix = 0;
             decimal viprati =1;
-            string sql = "select * from VIP_UserInfo where VIP_InterID = " + sCardID.ToString();
+            string sql = "select * from VIP_UserInfo where VIP_InterID = " + iVipID.ToString();
             System.Data.DataTable dt = DataHelperLocal.GetDataTable(sql);
             if (dt.Rows.Count > 0)
             {
@@ -688,7 +688,7 @@ namespace POS
                 txtVipName.Text = rsVip["UserName"].ToString();
                 txtSpareFs.Text = rsVip["mSpareFs"].ToString();
                 txtCardNo.Text = rsVip["CardNo"].ToString();
-                txtCardNo.Tag = sCardID;
+                txtCardNo.Tag = iVipID;
                 DataTable dt_pos = (DataTable)binDetail.DataSource;
                 foreach (DataRow dr_pos in dt_pos.Rows)
                 {
@@ -696,7 +696,7 @@ namespace POS
                     {
 
                         dr_pos["mFDiscount"] =viprati;
-                        int intGiftId = Convert.ToInt32(dr_pos["mFItemID"]);
+                        int intItemId = Convert.ToInt32(dr_pos["mFItemID"]);
                         decimal decQty = CommFunc.ConvertDBNullToDecimal(dr_pos["mFQty"]);
                         decimal decPrice = CommFunc.ConvertDBNullToDecimal(dr_pos["mFPrice"]);
                         decimal decActualPrice = CommFunc.ConvertDBNullToDecimal(dr_pos["mFActualPrice"]);
@@ -705,13 +705,13 @@ namespace POS
 
                         if (SysVar.mFScaleSpPrice == 1 || CommFunc.ConvertDBNullToInt32(dr_pos["FPriceMode"]) == 0)
                         {
-                            dr_pos["mFActualPrice"] = sFun.GetSpPrice(SysVar.iStockID, intGiftId, decQty, decPrice, decActualPrice, ref intFix);
+                            dr_pos["mFActualPrice"] = sFun.GetSpPrice(SysVar.iStockID, intItemId, decQty, decPrice, decActualPrice, ref intFix);
                         }
 
                         if (SysVar.mFScaleVipPrice == 1 || CommFunc.ConvertDBNullToInt32(dr_pos["FPriceMode"]) == 0)
                         {
                             int Vip_ID = CommFunc.ConvertDBNullToInt32(dr_pos0["mVIP_ID"]);
-                            decimal decVipPrice = sFun.GetVipPrice(Vip_ID, intGiftId, decPrice, ref intFix);
+                            decimal decVipPrice = sFun.GetVipPrice(Vip_ID, intItemId, decPrice, ref intFix);
                             if (decVipPrice < CommFunc.ConvertDBNullToDecimal(dr_pos["mFActualPrice"]) && decVipPrice > 0)
                             {
                                 dr_pos["mFActualPrice"] = decVipPrice;
@@ -769,7 +769,7 @@ namespace POS
                 {
                     dr_pos["mFDiscount"] = viprati;
 
-                    int intGiftId = Convert.ToInt32(dr_pos["mFItemID"]);
+                    int intItemId = Convert.ToInt32(dr_pos["mFItemID"]);
                     decimal decQty = CommFunc.ConvertDBNullToDecimal(dr_pos["mFQty"]);
                     decimal decPrice = CommFunc.ConvertDBNullToDecimal(dr_pos["mFPrice"]);
                     decimal decActualPrice = CommFunc.ConvertDBNullToDecimal(dr_pos["mFActualPrice"]);
@@ -781,7 +781,7 @@ namespace POS
                     }
                     if (SysVar.mFScaleSpPrice == 1 || CommFunc.ConvertDBNullToInt32(dr_pos["FPriceMode"]) == 0)
                     {
-                        dr_pos["mFActualPrice"] = sFun.GetSpPrice(SysVar.iStockID, intGiftId, decQty, decPrice, decPrice, ref intFix);
+                        dr_pos["mFActualPrice"] = sFun.GetSpPrice(SysVar.iStockID, intItemId, decQty, decPrice, decPrice, ref intFix);
                         dr_pos["mFPromType"] = intFix;
                     }
 
