@@ -19,8 +19,8 @@ namespace POS
 
         private void A_SetRecoverData()
         {
-            decimal decQty1 = 1;
-            int iAmtTitle = 0;
+            decimal decDiscount = 1;
+            int intFix = 0;
             DataRow drCurrent = ((DataRowView)binMaster.Current).Row;
             drCurrent["mVIP_ID"] = 0;
             lblVIP.Text = "会  员:";
@@ -32,15 +32,15 @@ namespace POS
 
             foreach (DataRow drRow in dtSlaver.Rows)
             {
-                drRow["mFDiscount"] = decQty1;
-                int FItemID = Convert.ToInt32(drRow["mFItemID"]);
+                drRow["mFDiscount"] = decDiscount;
+                int intItemId = Convert.ToInt32(drRow["mFItemID"]);
                 decimal decQty = CommFunc.ConvertDBNullToDecimal(drRow["mFQty"]);
                 decimal decPrice = CommFunc.ConvertDBNullToDecimal(drRow["mFPrice"]);
                 decimal decActualPrice = CommFunc.ConvertDBNullToDecimal(drRow["mFActualPrice"]);
-                iAmtTitle = CommFunc.ConvertDBNullToInt32(drRow["mFPromType"]);
+                intFix = CommFunc.ConvertDBNullToInt32(drRow["mFPromType"]);
                 SysFunction sfSys = new SysFunction();
-                drRow["mFActualPrice"] = sfSys.GetSpPrice(SysVar.iStockID, FItemID, decQty, decPrice, decActualPrice, ref iAmtTitle);
-                drRow["mFPromType"] = iAmtTitle;
+                drRow["mFActualPrice"] = sfSys.GetSpPrice(SysVar.iStockID, intItemId, decQty, decPrice, decActualPrice, ref intFix);
+                drRow["mFPromType"] = intFix;
                 decimal decActualPrice1 = drRow["mFActualPrice"] == System.DBNull.Value ? 0 : CommFunc.ConvertDBNullToDecimal(drRow["mFActualPrice"]);
                 drRow["mFActualAmount"] = sfSys.GetRealAmountRow(decQty * decActualPrice1);
                 drRow["mFDisAmount"] = decQty * decPrice - CommFunc.ConvertDBNullToDecimal(drRow["mFActualAmount"]);
@@ -158,12 +158,12 @@ namespace POS
                 return;
             }
 
-            int iMarketID = CommFunc.ConvertDBNullToInt32(drCurrent["mVIP_ID"]);
+            int iVipID = CommFunc.ConvertDBNullToInt32(drCurrent["mVIP_ID"]);
 
             ///刷新数据
             SysLargessMade sysLrg = new SysLargessMade();
             sysLrg.SetLargessSomeFor(dtSlaver);        //以前计算促销为赠品的销售金额
-            sysLrg.SetLargessSome(dtSlaver, iMarketID, CommFunc.ConvertDBNullToDecimal(drCurrent["pAmount"])); 
+            sysLrg.SetLargessSome(dtSlaver, iVipID, CommFunc.ConvertDBNullToDecimal(drCurrent["pAmount"])); 
 
             if (SysVar.iFSelLgType == 1)
             {
@@ -171,13 +171,13 @@ namespace POS
             }
             else if (SysVar.iFSelLgType == 2)
             {
-                sysLrg.SetLargessSome1(dtSlaver, iMarketID, CommFunc.ConvertDBNullToDecimal(drCurrent["pAmount"]));
+                sysLrg.SetLargessSome1(dtSlaver, iVipID, CommFunc.ConvertDBNullToDecimal(drCurrent["pAmount"]));
             }
 
             sysLrg.GetLargessSome4(dtSlaver);
             sysLrg.SetLargessPack(dtSlaver, CommFunc.ConvertDBNullToInt32(drCurrent["FBatchID"]));
 
-            frmSetBalance frm = new frmSetBalance(iMarketID, mPayType);
+            frmSetBalance frm = new frmSetBalance(iVipID, mPayType);
             frm.dtMaster = (DataTable)binMaster.DataSource;
             frm.dtSlaver = (DataTable)binDetail.DataSource;
             frm.txtCardNo.Text = txtCardNo.Text;
@@ -575,13 +575,13 @@ namespace POS
         /// <summary>
         /// 如果扫描没有的话弹出列表框
         /// </summary>
-        /// <param name="sLocal">弹出必传参数</param>
-        private void A_GetGoods(string sLocal)
+        /// <param name="sKey">弹出必传参数</param>
+        private void A_GetGoods(string sKey)
         {
             string sGet = "";
             bool bQtyCal = false;
             frmGoods frm = new frmGoods();
-            frm.txtKey.Text = sLocal;
+            frm.txtKey.Text = sKey;
             if (frm.ShowDialog() == DialogResult.OK)
             {
                 sGet = frm.txtResult.Text;
@@ -636,13 +636,13 @@ namespace POS
             }
         }
 
-        private void A_GetGoodsSalePr(string sLocal)
+        private void A_GetGoodsSalePr(string sKey)
         {
             string sGet = "";
             bool bQtyCal = false;
             frmGoodsSalesPr frm = new frmGoodsSalesPr();
 
-            frm.txtKey.Text = sLocal;
+            frm.txtKey.Text = sKey;
             if (frm.ShowDialog() == DialogResult.OK)
             {
                 sGet = frm.txtResult.Text;
@@ -732,16 +732,16 @@ namespace POS
                 DataTable dt1 = DataHelperLocal.GetDataTable(sSql1);
                 if (dt1.Rows.Count > 0)
                 {
-                    DataRow drCurrent1 = dt1.Rows[0];
-                    lblVIP.Text = "会  员:" + CommFunc.ConvertDBNullToString(drCurrent1["CardNo"]);
-                    lblSeller.Text = "营业员:" + CommFunc.ConvertDBNullToString(drCurrent1["emmc"]);
-                    lblVIP.Text = "会  员:" + CommFunc.ConvertDBNullToString(drCurrent1["UserName"]);
-                    txtVipName.Text = CommFunc.ConvertDBNullToString(drCurrent1["UserName"]);
-                    txtCardNo.Text = CommFunc.ConvertDBNullToString(drCurrent1["CardNo"]);
-                    txtCardNo.Tag = CommFunc.ConvertDBNullToInt32(drCurrent1["mVIP_ID"]).ToString();
+                    DataRow drHand = dt1.Rows[0];
+                    lblVIP.Text = "会  员:" + CommFunc.ConvertDBNullToString(drHand["CardNo"]);
+                    lblSeller.Text = "营业员:" + CommFunc.ConvertDBNullToString(drHand["emmc"]);
+                    lblVIP.Text = "会  员:" + CommFunc.ConvertDBNullToString(drHand["UserName"]);
+                    txtVipName.Text = CommFunc.ConvertDBNullToString(drHand["UserName"]);
+                    txtCardNo.Text = CommFunc.ConvertDBNullToString(drHand["CardNo"]);
+                    txtCardNo.Tag = CommFunc.ConvertDBNullToInt32(drHand["mVIP_ID"]).ToString();
 
                     DataRow drCurrent = ((DataRowView)binMaster.Current).Row;
-                    drCurrent["mVIP_ID"] = CommFunc.ConvertDBNullToInt32(drCurrent1["mVIP_ID"]);
+                    drCurrent["mVIP_ID"] = CommFunc.ConvertDBNullToInt32(drHand["mVIP_ID"]);
 
                     DataTable dt = (DataTable)frm.gridPos.DataSource;
                     foreach (DataRow dr in dt.Rows)
@@ -757,7 +757,7 @@ namespace POS
                         binDetail.Position = binDetail.Count - 1;   //新行为当前行（Mono 的 AddNew 不移到新行，EndEdit 就不提交它）
                         binDetail.EndEdit();
                     }
-                    string sSql = "DELETE FROM Temp_Pr_PosK WHERE KInterID =" + drCurrent1["KInterID"] + " DELETE FROM Temp_Pr_PosMx WHERE MInterID =" + drCurrent1["KInterID"];
+                    string sSql = "DELETE FROM Temp_Pr_PosK WHERE KInterID =" + drHand["KInterID"] + " DELETE FROM Temp_Pr_PosMx WHERE MInterID =" + drHand["KInterID"];
                     DataHelperLocal.ExecuteSQL(sSql);
 
                 }
