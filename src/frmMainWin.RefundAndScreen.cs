@@ -25,13 +25,13 @@ namespace POS
             if (frm.ShowDialog() == DialogResult.OK)
             {
                 A_SetNewBill();
-                string skey = frm.txtSendKey.Text;
+                string sBillNo = frm.txtSendKey.Text;
                 frm.Dispose();
                 string strSQL = string.Format(@"SELECT dbo.Pr_PosK.KInterID
                         FROM dbo.Pr_PosK LEFT OUTER JOIN
                           (SELECT FSourceInterID FROM dbo.Pr_PosK AS a
                             WHERE (PRealAmount <= 0)) AS b ON dbo.Pr_PosK.KInterID = b.FSourceInterID
-                        WHERE (dbo.Pr_PosK.PBillNo = '{0}')", skey.Replace("'", "''"));
+                        WHERE (dbo.Pr_PosK.PBillNo = '{0}')", sBillNo.Replace("'", "''"));
                 DataTable dtData = DataHelperLocal.GetDataTable(strSQL);
                 if (dtData.Rows.Count == 0)
                 {
@@ -111,10 +111,10 @@ namespace POS
             }
             else frm.Dispose();
         }
-        private bool A_CheckRefundAll(int sKinterID)
+        private bool A_CheckRefundAll(int iKInterID)
         {
             string strSQL = string.Format(@"SELECT a.MEntryID FROM dbo.Pr_PosMx AS a INNER JOIN
-                        dbo.Pr_PosMx AS p ON a.MEntryID = p.mFScEntryID where a.MInterID = {0}", sKinterID);
+                        dbo.Pr_PosMx AS p ON a.MEntryID = p.mFScEntryID where a.MInterID = {0}", iKInterID);
             DataTable dtt = DataHelperLocal.GetDataTable(strSQL);
             if (dtt.Rows.Count > 0)
             {
@@ -436,11 +436,11 @@ namespace POS
             if (SysVar.sSysStyle != 1 && SysVar.sSysStyle != 3) A_GetGoodsListType(1);
             if (SysVar.sSysStyle == 3)
             {
-                DataGridViewCellStyle dataGridViewCellStyle9 = new DataGridViewCellStyle();
-                dataGridViewCellStyle9.ForeColor = Color.FromArgb(0, 102, 153);
+                DataGridViewCellStyle styleHeader = new DataGridViewCellStyle();
+                styleHeader.ForeColor = Color.FromArgb(0, 102, 153);
                 foreach (DataGridViewColumn dc in gridPos.Columns)
                 {
-                    dc.HeaderCell.Style = dataGridViewCellStyle9;
+                    dc.HeaderCell.Style = styleHeader;
                 }
                 gridPos.EnableHeadersVisualStyles = false;
                 SysClass.SetFormColorType(this);
@@ -535,12 +535,12 @@ namespace POS
             if (dCurenttTime.Subtract(dLastTime).TotalMilliseconds > 100)
             {
                 if (binGoodsList.DataSource == null) return;
-                DataView dataView1 = new DataView(dtGoodsList);
+                DataView dvGoods = new DataView(dtGoodsList);
                 string sKey = txtSendKey.Text.Replace("'", "''");
-                dataView1.RowFilter = "FNumber like '%" + sKey + "%' or prtm like '%"
+                dvGoods.RowFilter = "FNumber like '%" + sKey + "%' or prtm like '%"
                     + sKey + "%' or prmc like '%" + sKey + "%' or prpym like '%" + sKey + "%'";
-                dataView1.RowStateFilter = DataViewRowState.OriginalRows;
-                binGoodsList.DataSource = dataView1.ToTable();
+                dvGoods.RowStateFilter = DataViewRowState.OriginalRows;
+                binGoodsList.DataSource = dvGoods.ToTable();
             }
             dLastTime = dCurenttTime;
         }
@@ -549,23 +549,23 @@ namespace POS
         {
             if (DGV_GoodsList.Rows.Count > 0)
             {
-                bool sFlag = false;
+                bool bScale = false;
                 int rIndex = DGV_GoodsList.CurrentRow.Index;
-                int sItemID = CommFunc.ConvertDBNullToInt32(DGV_GoodsList.Rows[rIndex].Cells["FItemID"].Value);
-                decimal iQty = CommFunc.ConvertDBNullToDecimal(txtGetQty.Text);
+                int iItemID = CommFunc.ConvertDBNullToInt32(DGV_GoodsList.Rows[rIndex].Cells["FItemID"].Value);
+                decimal decQty = CommFunc.ConvertDBNullToDecimal(txtGetQty.Text);
                 if (lblScaleQty.Text.Length > 0 && pnlData_FooterQty.Visible)
                 {
-                    decimal sLabelQty;
-                    if (decimal.TryParse(lblScaleQty.Text, out sLabelQty))
+                    decimal decScaleQty;
+                    if (decimal.TryParse(lblScaleQty.Text, out decScaleQty))
                     {
-                        if (sLabelQty > 0)//称重
+                        if (decScaleQty > 0)//称重
                         {
-                            iQty = sLabelQty;
-                            sFlag = true;
+                            decQty = decScaleQty;
+                            bScale = true;
                         }
                     }
                 }
-                AddDataRow(sItemID.ToString(), 1, iQty, sFlag);
+                AddDataRow(iItemID.ToString(), 1, decQty, bScale);
             }
         }
 
