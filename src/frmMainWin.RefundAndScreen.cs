@@ -271,7 +271,7 @@ namespace POS
         }
         #endregion
 
-        #region 防伪标签
+        #region 线上订单
         private void button1_Click(object sender, EventArgs e)
         {
             A_SetDataExStar();
