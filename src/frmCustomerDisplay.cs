@@ -10,7 +10,7 @@ namespace POS
 	/// </summary>
 	public class frmCustomerDisplay : System.Windows.Forms.Form
 	{
-		public delegate void SetMemberInfo(string sMemberName, decimal dAmount, decimal dIntegral, int sBillState);
+		public delegate void SetMemberInfo(string sMemberName, decimal dAmount, decimal dIntegral, int iBillState);
 		public frmCustomerDisplay.SetMemberInfo setMemberInfo;
 		private Panel pnlData;
 		private System.Windows.Forms.Panel pnlDataFooter;
@@ -37,9 +37,9 @@ namespace POS
 			//
 			InitializeComponent();
 		}
-		public void UpdateTxtMethod(string sMemberName, decimal dAmount, decimal dIntegral, int sBillState)
+		public void UpdateTxtMethod(string sMemberName, decimal dAmount, decimal dIntegral, int iBillState)
 		{
-			mBillState = sBillState;
+			mBillState = iBillState;
 			if (sMemberName == "" || sMemberName == "来宾")
 			{
 				webBrowser1.Visible = true;
@@ -47,9 +47,9 @@ namespace POS
 			}
 		}
 
-		public void A_SetMemberInfo(string sMemberName, decimal dAmount, decimal dIntegrall, int sBillState)
+		public void A_SetMemberInfo(string sMemberName, decimal dAmount, decimal dIntegral, int iBillState)
 		{
-			this.BeginInvoke(this.setMemberInfo, new object[] { sMemberName, dAmount, dIntegrall, sBillState });
+			this.BeginInvoke(this.setMemberInfo, new object[] { sMemberName, dAmount, dIntegral, iBillState });
 		}
 
 		private void frmCustomerDisplay_Load(object sender, System.EventArgs e)
@@ -108,8 +108,8 @@ namespace POS
 
 				DataRow drCurr = ((DataRowView)(gridPos.DataSource as BindingSource).Current).Row;
 				int iFGoodsID = CommFunc.ConvertDBNullToInt32(drCurr["mFItemID"]);
-				string sFImgUrl = string.Format("Select FImgUrl From ProductDetail where FGoodsID = {0}", iFGoodsID);
-                string sImgUrl = CommFunc.ConvertDBNullToString(DataHelperLocal.GetValue(sFImgUrl));
+				string sSql = string.Format("Select FImgUrl From ProductDetail where FGoodsID = {0}", iFGoodsID);
+                string sImgUrl = CommFunc.ConvertDBNullToString(DataHelperLocal.GetValue(sSql));
 				if (sImgUrl == "")
 				{
 					pic_GoodImg.Visible = false;

@@ -10,7 +10,7 @@ namespace POS
     {
        
         private delegate void SetTextCallback(string text);
-        public delegate void SetMemberCustDisp(string sMemberName, decimal dAmount, decimal dIntegral, int sBillState);
+        public delegate void SetMemberCustDisp(string sMemberName, decimal dAmount, decimal dIntegral, int iBillState);
 
         void HangProcess(object sender, EventArgs e)
         {
