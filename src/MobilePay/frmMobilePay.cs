@@ -22,12 +22,12 @@ namespace POS.MobilePay
         
         PayType paytype = PayType.Auto; // 默认
 
-        public frmMobilePay(string Desc, string dRealAmt, string sBillNo, int iPayType, string sPayCode, DataTable dtSlaver)
+        public frmMobilePay(string sDesc, string sRealAmt, string sBillNo, int iPayType, string sPayCode, DataTable dtSlaver)
         {
             InitializeComponent();
             this.sPosBillNo = sBillNo;
-            this.lblRealAmt.Text = dRealAmt;
-            this.txtDesc.Text = Desc.Replace("&","");
+            this.lblRealAmt.Text = sRealAmt;
+            this.txtDesc.Text = sDesc.Replace("&","");
             this.txtPayCode.Text = sPayCode;
             dt_good = dtSlaver;
 
@@ -287,11 +287,11 @@ namespace POS.MobilePay
 
         private void SetAutoPayType()
         {
-            string code1 = this.txtPayCode.Text;
-            if (code1.Length < 15)
+            string sPayCode = this.txtPayCode.Text;
+            if (sPayCode.Length < 15)
                 return;
 
-            string codeType = code1.Substring(0, 1);
+            string codeType = sPayCode.Substring(0, 1);
             if (codeType == "1")
             {
                 SysVar.mPOS_PayIndex = (int)FunctionHelper.BillPayType.Weixin;
@@ -306,7 +306,7 @@ namespace POS.MobilePay
                     paytype = PayType.Alipay;
             }
 
-            if (codeType == "6" || code1.Length == 19)
+            if (codeType == "6" || sPayCode.Length == 19)
             {
                 paytype = PayType.Bestpay;
                 if (SysVar.mPOS_PayIndex != (int)FunctionHelper.BillPayType.Alipay && SysVar.mPOS_PayIndex != (int)FunctionHelper.BillPayType.Weixin)
@@ -1101,27 +1101,27 @@ namespace POS.MobilePay
             this.otherSetStateControls(false);
 
             string msg = "";
-            bool b=false;
+            bool bPaid=false;
 
-            int T = 1;
+            int iTimes = 1;
             while (true)
             {
                 this.txt_Msg.Text = "正在等待输入密码,请稍候";
                 System.Threading.Thread.Sleep(5000);
-                b=getQueryAginXJL_Auto(txtBillCode.Text, ref msg);
-                if (b == true)
+                bPaid=getQueryAginXJL_Auto(txtBillCode.Text, ref msg);
+                if (bPaid == true)
                 {
-                    T = 10;
+                    iTimes = 10;
                     break;
                 }
 
-                if (T > 9)
+                if (iTimes > 9)
                     break;
-                T++;
+                iTimes++;
                
             }
 
-            if (b == true)
+            if (bPaid == true)
             {
                 this.txtPayCode.Text = "";
                 this.DialogResult = DialogResult.OK;
