@@ -216,7 +216,7 @@ namespace POS
             txtKey.Focus();
         }
 
-        private bool getDataSelQty(DataRow drp, int iFItemID,string iGoodsID)
+        private bool getDataSelQty(DataRow drp, int iFItemID,string sGoodsID)
         {
             decimal fPrice = -1;
             if (CommFunc.ConvertDBNullToDecimal(drp["PLMxprsl"]) <= CommFunc.ConvertDBNullToDecimal(drp["FGetQty"]))
@@ -239,7 +239,7 @@ namespace POS
             {
                 fPrice = CommFunc.ConvertDBNullToDecimal(drp["PLMxPrje"]);
             }
-            return AddDataRow(iGoodsID, 1, fPrice,
+            return AddDataRow(sGoodsID, 1, fPrice,
                     CommFunc.ConvertDBNullToInt32(drp["KInterID"]));
         }
 
