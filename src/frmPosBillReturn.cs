@@ -55,8 +55,7 @@ namespace POS
             }
             else
             {
-                SysPrint xPrin = new SysPrint();
-                xPrin.setPrinDataPos(txtSendKey.Text, false);
+                new SysPrint().setPrinDataPos(txtSendKey.Text, false);
                 Close();
             }
         }

@@ -404,8 +404,7 @@ namespace POS
        
         private void txtKey_KeyDown(object sender, KeyEventArgs e)
         {
-            int iKeyValue = e.KeyValue;
-            switch (iKeyValue)
+            switch (e.KeyValue)
             {
                 case (int)Keys.Enter:
                     if (txtKey.Text.Trim() == "")
