@@ -280,7 +280,7 @@ namespace POS
             this.txtGetQty.TabStop = false;
             this.txtGetQty.Text = "1";
             this.txtGetQty.Visible = false;
-            this.txtGetQty.TextChanged += new System.EventHandler(this.txtPOSType_TextChanged);
+            this.txtGetQty.TextChanged += new System.EventHandler(this.txtGetQty_TextChanged);
             // 
             // btn_NewBill
             // 

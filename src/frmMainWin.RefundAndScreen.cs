@@ -321,7 +321,7 @@ namespace POS
 
         #region 控制显示及小键盘处理
 
-        private void txtPOSType_TextChanged(object sender, EventArgs e)
+        private void txtGetQty_TextChanged(object sender, EventArgs e)
         {
             if (txtGetQty.Text == "-1")
             {
