@@ -32,7 +32,7 @@ namespace POS
         {
 
             Boolean bFlag = false;
-            decimal decQty = CommFunc.ConvertDBNullToDecimal(txtGetQty.Text.ToString());
+            decimal decQty = CommFunc.ConvertDBNullToDecimal(txtGetQty.Text);
             if (lblScaleQty.Text.Length > 0 && pnlData_FooterQty.Visible)
             {
                 decimal decScaleQty;
@@ -61,7 +61,7 @@ namespace POS
             {
                 btnBalance_Click(null, null); return;
             }
-            decimal decQty = CommFunc.ConvertDBNullToDecimal(txtGetQty.Text.ToString());
+            decimal decQty = CommFunc.ConvertDBNullToDecimal(txtGetQty.Text);
             if (lblScaleQty.Text.Length > 0 && pnlData_FooterQty.Visible)
             {
                 decimal decScaleQty;
@@ -192,7 +192,7 @@ namespace POS
 
 
                         SysFunction sFun = new SysFunction();
-                        dr_pos["mFActualAmount"] = sFun.GetRealAmountRow(CommFunc.ConvertDBNullToDecimal(hvalue));
+                        dr_pos["mFActualAmount"] = sFun.GetRealAmountRow(hvalue);
                         break;
                     }
                 case 4:
@@ -246,42 +246,42 @@ namespace POS
                     case 1:
                     case 2:
                         DataRow dr = ((DataRowView)binDetail.Current).Row;
-                        decimal iQty = CommFunc.ConvertDBNullToDecimal(dr["mFQty"]);
-                        decimal iPrice = CommFunc.ConvertDBNullToDecimal(dr["mFPrice"]);
-                        decimal iActualPrice = CommFunc.ConvertDBNullToDecimal(dr["mFActualPrice"]);
+                        decimal decQty = CommFunc.ConvertDBNullToDecimal(dr["mFQty"]);
+                        decimal decPrice = CommFunc.ConvertDBNullToDecimal(dr["mFPrice"]);
+                        decimal decActualPrice = CommFunc.ConvertDBNullToDecimal(dr["mFActualPrice"]);
                         decimal a_curPrice;
-                        a_curPrice = iActualPrice;
+                        a_curPrice = decActualPrice;
                         intFix = CommFunc.ConvertDBNullToInt32(dr["mFPromType"]);
                         if (hDataType == 1)
                         {
-                            int intGiftId = Convert.ToInt32(dr["mFItemID"]);
-                            a_curPrice = sFun.GetSpPrice(SysVar.iStockID, intGiftId, iQty, iPrice, iActualPrice, ref intFix);
+                            int intItemId = Convert.ToInt32(dr["mFItemID"]);
+                            a_curPrice = sFun.GetSpPrice(SysVar.iStockID, intItemId, decQty, decPrice, decActualPrice, ref intFix);
                             dr["mFActualPrice"] = a_curPrice;
                             dr["mFPromType"] = intFix;
 
                         }
                         decimal a_mFDiscount = 1;
-                        if (iPrice != 0)
+                        if (decPrice != 0)
                         {
-                            a_mFDiscount = Math.Round(a_curPrice / iPrice, 2);
+                            a_mFDiscount = Math.Round(a_curPrice / decPrice, 2);
                             dr["mFDiscount"] = a_mFDiscount;
                         }
-                        dr["mFActualAmount"] = sFun.GetRealAmountRow(CommFunc.ConvertDBNullToDecimal(iQty * a_curPrice));
-                        dr["mFAmount"] = iQty * iPrice;
+                        dr["mFActualAmount"] = sFun.GetRealAmountRow(decQty * a_curPrice);
+                        dr["mFAmount"] = decQty * decPrice;
                         dr["mFDisAmount"] = CommFunc.ConvertDBNullToDecimal(dr["mFAmount"]) - CommFunc.ConvertDBNullToDecimal(dr["mFActualAmount"]);
                         dr["mFReduceAmount"] = 0;
                         break;
                     case 3:
                         DataRow dr_3 = ((DataRowView)binDetail.Current).Row;
-                        decimal _iQty = CommFunc.ConvertDBNullToDecimal(dr_3["mFQty"]);
-                        if (_iQty != 0)
+                        decimal decRowQty = CommFunc.ConvertDBNullToDecimal(dr_3["mFQty"]);
+                        if (decRowQty != 0)
                         {
                             decimal a_mFActualAmount = CommFunc.ConvertDBNullToDecimal(dr_3["mFActualAmount"]);
-                            dr_3["mFActualPrice"] = a_mFActualAmount / _iQty;
-                            decimal _iPrice = CommFunc.ConvertDBNullToDecimal(dr_3["mFPrice"]);
-                            if (_iPrice != 0)
+                            dr_3["mFActualPrice"] = a_mFActualAmount / decRowQty;
+                            decimal decRowPrice = CommFunc.ConvertDBNullToDecimal(dr_3["mFPrice"]);
+                            if (decRowPrice != 0)
                             {
-                                dr_3["mFDiscount"] = Math.Round(a_mFActualAmount / _iQty / _iPrice, 2);
+                                dr_3["mFDiscount"] = Math.Round(a_mFActualAmount / decRowQty / decRowPrice, 2);
                             }
                         }
                         dr_3["mFDisAmount"] = CommFunc.ConvertDBNullToDecimal(dr_3["mFAmount"]) - CommFunc.ConvertDBNullToDecimal(dr_3["mFActualAmount"]);
@@ -289,10 +289,10 @@ namespace POS
                     case 4:
                         DataRow dr_4 = ((DataRowView)binDetail.Current).Row;
                         decimal drdecQty = CommFunc.ConvertDBNullToDecimal(dr_4["mFQty"]);
-                        decimal drdiscQty = CommFunc.ConvertDBNullToDecimal(dr_4["mFDiscount"]);
-                        decimal drdecPeQty = CommFunc.ConvertDBNullToDecimal(dr_4["mFPrice"]);
-                        dr_4["mFActualPrice"] = drdecPeQty * drdiscQty;
-                        dr_4["mFActualAmount"] = sFun.GetRealAmountRow(CommFunc.ConvertDBNullToDecimal(drdecPeQty * drdiscQty * drdecQty));
+                        decimal drdecDisc = CommFunc.ConvertDBNullToDecimal(dr_4["mFDiscount"]);
+                        decimal drdecPrice = CommFunc.ConvertDBNullToDecimal(dr_4["mFPrice"]);
+                        dr_4["mFActualPrice"] = drdecPrice * drdecDisc;
+                        dr_4["mFActualAmount"] = sFun.GetRealAmountRow(drdecPrice * drdecDisc * drdecQty);
                         dr_4["mFDisAmount"] = CommFunc.ConvertDBNullToDecimal(dr_4["mFAmount"]) - CommFunc.ConvertDBNullToDecimal(dr_4["mFActualAmount"]);
                         break;
                 }
@@ -316,7 +316,7 @@ namespace POS
                     if (decMinPrice < dDisc)
                     {
                         dr["mFDiscount"] = dDisc;
-                        dr["mFActualPrice"] = CommFunc.ConvertDBNullToDecimal(dr["mFPrice"]) * CommFunc.ConvertDBNullToDecimal(dDisc);
+                        dr["mFActualPrice"] = CommFunc.ConvertDBNullToDecimal(dr["mFPrice"]) * dDisc;
                         dr["mFActualAmount"] = CommFunc.ConvertDBNullToDecimal(dr["mFActualPrice"]) * CommFunc.ConvertDBNullToDecimal(dr["mFQty"]);
                         SysFunction sFun = new SysFunction();
                         dr["mFActualAmount"] = sFun.GetRealAmountRow(CommFunc.ConvertDBNullToDecimal(dr["mFActualAmount"]));
@@ -343,90 +343,88 @@ namespace POS
             }
             switch (e.KeyValue)
             {
-                case 13:        //回车
+                case (int)Keys.Enter:
                     A_SetEnterKey();
                     break;
-                case 27:        //ESC
+                case (int)Keys.Escape:
                     btnExit_Click(null, null);
                     break;
-                case 33://PageUp
+                case (int)Keys.PageUp:
                     A_setClassTo();
                     break;
-                case 34: //PageDown
+                case (int)Keys.PageDown:
                     lblSeller_Click(null, null);
                     break;
-                case 35://end
+                case (int)Keys.End:
                     btnAmount_Click(null, null);
                     break;
-                case 36://home
+                case (int)Keys.Home:
                     btnPrice_Click(null, null);
                     break;
-                case 38: //方向上
+                case (int)Keys.Up:
                     binDetail.MovePrevious();
                     break;
 
-                case 40: //方向下
+                case (int)Keys.Down:
                     binDetail.MoveNext();
                     break;
-                case 45: //insert
+                case (int)Keys.Insert:
                     btnOther_Click(null, null);
                     break;
-                case 46: //Delete
+                case (int)Keys.Delete:
                     btnDel_Click(null, null);
                     break;
-                case 106: //*
+                case (int)Keys.Multiply:
                     btnQty_Click(null, null);
                     break;
-                case 107: //+ 打印小票。
-                    SysPrint sFunc0 = new SysPrint();
-                    sFunc0.setPrinDataPos(txtBillNo.Text, false);
+                case (int)Keys.Add: //打印小票。
+                    new SysPrint().setPrinDataPos(txtBillNo.Text, false);
                     break;
-                case 111: // /
+                case (int)Keys.Divide:
                     btnDis_Click(null, null);
                     break;
-                case 112: //F1
+                case (int)Keys.F1:
                     if (!A_GetRsPos("mReturnPrs", true, 0, true, true)) return;
                     A_GetHelpFrm();
                     break;
-                case 113: //F2
+                case (int)Keys.F2:
                     if (!A_GetRsPos("mField_09", true, 0, true, true)) return;
                     A_SetBackAll();
                     break;
-                case 114: //F3
+                case (int)Keys.F3:
                     if (!A_GetRsPos("mReturnPrs", true, 0, true, true)) return;
                     A_SetBackOne();
                     break;
-                case 115: //F4	赠送
+                case (int)Keys.F4: //赠送
                     if (!A_GetRsPos("mPr_Largess", true, 0, true, true)) return;
                     A_SetLargess(true, true);
                     break;
-                case 116: //F5
+                case (int)Keys.F5:
                     A_GetGoods("");
                     break;
-                case 117: //F6
+                case (int)Keys.F6:
                     btnCancel_Click(null, null);
                     break;
-                case 118: //F7
+                case (int)Keys.F7:
                     btnVIP_Click(null, null);
                     break;
-                case 119: //F8
+                case (int)Keys.F8:
                     if (!A_GetRsPos("mOpenMoneyBox", true, 0, true, true)) return;
-                    SysPrint sFunc = new SysPrint();
-                    sFunc.OpenCashbox();
+                    new SysPrint().OpenCashbox();
                     break;
-                case 120: //F9
+                case (int)Keys.F9:
                     A_SetBalance(8);//快捷现金
                     break;
-                case 121://F10
+                case (int)Keys.F10:
                     A_SetBalance(6);//快捷会员
                     break;
-                case 122://F11
+                case (int)Keys.F11:
                     A_SetDataHand();
                     break;
-                case 123://F12
+                case (int)Keys.F12:
                     A_GetDataHand();
                     break;
-                case 187:
+                case (int)Keys.Oemplus:
                     btnDisAll_Click(null, null);
                     break;
             }
@@ -570,13 +568,13 @@ namespace POS
                                 MessageBox.Show("记次消费商品，不能修改单价"); return;
                             }
 
-                            decimal curPriceAmount = CommFunc.ConvertDBNullToDecimal(dr_pos["mFPrice"]);
-                            decimal curInputAmount = CommFunc.ConvertDBNullToDecimal(frm.txtSendKey.Text) / CommFunc.ConvertDBNullToDecimal(dr_pos["mFQty"]);
-                            decimal curMinPriceAmout = CommFunc.ConvertDBNullToDecimal(dr_pos["minpfj"]);
-                            if (curPriceAmount != 0)
+                            decimal curAmtMFPrice = CommFunc.ConvertDBNullToDecimal(dr_pos["mFPrice"]);
+                            decimal curAmtInputPrice = CommFunc.ConvertDBNullToDecimal(frm.txtSendKey.Text) / CommFunc.ConvertDBNullToDecimal(dr_pos["mFQty"]);
+                            decimal curAmtMinDisc = CommFunc.ConvertDBNullToDecimal(dr_pos["minpfj"]);
+                            if (curAmtMFPrice != 0)
                             {
                                 //check min discount;
-                                if (curInputAmount / curPriceAmount < curMinPriceAmout)
+                                if (curAmtInputPrice / curAmtMFPrice < curAmtMinDisc)
                                 {
                                     MessageBox.Show("输入的折扣不能小于最底折扣!"); return;
                                 }
@@ -674,11 +672,11 @@ namespace POS
             }
         }
 
-        private void A_GetVipData(int sCardID)
+        private void A_GetVipData(int iVipID)
         {
             int intFix = 0;
             decimal viprati =1;
-            string sql = "select * from VIP_UserInfo where VIP_InterID = " + sCardID.ToString();
+            string sql = "select * from VIP_UserInfo where VIP_InterID = " + iVipID.ToString();
             System.Data.DataTable dt = DataHelperLocal.GetDataTable(sql);
             if (dt.Rows.Count > 0)
             {
@@ -690,7 +688,7 @@ namespace POS
                 txtVipName.Text = rsVip["UserName"].ToString();
                 txtSpareFs.Text = rsVip["mSpareFs"].ToString();
                 txtCardNo.Text = rsVip["CardNo"].ToString();
-                txtCardNo.Tag = sCardID;
+                txtCardNo.Tag = iVipID;
                 DataTable dt_pos = (DataTable)binDetail.DataSource;
                 foreach (DataRow dr_pos in dt_pos.Rows)
                 {
@@ -698,7 +696,7 @@ namespace POS
                     {
 
                         dr_pos["mFDiscount"] =viprati;
-                        int intGiftId = Convert.ToInt32(dr_pos["mFItemID"]);
+                        int intItemId = Convert.ToInt32(dr_pos["mFItemID"]);
                         decimal decQty = CommFunc.ConvertDBNullToDecimal(dr_pos["mFQty"]);
                         decimal decPrice = CommFunc.ConvertDBNullToDecimal(dr_pos["mFPrice"]);
                         decimal decActualPrice = CommFunc.ConvertDBNullToDecimal(dr_pos["mFActualPrice"]);
@@ -707,13 +705,13 @@ namespace POS
 
                         if (SysVar.mFScaleSpPrice == 1 || CommFunc.ConvertDBNullToInt32(dr_pos["FPriceMode"]) == 0)
                         {
-                            dr_pos["mFActualPrice"] = sFun.GetSpPrice(SysVar.iStockID, intGiftId, decQty, decPrice, decActualPrice, ref intFix);
+                            dr_pos["mFActualPrice"] = sFun.GetSpPrice(SysVar.iStockID, intItemId, decQty, decPrice, decActualPrice, ref intFix);
                         }
 
                         if (SysVar.mFScaleVipPrice == 1 || CommFunc.ConvertDBNullToInt32(dr_pos["FPriceMode"]) == 0)
                         {
                             int Vip_ID = CommFunc.ConvertDBNullToInt32(dr_pos0["mVIP_ID"]);
-                            decimal decVipPrice = sFun.GetVipPrice(Vip_ID, intGiftId, decPrice, ref intFix);
+                            decimal decVipPrice = sFun.GetVipPrice(Vip_ID, intItemId, decPrice, ref intFix);
                             if (decVipPrice < CommFunc.ConvertDBNullToDecimal(dr_pos["mFActualPrice"]) && decVipPrice > 0)
                             {
                                 dr_pos["mFActualPrice"] = decVipPrice;
@@ -736,7 +734,7 @@ namespace POS
                         }
 
                         decimal decRealPrice = CommFunc.ConvertDBNullToDecimal(dr_pos["mFActualPrice"]);
-                        dr_pos["mFActualAmount"] = sFun.GetRealAmountRow(CommFunc.ConvertDBNullToDecimal(decQty * decRealPrice));
+                        dr_pos["mFActualAmount"] = sFun.GetRealAmountRow(decQty * decRealPrice);
                         dr_pos["mFAmount"] = decQty * decPrice;
                         dr_pos["mFDisAmount"] = CommFunc.ConvertDBNullToDecimal(dr_pos["mFAmount"]) - CommFunc.ConvertDBNullToDecimal(dr_pos["mFActualAmount"]);
                         dr_pos["mFReduceAmount"] = 0;
@@ -771,7 +769,7 @@ namespace POS
                 {
                     dr_pos["mFDiscount"] = viprati;
 
-                    int intGiftId = Convert.ToInt32(dr_pos["mFItemID"]);
+                    int intItemId = Convert.ToInt32(dr_pos["mFItemID"]);
                     decimal decQty = CommFunc.ConvertDBNullToDecimal(dr_pos["mFQty"]);
                     decimal decPrice = CommFunc.ConvertDBNullToDecimal(dr_pos["mFPrice"]);
                     decimal decActualPrice = CommFunc.ConvertDBNullToDecimal(dr_pos["mFActualPrice"]);
@@ -783,7 +781,7 @@ namespace POS
                     }
                     if (SysVar.mFScaleSpPrice == 1 || CommFunc.ConvertDBNullToInt32(dr_pos["FPriceMode"]) == 0)
                     {
-                        dr_pos["mFActualPrice"] = sFun.GetSpPrice(SysVar.iStockID, intGiftId, decQty, decPrice, decPrice, ref intFix);
+                        dr_pos["mFActualPrice"] = sFun.GetSpPrice(SysVar.iStockID, intItemId, decQty, decPrice, decPrice, ref intFix);
                         dr_pos["mFPromType"] = intFix;
                     }
 
@@ -804,7 +802,7 @@ namespace POS
                     }
 
                     decimal decRealPrice = CommFunc.ConvertDBNullToDecimal(dr_pos["mFActualPrice"]);
-                    dr_pos["mFActualAmount"] = sFun.GetRealAmountRow(CommFunc.ConvertDBNullToDecimal(decQty * decRealPrice));
+                    dr_pos["mFActualAmount"] = sFun.GetRealAmountRow(decQty * decRealPrice);
                     dr_pos["mFAmount"] = decQty * decPrice;
                     dr_pos["mFDisAmount"] = CommFunc.ConvertDBNullToDecimal(dr_pos["mFAmount"]) - CommFunc.ConvertDBNullToDecimal(dr_pos["mFActualAmount"]);
                     dr_pos["mFReduceAmount"] = 0;

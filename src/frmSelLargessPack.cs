@@ -216,7 +216,7 @@ namespace POS
             txtKey.Focus();
         }
 
-        private bool getDataSelQty(DataRow drp, int iFItemID,string iGoodsID)
+        private bool getDataSelQty(DataRow drp, int iFItemID,string sGoodsID)
         {
             decimal fPrice = -1;
             if (CommFunc.ConvertDBNullToDecimal(drp["PLMxprsl"]) <= CommFunc.ConvertDBNullToDecimal(drp["FGetQty"]))
@@ -239,7 +239,7 @@ namespace POS
             {
                 fPrice = CommFunc.ConvertDBNullToDecimal(drp["PLMxPrje"]);
             }
-            return AddDataRow(iGoodsID.ToString(), 1, fPrice,
+            return AddDataRow(sGoodsID, 1, fPrice,
                     CommFunc.ConvertDBNullToInt32(drp["KInterID"]));
         }
 
@@ -404,10 +404,9 @@ namespace POS
        
         private void txtKey_KeyDown(object sender, KeyEventArgs e)
         {
-            int iKeyValue = e.KeyValue;
-            switch (iKeyValue)
+            switch (e.KeyValue)
             {
-                case 13: //ENTER
+                case (int)Keys.Enter:
                     if (txtKey.Text.Trim() == "")
                     {
                         this.btnYes_Click(null, null);
@@ -417,23 +416,23 @@ namespace POS
                         this.getDataSel(txtKey.Text);
                     }
                     break;
-                case 27: //ESC
+                case (int)Keys.Escape:
                     break;
-                case 38: //向上
+                case (int)Keys.Up:
                     binDetail.MovePrevious();
                     break;
-                case 39: //向右
+                case (int)Keys.Right:
                     break;
-                case 40: //向下
+                case (int)Keys.Down:
                     binDetail.MoveNext();
                     break;
-                case 46://Del删行
+                case (int)Keys.Delete: //删行
                     btnDel_Click(null, null);
                     break;
-                case 106://*小键盘键
+                case (int)Keys.Multiply:
                     btnQty_Click(null, null);
                     break;
-                case 117://F6
+                case (int)Keys.F6:
                     btnCancel_Click(null, null);
                     break;
             }
@@ -468,14 +467,14 @@ namespace POS
         {
             switch (e.KeyValue)
             {
-                case 27: //ESC
+                case (int)Keys.Escape:
                     btnCancel_Click(null,null);
                     break;
-                case 116: //F5
+                case (int)Keys.F5:
                     txtKey.Focus();
                     txtKey.SelectAll();
                     break;
-                case 119://F8
+                case (int)Keys.F8:
                     btnYes_Click(null,null);
                     break;
             }
@@ -515,7 +514,7 @@ namespace POS
             decimal fQty1 = CommFunc.ConvertDBNullToDecimal(dr["mFQty"]);
             decimal fPrice1 = CommFunc.ConvertDBNullToDecimal(dr["mFPrice"]);
             decimal fActPrice = CommFunc.ConvertDBNullToDecimal(dr["mFActualPrice"]);
-            dr["mFActualAmount"] = cf.GetRealAmountRow(CommFunc.ConvertDBNullToDecimal(fQty1 * fActPrice));
+            dr["mFActualAmount"] = cf.GetRealAmountRow(fQty1 * fActPrice);
 
             dr["mFAmount"] = fQty1 * fPrice1; //应收
             dr["mFDisAmount"] = CommFunc.ConvertDBNullToDecimal(dr["mFAmount"]) - CommFunc.ConvertDBNullToDecimal(dr["mFActualAmount"]);

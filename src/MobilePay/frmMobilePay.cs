@@ -22,12 +22,12 @@ namespace POS.MobilePay
         
         PayType paytype = PayType.Auto; // 默认
 
-        public frmMobilePay(string Desc, string dRealAmt, string sBillNo, int iPayType, string sPayCode, DataTable dtSlaver)
+        public frmMobilePay(string sDesc, string sRealAmt, string sBillNo, int iPayType, string sPayCode, DataTable dtSlaver)
         {
             InitializeComponent();
             this.sPosBillNo = sBillNo;
-            this.lblRealAmt.Text = dRealAmt;
-            this.txtDesc.Text = Desc.Replace("&","");
+            this.lblRealAmt.Text = sRealAmt;
+            this.txtDesc.Text = sDesc.Replace("&","");
             this.txtPayCode.Text = sPayCode;
             dt_good = dtSlaver;
 
@@ -150,11 +150,11 @@ namespace POS.MobilePay
                     paytype = PayType.WeixinNative;
                     lbType.Text = "银联钱包";
                     break;
-                case 12:   // 百度
+                case (int)FunctionHelper.BillPayType.BaiduWallet:   // 百度
                     paytype = PayType.BaiduWallet;
                     lbType.Text = "百度钱包";
                     break;
-                case 13:   // 京東
+                case (int)FunctionHelper.BillPayType.JDWallet:   // 京東
                     paytype = PayType.JDWallet;
                     lbType.Text = "京东钱包";
                     break;
@@ -287,11 +287,11 @@ namespace POS.MobilePay
 
         private void SetAutoPayType()
         {
-            string code1 = this.txtPayCode.Text;
-            if (code1.Length < 15)
+            string sPayCode = this.txtPayCode.Text;
+            if (sPayCode.Length < 15)
                 return;
 
-            string codeType = code1.Substring(0, 1);
+            string codeType = sPayCode.Substring(0, 1);
             if (codeType == "1")
             {
                 SysVar.mPOS_PayIndex = (int)FunctionHelper.BillPayType.Weixin;
@@ -306,7 +306,7 @@ namespace POS.MobilePay
                     paytype = PayType.Alipay;
             }
 
-            if (codeType == "6" || code1.Length == 19)
+            if (codeType == "6" || sPayCode.Length == 19)
             {
                 paytype = PayType.Bestpay;
                 if (SysVar.mPOS_PayIndex != (int)FunctionHelper.BillPayType.Alipay && SysVar.mPOS_PayIndex != (int)FunctionHelper.BillPayType.Weixin)
@@ -776,14 +776,6 @@ namespace POS.MobilePay
 
             try
             {
-                PayParam input = new PayParam();
-                input.Mark = this.txtDesc.Text;
-                input.OrderCode = this.txtBillCode.Text;
-                input.Operator = "p1";
-                input.type = paytype; // 默认
-               
-                input.PayCode = this.txtPayCode.Text.Trim();
-
                 QueryResult result = new QueryResult();
                 try
                 {
@@ -858,13 +850,6 @@ namespace POS.MobilePay
 
             try
             {
-                PayParam input = new PayParam();
-                input.Mark = this.txtDesc.Text;
-                input.OrderCode = this.txtBillCode.Text;
-                input.Operator = "p1";
-                input.type = paytype; // 默认
-                input.PayCode = this.txtPayCode.Text.Trim();
-
                 PayResult result = new PayResult();
                 try
                 {
@@ -937,13 +922,6 @@ namespace POS.MobilePay
 
             try
             {
-                PayParam input = new PayParam();
-                input.Mark = this.txtDesc.Text;
-                input.OrderCode = this.txtBillCode.Text;
-                input.Operator = "p1";
-                input.type = paytype; // 默认
-                input.PayCode = this.txtPayCode.Text.Trim();
-
                 QueryResult result = new QueryResult();
                 try
                 {
@@ -1123,27 +1101,27 @@ namespace POS.MobilePay
             this.otherSetStateControls(false);
 
             string msg = "";
-            bool b=false;
+            bool bPaid=false;
 
-            int T = 1;
+            int iTimes = 1;
             while (true)
             {
                 this.txt_Msg.Text = "正在等待输入密码,请稍候";
                 System.Threading.Thread.Sleep(5000);
-                b=getQueryAginXJL_Auto(txtBillCode.Text, ref msg);
-                if (b == true)
+                bPaid=getQueryAginXJL_Auto(txtBillCode.Text, ref msg);
+                if (bPaid == true)
                 {
-                    T = 10;
+                    iTimes = 10;
                     break;
                 }
 
-                if (T > 9)
+                if (iTimes > 9)
                     break;
-                T++;
+                iTimes++;
                
             }
 
-            if (b == true)
+            if (bPaid == true)
             {
                 this.txtPayCode.Text = "";
                 this.DialogResult = DialogResult.OK;
