@@ -267,40 +267,40 @@ namespace POS
         /// 把字符串转换为可用字符串
         /// 如果字符串本身为空，或者为null,那么返回""
         /// 否则，
-        /// 返回去前后空格后的Str1
+        /// 返回去前后空格后的str
         /// </summary>
-        static public string ConvertNullString(string str1)
+        static public string ConvertNullString(string str)
         {
-            if (str1 == null) return "";
-            return str1.Trim();
+            if (str == null) return "";
+            return str.Trim();
         }
 
-        static public string ConvertDBNullToString(object obj1)
+        static public string ConvertDBNullToString(object obj)
         {
-            if (Convert.IsDBNull(obj1) || obj1 == null)
+            if (Convert.IsDBNull(obj) || obj == null)
             {
                 return "";
             }
             else
             {
-                return obj1.ToString().Trim();
+                return obj.ToString().Trim();
             }
         }
 
-        static public int ConvertDBNullToInt32(object obj1)
+        static public int ConvertDBNullToInt32(object obj)
         {
             int result = 0;
             try
             {
-                if (Convert.IsDBNull(obj1) || obj1 == null)
+                if (Convert.IsDBNull(obj) || obj == null)
                 {
                     result = 0;
                 }
                 else
                 {
-                    if (obj1.ToString().Trim().Length > 0)
+                    if (obj.ToString().Trim().Length > 0)
                     {
-                        int.TryParse(obj1.ToString(), out result);
+                        int.TryParse(obj.ToString(), out result);
                     }
                 }
                 return result;
@@ -311,20 +311,20 @@ namespace POS
             }
         }
 
-        static public Int64 ConvertDBNullToInt64(object obj1)
+        static public Int64 ConvertDBNullToInt64(object obj)
         {
             Int64 result = 0;
             try
             {
-                if (Convert.IsDBNull(obj1) || obj1 == null)
+                if (Convert.IsDBNull(obj) || obj == null)
                 {
                     result = 0;
                 }
                 else
                 {
-                    if (obj1.ToString().Trim().Length > 0)
+                    if (obj.ToString().Trim().Length > 0)
                     {
-                        Int64.TryParse(obj1.ToString(), out result);
+                        Int64.TryParse(obj.ToString(), out result);
                     }
                 }
                 return result;
@@ -335,30 +335,30 @@ namespace POS
             }
         }
 
-        static public decimal ConvertDBNullToDecimal(object obj1)
+        static public decimal ConvertDBNullToDecimal(object obj)
         {
             decimal result = 0;
-            if (Convert.IsDBNull(obj1) || obj1 == null)
+            if (Convert.IsDBNull(obj) || obj == null)
             {
                 result = 0;
             }
             else
             {
-                if (obj1.ToString().Trim().Length > 0)
+                if (obj.ToString().Trim().Length > 0)
                 {
-                    decimal.TryParse(obj1.ToString(),out result);
+                    decimal.TryParse(obj.ToString(),out result);
                 }
             }
             return result;
         }
 
-        static public bool ConvertDBNullToBool(object obj1)
+        static public bool ConvertDBNullToBool(object obj)
         {
             bool result = false;
 
             try
             {
-                result = Convert.ToBoolean(obj1);
+                result = Convert.ToBoolean(obj);
             }
             catch
             {
@@ -367,52 +367,52 @@ namespace POS
             return result;
         }
 
-        static public double ConvertDBNullToDouble(object obj1)
+        static public double ConvertDBNullToDouble(object obj)
         {
             double result = 0.0;
-            if (Convert.IsDBNull(obj1) || obj1 == null)
+            if (Convert.IsDBNull(obj) || obj == null)
             {
                 result = 0.0;
             }
             else
             {
-                if (obj1.ToString().Trim().Length > 0)
+                if (obj.ToString().Trim().Length > 0)
                 {
-                    double.TryParse(obj1.ToString(),out result);
+                    double.TryParse(obj.ToString(),out result);
                 }
             }
             return result;
         }
 
-        static public float ConvertDBNullToFloat(object obj1)
+        static public float ConvertDBNullToFloat(object obj)
         {
             float result = 0;
-            if (Convert.IsDBNull(obj1) || obj1 == null)
+            if (Convert.IsDBNull(obj) || obj == null)
             {
                 result = 0;
             }
             else
             {
-                if (obj1.ToString().Trim().Length > 0)
+                if (obj.ToString().Trim().Length > 0)
                 {
-                    float.TryParse(obj1.ToString(),out result);
+                    float.TryParse(obj.ToString(),out result);
                 }
             }
             return result;
         }
 
-        static public DateTime ConvertDBNullToDateTime(object obj1)
+        static public DateTime ConvertDBNullToDateTime(object obj)
         {
             DateTime result = new DateTime();
-            if (Convert.IsDBNull(obj1) || obj1 == null || CommFunc.ConvertDBNullToString(obj1) == "")
+            if (Convert.IsDBNull(obj) || obj == null || CommFunc.ConvertDBNullToString(obj) == "")
             {
                 result = new DateTime(1900, 1, 1);
             }
             else
             {
-                if (obj1.ToString().Trim().Length > 0)
+                if (obj.ToString().Trim().Length > 0)
                 {
-                    DateTime.TryParse(obj1.ToString(),out result);
+                    DateTime.TryParse(obj.ToString(),out result);
                 }
             }
             return result;
