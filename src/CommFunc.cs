@@ -19,13 +19,13 @@ namespace POS
             if (string.IsNullOrEmpty(str_no))
                 return true;
             //不可以包含的符号
-            string str = "'\"";
+            string sBadChars = "'\"";
             string str_lin = str_no.Trim();
-            char Context;
+            char ch;
             for (int i = 0; i < str_lin.Length; i++)
             {
-                Context = str_lin[i];
-                if (Enumerable.Contains(str, Context))
+                ch = str_lin[i];
+                if (Enumerable.Contains(sBadChars, ch))
                 {
                     return false;
                 }
@@ -67,14 +67,14 @@ namespace POS
         {
             string strDate = strInput;
             string strYear, strMonth, strDay;
-            string[] Separgot = new string[3] { "/", "-", "." };
+            string[] Separators = new string[3] { "/", "-", "." };
             string Separator = "";
             //判段传递的字符串可以用那种分隔符分割
-            for (int i = 0; i < Separgot.Length; i++)
+            for (int i = 0; i < Separators.Length; i++)
             {
-                if (strDate.IndexOf(Separgot[i]) > 0)
+                if (strDate.IndexOf(Separators[i]) > 0)
                 {
-                    Separator = Separgot[i];
+                    Separator = Separators[i];
                     break;
                 }
             }
@@ -209,14 +209,14 @@ namespace POS
         /// <param name="rpl">补处的字符</param>
         static public string Fill_strL(string str, int len, string rpl)
         {
-            String rLen;
+            String sFill;
             int i = str.Trim().Length;
-            rLen = "";
+            sFill = "";
             for (int j = i + 1; j <= len; j++)
             {
-                rLen = rLen.Trim() + rpl.Trim();
+                sFill = sFill.Trim() + rpl.Trim();
             }
-            return rLen.Trim() + str.Trim();
+            return sFill.Trim() + str.Trim();
         }
 
         static public string GetFirstDay()
