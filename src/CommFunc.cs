@@ -146,23 +146,23 @@ namespace POS
         /// <param name="c">指定要替换的字符</param>
         /// <param name="text">需要被替换的字符串</param>
         /// <param name="index">index既是设定字符也是被替换字符的下标</param>
-        /// <param name="dateString">替换后的字符串</param>
+        /// <param name="timeString">替换后的字符串</param>
         /// <returns>替换成功返回值为true，不成功返回值为false</returns>
-        static private bool GetTimeString(char c, string text, int index, out string dateString)
+        static private bool GetTimeString(char c, string text, int index, out string timeString)
         {
-            dateString = String.Empty;
+            timeString = String.Empty;
             if (index == 0)
             {
-                dateString = c.ToString() + text.Substring(index + 1, text.Length - index - 1);
+                timeString = c.ToString() + text.Substring(index + 1, text.Length - index - 1);
             }
             else if (index < text.Length)
             {
-                dateString = text.Substring(0, index) + c.ToString() + text.Substring(index + 1, text.Length - index - 1);
+                timeString = text.Substring(0, index) + c.ToString() + text.Substring(index + 1, text.Length - index - 1);
             }
             else
                 return false;
             Regex rx = new Regex(@"^[0-2][\d+]:[0-5][\d+]$");
-            return rx.IsMatch(dateString); 
+            return rx.IsMatch(timeString); 
         }
 
         /// <summary>
@@ -432,9 +432,9 @@ namespace POS
                 fNum *= 10;
                 iIncrease *= 10;
             }
-            int iDeno = Convert.ToInt32(fNum);
+            int iNumer = Convert.ToInt32(fNum);
             int iGCD;
-            iGCD = MaxCommonDivisor(iDeno, iIncrease);
+            iGCD = MaxCommonDivisor(iNumer, iIncrease);
             int iParent = iIncrease / iGCD;
             return iParent;
         }
@@ -453,10 +453,10 @@ namespace POS
                 fNum *= 10;
                 iIncrease *= 10;
             }
-            int iDeno = Convert.ToInt32(fNum);
+            int iNumer = Convert.ToInt32(fNum);
             int iGCD;
-            iGCD = MaxCommonDivisor(iDeno, iIncrease);
-            int iSon = iDeno / iGCD;
+            iGCD = MaxCommonDivisor(iNumer, iIncrease);
+            int iSon = iNumer / iGCD;
             return iSon;
         }
 
@@ -475,13 +475,13 @@ namespace POS
                 iIncrease *= 10;
             }
             // 求最大公约数
-            int iDeno = Convert.ToInt32(fNum);
+            int iNumer = Convert.ToInt32(fNum);
             int iGCD;
-            iGCD = MaxCommonDivisor(iDeno, iIncrease);
+            iGCD = MaxCommonDivisor(iNumer, iIncrease);
             string strFrac = "";
-            string iParent = Convert.ToString(iDeno / iGCD);
-            string iSon = Convert.ToString(iIncrease / iGCD);
-            strFrac = iParent + "/" + iSon;
+            string sSon = Convert.ToString(iNumer / iGCD);
+            string sParent = Convert.ToString(iIncrease / iGCD);
+            strFrac = sSon + "/" + sParent;
             return strFrac;
 
         }
