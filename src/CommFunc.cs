@@ -558,10 +558,10 @@ namespace POS
         /// <returns>返回sql语句</returns>
         static public string get_DataTable_Join_String(Dictionary<string, string> columns_Dict, List<Dictionary<string, string>> List_Join_Dict, Dictionary<string, string> Where_Dict, string Order_str)
         {
-            string Where_str = "";
+            string Select_str = "";
             string t1 = "";
             string t2 = "";
-            string t1_str = "";
+            string Where_str = "";
             string t2_str = "";
             string join_str = "";
             string str = "";
@@ -615,18 +615,18 @@ namespace POS
                 if (join_count == 5)
                 {
                     join_count = 0;
-                    Where_str += "\r\n";
+                    Select_str += "\r\n";
                 }
                 if (kvp.Value == "")
                 {
-                    Where_str += string.Format("{0}{1}"
-                        , Where_str == "" ? "" : ", "
+                    Select_str += string.Format("{0}{1}"
+                        , Select_str == "" ? "" : ", "
                         , kvp.Key);
                 }
                 else
                 {
-                    Where_str += string.Format("{0}{1} as {2}"
-                        , Where_str == "" ? "" : ", "
+                    Select_str += string.Format("{0}{1} as {2}"
+                        , Select_str == "" ? "" : ", "
                         , kvp.Value
                         , kvp.Key);
                 }
@@ -639,27 +639,27 @@ namespace POS
                 if (join_count == 5)
                 {
                     join_count = 0;
-                    Where_str += "\r\n";
+                    Select_str += "\r\n";
                 }
                 if (kvp.Value == "")
                 {
-                    t1_str += string.Format("{0}{1}"
-                           , t1_str == "" ? "" : " And "
+                    Where_str += string.Format("{0}{1}"
+                           , Where_str == "" ? "" : " And "
                            , kvp.Key);
                 }
                 else
                 {
-                    t1_str += string.Format("{0}{1}={2}"
-                        , t1_str == "" ? "" : " And "
+                    Where_str += string.Format("{0}{1}={2}"
+                        , Where_str == "" ? "" : " And "
                         , kvp.Key
                         , kvp.Value);
                 }
                 join_count++;
             }
             str = string.Format("Select {0} {1} \r\nWhere {2} {3}"
-                    , Where_str
+                    , Select_str
                     , str
-                    , t1_str
+                    , Where_str
                     , Order_str);
             return str;
         }
@@ -969,11 +969,11 @@ namespace POS
             return dgvColumn;
         }
 
-        static public void SetDataGridViewColumn(string name, int weight, DataGridViewColumnEnum dataGridViewColumnEnum, string hideText, bool isReadOnly, Dictionary<string, int> cw, Dictionary<string, DataGridViewColumnEnum> ct, Dictionary<string, string> cn, Dictionary<string, bool> cr)
+        static public void SetDataGridViewColumn(string name, int width, DataGridViewColumnEnum dataGridViewColumnEnum, string headerText, bool isReadOnly, Dictionary<string, int> cw, Dictionary<string, DataGridViewColumnEnum> ct, Dictionary<string, string> cn, Dictionary<string, bool> cr)
         {
-            cw.Add(name, weight);
+            cw.Add(name, width);
             ct.Add(name, dataGridViewColumnEnum);
-            cn.Add(name, hideText);
+            cn.Add(name, headerText);
             cr.Add(name, isReadOnly);
         }
 
