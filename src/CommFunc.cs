@@ -573,9 +573,8 @@ namespace POS
                 t2_str = "";
                 join_str = "";
                 join_count = 0;
-                foreach (KeyValuePair<string, string> dict2 in dict)
+                foreach (KeyValuePair<string, string> kvp in dict)
                 {
-                    var kvp = dict2;
                     if (t1 == "")
                     {
                         t1 = kvp.Key;
@@ -609,9 +608,8 @@ namespace POS
                 str = str + "on\r\n" + join_str;
             }
             join_count = 0;
-            foreach (KeyValuePair<string, string> dict1 in columns_Dict)
+            foreach (KeyValuePair<string, string> kvp in columns_Dict)
             {
-                var kvp = dict1;
                 if (join_count == 5)
                 {
                     join_count = 0;
@@ -633,9 +631,8 @@ namespace POS
                 join_count++;
             }
             join_count = 0;
-            foreach (KeyValuePair<string, string> dict3 in Where_Dict)
+            foreach (KeyValuePair<string, string> kvp in Where_Dict)
             {
-                var kvp = dict3;
                 if (join_count == 5)
                 {
                     join_count = 0;
