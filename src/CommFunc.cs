@@ -25,7 +25,7 @@ namespace POS
             for (int i = 0; i < str_lin.Length; i++)
             {
                 ch = str_lin[i];
-                if (Enumerable.Contains(sBadChars, ch))
+                if (sBadChars.Contains(ch))
                 {
                     return false;
                 }
@@ -718,7 +718,7 @@ namespace POS
             {
                 e.Handled = false;
             }
-            if (Convert.ToInt32(e.KeyChar) == 46 && ((DataGridViewTextBoxEditingControl)sender).Text.ToString().IndexOf('.') > -1)
+            if (Convert.ToInt32(e.KeyChar) == 46 && ((DataGridViewTextBoxEditingControl)sender).Text.IndexOf('.') > -1)
             {
                 e.Handled = true;
             }
