@@ -10,7 +10,7 @@ namespace POS
         {
             get
             {
-                DataGridViewCellStyle dataGridViewCellStyle = new DataGridViewCellStyle
+                return new DataGridViewCellStyle
                 {
                     Alignment = DataGridViewContentAlignment.MiddleRight,
                     Format = "N2",
@@ -18,7 +18,6 @@ namespace POS
                     BackColor = sys_notEditColor,
                     Font = new Font("宋体", 12F, FontStyle.Regular, GraphicsUnit.Point, ((Byte)(134)))
                 };
-                return dataGridViewCellStyle;
             }
         }
 
@@ -26,7 +25,7 @@ namespace POS
         {
             get
             {
-                DataGridViewCellStyle dataGridViewCellStyle = new DataGridViewCellStyle
+                return new DataGridViewCellStyle
                 {
                     Alignment = DataGridViewContentAlignment.MiddleRight,
                     Format = "N3",
@@ -34,7 +33,6 @@ namespace POS
                     BackColor = sys_notEditColor,
                     Font = new Font("宋体", 12F, FontStyle.Regular, GraphicsUnit.Point, ((Byte)(134)))
                 };
-                return dataGridViewCellStyle;
             }
         }
 
@@ -42,7 +40,7 @@ namespace POS
         {
             get
             {
-                DataGridViewCellStyle dataGridViewCellStyle = new DataGridViewCellStyle
+                return new DataGridViewCellStyle
                 {
                     Alignment = DataGridViewContentAlignment.MiddleRight,
                     Format = "N4",
@@ -50,7 +48,6 @@ namespace POS
                     BackColor = sys_notEditColor,
                     Font = new Font("宋体", 12F, FontStyle.Regular, GraphicsUnit.Point, ((Byte)(134)))
                 };
-                return dataGridViewCellStyle;
             }
         }
 
