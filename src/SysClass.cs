@@ -603,7 +603,6 @@ namespace POS
                 {
                     SysVar.aLargess_Type[pi] = 0;
                 }
-                SysFunction MyFun = new SysFunction();
                 string strSql = string.Format(@"SELECT PLtype FROM Pr_LargessK  where (BeginDate <= GETDATE()) AND (GETDATE() <= EndDate) and (PLKshbz = 1) 
                      and (PLstate = 1) and (PLstID = {0}) Group by PLtype", SysVar.iStockID);
                 int iLgType = 0;
