@@ -74,7 +74,7 @@ namespace POS
                 dataRow = sheet.CreateRow(0);
                 foreach (DataGridViewColumn columnHead in grid.Value.Columns)
                 {
-                    column = columnHead as DataGridViewColumn;
+                    column = columnHead;
                     dataRow.CreateCell(column.Index).SetCellValue(column.HeaderText);
                     sheet.SetColumnWidth(column.Index, 45 * column.Width);
                 }
@@ -84,7 +84,7 @@ namespace POS
                     HSSFRow dRow = sheet.CreateRow(rowIndex) as HSSFRow;
                     foreach (DataGridViewColumn rowHead in grid.Value.Columns)
                     {
-                        column = rowHead as DataGridViewColumn;
+                        column = rowHead;
                         if (column.ValueType == typeof(DateTime) && Convert.ToString(lineHead.Cells[column.Index].Value) != "")
                         {
                             dRow.CreateCell(column.Index).SetCellValue(lineHead.Cells[column.Index].Value.ToString());
@@ -177,7 +177,7 @@ namespace POS
                         Directory.CreateDirectory(sPath);
                     }
                     string strDateTime = DateTime.Now.ToString("yyyy-MM-dd HH：mm：ss：ffff").Trim().Replace("/", "").Replace(":", "").Replace(" ", "").Replace("-", "");
-                    string strToday = strDateTime.ToString().Substring(0, 8);
+                    string strToday = strDateTime.Substring(0, 8);
 
                     sPath = sPath + strToday + ".txt";
 
