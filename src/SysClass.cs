@@ -22,8 +22,8 @@ namespace POS
         /// </summary>
         public void SetLedPara()
         {
-            string str1 = "SELECT * FROM Parameter_Pos";
-            DataTable dt = DataHelperLocal.GetDataTable(str1);
+            string sSql = "SELECT * FROM Parameter_Pos";
+            DataTable dt = DataHelperLocal.GetDataTable(sSql);
             DataRow row = dt.Rows[0];
             if (Convert.ToInt32(row["LED_Type"].ToString()) == 3)
             {
@@ -495,10 +495,10 @@ namespace POS
             RmoWebService.GetRmoState(true);
             if(!SysVar.NetState) return;
             string mSql = "select isnull(Max(FItemID),0) from t_RemoteDispose where (FStockID = 0 or FStockID =" + SysVar.iStockID.ToString() + ") and isnull(FResultStr,'0')='0'";
-            string Flabel = SysFunction.ConvertToString(DataHelperLocal.GetValue(mSql));
+            string sItemID = SysFunction.ConvertToString(DataHelperLocal.GetValue(mSql));
             try
             {
-                mSql = "select * from t_RemoteDispose where (FStockID = 0 or FStockID =" + SysVar.iStockID.ToString() + ") and FItemID>" + Flabel + " order by FItemID";
+                mSql = "select * from t_RemoteDispose where (FStockID = 0 or FStockID =" + SysVar.iStockID.ToString() + ") and FItemID>" + sItemID + " order by FItemID";
                 DataTable dtRmo = RmoWebService.GetPosDataTableBySql(mSql);
                 if (dtRmo == null)
                 {
@@ -509,11 +509,11 @@ namespace POS
                 {
                     SqlStr = SysFunction.ConvertToString(dr["FSqlStr1"]) + "\r\n" + SysFunction.ConvertToString(dr["FSqlStr2"])
                                         + "\r\n" + SysFunction.ConvertToString(dr["FSqlStr3"]) + "\r\n" + SysFunction.ConvertToString(dr["FSqlStr4"]) + "\r\n";
-                    Flabel = SysFunction.ConvertToString(dr["FItemID"]);
+                    sItemID = SysFunction.ConvertToString(dr["FItemID"]);
                     try
                     {
-                        string str3 = DataHelperLocal.ExecuteSQL(SqlStr);
-                        if (str3 == "")
+                        string sErr = DataHelperLocal.ExecuteSQL(SqlStr);
+                        if (sErr == "")
                         {
                             mSql = @"
                         insert into t_RemoteDispose(
@@ -521,25 +521,25 @@ namespace POS
                         )
                         values
                         (
-                        " + Flabel + "," + SysFunction.ConvertToString(dr["FStockID"]) + ",getdate(),'" + SysFunction.ConvertToString(dr["FSqlStr1"]).Replace("'", "''") + "','"
+                        " + sItemID + "," + SysFunction.ConvertToString(dr["FStockID"]) + ",getdate(),'" + SysFunction.ConvertToString(dr["FSqlStr1"]).Replace("'", "''") + "','"
                                                + SysFunction.ConvertToString(dr["FSqlStr2"]).Replace("'", "''") + "','" + SysFunction.ConvertToString(dr["FSqlStr3"]).Replace("'", "''") + "','"
                                                + SysFunction.ConvertToString(dr["FSqlStr4"]).Replace("'", "''") + "','0')";
                             SqlStr = mSql;
                             DataHelperLocal.ExecuteSQL(SqlStr);
-                            mSql = "update t_RemoteDispose set Fdate=getdate(),FResultStr='0' where FItemID=" + Flabel + " and FStockID =" + SysVar.iStockID.ToString();
+                            mSql = "update t_RemoteDispose set Fdate=getdate(),FResultStr='0' where FItemID=" + sItemID + " and FStockID =" + SysVar.iStockID.ToString();
                             RmoWebService.SetPosExecuteSQL(mSql);
                         }
                         else
                         {
-                            mSql = "update t_RemoteDispose set Fdate=getdate(),FResultStr='" + str3.Replace("'", "''") + "' where FItemID=" + Flabel + " and FStockID =" + SysVar.iStockID.ToString();
+                            mSql = "update t_RemoteDispose set Fdate=getdate(),FResultStr='" + sErr.Replace("'", "''") + "' where FItemID=" + sItemID + " and FStockID =" + SysVar.iStockID.ToString();
                             RmoWebService.SetPosExecuteSQL(mSql);
                         }
                     }
                     catch (Exception err)
                     {
-                        SqlStr = "update t_RemoteDispose set Fdate=getdate(),FResultStr='" + err.Message.Replace("'", "''") + "' where FItemID=" + Flabel;
+                        SqlStr = "update t_RemoteDispose set Fdate=getdate(),FResultStr='" + err.Message.Replace("'", "''") + "' where FItemID=" + sItemID;
                         DataHelperLocal.ExecuteSQL(SqlStr);
-                        mSql = "update t_RemoteDispose set Fdate=getdate(),FResultStr='" + err.Message.Replace("'", "''") + "' where FItemID=" + Flabel + " and FStockID =" + SysVar.iStockID.ToString();
+                        mSql = "update t_RemoteDispose set Fdate=getdate(),FResultStr='" + err.Message.Replace("'", "''") + "' where FItemID=" + sItemID + " and FStockID =" + SysVar.iStockID.ToString();
                         RmoWebService.SetPosExecuteSQL(mSql);
                         return;
                     }
