@@ -165,7 +165,7 @@ namespace POS
         /// <returns></returns>
         public static string GetPageSQL(string sPrimary, string sFieldList, string sql)
         {
-            string tmpSQL = string.Format(@"Declare @RowCount int 
+            return string.Format(@"Declare @RowCount int 
                     Declare @StartRecord int
                     Declare @EndRecord int 
                     if (@PageSize = 0) Set @PageSize = 2
@@ -174,7 +174,6 @@ namespace POS
                     Select @RowCount=Count({0}) {2}
                     select *,@RowCount as FRowCount from (select row_number() over (order by {0}) as FRowId,
                     {1} {2}) as t where FRowId > @StartRecord and FRowId <= @EndRecord", sPrimary, sFieldList, sql);
-            return tmpSQL;
         }
         #endregion
 
