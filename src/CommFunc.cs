@@ -19,13 +19,13 @@ namespace POS
             if (string.IsNullOrEmpty(str_no))
                 return true;
             //不可以包含的符号
-            string str = "'\"";
+            string sBadChars = "'\"";
             string str_lin = str_no.Trim();
-            char Context;
+            char ch;
             for (int i = 0; i < str_lin.Length; i++)
             {
-                Context = str_lin[i];
-                if (Enumerable.Contains(str, Context))
+                ch = str_lin[i];
+                if (sBadChars.Contains(ch))
                 {
                     return false;
                 }
@@ -67,14 +67,14 @@ namespace POS
         {
             string strDate = strInput;
             string strYear, strMonth, strDay;
-            string[] Separgot = new string[3] { "/", "-", "." };
+            string[] Separators = new string[3] { "/", "-", "." };
             string Separator = "";
             //判段传递的字符串可以用那种分隔符分割
-            for (int i = 0; i < Separgot.Length; i++)
+            for (int i = 0; i < Separators.Length; i++)
             {
-                if (strDate.IndexOf(Separgot[i]) > 0)
+                if (strDate.IndexOf(Separators[i]) > 0)
                 {
-                    Separator = Separgot[i];
+                    Separator = Separators[i];
                     break;
                 }
             }
@@ -146,23 +146,23 @@ namespace POS
         /// <param name="c">指定要替换的字符</param>
         /// <param name="text">需要被替换的字符串</param>
         /// <param name="index">index既是设定字符也是被替换字符的下标</param>
-        /// <param name="dateString">替换后的字符串</param>
+        /// <param name="timeString">替换后的字符串</param>
         /// <returns>替换成功返回值为true，不成功返回值为false</returns>
-        static private bool GetTimeString(char c, string text, int index, out string dateString)
+        static private bool GetTimeString(char c, string text, int index, out string timeString)
         {
-            dateString = String.Empty;
+            timeString = String.Empty;
             if (index == 0)
             {
-                dateString = c.ToString() + text.Substring(index + 1, text.Length - index - 1);
+                timeString = c.ToString() + text.Substring(index + 1, text.Length - index - 1);
             }
             else if (index < text.Length)
             {
-                dateString = text.Substring(0, index) + c.ToString() + text.Substring(index + 1, text.Length - index - 1);
+                timeString = text.Substring(0, index) + c.ToString() + text.Substring(index + 1, text.Length - index - 1);
             }
             else
                 return false;
             Regex rx = new Regex(@"^[0-2][\d+]:[0-5][\d+]$");
-            return rx.IsMatch(dateString); 
+            return rx.IsMatch(timeString); 
         }
 
         /// <summary>
@@ -209,14 +209,14 @@ namespace POS
         /// <param name="rpl">补处的字符</param>
         static public string Fill_strL(string str, int len, string rpl)
         {
-            String rLen;
+            String sFill;
             int i = str.Trim().Length;
-            rLen = "";
+            sFill = "";
             for (int j = i + 1; j <= len; j++)
             {
-                rLen = rLen.Trim() + rpl.Trim();
+                sFill = sFill.Trim() + rpl.Trim();
             }
-            return rLen.Trim() + str.Trim();
+            return sFill.Trim() + str.Trim();
         }
 
         static public string GetFirstDay()
@@ -267,40 +267,40 @@ namespace POS
         /// 把字符串转换为可用字符串
         /// 如果字符串本身为空，或者为null,那么返回""
         /// 否则，
-        /// 返回去前后空格后的Str1
+        /// 返回去前后空格后的str
         /// </summary>
-        static public string ConvertNullString(string str1)
+        static public string ConvertNullString(string str)
         {
-            if (str1 == null) return "";
-            return str1.Trim();
+            if (str == null) return "";
+            return str.Trim();
         }
 
-        static public string ConvertDBNullToString(object obj1)
+        static public string ConvertDBNullToString(object obj)
         {
-            if (Convert.IsDBNull(obj1) || obj1 == null)
+            if (Convert.IsDBNull(obj) || obj == null)
             {
                 return "";
             }
             else
             {
-                return obj1.ToString().Trim();
+                return obj.ToString().Trim();
             }
         }
 
-        static public int ConvertDBNullToInt32(object obj1)
+        static public int ConvertDBNullToInt32(object obj)
         {
             int result = 0;
             try
             {
-                if (Convert.IsDBNull(obj1) || obj1 == null)
+                if (Convert.IsDBNull(obj) || obj == null)
                 {
                     result = 0;
                 }
                 else
                 {
-                    if (obj1.ToString().Trim().Length > 0)
+                    if (obj.ToString().Trim().Length > 0)
                     {
-                        int.TryParse(obj1.ToString(), out result);
+                        int.TryParse(obj.ToString(), out result);
                     }
                 }
                 return result;
@@ -311,20 +311,20 @@ namespace POS
             }
         }
 
-        static public Int64 ConvertDBNullToInt64(object obj1)
+        static public Int64 ConvertDBNullToInt64(object obj)
         {
             Int64 result = 0;
             try
             {
-                if (Convert.IsDBNull(obj1) || obj1 == null)
+                if (Convert.IsDBNull(obj) || obj == null)
                 {
                     result = 0;
                 }
                 else
                 {
-                    if (obj1.ToString().Trim().Length > 0)
+                    if (obj.ToString().Trim().Length > 0)
                     {
-                        Int64.TryParse(obj1.ToString(), out result);
+                        Int64.TryParse(obj.ToString(), out result);
                     }
                 }
                 return result;
@@ -335,30 +335,30 @@ namespace POS
             }
         }
 
-        static public decimal ConvertDBNullToDecimal(object obj1)
+        static public decimal ConvertDBNullToDecimal(object obj)
         {
             decimal result = 0;
-            if (Convert.IsDBNull(obj1) || obj1 == null)
+            if (Convert.IsDBNull(obj) || obj == null)
             {
                 result = 0;
             }
             else
             {
-                if (obj1.ToString().Trim().Length > 0)
+                if (obj.ToString().Trim().Length > 0)
                 {
-                    decimal.TryParse(obj1.ToString(),out result);
+                    decimal.TryParse(obj.ToString(),out result);
                 }
             }
             return result;
         }
 
-        static public bool ConvertDBNullToBool(object obj1)
+        static public bool ConvertDBNullToBool(object obj)
         {
             bool result = false;
 
             try
             {
-                result = Convert.ToBoolean(obj1);
+                result = Convert.ToBoolean(obj);
             }
             catch
             {
@@ -367,52 +367,52 @@ namespace POS
             return result;
         }
 
-        static public double ConvertDBNullToDouble(object obj1)
+        static public double ConvertDBNullToDouble(object obj)
         {
             double result = 0.0;
-            if (Convert.IsDBNull(obj1) || obj1 == null)
+            if (Convert.IsDBNull(obj) || obj == null)
             {
                 result = 0.0;
             }
             else
             {
-                if (obj1.ToString().Trim().Length > 0)
+                if (obj.ToString().Trim().Length > 0)
                 {
-                    double.TryParse(obj1.ToString(),out result);
+                    double.TryParse(obj.ToString(),out result);
                 }
             }
             return result;
         }
 
-        static public float ConvertDBNullToFloat(object obj1)
+        static public float ConvertDBNullToFloat(object obj)
         {
             float result = 0;
-            if (Convert.IsDBNull(obj1) || obj1 == null)
+            if (Convert.IsDBNull(obj) || obj == null)
             {
                 result = 0;
             }
             else
             {
-                if (obj1.ToString().Trim().Length > 0)
+                if (obj.ToString().Trim().Length > 0)
                 {
-                    float.TryParse(obj1.ToString(),out result);
+                    float.TryParse(obj.ToString(),out result);
                 }
             }
             return result;
         }
 
-        static public DateTime ConvertDBNullToDateTime(object obj1)
+        static public DateTime ConvertDBNullToDateTime(object obj)
         {
             DateTime result = new DateTime();
-            if (Convert.IsDBNull(obj1) || obj1 == null || CommFunc.ConvertDBNullToString(obj1) == "")
+            if (Convert.IsDBNull(obj) || obj == null || CommFunc.ConvertDBNullToString(obj) == "")
             {
                 result = new DateTime(1900, 1, 1);
             }
             else
             {
-                if (obj1.ToString().Trim().Length > 0)
+                if (obj.ToString().Trim().Length > 0)
                 {
-                    DateTime.TryParse(obj1.ToString(),out result);
+                    DateTime.TryParse(obj.ToString(),out result);
                 }
             }
             return result;
@@ -432,9 +432,9 @@ namespace POS
                 fNum *= 10;
                 iIncrease *= 10;
             }
-            int iDeno = Convert.ToInt32(fNum);
+            int iNumer = Convert.ToInt32(fNum);
             int iGCD;
-            iGCD = MaxCommonDivisor(iDeno, iIncrease);
+            iGCD = MaxCommonDivisor(iNumer, iIncrease);
             int iParent = iIncrease / iGCD;
             return iParent;
         }
@@ -453,10 +453,10 @@ namespace POS
                 fNum *= 10;
                 iIncrease *= 10;
             }
-            int iDeno = Convert.ToInt32(fNum);
+            int iNumer = Convert.ToInt32(fNum);
             int iGCD;
-            iGCD = MaxCommonDivisor(iDeno, iIncrease);
-            int iSon = iDeno / iGCD;
+            iGCD = MaxCommonDivisor(iNumer, iIncrease);
+            int iSon = iNumer / iGCD;
             return iSon;
         }
 
@@ -475,13 +475,13 @@ namespace POS
                 iIncrease *= 10;
             }
             // 求最大公约数
-            int iDeno = Convert.ToInt32(fNum);
+            int iNumer = Convert.ToInt32(fNum);
             int iGCD;
-            iGCD = MaxCommonDivisor(iDeno, iIncrease);
+            iGCD = MaxCommonDivisor(iNumer, iIncrease);
             string strFrac = "";
-            string iParent = Convert.ToString(iDeno / iGCD);
-            string iSon = Convert.ToString(iIncrease / iGCD);
-            strFrac = iParent + "/" + iSon;
+            string sSon = Convert.ToString(iNumer / iGCD);
+            string sParent = Convert.ToString(iIncrease / iGCD);
+            strFrac = sSon + "/" + sParent;
             return strFrac;
 
         }
@@ -558,10 +558,10 @@ namespace POS
         /// <returns>返回sql语句</returns>
         static public string get_DataTable_Join_String(Dictionary<string, string> columns_Dict, List<Dictionary<string, string>> List_Join_Dict, Dictionary<string, string> Where_Dict, string Order_str)
         {
-            string Where_str = "";
+            string Select_str = "";
             string t1 = "";
             string t2 = "";
-            string t1_str = "";
+            string Where_str = "";
             string t2_str = "";
             string join_str = "";
             string str = "";
@@ -573,9 +573,8 @@ namespace POS
                 t2_str = "";
                 join_str = "";
                 join_count = 0;
-                foreach (KeyValuePair<string, string> dict2 in dict)
+                foreach (KeyValuePair<string, string> kvp in dict)
                 {
-                    var kvp = dict2;
                     if (t1 == "")
                     {
                         t1 = kvp.Key;
@@ -609,57 +608,55 @@ namespace POS
                 str = str + "on\r\n" + join_str;
             }
             join_count = 0;
-            foreach (KeyValuePair<string, string> dict1 in columns_Dict)
+            foreach (KeyValuePair<string, string> kvp in columns_Dict)
             {
-                var kvp = dict1;
                 if (join_count == 5)
                 {
                     join_count = 0;
-                    Where_str += "\r\n";
+                    Select_str += "\r\n";
                 }
                 if (kvp.Value == "")
                 {
-                    Where_str += string.Format("{0}{1}"
-                        , Where_str == "" ? "" : ", "
+                    Select_str += string.Format("{0}{1}"
+                        , Select_str == "" ? "" : ", "
                         , kvp.Key);
                 }
                 else
                 {
-                    Where_str += string.Format("{0}{1} as {2}"
-                        , Where_str == "" ? "" : ", "
+                    Select_str += string.Format("{0}{1} as {2}"
+                        , Select_str == "" ? "" : ", "
                         , kvp.Value
                         , kvp.Key);
                 }
                 join_count++;
             }
             join_count = 0;
-            foreach (KeyValuePair<string, string> dict3 in Where_Dict)
+            foreach (KeyValuePair<string, string> kvp in Where_Dict)
             {
-                var kvp = dict3;
                 if (join_count == 5)
                 {
                     join_count = 0;
-                    Where_str += "\r\n";
+                    Select_str += "\r\n";
                 }
                 if (kvp.Value == "")
                 {
-                    t1_str += string.Format("{0}{1}"
-                           , t1_str == "" ? "" : " And "
+                    Where_str += string.Format("{0}{1}"
+                           , Where_str == "" ? "" : " And "
                            , kvp.Key);
                 }
                 else
                 {
-                    t1_str += string.Format("{0}{1}={2}"
-                        , t1_str == "" ? "" : " And "
+                    Where_str += string.Format("{0}{1}={2}"
+                        , Where_str == "" ? "" : " And "
                         , kvp.Key
                         , kvp.Value);
                 }
                 join_count++;
             }
             str = string.Format("Select {0} {1} \r\nWhere {2} {3}"
-                    , Where_str
+                    , Select_str
                     , str
-                    , t1_str
+                    , Where_str
                     , Order_str);
             return str;
         }
@@ -721,7 +718,7 @@ namespace POS
             {
                 e.Handled = false;
             }
-            if (Convert.ToInt32(e.KeyChar) == 46 && ((DataGridViewTextBoxEditingControl)sender).Text.ToString().IndexOf('.') > -1)
+            if (Convert.ToInt32(e.KeyChar) == 46 && ((DataGridViewTextBoxEditingControl)sender).Text.IndexOf('.') > -1)
             {
                 e.Handled = true;
             }
@@ -969,11 +966,11 @@ namespace POS
             return dgvColumn;
         }
 
-        static public void SetDataGridViewColumn(string name, int weight, DataGridViewColumnEnum dataGridViewColumnEnum, string hideText, bool isReadOnly, Dictionary<string, int> cw, Dictionary<string, DataGridViewColumnEnum> ct, Dictionary<string, string> cn, Dictionary<string, bool> cr)
+        static public void SetDataGridViewColumn(string name, int width, DataGridViewColumnEnum dataGridViewColumnEnum, string headerText, bool isReadOnly, Dictionary<string, int> cw, Dictionary<string, DataGridViewColumnEnum> ct, Dictionary<string, string> cn, Dictionary<string, bool> cr)
         {
-            cw.Add(name, weight);
+            cw.Add(name, width);
             ct.Add(name, dataGridViewColumnEnum);
-            cn.Add(name, hideText);
+            cn.Add(name, headerText);
             cr.Add(name, isReadOnly);
         }
 
