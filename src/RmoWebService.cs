@@ -153,8 +153,7 @@ namespace POS
                 }
                 else
                 {
-                    string ds = KSSecurity.Des.Decode(sResult);
-                    return ds;
+                    return KSSecurity.Des.Decode(sResult);
                 }
             }
             catch (Exception ex)
@@ -464,8 +463,7 @@ namespace POS
 
                 if (retSet == null) return null;
 
-                DataTable vendorList = retSet.Tables[0];
-                return vendorList;
+                return retSet.Tables[0];
             }
             catch (Exception ex)
             {
@@ -591,8 +589,7 @@ namespace POS
 
                 if (retSet == null) return null;
 
-                DataTable resultRow = retSet.Tables[0];
-                return resultRow;
+                return retSet.Tables[0];
 
             }
             catch (Exception ex)
@@ -637,8 +634,7 @@ namespace POS
             {
                 string sSql = string.Format("SELECT {0} AS FCclient_ID, {6} AS FTimestamp, {1} AS FShopID, \r\n                        {2} AS FMemberID, '{3}' AS FBillNo,{6} AS ShopingTime, {4} AS FAmount,{5} AS FRealAmout, \r\n                        0 AS FDatatype",SysVar.iUserID,SysVar.iStockID,sMemberID,EscapeSql(sBillNo),sAmount,sRealAmout,SysFunction.GetTimeStamp());
 
-                ArrayList dt0 = DataHelperLocal.Select(sSql);
-                Hashtable ht0 = dt0[0] as Hashtable;
+                Hashtable ht0 = DataHelperLocal.Select(sSql)[0] as Hashtable;
                 ArrayList al_list = new ArrayList();
                 Hashtable ht;
 
@@ -672,8 +668,7 @@ namespace POS
                 if (CommFunc.ConvertDBNullToInt32(ht1["status"])!=1) //成功一定为1，0失败
                     return null;
 
-                ArrayList al_data = ht1["data"] as ArrayList;
-                return al_data;
+                return ht1["data"] as ArrayList;
             }
             catch (Exception ex)
             {
@@ -695,8 +690,7 @@ namespace POS
             {
                 string sSql = string.Format("SELECT {0} AS FClient_ID, {6} AS FTimestamp, {1} AS FShopID, \r\n                        {2} AS FMemberID, '{3}' AS FBillNo,{4} AS FAmount,{5} AS FRealAmout", SysVar.iUserID, SysVar.iStockID, sMemberID, EscapeSql(sBillNo), sAmount, sRealAmout, SysFunction.GetTimeStamp());
 
-                ArrayList dt0 = DataHelperLocal.Select(sSql);
-                Hashtable ht0 = dt0[0] as Hashtable;
+                Hashtable ht0 = DataHelperLocal.Select(sSql)[0] as Hashtable;
                 ArrayList al_list = new ArrayList();
                 Hashtable ht;
 
@@ -779,8 +773,7 @@ namespace POS
                 DataSet retSet = UnZipClass.ConvertZipBufferToDataSet(data);
                 if (retSet == null) return null;
 
-                DataTable resultRow = retSet.Tables[0];
-                return resultRow;
+                return retSet.Tables[0];
             }
             catch (Exception ex)
             {
@@ -805,8 +798,7 @@ namespace POS
                 DataSet retSet = UnZipClass.ConvertZipBufferToDataSet(data);
                 if (retSet == null) return null;
 
-                DataTable resultRow = retSet.Tables[0];
-                return resultRow;
+                return retSet.Tables[0];
 
             }
             catch (Exception ex)
