@@ -208,8 +208,8 @@ namespace POS
             {
                 POSWebService.POSWebService xmlDoc = new POSWebService.POSWebService();
                 xmlDoc.Url = SysVar.sWebServiceUrl + @"/interfaces/POSWebService.asmx";
-                byte[] data2 = xmlDoc.GetPosBillData(UnZipClass.ConvertDataSetToZipBuffer(ds));
-                DataSet retSet = UnZipClass.ConvertZipBufferToDataSet(data2);
+                byte[] data = xmlDoc.GetPosBillData(UnZipClass.ConvertDataSetToZipBuffer(ds));
+                DataSet retSet = UnZipClass.ConvertZipBufferToDataSet(data);
                 return retSet;
             }
             catch (Exception ex)
@@ -1008,12 +1008,12 @@ namespace POS
                                        SysVar.sFIdentify,
                                        FDataType,
                                        EscapeSql(sStatus));
-                DataSet ds1 = DataHelperLocal.GetDataSet(sSql);
+                DataSet ds = DataHelperLocal.GetDataSet(sSql);
 
                 POSWebService.POSWebService xmlDoc = new POSWebService.POSWebService();
                 xmlDoc.Url = SysVar.sWebServiceUrl + @"/interfaces/POSWebService.asmx";
 
-                byte[] data = xmlDoc.SetMallBillStatus(UnZipClass.ConvertDataSetToZipBuffer(ds1));
+                byte[] data = xmlDoc.SetMallBillStatus(UnZipClass.ConvertDataSetToZipBuffer(ds));
 
                 DataSet retSet = UnZipClass.ConvertZipBufferToDataSet(data);
                 return retSet;
