@@ -219,12 +219,12 @@ namespace POS
 
         public static string A_GetPosBase_SalesPromotion(bool isDelete)
         {
-            DataSet requestParams = GetPosBillDataDs( 102, 0);
-            if (requestParams == null)
+            DataSet ds = GetPosBillDataDs( 102, 0);
+            if (ds == null)
             {
                 return "";
             }
-            DataTable dtH = requestParams.Tables[0];
+            DataTable dtH = ds.Tables[0];
 
             int i = 0;
 
@@ -249,12 +249,12 @@ namespace POS
         /// <returns>失败,返回失败信息</returns>
         public static String A_GetPosBase_SalesPriceAdjust(bool isDelete)
         {
-            DataSet requestParams = GetPosBillDataDs(104, 0);
-            if (requestParams == null)
+            DataSet ds = GetPosBillDataDs(104, 0);
+            if (ds == null)
             {
                 return "";
             }
-            DataTable dtH = requestParams.Tables[0];
+            DataTable dtH = ds.Tables[0];
 
             int i = 0;
 
@@ -274,9 +274,9 @@ namespace POS
         //如果返回的DataSet是空，则无东西接收 
         public static string A_GetPosBase_Pr_Largess(bool isDelete)
         {
-            DataSet requestParams = GetPosBillDataDs(106, 0);
-            if (requestParams == null) return "";
-            DataTable dtH = requestParams.Tables[0];
+            DataSet ds = GetPosBillDataDs(106, 0);
+            if (ds == null) return "";
+            DataTable dtH = ds.Tables[0];
 
             int i = 0;
             foreach (DataRow r in dtH.Rows)
@@ -303,10 +303,10 @@ namespace POS
             try
             {
                 string sSql = "";
-                DataSet requestParams = GetPosBillDataDs(103, mKInterID);
-                if (requestParams == null) return false;
+                DataSet ds = GetPosBillDataDs(103, mKInterID);
+                if (ds == null) return false;
 
-                DataTable dtDtl = requestParams.Tables[0];
+                DataTable dtDtl = ds.Tables[0];
                 SqlParameterList sqlParams = new SqlParameterList();
                 List<CommandInfo> cmdList = new List<CommandInfo>();
 
@@ -374,10 +374,10 @@ namespace POS
             try
             {
                 string sSql = "";
-                DataSet requestParams = GetPosBillDataDs(105, mKInterID);
-                if (requestParams == null) return false;
+                DataSet ds = GetPosBillDataDs(105, mKInterID);
+                if (ds == null) return false;
 
-                DataTable dtDtl = requestParams.Tables[0];
+                DataTable dtDtl = ds.Tables[0];
                 SqlParameterList sqlParams = new SqlParameterList();
                 List<CommandInfo> cmdList = new List<CommandInfo>();
 
@@ -442,11 +442,11 @@ namespace POS
             try
             {
                 string sSql = "";
-                DataSet requestParams = GetPosBillDataDs(107, mKInterID);
-                if (requestParams == null) return false;
+                DataSet ds = GetPosBillDataDs(107, mKInterID);
+                if (ds == null) return false;
 
-                DataTable dtHead = requestParams.Tables[0];
-                DataTable dtDtl = requestParams.Tables[1];
+                DataTable dtHead = ds.Tables[0];
+                DataTable dtDtl = ds.Tables[1];
                 SqlParameterList sqlParams = new SqlParameterList();
                 List<CommandInfo> cmdList = new List<CommandInfo>();
 
