@@ -41,8 +41,7 @@ namespace POS
                 sqlParams.Add("@FIdentify", SqlDbType.VarChar, SysVar.sFIdentify);
 
                 DataSet requestParams = DataHelperLocal.GetDataSet(strSql, sqlParams.Get_List());
-                DataSet ds = RmoWebService.GetPosBaseData(requestParams);
-                return ds;
+                return RmoWebService.GetPosBaseData(requestParams);
             }
             catch (Exception )
             {
@@ -149,7 +148,7 @@ namespace POS
                     Directory.CreateDirectory(sPath);
                 }
                 string sDate = DateTime.Now.ToString("yyyy-MM-dd HH：mm：ss：ffff").Trim().Replace("/", "").Replace(":", "").Replace(" ", "").Replace("-", "");
-                string file = sDate.ToString().Substring(0, 8);
+                string file = sDate.Substring(0, 8);
                 sPath = sPath + file + ".txt";
                 if (File.Exists(sPath))
                 {
@@ -735,7 +734,7 @@ namespace POS
                 mSqlcon = null;
             }
 
-            return isOk; ;
+            return isOk;
         }
 
         #endregion
@@ -815,7 +814,7 @@ namespace POS
                 mSqlcon = null;
             }
 
-            return isOk; ;
+            return isOk;
         }
         #endregion
 
