@@ -29,14 +29,14 @@ namespace POS
                 try
                 {
                     #region 营业结算
-                    string sqlDeleteHead = "";
+                    string sSql = "";
                     DataTable dtSelect = getMoneyDataSelect();
                     string strMsg = "";
                     string existstype = "";
                     foreach (DataRow drM in dtSelect.Rows)
                     {
 
-                        sqlDeleteHead = @"
+                        sSql = @"
                         declare @FInterID int
                         if not exists(select 1 from t_PosAccount where FStockID={0} and FPayID={1})
                             begin 
@@ -53,7 +53,7 @@ namespace POS
                         FPay='{2}',Fpj_jsfs='{3}',Fbfyhzh='{4}',FAmount={5},Fzy='{6}'
                         where FStockID={0} and FPayID={1}
                         ";
-                        sqlDeleteHead = String.Format(sqlDeleteHead
+                        sSql = String.Format(sSql
                         , SysVar.iStockID
                         , SysFunction.ConvertToInt(drM["FPayID"])
                         , SqlQuote(SysFunction.ConvertToString(drM["FPay"]))
@@ -62,35 +62,35 @@ namespace POS
                         , SysFunction.ConvertToDecimal(drM["FAmount"])
                         , SqlQuote(SysFunction.ConvertToString(drM["zy"]))
                         );
-                        strMsg = RmoWebService.SetPosExecuteSQL(sqlDeleteHead);
+                        strMsg = RmoWebService.SetPosExecuteSQL(sSql);
                         if (strMsg == "")
                         {
                             existstype = existstype + (existstype == "" ? "" : ",") + SysFunction.ConvertToInt(drM["FPayID"]).ToString();
                         }
                     }
-                    sqlDeleteHead = string.Format("delete t_PosAccount where FStockID={0} and FPayID not in ({1})"
+                    sSql = string.Format("delete t_PosAccount where FStockID={0} and FPayID not in ({1})"
                            , SysVar.iStockID, existstype == "" ? "0" : existstype);
-                    RmoWebService.SetPosExecuteSQL(sqlDeleteHead);
+                    RmoWebService.SetPosExecuteSQL(sSql);
 
 
 
-                    sqlDeleteHead = "select * from Pr_PosClass where ISNULL(FBillcode,'')!='' and ISNULL(FStepsFlag08,0)=0";
-                    DataTable dt1 = DataHelperLocal.GetDataTable(sqlDeleteHead);
+                    sSql = "select * from Pr_PosClass where ISNULL(FBillcode,'')!='' and ISNULL(FStepsFlag08,0)=0";
+                    DataTable dt1 = DataHelperLocal.GetDataTable(sSql);
                     foreach (DataRow dr in dt1.Rows)
                     {
-                        sqlDeleteHead = "update Pr_PosClass set FBillcode='{0}',FCheckAmount={1},FCheckNumber='{2}' where KInterID={3}";
-                        sqlDeleteHead = String.Format(sqlDeleteHead
+                        sSql = "update Pr_PosClass set FBillcode='{0}',FCheckAmount={1},FCheckNumber='{2}' where KInterID={3}";
+                        sSql = String.Format(sSql
                         , SqlQuote(SysFunction.ConvertToString(dr["FBillcode"]))
                         , SysFunction.ConvertToDecimal(dr["FCheckAmount"])
                         , SqlQuote(SysFunction.ConvertToString(dr["FCheckNumber"]))
                         , CommFunc.ConvertDBNullToInt32(dr["FHeaQ_InterID"])
                         );
-                        strMsg = RmoWebService.SetPosExecuteSQL(sqlDeleteHead);
+                        strMsg = RmoWebService.SetPosExecuteSQL(sSql);
 
                         if (strMsg == "" && SysFunction.ConvertToString(dr["FCheckNumber"]) != "")
                         {
-                            sqlDeleteHead = string.Format("update Pr_PosClass set FStepsFlag08=1 where KInterID={0}", dr["KInterID"]);
-                            DataHelperLocal.ExecuteSQL(sqlDeleteHead);
+                            sSql = string.Format("update Pr_PosClass set FStepsFlag08=1 where KInterID={0}", dr["KInterID"]);
+                            DataHelperLocal.ExecuteSQL(sSql);
                         }
                     }
 
@@ -99,11 +99,11 @@ namespace POS
 
                     #region 交款单
                     //交款单上载
-                    sqlDeleteHead = "select * from t_PosDeposit where ISNULL(K_UpBz,0)=0";
-                    dtSelect = DataHelperLocal.GetDataTable(sqlDeleteHead);
+                    sSql = "select * from t_PosDeposit where ISNULL(K_UpBz,0)=0";
+                    dtSelect = DataHelperLocal.GetDataTable(sSql);
                     foreach (DataRow dr in dtSelect.Rows)
                     {
-                        sqlDeleteHead = @"
+                        sSql = @"
                         declare @KInterID int
                         if not exists(select 1 from t_PosDeposit where FInterID={0} and FStockID={2})
                         begin 
@@ -122,7 +122,7 @@ namespace POS
                         FInterID={0},FBillNo='{1}',FStockID={2},FUserID={3},FDate='{4}',FAmount={5},FCheckNumber='{6}'
                         where KInterID=@KInterID
                         ";
-                        sqlDeleteHead = string.Format(sqlDeleteHead
+                        sSql = string.Format(sSql
                             , SysFunction.ConvertToInt(dr["KInterID"])
                             , SqlQuote(SysFunction.ConvertToString(dr["FBillNo"]))
                             , SysFunction.ConvertToInt(dr["FStockID"])
@@ -132,38 +132,38 @@ namespace POS
                             , SqlQuote(SysFunction.ConvertToString(dr["FCheckNumber"]))
                             );
 
-                        strMsg = RmoWebService.SetPosExecuteSQL(sqlDeleteHead);
+                        strMsg = RmoWebService.SetPosExecuteSQL(sSql);
                         if (strMsg == "")
                         {
-                            sqlDeleteHead = string.Format("select isnull(KInterID,0) AS KInterID from t_PosDeposit where FInterID={0} and FStockID={1}"
+                            sSql = string.Format("select isnull(KInterID,0) AS KInterID from t_PosDeposit where FInterID={0} and FStockID={1}"
                             , SysFunction.ConvertToInt(dr["KInterID"])
                             , SysFunction.ConvertToInt(dr["FStockID"])
                             );
-                            DataTable dttemp = RmoWebService.GetPosDataTableBySql(sqlDeleteHead);
+                            DataTable dttemp = RmoWebService.GetPosDataTableBySql(sSql);
                             string KInterID = "0";
                             if (dttemp.Rows.Count > 0)
                             {
                                 KInterID = CommFunc.ConvertDBNullToString(dttemp.Rows[0]["KInterID"]);
                             }
                             //删除存在的
-                            sqlDeleteHead = string.Format("delete t_PosDepositMaster where ISNULL(FInterID,0)={0}", KInterID);
-                            RmoWebService.SetPosExecuteSQL(sqlDeleteHead);
+                            sSql = string.Format("delete t_PosDepositMaster where ISNULL(FInterID,0)={0}", KInterID);
+                            RmoWebService.SetPosExecuteSQL(sSql);
 
-                            sqlDeleteHead = string.Format(@"select t_PosDepositMaster.*,dbo.t_Fc_Interface.FExplanation from t_PosDepositMaster
+                            sSql = string.Format(@"select t_PosDepositMaster.*,dbo.t_Fc_Interface.FExplanation from t_PosDepositMaster
                                 INNER JOIN dbo.PayTypeInfo ON dbo.t_PosDepositMaster.FPayID = dbo.PayTypeInfo.mpayid INNER JOIN
                                 dbo.t_Fc_Interface ON dbo.t_Fc_Interface.FPayID = dbo.PayTypeInfo.mpayid
                                 where ISNULL(t_PosDepositMaster.MInterID,0)={0}", SysFunction.ConvertToInt(dr["KInterID"]));
-                            dtSelect = DataHelperLocal.GetDataTable(sqlDeleteHead);
+                            dtSelect = DataHelperLocal.GetDataTable(sSql);
                             foreach (DataRow dr1 in dtSelect.Rows)
                             {
-                                sqlDeleteHead = @"insert into t_PosDepositMaster(
+                                sSql = @"insert into t_PosDepositMaster(
                                     FInterID,MEntryID,MInterID,FEntryNo,FPayID,FAmount,FRemark,FExplanation
                                     )
                                     values
                                     (
                                     {0},{1},{2},{3},{4},{5},'{6}','{7}'
                                     )";
-                                sqlDeleteHead = string.Format(sqlDeleteHead
+                                sSql = string.Format(sSql
                                     , KInterID
                                     , SysFunction.ConvertToInt(dr1["MEntryID"])
                                     , SysFunction.ConvertToInt(dr1["MInterID"])
@@ -173,11 +173,11 @@ namespace POS
                                     , SqlQuote(SysFunction.ConvertToString(dr1["FRemark"]))
                                     , SqlQuote(SysFunction.ConvertToString(dr1["FExplanation"]))
                                     );
-                                strMsg += RmoWebService.SetPosExecuteSQL(sqlDeleteHead);
+                                strMsg += RmoWebService.SetPosExecuteSQL(sSql);
                             }
                             //明细都已上传时更新本地的同步标志为 1;
-                            sqlDeleteHead = string.Format("update t_PosDeposit set K_UpBz=1 where KInterID={0}", dr["KInterID"]);
-                            if (strMsg == "") DataHelperLocal.ExecuteSQL(sqlDeleteHead);
+                            sSql = string.Format("update t_PosDeposit set K_UpBz=1 where KInterID={0}", dr["KInterID"]);
+                            if (strMsg == "") DataHelperLocal.ExecuteSQL(sSql);
                         }
 
 
@@ -205,14 +205,14 @@ namespace POS
             try
             {
                 #region 营业结算
-                string sqlDeleteHead = "";
+                string sSql = "";
                 DataTable dtSelect = getMoneyDataSelect();
                 string strMsg = "";
                 string existstype = "";
                 foreach (DataRow drM in dtSelect.Rows)
                 {
 
-                    sqlDeleteHead = @"
+                    sSql = @"
                     declare @FInterID int
                     if not exists(select 1 from t_PosAccount where FStockID={0} and FPayID={1})
                         begin 
@@ -229,7 +229,7 @@ namespace POS
                     FPay='{2}',Fpj_jsfs='{3}',Fbfyhzh='{4}',FAmount={5},Fzy='{6}'
                     where FStockID={0} and FPayID={1}
                     ";
-                    sqlDeleteHead = String.Format(sqlDeleteHead
+                    sSql = String.Format(sSql
                     , SysVar.iStockID
                     , SysFunction.ConvertToInt(drM["FPayID"])
                     , SqlQuote(SysFunction.ConvertToString(drM["FPay"]))
@@ -238,35 +238,35 @@ namespace POS
                     , SysFunction.ConvertToDecimal(drM["FAmount"])
                     , SqlQuote(SysFunction.ConvertToString(drM["zy"]))
                     );
-                    strMsg = RmoWebService.SetPosExecuteSQL(sqlDeleteHead);
+                    strMsg = RmoWebService.SetPosExecuteSQL(sSql);
                     if (strMsg == "")
                     {
                         existstype = existstype + (existstype == "" ? "" : ",") + SysFunction.ConvertToInt(drM["FPayID"]).ToString();
                     }
                 }
-                sqlDeleteHead = string.Format("delete t_PosAccount where FStockID={0} and FPayID not in ({1})"
+                sSql = string.Format("delete t_PosAccount where FStockID={0} and FPayID not in ({1})"
                        , SysVar.iStockID, existstype == "" ? "0" : existstype);
-                RmoWebService.SetPosExecuteSQL(sqlDeleteHead);
+                RmoWebService.SetPosExecuteSQL(sSql);
 
 
 
-                sqlDeleteHead = "select * from Pr_PosClass where ISNULL(FBillcode,'')!='' and ISNULL(FStepsFlag08,0)=0";
-                DataTable dt1 = DataHelperLocal.GetDataTable(sqlDeleteHead);
+                sSql = "select * from Pr_PosClass where ISNULL(FBillcode,'')!='' and ISNULL(FStepsFlag08,0)=0";
+                DataTable dt1 = DataHelperLocal.GetDataTable(sSql);
                 foreach (DataRow dr in dt1.Rows)
                 {
-                    sqlDeleteHead = "update Pr_PosClass set FBillcode='{0}',FCheckAmount={1},FCheckNumber='{2}' where KInterID={3}";
-                    sqlDeleteHead = String.Format(sqlDeleteHead
+                    sSql = "update Pr_PosClass set FBillcode='{0}',FCheckAmount={1},FCheckNumber='{2}' where KInterID={3}";
+                    sSql = String.Format(sSql
                     , SqlQuote(SysFunction.ConvertToString(dr["FBillcode"]))
                     , SysFunction.ConvertToDecimal(dr["FCheckAmount"])
                     , SqlQuote(SysFunction.ConvertToString(dr["FCheckNumber"]))
                     , CommFunc.ConvertDBNullToInt32(dr["FHeaQ_InterID"])
                     );
-                    strMsg = RmoWebService.SetPosExecuteSQL(sqlDeleteHead);
+                    strMsg = RmoWebService.SetPosExecuteSQL(sSql);
 
                     if (strMsg == "" && SysFunction.ConvertToString(dr["FCheckNumber"]) != "")
                     {
-                        sqlDeleteHead = string.Format("update Pr_PosClass set FStepsFlag08=1 where KInterID={0}", dr["KInterID"]);
-                        DataHelperLocal.ExecuteSQL(sqlDeleteHead);
+                        sSql = string.Format("update Pr_PosClass set FStepsFlag08=1 where KInterID={0}", dr["KInterID"]);
+                        DataHelperLocal.ExecuteSQL(sSql);
                     }
                 }
 
@@ -275,11 +275,11 @@ namespace POS
 
                 #region 交款单
                 //交款单上载
-                sqlDeleteHead = string.Format("select * from t_PosDeposit where ISNULL(K_UpBz,0)=0 and datediff(day, FDate, '{0}') = 0", SqlQuote(mDate));
-                dtSelect = DataHelperLocal.GetDataTable(sqlDeleteHead);
+                sSql = string.Format("select * from t_PosDeposit where ISNULL(K_UpBz,0)=0 and datediff(day, FDate, '{0}') = 0", SqlQuote(mDate));
+                dtSelect = DataHelperLocal.GetDataTable(sSql);
                 foreach (DataRow dr in dtSelect.Rows)
                 {
-                    sqlDeleteHead = @"
+                    sSql = @"
                     declare @KInterID int
                     if not exists(select 1 from t_PosDeposit where FInterID={0} and FStockID={2})
                     begin 
@@ -298,7 +298,7 @@ namespace POS
                     FInterID={0},FBillNo='{1}',FStockID={2},FUserID={3},FDate='{4}',FAmount={5},FCheckNumber='{6}'
                     where KInterID=@KInterID
                     ";
-                    sqlDeleteHead = string.Format(sqlDeleteHead
+                    sSql = string.Format(sSql
                         , SysFunction.ConvertToInt(dr["KInterID"])
                         , SqlQuote(SysFunction.ConvertToString(dr["FBillNo"]))
                         , SysFunction.ConvertToInt(dr["FStockID"])
@@ -308,38 +308,38 @@ namespace POS
                         , SqlQuote(SysFunction.ConvertToString(dr["FCheckNumber"]))
                         );
 
-                    strMsg = RmoWebService.SetPosExecuteSQL(sqlDeleteHead);
+                    strMsg = RmoWebService.SetPosExecuteSQL(sSql);
                     if (strMsg == "")
                     {
-                        sqlDeleteHead = string.Format("select isnull(KInterID,0) AS KInterID from t_PosDeposit where FInterID={0} and FStockID={1}"
+                        sSql = string.Format("select isnull(KInterID,0) AS KInterID from t_PosDeposit where FInterID={0} and FStockID={1}"
                         , SysFunction.ConvertToInt(dr["KInterID"])
                         , SysFunction.ConvertToInt(dr["FStockID"])
                         );
-                        DataTable dttemp = RmoWebService.GetPosDataTableBySql(sqlDeleteHead);
+                        DataTable dttemp = RmoWebService.GetPosDataTableBySql(sSql);
                         string KInterID = "0";
                         if (dttemp.Rows.Count > 0)
                         {
                             KInterID = CommFunc.ConvertDBNullToString(dttemp.Rows[0]["KInterID"]);
                         }
                         //删除存在的
-                        sqlDeleteHead = string.Format("delete t_PosDepositMaster where ISNULL(FInterID,0)={0}", KInterID);
-                        RmoWebService.SetPosExecuteSQL(sqlDeleteHead);
+                        sSql = string.Format("delete t_PosDepositMaster where ISNULL(FInterID,0)={0}", KInterID);
+                        RmoWebService.SetPosExecuteSQL(sSql);
 
-                        sqlDeleteHead = string.Format(@"select t_PosDepositMaster.*,dbo.t_Fc_Interface.FExplanation from t_PosDepositMaster
+                        sSql = string.Format(@"select t_PosDepositMaster.*,dbo.t_Fc_Interface.FExplanation from t_PosDepositMaster
                             INNER JOIN dbo.PayTypeInfo ON dbo.t_PosDepositMaster.FPayID = dbo.PayTypeInfo.mpayid INNER JOIN
                             dbo.t_Fc_Interface ON dbo.t_Fc_Interface.FPayID = dbo.PayTypeInfo.mpayid
                             where ISNULL(t_PosDepositMaster.MInterID,0)={0}", SysFunction.ConvertToInt(dr["KInterID"]));
-                        dtSelect = DataHelperLocal.GetDataTable(sqlDeleteHead);
+                        dtSelect = DataHelperLocal.GetDataTable(sSql);
                         foreach (DataRow dr1 in dtSelect.Rows)
                         {
-                            sqlDeleteHead = @"insert into t_PosDepositMaster(
+                            sSql = @"insert into t_PosDepositMaster(
                                 FInterID,MEntryID,MInterID,FEntryNo,FPayID,FAmount,FRemark,FExplanation
                                 )
                                 values
                                 (
                                 {0},{1},{2},{3},{4},{5},'{6}','{7}'
                                 )";
-                            sqlDeleteHead = string.Format(sqlDeleteHead
+                            sSql = string.Format(sSql
                                 , KInterID
                                 , SysFunction.ConvertToInt(dr1["MEntryID"])
                                 , SysFunction.ConvertToInt(dr1["MInterID"])
@@ -349,11 +349,11 @@ namespace POS
                                 , SqlQuote(SysFunction.ConvertToString(dr1["FRemark"]))
                                 , SqlQuote(SysFunction.ConvertToString(dr1["FExplanation"]))
                                 );
-                            strMsg += RmoWebService.SetPosExecuteSQL(sqlDeleteHead);
+                            strMsg += RmoWebService.SetPosExecuteSQL(sSql);
                         }
                         //明细都已上传时更新本地的同步标志为 1;
-                        sqlDeleteHead = string.Format("update t_PosDeposit set K_UpBz=1 where KInterID={0}", dr["KInterID"]);
-                        if (strMsg == "") DataHelperLocal.ExecuteSQL(sqlDeleteHead);
+                        sSql = string.Format("update t_PosDeposit set K_UpBz=1 where KInterID={0}", dr["KInterID"]);
+                        if (strMsg == "") DataHelperLocal.ExecuteSQL(sSql);
                     }
 
 
