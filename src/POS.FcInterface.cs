@@ -75,8 +75,8 @@ namespace POS
 
 
                     sSql = "select * from Pr_PosClass where ISNULL(FBillcode,'')!='' and ISNULL(FStepsFlag08,0)=0";
-                    DataTable dt1 = DataHelperLocal.GetDataTable(sSql);
-                    foreach (DataRow dr in dt1.Rows)
+                    DataTable dtClass = DataHelperLocal.GetDataTable(sSql);
+                    foreach (DataRow dr in dtClass.Rows)
                     {
                         sSql = "update Pr_PosClass set FBillcode='{0}',FCheckAmount={1},FCheckNumber='{2}' where KInterID={3}";
                         sSql = String.Format(sSql
@@ -251,8 +251,8 @@ namespace POS
 
 
                 sSql = "select * from Pr_PosClass where ISNULL(FBillcode,'')!='' and ISNULL(FStepsFlag08,0)=0";
-                DataTable dt1 = DataHelperLocal.GetDataTable(sSql);
-                foreach (DataRow dr in dt1.Rows)
+                DataTable dtClass = DataHelperLocal.GetDataTable(sSql);
+                foreach (DataRow dr in dtClass.Rows)
                 {
                     sSql = "update Pr_PosClass set FBillcode='{0}',FCheckAmount={1},FCheckNumber='{2}' where KInterID={3}";
                     sSql = String.Format(sSql
