@@ -123,10 +123,9 @@ namespace POS
                 foreach (DataRow dr in dtInfoP.Rows)
                 {
                     sCol = CommFunc.ConvertDBNullToString(dr["FCode"]);
-                    strWhere = CommFunc.ConvertDBNullToString(dr["FVales"]);
                     if (dtSvrP.Columns.Contains(sCol))
                     {
-                        drP[sCol] = strWhere;
+                        drP[sCol] = CommFunc.ConvertDBNullToString(dr["FVales"]);
                     }
                 }
 
