@@ -35,7 +35,7 @@ namespace POS
             rtb_FMessage.Clear();
             rtb_FReason.Clear();
 
-            string xRet = string.Format(" t_Mall_BillMaster.KInterID = {0}",sBillID);
+            string xWhere = string.Format(" t_Mall_BillMaster.KInterID = {0}",sBillID);
             string xSQL = @"SELECT dbo.t_Mall_BillMaster.KInterID, dbo.t_Mall_BillMaster.FBillNo, dbo.t_Mall_BillMaster.FDate, 
                     dbo.t_Mall_BillMaster.FTelephone, dbo.t_Mall_BillMaster.FAddress, dbo.t_Mall_BillMaster.FConsignee, dbo.t_Mall_BillDetail.mFItemID, 
                     dbo.ProductK.FNumber, dbo.ProductK.prmc, dbo.ProductK.prtm, dbo.ProductK.ggxh, dbo.ProductUnit.UnitName, dbo.t_Mall_BillDetail.mFQty, 
@@ -46,7 +46,7 @@ namespace POS
                       dbo.ProductUnit ON dbo.ProductK.UnitID = dbo.ProductUnit.FUnitID
                     WHERE {0}";
 
-            xSQL = string.Format(xSQL, xRet);
+            xSQL = string.Format(xSQL, xWhere);
             System.Data.DataTable dt = RmoWebService.GetPosDataTableBySql(xSQL);
             gridPos.DataSource = dt;
 
@@ -78,9 +78,9 @@ namespace POS
         }
         private void BindDataList(int iDatatype)
         {
-            string xRet = @"Select '{0}' as FIdentify,{1} as FPageSize,{2} as FPageIndex ,'{3}' as FDate1, '{4}' as FDate2,{5} as FStockID,'{6}' as FConsignee,'{7}' as FBillNo,{8} as FStateType,{9} as FDataType,0 as KInterID";
-            xRet = string.Format(xRet, SysVar.sFIdentify, 500, 0, dt1.Value.ToString("yyyy-MM-dd"), dt2.Value.ToString("yyyy-MM-dd"), SysVar.iStockID, txt_Members.Text.Trim().Replace("'", "''"), txtBillNo.Text.Trim().Replace("'", "''"), cboState.SelectedIndex, iDatatype);
-            System.Data.DataSet ds = DataHelperLocal.GetDataSet(xRet);
+            string xSQL = @"Select '{0}' as FIdentify,{1} as FPageSize,{2} as FPageIndex ,'{3}' as FDate1, '{4}' as FDate2,{5} as FStockID,'{6}' as FConsignee,'{7}' as FBillNo,{8} as FStateType,{9} as FDataType,0 as KInterID";
+            xSQL = string.Format(xSQL, SysVar.sFIdentify, 500, 0, dt1.Value.ToString("yyyy-MM-dd"), dt2.Value.ToString("yyyy-MM-dd"), SysVar.iStockID, txt_Members.Text.Trim().Replace("'", "''"), txtBillNo.Text.Trim().Replace("'", "''"), cboState.SelectedIndex, iDatatype);
+            System.Data.DataSet ds = DataHelperLocal.GetDataSet(xSQL);
 
             System.Data.DataTable dt = RmoWebService.GetMallBillList(ds);
             binDetail.DataSource = dt;
