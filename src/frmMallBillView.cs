@@ -270,16 +270,16 @@ namespace POS
                     DataRow[] rows = dtRet.Select("KInterID = "+sBillID.ToString());
                     if (rows.Length > 0)
                     {
-                        DataRow drs = rows[0];
-                        drs.BeginEdit();
-                        drs["FState"] = "待发货";
-                        drs["FCheckFlag"] = 0;
-                        drs["FApproveFlag"] = 0;
-                        drs["KInterID"] = CommFunc.ConvertDBNullToInt32(drN["KInterID"]);
-                        drs["FBillNo"] = CommFunc.ConvertDBNullToString(drN["FBillNo"]);
-                        drs["FOpName"] = "审核发货";
-                        drs.EndEdit();
-                        sBillID = CommFunc.ConvertDBNullToInt32(drs["KInterID"]);
+                        DataRow drBill = rows[0];
+                        drBill.BeginEdit();
+                        drBill["FState"] = "待发货";
+                        drBill["FCheckFlag"] = 0;
+                        drBill["FApproveFlag"] = 0;
+                        drBill["KInterID"] = CommFunc.ConvertDBNullToInt32(drN["KInterID"]);
+                        drBill["FBillNo"] = CommFunc.ConvertDBNullToString(drN["FBillNo"]);
+                        drBill["FOpName"] = "审核发货";
+                        drBill.EndEdit();
+                        sBillID = CommFunc.ConvertDBNullToInt32(drBill["KInterID"]);
                         sDataType = -33;
                         sStateID = 1;
 
