@@ -172,15 +172,14 @@ namespace POS
 
         private void gridPos_CellMouseDown(object sender, DataGridViewCellMouseEventArgs e)
         {
-            // Only act on the right-click
+            // 只处理右键
             if (e.Button == MouseButtons.Right && e.RowIndex >= 0 && e.ColumnIndex >= 0)
             {
-                // Select only the row under the mouse
+                // 只选中鼠标下的那一行
                 this.gridPos.ClearSelection();
                 this.gridPos.Rows[e.RowIndex].Selected = true;
 
-                // Set the current cell to the same row under the mouse so the context menu will
-                // perform its functions based on the row the mouse right-clicked on.
+                // 当前单元格也移到这一行，右键菜单便按右击的行操作
                 this.gridPos.CurrentCell = this.gridPos.Rows[e.RowIndex].Cells[e.ColumnIndex];
             }
         }
