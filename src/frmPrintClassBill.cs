@@ -145,13 +145,13 @@ namespace POS
         {
             string strSql = @"SELECT KInterID, ClassBillNo FROM dbo.Pr_PosClass 
                 WHERE ClassBillNo ='" + txtSendKey.Text.Replace("'", "''") + "'";
-            DataTable dtOrgType = DataHelperLocal.GetDataTable(strSql);
-            if (dtOrgType.Rows.Count == 0)
+            DataTable dtClassBill = DataHelperLocal.GetDataTable(strSql);
+            if (dtClassBill.Rows.Count == 0)
             {
                 MessageBox.Show("该单号的数据不存在！");
                 return;
             }
-            string sID = dtOrgType.Rows[0]["KInterID"].ToString();
+            string sID = dtClassBill.Rows[0]["KInterID"].ToString();
 
             SysPrint SPrint = new SysPrint();
 
