@@ -96,10 +96,10 @@ namespace POS
                     drNew["mFName"] = "收款方式    实收金额";
                     binList.EndEdit();
                 }
-                foreach (DataRow dr3 in dtVipRecharge.Rows)
+                foreach (DataRow drRecharge in dtVipRecharge.Rows)
                 {
                     drNew = (binList.AddNew() as DataRowView).Row;
-                    drNew["mFName"] = dr3["mpayname"].ToString() + "    " + CommFunc.ConvertDBNullToDecimal(dr3["FRealAmount"]).ToString("#0.00");
+                    drNew["mFName"] = drRecharge["mpayname"].ToString() + "    " + CommFunc.ConvertDBNullToDecimal(drRecharge["FRealAmount"]).ToString("#0.00");
                     binList.EndEdit();
                 }
             }
@@ -113,10 +113,10 @@ namespace POS
             drNew = (binList.AddNew() as DataRowView).Row;
             drNew["mFName"] = "收款方式    实收金额";
             binList.EndEdit();
-            foreach (DataRow dr2 in dtClassData.Rows)
+            foreach (DataRow drPay in dtClassData.Rows)
             {
                 drNew = (binList.AddNew() as DataRowView).Row;
-                drNew["mFName"] = dr2["mpayname"].ToString() + "    " + CommFunc.ConvertDBNullToDecimal(dr2["mPayAmount"]).ToString("#0.00");
+                drNew["mFName"] = drPay["mpayname"].ToString() + "    " + CommFunc.ConvertDBNullToDecimal(drPay["mPayAmount"]).ToString("#0.00");
                 binList.EndEdit();
             }
             drNew = (binList.AddNew() as DataRowView).Row;
