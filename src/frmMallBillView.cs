@@ -35,7 +35,7 @@ namespace POS
             rtb_FMessage.Clear();
             rtb_FReason.Clear();
 
-            string xRet = string.Format(" t_Mall_BillMaster.KInterID = {0}",sBillID);
+            string xWhere = string.Format(" t_Mall_BillMaster.KInterID = {0}",sBillID);
             string xSQL = @"SELECT dbo.t_Mall_BillMaster.KInterID, dbo.t_Mall_BillMaster.FBillNo, dbo.t_Mall_BillMaster.FDate, 
                     dbo.t_Mall_BillMaster.FTelephone, dbo.t_Mall_BillMaster.FAddress, dbo.t_Mall_BillMaster.FConsignee, dbo.t_Mall_BillDetail.mFItemID, 
                     dbo.ProductK.FNumber, dbo.ProductK.prmc, dbo.ProductK.prtm, dbo.ProductK.ggxh, dbo.ProductUnit.UnitName, dbo.t_Mall_BillDetail.mFQty, 
@@ -46,7 +46,7 @@ namespace POS
                       dbo.ProductUnit ON dbo.ProductK.UnitID = dbo.ProductUnit.FUnitID
                     WHERE {0}";
 
-            xSQL = string.Format(xSQL, xRet);
+            xSQL = string.Format(xSQL, xWhere);
             System.Data.DataTable dt = RmoWebService.GetPosDataTableBySql(xSQL);
             gridPos.DataSource = dt;
 
@@ -78,9 +78,9 @@ namespace POS
         }
         private void BindDataList(int iDatatype)
         {
-            string xRet = @"Select '{0}' as FIdentify,{1} as FPageSize,{2} as FPageIndex ,'{3}' as FDate1, '{4}' as FDate2,{5} as FStockID,'{6}' as FConsignee,'{7}' as FBillNo,{8} as FStateType,{9} as FDataType,0 as KInterID";
-            xRet = string.Format(xRet, SysVar.sFIdentify, 500, 0, dt1.Value.ToString("yyyy-MM-dd"), dt2.Value.ToString("yyyy-MM-dd"), SysVar.iStockID, txt_Members.Text.Trim().Replace("'", "''"), txtBillNo.Text.Trim().Replace("'", "''"), cboState.SelectedIndex, iDatatype);
-            System.Data.DataSet ds = DataHelperLocal.GetDataSet(xRet);
+            string xSQL = @"Select '{0}' as FIdentify,{1} as FPageSize,{2} as FPageIndex ,'{3}' as FDate1, '{4}' as FDate2,{5} as FStockID,'{6}' as FConsignee,'{7}' as FBillNo,{8} as FStateType,{9} as FDataType,0 as KInterID";
+            xSQL = string.Format(xSQL, SysVar.sFIdentify, 500, 0, dt1.Value.ToString("yyyy-MM-dd"), dt2.Value.ToString("yyyy-MM-dd"), SysVar.iStockID, txt_Members.Text.Trim().Replace("'", "''"), txtBillNo.Text.Trim().Replace("'", "''"), cboState.SelectedIndex, iDatatype);
+            System.Data.DataSet ds = DataHelperLocal.GetDataSet(xSQL);
 
             System.Data.DataTable dt = RmoWebService.GetMallBillList(ds);
             binDetail.DataSource = dt;
@@ -172,15 +172,14 @@ namespace POS
 
         private void gridPos_CellMouseDown(object sender, DataGridViewCellMouseEventArgs e)
         {
-            // Only act on the right-click
+            // 只处理右键
             if (e.Button == MouseButtons.Right && e.RowIndex >= 0 && e.ColumnIndex >= 0)
             {
-                // Select only the row under the mouse
+                // 只选中鼠标下的那一行
                 this.gridPos.ClearSelection();
                 this.gridPos.Rows[e.RowIndex].Selected = true;
 
-                // Set the current cell to the same row under the mouse so the context menu will
-                // perform its functions based on the row the mouse right-clicked on.
+                // 当前单元格也移到这一行，右键菜单便按右击的行操作
                 this.gridPos.CurrentCell = this.gridPos.Rows[e.RowIndex].Cells[e.ColumnIndex];
             }
         }
@@ -270,16 +269,16 @@ namespace POS
                     DataRow[] rows = dtRet.Select("KInterID = "+sBillID.ToString());
                     if (rows.Length > 0)
                     {
-                        DataRow drs = rows[0];
-                        drs.BeginEdit();
-                        drs["FState"] = "待发货";
-                        drs["FCheckFlag"] = 0;
-                        drs["FApproveFlag"] = 0;
-                        drs["KInterID"] = CommFunc.ConvertDBNullToInt32(drN["KInterID"]);
-                        drs["FBillNo"] = CommFunc.ConvertDBNullToString(drN["FBillNo"]);
-                        drs["FOpName"] = "审核发货";
-                        drs.EndEdit();
-                        sBillID = CommFunc.ConvertDBNullToInt32(drs["KInterID"]);
+                        DataRow drBill = rows[0];
+                        drBill.BeginEdit();
+                        drBill["FState"] = "待发货";
+                        drBill["FCheckFlag"] = 0;
+                        drBill["FApproveFlag"] = 0;
+                        drBill["KInterID"] = CommFunc.ConvertDBNullToInt32(drN["KInterID"]);
+                        drBill["FBillNo"] = CommFunc.ConvertDBNullToString(drN["FBillNo"]);
+                        drBill["FOpName"] = "审核发货";
+                        drBill.EndEdit();
+                        sBillID = CommFunc.ConvertDBNullToInt32(drBill["KInterID"]);
                         sDataType = -33;
                         sStateID = 1;
 
