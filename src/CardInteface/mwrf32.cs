@@ -105,7 +105,6 @@ namespace POS.CardInteface
                         st = rf_load_key(icdev, mode, sector, key);
                         if (st != 0)
                         {
-                            string strTemp = Convert.ToString(sector);
                             strRet = "错误：IC卡读写器初始化密码失败！";
                         }
                         sector++;
