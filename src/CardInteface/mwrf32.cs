@@ -138,8 +138,7 @@ namespace POS.CardInteface
             if (st != 0)
                 strRet += "IC卡读写器验证密码失败;";
             byte[] point = new byte[16];
-            string spoint = sCardNo;
-            point = System.Text.Encoding.Default.GetBytes(spoint.PadRight(16, '\0'));
+            point = System.Text.Encoding.Default.GetBytes(sCardNo.PadRight(16, '\0'));
             st = rf_write(icdev, blocknr * 4, point);
             if (st != 0)
                 strRet += "IC卡读写器写卡失败;";
@@ -149,7 +148,7 @@ namespace POS.CardInteface
                 strRet += "IC卡读写器读卡失败;";
             strTemp = System.Text.Encoding.Default.GetString(pointp).Trim();
             strTemp = CommFunc.ConvertDBNullToString(strTemp.TrimEnd(new Char[] { '\0' }));
-            if (spoint != strTemp)
+            if (sCardNo != strTemp)
                 strRet += "IC卡读写器读卡错误;";
             //写折扣
             byte[] discount = new byte[16];
