@@ -137,16 +137,16 @@ namespace POS.CardInteface
             st = rf_authentication(icdev, 0, blocknr);
             if (st != 0)
                 strRet += "IC卡读写器验证密码失败;";
-            byte[] point = new byte[16];
-            point = System.Text.Encoding.Default.GetBytes(sCardNo.PadRight(16, '\0'));
-            st = rf_write(icdev, blocknr * 4, point);
+            byte[] cardno = new byte[16];
+            cardno = System.Text.Encoding.Default.GetBytes(sCardNo.PadRight(16, '\0'));
+            st = rf_write(icdev, blocknr * 4, cardno);
             if (st != 0)
                 strRet += "IC卡读写器写卡失败;";
-            byte[] pointp = new byte[32];
-            st = rf_read(icdev, blocknr * 4, pointp);
+            byte[] cardnop = new byte[32];
+            st = rf_read(icdev, blocknr * 4, cardnop);
             if (st != 0)
                 strRet += "IC卡读写器读卡失败;";
-            strTemp = System.Text.Encoding.Default.GetString(pointp).Trim();
+            strTemp = System.Text.Encoding.Default.GetString(cardnop).Trim();
             strTemp = CommFunc.ConvertDBNullToString(strTemp.TrimEnd(new Char[] { '\0' }));
             if (sCardNo != strTemp)
                 strRet += "IC卡读写器读卡错误;";
@@ -228,11 +228,11 @@ namespace POS.CardInteface
             if (st != 0)
                 sRet += "IC卡读写器验证密码失败;";
 
-            byte[] pointp = new byte[32];
-            st = rf_read(icdev, blocknr * 4, pointp);
+            byte[] cardnop = new byte[32];
+            st = rf_read(icdev, blocknr * 4, cardnop);
             if (st != 0)
                 sRet += "IC卡读写器读卡失败;";
-            sCardNo = CommFunc.ConvertDBNullToString(System.Text.Encoding.Default.GetString(pointp).Trim().TrimEnd(new Char[] { '\0' }));
+            sCardNo = CommFunc.ConvertDBNullToString(System.Text.Encoding.Default.GetString(cardnop).Trim().TrimEnd(new Char[] { '\0' }));
             //读折扣
             byte[] discountp = new byte[32];
             st = rf_read(icdev, blocknr * 4 + 1, discountp);
@@ -300,14 +300,14 @@ namespace POS.CardInteface
                     return false;
                 }
 
-                byte[] point = new byte[32];
-                st = rf_read(icdev, blocknr * 4, point);
+                byte[] cardnop = new byte[32];
+                st = rf_read(icdev, blocknr * 4, cardnop);
                 if (st != 0)
                 {
                     sRet = sRet + "IC卡读写器读卡失败;";
                     return false;
                 }
-                strTemp = CommFunc.ConvertDBNullToString(System.Text.Encoding.Default.GetString(point).Trim().TrimEnd(new Char[] { '\0' }));
+                strTemp = CommFunc.ConvertDBNullToString(System.Text.Encoding.Default.GetString(cardnop).Trim().TrimEnd(new Char[] { '\0' }));
                 if (sCardNo != strTemp)
                 {
                     sRet = sRet + "IC卡读写器读卡错误;";
