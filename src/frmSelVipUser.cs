@@ -51,15 +51,15 @@ namespace POS
 
             //以下是读卡的参数，通过调用读卡接口实现
             string FCardNo = "";
-            decimal FLowBalance = 0;
-            decimal FBalance = 0;
+            decimal FDiscount = 0;
+            decimal FIntegral = 0;
             decimal FCardBalance = 0;
             string mErrStr = "";
             bool iState = false;
 
             if (txtSendKey.Text == "" && SysVar.iCardReaderID > 0)
             {
-                iState = CardInteface.mwrf32.ReadMemberCard(ref FCardNo, ref FLowBalance, ref FBalance, ref FCardBalance, ref mErrStr);
+                iState = CardInteface.mwrf32.ReadMemberCard(ref FCardNo, ref FDiscount, ref FIntegral, ref FCardBalance, ref mErrStr);
                 if (!iState)
                 {
                     MessageBox.Show(mErrStr);
@@ -641,13 +641,13 @@ namespace POS
                 //如果是一卡通，则余额要读卡
                 bool iState = false;
                 string strCardNo = txtCardNo.Text;
-                decimal FLowBalance = 0;
-                decimal FBalance = 0;
+                decimal FDiscount = 0;
+                decimal FIntegral = 0;
                 decimal FCardBalance = 0;
                 string mErrStr = "";
                 if (SysVar.iCardReaderID > 0 && cmb_FVIP_Type.SelectedIndex == 1 && rbt_Amount.Checked)
                 {
-                    iState = CardInteface.mwrf32.ReadMemberCard(ref strCardNo, ref FLowBalance, ref FBalance, ref FCardBalance, ref mErrStr);
+                    iState = CardInteface.mwrf32.ReadMemberCard(ref strCardNo, ref FDiscount, ref FIntegral, ref FCardBalance, ref mErrStr);
                     if (!iState)
                     {
                         MessageBox.Show(mErrStr);
@@ -786,7 +786,7 @@ namespace POS
                 {
                     iState = false;
 
-                    iState = CardInteface.mwrf32.WriteMemberCard(strCardNo, ref FBalance, ref sMoney, ref mErrStr, 2);
+                    iState = CardInteface.mwrf32.WriteMemberCard(strCardNo, ref FIntegral, ref sMoney, ref mErrStr, 2);
                     if (!iState)
                     {
                         MessageBox.Show(mErrStr);
