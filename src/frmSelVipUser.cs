@@ -935,7 +935,6 @@ namespace POS
         private void btnPrin_Click(object sender, EventArgs e)
         {
             int iLinkType = 1;
-            SysMemberService memSrv = new SysMemberService();
             if (rbt_Qty.Checked)
             {
                 iLinkType = 3;
