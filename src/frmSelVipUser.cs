@@ -481,7 +481,7 @@ namespace POS
 
                 case 5: case 9:
                     string strSql = string.Format("SELECT '1001' AS mFNumber, '购物券' AS mFName, {0} AS mFActualPrice, 1 AS mFQty", Amount);
-                    DataTable dtCommodity = DataHelperLocal.GetDataTable((strSql));
+                    DataTable dtCommodity = DataHelperLocal.GetDataTable(strSql);
                     MobilePay.frmMobilePay f_deWall = new POS.MobilePay.frmMobilePay("购物券", Amount.ToString(), sBillNo, iPayType, "", dtCommodity);
                     f_deWall.ShowDialog();
                     if (f_deWall.DialogResult == DialogResult.OK)
@@ -1344,7 +1344,7 @@ namespace POS
 
         private void btn_SetMallMember_Click(object sender, EventArgs e)
         {
-            System.Text.RegularExpressions.Regex regex = new System.Text.RegularExpressions.Regex("^[1]+[3-9]+\\d{9}"); ;
+            System.Text.RegularExpressions.Regex regex = new System.Text.RegularExpressions.Regex("^[1]+[3-9]+\\d{9}");
             if (!regex.IsMatch(txtTelephone.Text))
             {
                 MessageBox.Show("手机号格式不正确，请输入正确的手机号！");
