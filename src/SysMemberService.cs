@@ -200,8 +200,6 @@ namespace POS
 
         public DataTable GetMemberInfo(string sNumber, long sMemberID, int mLocaType, bool bRmoFlag)
         {
-            string sNumber1 = sNumber;
-            long sMemberID1 = sMemberID;
             try
             {
                 string sSQL = @"SELECT VIP_Group.VG_salesmc,VIP_Group.VIPCardLx,VIP_Group.VG_mc,VIP_Group.FTimeID,
@@ -217,7 +215,7 @@ namespace POS
                  where (VIP_UserInfo.CardState = 0)";
 
                 string strWhere = "";
-                if (sMemberID1 > 0)
+                if (sMemberID > 0)
                 {
                     sSQL = sSQL + " and (VIP_UserInfo.VIP_InterID = " + sMemberID.ToString() + ")";
                     strWhere = sSQL;
@@ -678,9 +676,8 @@ namespace POS
                 dap1.Update(dt_unUpload);//将dt中的数据传回数据库。
                 dt_unUpload.AcceptChanges();//dt表中的内容与最近一次更新数据库后保持一致。
             }
-            catch (System.Data.SqlClient.SqlException er)
+            catch (System.Data.SqlClient.SqlException)
             {
-                string sd = er.Message;
                 return null;
             }
             finally
