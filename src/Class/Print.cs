@@ -78,15 +78,15 @@ namespace POS.Class
 
 
             FileStream wprinter = new FileStream(h, FileAccess.ReadWrite);
-            StreamWriter procStdin = new StreamWriter(wprinter, Encoding.Default);
+            StreamWriter sw = new StreamWriter(wprinter, Encoding.Default);
 
             try
             {
-                procStdin.WriteLine(str);
+                sw.WriteLine(str);
             }
             finally
             {
-                procStdin.Close();
+                sw.Close();
                 wprinter.Close();
             }
 
