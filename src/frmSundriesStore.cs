@@ -154,7 +154,7 @@ namespace POS
         #endregion 
 
         #region "窗体事件"
-        private void frmSelVipUser_KeyDown(object sender, KeyEventArgs e)
+        private void frmSundriesStore_KeyDown(object sender, KeyEventArgs e)
         {
             switch (e.KeyValue)
             {
@@ -205,7 +205,7 @@ namespace POS
             }
         }
 
-        private void frmSelVipUser_Load(object sender, EventArgs e)
+        private void frmSundriesStore_Load(object sender, EventArgs e)
         {
             this.SetStatus(0);
 
@@ -215,7 +215,7 @@ namespace POS
             this.chb_PrintFlag.Checked = flag;
         }
 
-        private void frmSelVipUser_Shown(object sender, EventArgs e)
+        private void frmSundriesStore_Shown(object sender, EventArgs e)
         {
             DataGridViewCellStyle style = new DataGridViewCellStyle();
             style.ForeColor = Color.FromArgb(0, 102, 153);
@@ -1380,9 +1380,9 @@ namespace POS
             this.Name = "frmSundriesStore";
             this.ShowInTaskbar = false;
             this.Text = "物品寄存管理";
-            this.Load += new System.EventHandler(this.frmSelVipUser_Load);
-            this.Shown += new System.EventHandler(this.frmSelVipUser_Shown);
-            this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.frmSelVipUser_KeyDown);
+            this.Load += new System.EventHandler(this.frmSundriesStore_Load);
+            this.Shown += new System.EventHandler(this.frmSundriesStore_Shown);
+            this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.frmSundriesStore_KeyDown);
             this.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.frmSundriesStore_KeyPress);
             this.gbxInfo.ResumeLayout(false);
             this.gbxInfo.PerformLayout();
