@@ -60,20 +60,20 @@ namespace POS
         private void ReportFetchRecord_Out()      //循环数据集记录到报表文件中
         {
             this.Report_Out.DetailGrid.Recordset.Empty();
-            foreach (DataRow driDepartment in this.dt_out.Rows)
+            foreach (DataRow dr in this.dt_out.Rows)
             {
                 this.Report_Out.DetailGrid.Recordset.Append();
-                this.Report_Out.FieldByName("寄存流水号").AsString = CommFunc.ConvertDBNullToString(driDepartment["FBillNo"]);
-                this.Report_Out.FieldByName("物品编码").AsString = CommFunc.ConvertDBNullToString(driDepartment["FNumber"]);
-                this.Report_Out.FieldByName("物品名称").AsString = CommFunc.ConvertDBNullToString(driDepartment["FName"]);
-                this.Report_Out.FieldByName("单位").AsString = CommFunc.ConvertDBNullToString(driDepartment["FUnitName"]);
-                this.Report_Out.FieldByName("数量").AsFloat = CommFunc.ConvertDBNullToFloat(driDepartment["FQty"]);
-                this.Report_Out.FieldByName("领取数量").AsFloat = CommFunc.ConvertDBNullToFloat(driDepartment["FSendQty"]);
-                this.Report_Out.FieldByName("日期").AsDateTime = (CommFunc.ConvertDBNullToDateTime(driDepartment["FDate"]));
-                this.Report_Out.FieldByName("保管费").AsFloat = CommFunc.ConvertDBNullToFloat(driDepartment["FAmount"]);
-                this.Report_Out.FieldByName("存取人").AsString = CommFunc.ConvertDBNullToString(driDepartment["FOwner"]);
-                this.Report_Out.FieldByName("联系电话").AsString = CommFunc.ConvertDBNullToString(driDepartment["FTelephone"]);
-                this.Report_Out.FieldByName("会员卡号").AsString = CommFunc.ConvertDBNullToString(driDepartment["CardNo"]);
+                this.Report_Out.FieldByName("寄存流水号").AsString = CommFunc.ConvertDBNullToString(dr["FBillNo"]);
+                this.Report_Out.FieldByName("物品编码").AsString = CommFunc.ConvertDBNullToString(dr["FNumber"]);
+                this.Report_Out.FieldByName("物品名称").AsString = CommFunc.ConvertDBNullToString(dr["FName"]);
+                this.Report_Out.FieldByName("单位").AsString = CommFunc.ConvertDBNullToString(dr["FUnitName"]);
+                this.Report_Out.FieldByName("数量").AsFloat = CommFunc.ConvertDBNullToFloat(dr["FQty"]);
+                this.Report_Out.FieldByName("领取数量").AsFloat = CommFunc.ConvertDBNullToFloat(dr["FSendQty"]);
+                this.Report_Out.FieldByName("日期").AsDateTime = (CommFunc.ConvertDBNullToDateTime(dr["FDate"]));
+                this.Report_Out.FieldByName("保管费").AsFloat = CommFunc.ConvertDBNullToFloat(dr["FAmount"]);
+                this.Report_Out.FieldByName("存取人").AsString = CommFunc.ConvertDBNullToString(dr["FOwner"]);
+                this.Report_Out.FieldByName("联系电话").AsString = CommFunc.ConvertDBNullToString(dr["FTelephone"]);
+                this.Report_Out.FieldByName("会员卡号").AsString = CommFunc.ConvertDBNullToString(dr["CardNo"]);
                 this.Report_Out.DetailGrid.Recordset.Post();
             }
         }
@@ -81,19 +81,19 @@ namespace POS
         private void ReportFetchRecord_In()      //循环数据集记录到报表文件中
         {
             this.Report_In.DetailGrid.Recordset.Empty();
-            foreach (DataRow driDepartment in this.dt_in.Rows)
+            foreach (DataRow dr in this.dt_in.Rows)
             {
                 this.Report_In.DetailGrid.Recordset.Append();
-                this.Report_In.FieldByName("寄存流水号").AsString = CommFunc.ConvertDBNullToString(driDepartment["FBillNo"]);
-                this.Report_In.FieldByName("物品编码").AsString = CommFunc.ConvertDBNullToString(driDepartment["FNumber"]);
-                this.Report_In.FieldByName("物品名称").AsString = CommFunc.ConvertDBNullToString(driDepartment["FName"]);
-                this.Report_In.FieldByName("单位").AsString = CommFunc.ConvertDBNullToString(driDepartment["FUnitName"]);
-                this.Report_In.FieldByName("数量").AsFloat = CommFunc.ConvertDBNullToFloat(driDepartment["FQty"]);
-                this.Report_In.FieldByName("日期").AsDateTime = (CommFunc.ConvertDBNullToDateTime(driDepartment["FDate"]));
-                this.Report_In.FieldByName("保管费").AsFloat = CommFunc.ConvertDBNullToFloat(driDepartment["FAmount"]);
-                this.Report_In.FieldByName("存取人").AsString = CommFunc.ConvertDBNullToString(driDepartment["FOwner"]);
-                this.Report_In.FieldByName("联系电话").AsString = CommFunc.ConvertDBNullToString(driDepartment["FTelephone"]);
-                this.Report_In.FieldByName("会员卡号").AsString = CommFunc.ConvertDBNullToString(driDepartment["CardNo"]);
+                this.Report_In.FieldByName("寄存流水号").AsString = CommFunc.ConvertDBNullToString(dr["FBillNo"]);
+                this.Report_In.FieldByName("物品编码").AsString = CommFunc.ConvertDBNullToString(dr["FNumber"]);
+                this.Report_In.FieldByName("物品名称").AsString = CommFunc.ConvertDBNullToString(dr["FName"]);
+                this.Report_In.FieldByName("单位").AsString = CommFunc.ConvertDBNullToString(dr["FUnitName"]);
+                this.Report_In.FieldByName("数量").AsFloat = CommFunc.ConvertDBNullToFloat(dr["FQty"]);
+                this.Report_In.FieldByName("日期").AsDateTime = (CommFunc.ConvertDBNullToDateTime(dr["FDate"]));
+                this.Report_In.FieldByName("保管费").AsFloat = CommFunc.ConvertDBNullToFloat(dr["FAmount"]);
+                this.Report_In.FieldByName("存取人").AsString = CommFunc.ConvertDBNullToString(dr["FOwner"]);
+                this.Report_In.FieldByName("联系电话").AsString = CommFunc.ConvertDBNullToString(dr["FTelephone"]);
+                this.Report_In.FieldByName("会员卡号").AsString = CommFunc.ConvertDBNullToString(dr["CardNo"]);
                 this.Report_In.DetailGrid.Recordset.Post();
             }
         }
