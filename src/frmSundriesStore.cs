@@ -515,17 +515,17 @@ namespace POS
 
         private void A_GetGoods(string sLocal)
         {
-            string sLocalPrice = "";
+            string sItemID = "";
             frmGoods fmGoods = new frmGoods();
             fmGoods.txtKey.Text = sLocal;
             if (fmGoods.ShowDialog() == DialogResult.OK)
             {
-                sLocalPrice = fmGoods.txtResult.Text;
+                sItemID = fmGoods.txtResult.Text;
             }
             fmGoods.Dispose();
-            if (sLocalPrice != "")
+            if (sItemID != "")
             {
-                GetGoodsInfo(sLocalPrice,1);
+                GetGoodsInfo(sItemID,1);
             }
         }
 
