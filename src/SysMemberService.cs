@@ -542,11 +542,11 @@ namespace POS
         /// <param name="iVipID">会员编号</param>
         /// <param name="sPayID">付款编号</param>
         /// <param name="dTotalAmount">交易金额</param>
-        /// <param name="txtActualAmount">实收金额</param>
+        /// <param name="dActualAmount">实收金额</param>
         /// <param name="dOldAmount">原余额</param>
         /// <param name="sBillNumber">单据号码</param>
         /// <returns>押金唯一编号记录</returns>
-        public int SetMemberSpareJe(int iVipID, int sPayID, decimal dTotalAmount, decimal txtActualAmount, decimal dOldAmount, string sBillNumber)
+        public int SetMemberSpareJe(int iVipID, int sPayID, decimal dTotalAmount, decimal dActualAmount, decimal dOldAmount, string sBillNumber)
         {
 
             int Result = 0;
@@ -557,7 +557,7 @@ namespace POS
 
                 string strSql = @"Select {0} as FUserID,{1} as FClassID,{2} as FStockID,{3} as FMemberID,{4} as FAmount,{5} as FRealAmount,'{6}' as FAmountStr,{7} as FQty,{8} as FRealQty,{9} as FBillAmount,{10} as FPaymentID,{11} as FGoodsID,{12} as FDataType,'{13}' as FBillNo,{14} as FLinkType,'{15}' as FIdentify,{16} as FPosClassID,0 as FIntegral";
 
-                strSql = string.Format(strSql, SysVar.iUserID, SysVar.iClassID, SysVar.iStockID, iVipID, dTotalAmount, txtActualAmount, KSSecurity.Security.Encrypt(dSpareJe.ToString()), 0, 0, 0, CommFunc.ConvertDBNullToInt32(sPayID), 0, 1,sBillNumber, SysVar.mVIP_LinkType, SysVar.sFIdentify, SysFunction.GetHeaQClassID(SysVar.iClassID));
+                strSql = string.Format(strSql, SysVar.iUserID, SysVar.iClassID, SysVar.iStockID, iVipID, dTotalAmount, dActualAmount, KSSecurity.Security.Encrypt(dSpareJe.ToString()), 0, 0, 0, CommFunc.ConvertDBNullToInt32(sPayID), 0, 1,sBillNumber, SysVar.mVIP_LinkType, SysVar.sFIdentify, SysFunction.GetHeaQClassID(SysVar.iClassID));
 
                 DataSet ds = DataHelperLocal.GetDataSet(strSql);
 
