@@ -557,7 +557,7 @@ namespace POS
 
                 string strSql = @"Select {0} as FUserID,{1} as FClassID,{2} as FStockID,{3} as FMemberID,{4} as FAmount,{5} as FRealAmount,'{6}' as FAmountStr,{7} as FQty,{8} as FRealQty,{9} as FBillAmount,{10} as FPaymentID,{11} as FGoodsID,{12} as FDataType,'{13}' as FBillNo,{14} as FLinkType,'{15}' as FIdentify,{16} as FPosClassID,0 as FIntegral";
 
-                strSql = string.Format(strSql, SysVar.iUserID, SysVar.iClassID, SysVar.iStockID, iVipID, dTotalAmount, dActualAmount, KSSecurity.Security.Encrypt(dSpareJe.ToString()), 0, 0, 0, CommFunc.ConvertDBNullToInt32(sPayID), 0, 1,sBillNumber, SysVar.mVIP_LinkType, SysVar.sFIdentify, SysFunction.GetHeaQClassID(SysVar.iClassID));
+                strSql = string.Format(strSql, SysVar.iUserID, SysVar.iClassID, SysVar.iStockID, iVipID, dTotalAmount, dActualAmount, KSSecurity.Security.Encrypt(dSpareJe.ToString()), 0, 0, 0, sPayID, 0, 1,sBillNumber, SysVar.mVIP_LinkType, SysVar.sFIdentify, SysFunction.GetHeaQClassID(SysVar.iClassID));
 
                 DataSet ds = DataHelperLocal.GetDataSet(strSql);
 
