@@ -486,8 +486,8 @@ namespace POS
             string strSql = "exec pr_Pos_SetSundriesStore {0},{1},{2},{3},{4},{5}";
             strSql = string.Format(strSql, CommFunc.ConvertDBNullToInt32(this.txtFName.Tag),SysVar.iStockID, SysVar.iUserID,
                 CommFunc.ConvertDBNullToInt32(this.txtFOwner.Tag),
-                CommFunc.ConvertDBNullToDecimal(this.nudFQty.Value),
-                CommFunc.ConvertDBNullToDecimal(this.nudFAmount.Value));
+                this.nudFQty.Value,
+                this.nudFAmount.Value);
             this.dt_in = RmoWebService.GetPosDataTableBySql(strSql);
             if (this.dt_in != null && this.dt_in.Rows.Count > 0)
             {
