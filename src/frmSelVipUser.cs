@@ -51,15 +51,15 @@ namespace POS
 
             //以下是读卡的参数，通过调用读卡接口实现
             string FCardNo = "";
-            decimal FLowBalance = 0;
-            decimal FBalance = 0;
+            decimal FDiscount = 0;
+            decimal FIntegral = 0;
             decimal FCardBalance = 0;
             string mErrStr = "";
             bool iState = false;
 
             if (txtSendKey.Text == "" && SysVar.iCardReaderID > 0)
             {
-                iState = CardInteface.mwrf32.ReadMemberCard(ref FCardNo, ref FLowBalance, ref FBalance, ref FCardBalance, ref mErrStr);
+                iState = CardInteface.mwrf32.ReadMemberCard(ref FCardNo, ref FDiscount, ref FIntegral, ref FCardBalance, ref mErrStr);
                 if (!iState)
                 {
                     MessageBox.Show(mErrStr);
@@ -481,7 +481,7 @@ namespace POS
 
                 case 5: case 9:
                     string strSql = string.Format("SELECT '1001' AS mFNumber, '购物券' AS mFName, {0} AS mFActualPrice, 1 AS mFQty", Amount);
-                    DataTable dtCommodity = DataHelperLocal.GetDataTable((strSql));
+                    DataTable dtCommodity = DataHelperLocal.GetDataTable(strSql);
                     MobilePay.frmMobilePay f_deWall = new POS.MobilePay.frmMobilePay("购物券", Amount.ToString(), sBillNo, iPayType, "", dtCommodity);
                     f_deWall.ShowDialog();
                     if (f_deWall.DialogResult == DialogResult.OK)
@@ -641,13 +641,13 @@ namespace POS
                 //如果是一卡通，则余额要读卡
                 bool iState = false;
                 string strCardNo = txtCardNo.Text;
-                decimal FLowBalance = 0;
-                decimal FBalance = 0;
+                decimal FDiscount = 0;
+                decimal FIntegral = 0;
                 decimal FCardBalance = 0;
                 string mErrStr = "";
                 if (SysVar.iCardReaderID > 0 && cmb_FVIP_Type.SelectedIndex == 1 && rbt_Amount.Checked)
                 {
-                    iState = CardInteface.mwrf32.ReadMemberCard(ref strCardNo, ref FLowBalance, ref FBalance, ref FCardBalance, ref mErrStr);
+                    iState = CardInteface.mwrf32.ReadMemberCard(ref strCardNo, ref FDiscount, ref FIntegral, ref FCardBalance, ref mErrStr);
                     if (!iState)
                     {
                         MessageBox.Show(mErrStr);
@@ -786,7 +786,7 @@ namespace POS
                 {
                     iState = false;
 
-                    iState = CardInteface.mwrf32.WriteMemberCard(strCardNo, ref FBalance, ref sMoney, ref mErrStr, 2);
+                    iState = CardInteface.mwrf32.WriteMemberCard(strCardNo, ref FIntegral, ref sMoney, ref mErrStr, 2);
                     if (!iState)
                     {
                         MessageBox.Show(mErrStr);
@@ -935,7 +935,6 @@ namespace POS
         private void btnPrin_Click(object sender, EventArgs e)
         {
             int iLinkType = 1;
-            SysMemberService memSrv = new SysMemberService();
             if (rbt_Qty.Checked)
             {
                 iLinkType = 3;
@@ -1345,7 +1344,7 @@ namespace POS
 
         private void btn_SetMallMember_Click(object sender, EventArgs e)
         {
-            System.Text.RegularExpressions.Regex regex = new System.Text.RegularExpressions.Regex("^[1]+[3-9]+\\d{9}"); ;
+            System.Text.RegularExpressions.Regex regex = new System.Text.RegularExpressions.Regex("^[1]+[3-9]+\\d{9}");
             if (!regex.IsMatch(txtTelephone.Text))
             {
                 MessageBox.Show("手机号格式不正确，请输入正确的手机号！");

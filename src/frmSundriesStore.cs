@@ -60,20 +60,20 @@ namespace POS
         private void ReportFetchRecord_Out()      //循环数据集记录到报表文件中
         {
             this.Report_Out.DetailGrid.Recordset.Empty();
-            foreach (DataRow driDepartment in this.dt_out.Rows)
+            foreach (DataRow dr in this.dt_out.Rows)
             {
                 this.Report_Out.DetailGrid.Recordset.Append();
-                this.Report_Out.FieldByName("寄存流水号").AsString = CommFunc.ConvertDBNullToString(driDepartment["FBillNo"]);
-                this.Report_Out.FieldByName("物品编码").AsString = CommFunc.ConvertDBNullToString(driDepartment["FNumber"]);
-                this.Report_Out.FieldByName("物品名称").AsString = CommFunc.ConvertDBNullToString(driDepartment["FName"]);
-                this.Report_Out.FieldByName("单位").AsString = CommFunc.ConvertDBNullToString(driDepartment["FUnitName"]);
-                this.Report_Out.FieldByName("数量").AsFloat = CommFunc.ConvertDBNullToFloat(driDepartment["FQty"]);
-                this.Report_Out.FieldByName("领取数量").AsFloat = CommFunc.ConvertDBNullToFloat(driDepartment["FSendQty"]);
-                this.Report_Out.FieldByName("日期").AsDateTime = (CommFunc.ConvertDBNullToDateTime(driDepartment["FDate"]));
-                this.Report_Out.FieldByName("保管费").AsFloat = CommFunc.ConvertDBNullToFloat(driDepartment["FAmount"]);
-                this.Report_Out.FieldByName("存取人").AsString = CommFunc.ConvertDBNullToString(driDepartment["FOwner"]);
-                this.Report_Out.FieldByName("联系电话").AsString = CommFunc.ConvertDBNullToString(driDepartment["FTelephone"]);
-                this.Report_Out.FieldByName("会员卡号").AsString = CommFunc.ConvertDBNullToString(driDepartment["CardNo"]);
+                this.Report_Out.FieldByName("寄存流水号").AsString = CommFunc.ConvertDBNullToString(dr["FBillNo"]);
+                this.Report_Out.FieldByName("物品编码").AsString = CommFunc.ConvertDBNullToString(dr["FNumber"]);
+                this.Report_Out.FieldByName("物品名称").AsString = CommFunc.ConvertDBNullToString(dr["FName"]);
+                this.Report_Out.FieldByName("单位").AsString = CommFunc.ConvertDBNullToString(dr["FUnitName"]);
+                this.Report_Out.FieldByName("数量").AsFloat = CommFunc.ConvertDBNullToFloat(dr["FQty"]);
+                this.Report_Out.FieldByName("领取数量").AsFloat = CommFunc.ConvertDBNullToFloat(dr["FSendQty"]);
+                this.Report_Out.FieldByName("日期").AsDateTime = (CommFunc.ConvertDBNullToDateTime(dr["FDate"]));
+                this.Report_Out.FieldByName("保管费").AsFloat = CommFunc.ConvertDBNullToFloat(dr["FAmount"]);
+                this.Report_Out.FieldByName("存取人").AsString = CommFunc.ConvertDBNullToString(dr["FOwner"]);
+                this.Report_Out.FieldByName("联系电话").AsString = CommFunc.ConvertDBNullToString(dr["FTelephone"]);
+                this.Report_Out.FieldByName("会员卡号").AsString = CommFunc.ConvertDBNullToString(dr["CardNo"]);
                 this.Report_Out.DetailGrid.Recordset.Post();
             }
         }
@@ -81,19 +81,19 @@ namespace POS
         private void ReportFetchRecord_In()      //循环数据集记录到报表文件中
         {
             this.Report_In.DetailGrid.Recordset.Empty();
-            foreach (DataRow driDepartment in this.dt_in.Rows)
+            foreach (DataRow dr in this.dt_in.Rows)
             {
                 this.Report_In.DetailGrid.Recordset.Append();
-                this.Report_In.FieldByName("寄存流水号").AsString = CommFunc.ConvertDBNullToString(driDepartment["FBillNo"]);
-                this.Report_In.FieldByName("物品编码").AsString = CommFunc.ConvertDBNullToString(driDepartment["FNumber"]);
-                this.Report_In.FieldByName("物品名称").AsString = CommFunc.ConvertDBNullToString(driDepartment["FName"]);
-                this.Report_In.FieldByName("单位").AsString = CommFunc.ConvertDBNullToString(driDepartment["FUnitName"]);
-                this.Report_In.FieldByName("数量").AsFloat = CommFunc.ConvertDBNullToFloat(driDepartment["FQty"]);
-                this.Report_In.FieldByName("日期").AsDateTime = (CommFunc.ConvertDBNullToDateTime(driDepartment["FDate"]));
-                this.Report_In.FieldByName("保管费").AsFloat = CommFunc.ConvertDBNullToFloat(driDepartment["FAmount"]);
-                this.Report_In.FieldByName("存取人").AsString = CommFunc.ConvertDBNullToString(driDepartment["FOwner"]);
-                this.Report_In.FieldByName("联系电话").AsString = CommFunc.ConvertDBNullToString(driDepartment["FTelephone"]);
-                this.Report_In.FieldByName("会员卡号").AsString = CommFunc.ConvertDBNullToString(driDepartment["CardNo"]);
+                this.Report_In.FieldByName("寄存流水号").AsString = CommFunc.ConvertDBNullToString(dr["FBillNo"]);
+                this.Report_In.FieldByName("物品编码").AsString = CommFunc.ConvertDBNullToString(dr["FNumber"]);
+                this.Report_In.FieldByName("物品名称").AsString = CommFunc.ConvertDBNullToString(dr["FName"]);
+                this.Report_In.FieldByName("单位").AsString = CommFunc.ConvertDBNullToString(dr["FUnitName"]);
+                this.Report_In.FieldByName("数量").AsFloat = CommFunc.ConvertDBNullToFloat(dr["FQty"]);
+                this.Report_In.FieldByName("日期").AsDateTime = (CommFunc.ConvertDBNullToDateTime(dr["FDate"]));
+                this.Report_In.FieldByName("保管费").AsFloat = CommFunc.ConvertDBNullToFloat(dr["FAmount"]);
+                this.Report_In.FieldByName("存取人").AsString = CommFunc.ConvertDBNullToString(dr["FOwner"]);
+                this.Report_In.FieldByName("联系电话").AsString = CommFunc.ConvertDBNullToString(dr["FTelephone"]);
+                this.Report_In.FieldByName("会员卡号").AsString = CommFunc.ConvertDBNullToString(dr["CardNo"]);
                 this.Report_In.DetailGrid.Recordset.Post();
             }
         }
@@ -154,7 +154,7 @@ namespace POS
         #endregion 
 
         #region "窗体事件"
-        private void frmSelVipUser_KeyDown(object sender, KeyEventArgs e)
+        private void frmSundriesStore_KeyDown(object sender, KeyEventArgs e)
         {
             switch (e.KeyValue)
             {
@@ -205,7 +205,7 @@ namespace POS
             }
         }
 
-        private void frmSelVipUser_Load(object sender, EventArgs e)
+        private void frmSundriesStore_Load(object sender, EventArgs e)
         {
             this.SetStatus(0);
 
@@ -215,7 +215,7 @@ namespace POS
             this.chb_PrintFlag.Checked = flag;
         }
 
-        private void frmSelVipUser_Shown(object sender, EventArgs e)
+        private void frmSundriesStore_Shown(object sender, EventArgs e)
         {
             DataGridViewCellStyle style = new DataGridViewCellStyle();
             style.ForeColor = Color.FromArgb(0, 102, 153);
@@ -486,8 +486,8 @@ namespace POS
             string strSql = "exec pr_Pos_SetSundriesStore {0},{1},{2},{3},{4},{5}";
             strSql = string.Format(strSql, CommFunc.ConvertDBNullToInt32(this.txtFName.Tag),SysVar.iStockID, SysVar.iUserID,
                 CommFunc.ConvertDBNullToInt32(this.txtFOwner.Tag),
-                CommFunc.ConvertDBNullToDecimal(this.nudFQty.Value),
-                CommFunc.ConvertDBNullToDecimal(this.nudFAmount.Value));
+                this.nudFQty.Value,
+                this.nudFAmount.Value);
             this.dt_in = RmoWebService.GetPosDataTableBySql(strSql);
             if (this.dt_in != null && this.dt_in.Rows.Count > 0)
             {
@@ -515,17 +515,17 @@ namespace POS
 
         private void A_GetGoods(string sLocal)
         {
-            string sLocalPrice = "";
+            string sItemID = "";
             frmGoods fmGoods = new frmGoods();
             fmGoods.txtKey.Text = sLocal;
             if (fmGoods.ShowDialog() == DialogResult.OK)
             {
-                sLocalPrice = fmGoods.txtResult.Text;
+                sItemID = fmGoods.txtResult.Text;
             }
             fmGoods.Dispose();
-            if (sLocalPrice != "")
+            if (sItemID != "")
             {
-                GetGoodsInfo(sLocalPrice,1);
+                GetGoodsInfo(sItemID,1);
             }
         }
 
@@ -1380,9 +1380,9 @@ namespace POS
             this.Name = "frmSundriesStore";
             this.ShowInTaskbar = false;
             this.Text = "物品寄存管理";
-            this.Load += new System.EventHandler(this.frmSelVipUser_Load);
-            this.Shown += new System.EventHandler(this.frmSelVipUser_Shown);
-            this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.frmSelVipUser_KeyDown);
+            this.Load += new System.EventHandler(this.frmSundriesStore_Load);
+            this.Shown += new System.EventHandler(this.frmSundriesStore_Shown);
+            this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.frmSundriesStore_KeyDown);
             this.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.frmSundriesStore_KeyPress);
             this.gbxInfo.ResumeLayout(false);
             this.gbxInfo.PerformLayout();
